@@ -1,0 +1,39 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+/// <summary>
+/// Single message step that enables click-to-continue.
+/// </summary>
+public class Quest_00029_Fin : EventHandlerBase {
+
+	public Quest_00029_Fin()
+	{
+    }
+
+    protected override void InitHandler()
+	{
+        
+        FunctionList.Add(LINE_001);
+    }
+
+
+    void LINE_001(int i)
+    {
+        if (CSUtils.IsDebug())
+        {
+            Debug.Log("Quest_00029_Fin : " + "LINE_001");
+        }
+
+        long aID = CSPlayer.Instance.GetLeaderOriginID();
+
+        // Passes the leader origin ID only.
+        MsgSystem.Instance.OnMsgSetCmd("TSYS_Quest_00029_Fin1", aID);
+
+
+        BtnClickEnable = true;
+    }
+
+
+
+}

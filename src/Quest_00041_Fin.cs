@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// Single-step dialog that shows one system message naming the party leader.
+/// </summary>
+public class Quest_00041_Fin : EventHandlerBase
+{
+    public Quest_00041_Fin()
+    {
+    }
+    protected override void InitHandler()
+    {
+        FunctionList.Add(LINE_001);
+    }
+
+    void LINE_001(int i)
+    {
+        if (CSUtils.IsDebug())
+        {
+            Debug.Log("Quest_00041_Fin : LINE_001");
+        }
+        // The message command takes the leader's origin ID as its one argument.
+        long LeaderAID = CSPlayer.Instance.GetLeaderOriginID();
+        MsgSystem.Instance.OnMsgSetCmd("TSYS_Quest_00041_Fin1", LeaderAID);
+        BtnClickEnable = true;
+    }
+};

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Dialogue for quest 10508 once it is finished: a fixed speaker, then the leader, then close.
+/// </summary>
+public class Quest_10508_Fin : EventHandlerBase
+{
+	protected override void InitHandler()
+	{
+		FunctionList.Add(LINE_001);
+		FunctionList.Add(LINE_002);
+		FunctionList.Add(LINE_003);
+	}
+
+	private void LINE_001(int i)
+	{
+		if (CSUtils.IsDebug())
+		{
+			Debug.Log("Quest_10508_Fin : LINE_001");
+		}
+		long originID = 19L;
+		MsgSystem.Instance.OnMsgSetCmd("QSYS_10508_Fin1", originID);
+		// Clicks are enabled only in the opening step.
+		BtnClickEnable = true;
+	}
+
+	private void LINE_002(int i)
+	{
+		if (CSUtils.IsDebug())
+		{
+			Debug.Log("Quest_10508_Fin : LINE_002");
+		}
+		long originID = CSPlayer.Instance.GetLeaderOriginID();
+		MsgSystem.Instance.OnMsgSetCmd("QSYS_10508_Fin2", originID);
+	}
+
+	private void LINE_003(int i)
+	{
+		Close();
+	}
+}

@@ -1,0 +1,32 @@
+/// <summary>
+/// Two steps: one line from fixed speaker 49, then the close.
+/// </summary>
+public class Quest_10607_Fin : EventHandlerBase
+{
+    public Quest_10607_Fin()
+    {
+
+    }
+
+    protected override void InitHandler()
+    {
+        FunctionList.Add(LINE_001);
+        FunctionList.Add(LINE_002);
+    }
+
+    /// <summary>
+    /// The first step sets BtnClickEnable so the dialogue can go on.
+    /// </summary>
+    void LINE_001(int i)
+    {
+        if(CSUtils.IsDebug()) UnityEngine.Debug.Log("Quest_10607_Fin : LINE_001");
+        long npcOriginID = 49;
+        MsgSystem.Instance.OnMsgSetCmd("QSYS_10607_Fin1", npcOriginID);
+        BtnClickEnable = true;
+    }
+
+    void LINE_002(int i)
+    {
+        Close();
+    }
+}
