@@ -6,7 +6,9 @@ using Zenmelix.Unity.Gui;
 using MelbeTra;
 using GameCore;
 
-public abstract class BitControl : MonoBehaviour{
+public abstract class BitControl : BitObject{
+    public enum KeyType { KEY_EID }
+
     public abstract void DoDraw();
     
     protected long _ID = GlobalConfig.Instance.NewGUID();

@@ -112,7 +112,7 @@ public class BitForm : MonoBehaviour
 		}
 	}
 
-	public FormModes FormMode
+	public GUIFormMode FormMode
 	{
 		get
 		{
@@ -233,7 +233,7 @@ public class BitForm : MonoBehaviour
 			FormDepth = GUIDepth.Middle;
 		}
 		// A form saved as modal registers itself on load, and OnDestroy pops it again.
-		if (FormMode == FormModes.Modal)
+		if (FormMode == GUIFormMode.Modal)
 		{
 			BitFormsManager.Instance.PushModal(this);
 		}
@@ -241,7 +241,7 @@ public class BitForm : MonoBehaviour
 	
 	private void OnDestroy()
 	{
-		if (FormMode == FormModes.Modal)
+		if (FormMode == GUIFormMode.Modal)
 		{
 			BitFormsManager.Instance.PopModal();
 		}
@@ -297,6 +297,7 @@ public class BitForm : MonoBehaviour
 	            // Applies this transform's position, rotation and scale to everything the window
 	            // draws.
 	            GUI.matrix = transform.localToWorldMatrix;
+	            GUI.depth = (int)FormDepth;
 
 				SingleWindow.Draw();
 				// Top and Bottom are enforced after every draw. Middle leaves the window order to
@@ -533,7 +534,7 @@ public class BitForm : MonoBehaviour
 	public void ShowModal()
 	{
 		// The mode must be Modal before pushing, so that Close and OnDestroy pop it again.
-		FormMode = FormModes.Modal;
+		FormMode = GUIFormMode.Modal;
 		BitFormsManager.Instance.PushModal(this);
 		Show();
 	}
@@ -546,7 +547,7 @@ public class BitForm : MonoBehaviour
 	
 	public void Close()
 	{
-		if (FormMode == FormModes.Modal)
+		if (FormMode == GUIFormMode.Modal)
 		{
 			BitFormsManager.Instance.PopModal();
 		}

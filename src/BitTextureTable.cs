@@ -1332,7 +1332,7 @@ public class BitTextureTable : BitContainerControl
             return;
         }
         // Only the left button selects, and only when GUIManager allows it.
-        if (GUIManager.Instance.IsAbleTextureTableSeleted(this, source.VarkeyValue, e, this.IsSelectedItem(rowFromName, columnFromName)) && e.MouseButton == MouseButtons.LeftButton)
+        if (GUIManager.Instance.IsAbleTextureTableSeleted(this, source.VarkeyValue, e, this.IsSelectedItem(rowFromName, columnFromName)) && e.MouseButton == MouseButton.LeftButton)
         {
             this.SelectChild(rowFromName, columnFromName);
         }

@@ -700,13 +700,13 @@ public class CSGameConnector : DralaTec.CSConnector2
 			
 			else if(CatagorieFirst.Var == (int)PLAYERVAR_TYPE.INT_PROVINCEID)		//도시 정보
 			{
-				CWorldProvince tempProvince = CWorldMapDataMgr.Instance.AddNewWorldProvince(CatagorieFirst.Value);
+				WorldProvince tempProvince = CWorldMapDataMgr.Instance.AddNewWorldProvince(CatagorieFirst.Value);
 				tempProvince.UpdateDataPair(DataList);
 			}
 			
 			else if(CatagorieFirst.Var == (int)PLAYERVAR_TYPE.INT_ASSETSTARTID)	//도시의 에셋 정보.
 			{
-				CWorldAsset tempAsset = CWorldMapDataMgr.Instance.AddNewWorldAsset(CatagorieFirst.Value);
+				WorldAsset tempAsset = CWorldMapDataMgr.Instance.AddNewWorldAsset(CatagorieFirst.Value);
 				tempAsset.UpdateDataPair(DataList);					
 			}
 			

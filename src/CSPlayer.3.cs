@@ -15,6 +15,7 @@ public partial class CSPlayer : MonoBehaviour
     public enum MouseState
     {
         None,
+        Default = None,
         Normal,
         Equip,
         Tranning,
@@ -24,7 +25,8 @@ public partial class CSPlayer : MonoBehaviour
         IncitationProgress,
         PortraitSetting,
         LevelUp,
-        FormationSetting
+        FormationSetting,
+        Drag
     };
 
     public MouseState CurMouseState

@@ -27,11 +27,6 @@ public class PresentReturnInfo
 }
 public partial class CSPlayer : MonoBehaviour
 {
-    public enum MouseState
-    {
-        Default = 0,
-        Drag,
-    }
     public enum ListDataUpdateType
     {
         ADD = 0,

@@ -234,7 +234,7 @@ public partial class CSPlayer : MonoBehaviour
 	}
 	private DateTime _serverTime = new DateTime();
 	private DateTime _standartTime = new DateTime();
-	private RequestOtherPlayerInfoType  _isRequestingOtherPlayerInfo = RequestOtherPlayerInfoType.RequestOtherPlayerInfoType_None;
+	private RequestOtherPlayerInfoType  _isRequestingOtherPlayerInfo = RequestOtherPlayerInfoType.RequestOtherPlayerInfoType_NONE;
 	public RequestOtherPlayerInfoType IsRequestingOtherPlayerInfo
 	{
 		get { return _isRequestingOtherPlayerInfo; }
@@ -246,7 +246,7 @@ public partial class CSPlayer : MonoBehaviour
 		// Only one other-player request may be outstanding. The caller must set
 		// IsRequestingOtherPlayerInfo back to None once the reply is handled, or every later
 		// request is silently dropped.
-		if (userAID > 0 && IsRequestingOtherPlayerInfo == RequestOtherPlayerInfoType.RequestOtherPlayerInfoType_None)
+		if (userAID > 0 && IsRequestingOtherPlayerInfo == RequestOtherPlayerInfoType.RequestOtherPlayerInfoType_NONE)
 		{
 			long myAID = Instance.GetAID();
 			// The target AID is sent as a variable first and the command second; the existing

@@ -8,6 +8,19 @@ using UnityEngine;
 /// </summary>
 public class CSRaidInfo
 {
+	// How a guild raid ended (finishingType from the server; 0 while running). Plain values.
+	public enum RaidBattleResult
+	{
+		WIN = 1,
+		LOSE = 2,
+	}
+
+	// Raid the rank rotation asks for (sent as RequestRaidInfo's nation key). Plain value.
+	public enum RaidType
+	{
+		PKGlobalRaid = 0,
+	}
+
 	public class RaidPersonalGlobalInfo
 	{
 		public int AID;

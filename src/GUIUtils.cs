@@ -37,6 +37,8 @@ public class GUIUtils {
         CST_EquipItem,
 		CST_Mixable,			//합성 장수
 		CST_Default,
+		TOTALALL = CST_All,	// the first filter of the drop-down
+		MAX = CST_Default,	// the drop-down lists the filters below CST_Default
 	}
 
 	public enum CommanderEquipType

@@ -418,4 +418,73 @@ using UnityEngine;
             return 500;
         }
 
+        // Members below: where the code shows no number, the value is a plain distinct one.
+        public const int Common_ItemOffset = 10; // equipment ItemType codes step by 10
+        public const int ASSET_TYPE_FARM = 2; // WorldAssetType.WAT_FARM
+        public const int ASSET_TYPE_RESOURCE = 7, ASSET_TYPE_COURTYARD = 8, ASSET_TYPE_PRODUCTIONSITE = 9;
+        public const string COMMANDER_TOGGLE_TROOPS_NAME = "5554_TAB_General";
+        public const string CONST_5202_PIC_Item = "5202_PIC_Item", CONST_5554_BOX_Weapon = "5554_BOX_Weapon",
+            CONST_5554_BTN_GeneralBuildUp = "5554_BTN_GeneralBuildUp", CONST_5554_PIC_Card_Img_1 = "5554_PIC_Card_Img_1",
+            CONST_5554_PIC_Card_Img_2 = "5554_PIC_Card_Img_2", CONST_5554_PIC_Item = "5554_PIC_Item",
+            CONST_5554_PIC_Weapon = "5554_PIC_Weapon", CONST_5554_TXT_General = "5554_TXT_General";
+        // Keys and function name read by ReserveFunctions' ReserveBtnHighLight.
+        public const string ConstReserveBtnHighLight = "ReserveBtnHighLight", ConstGUIName = "GUIName",
+            ConstBtnName = "BtnName", ConstQuestID = "QuestID";
+        public const int CONST_CHAT_USERNAME_SIZE = 64, CONST_CHAT_WHISPER_MAX_STRING_NUM = 100;
+        // Chat folders and channel ranges (normal channels lie between 0 and CONST_CHATFOLDER_ALLY).
+        public const long CONST_CHATFOLDER_ALLY = 1000, CONST_CHATFOLDER_KINGDOM = 1001, CONST_CHATFOLDER_WHISPER = 1002,
+            CONST_CHATCHANNEL_WORLD = 2000, CONST_CHATCHANNEL_DUNGEON = 3000, CONST_CHATCHANNEL_KINGDOM_GLOBAL = 4000;
+        public const long CONST_CSVPBuff_PBUFF_TYPE_STIPEND = 1, CONST_CSVPBuff_PBUFF_TYPE_DEPENDS_ON_STATE = 2;
+        public const long CONST_STRENGTHEN_FILTER_ALL = -1;
+        public const long CSC_THE_KING_MONSTER_ATTACK = 90001;
+        // Data keys: the item ID and count of an item are vars 22303 and 22310 (see ItemComponent callers).
+        public const long FIN_INV_ID = 22303, FIN_INV_EID = 90101, FIN_INV_EQUIP_WEAPON = 90102;
+        public const long FIN_CMD_ID = 90201, FIN_CMD_ID2 = 90202, FIN_CMD_LV = 90203, FIN_CMD_REINFORCE_LV = 90204,
+            FIN_CMD_USE_STAT = 90205, FIN_CMD_EVOL_STAT = 90206, FIN_CMD_EQUIP_WEAPON = 90207, FIN_CMD_PASSIVE_SKILL_ID = 90208,
+            FIN_CMD_SP_COR_END = 90209;
+        public const long FIN_GLOVAR_TURN = 90301, FIN_GLOVAR_CONS_INFO = 90302, FIN_GLOVAR_COMPE_ENDTIME = 90303,
+            FIN_GLOVAR_CONT_AGANST_INVADER = 90304, FIN_GLOVAR_CONT_COOLTIME = 90305, FIN_GLOVAR_ECON_WAR_CONSTR = 90306,
+            FIN_GLOVAR_ENTER_GUILD_ID = 90307, FIN_GLOVAR_FLAGWAR_ENDTIME = 90308, FIN_GLOVAR_GUILD_WAR = 90309,
+            FIN_GLOVAR_GUILDRAID_ENDTIME = 90310, FIN_GLOVAR_NCASH_INCOME = 90311, FIN_GLOVAR_ORDER_COOLTIME = 90312,
+            FIN_GLOVAR_SHARE_SERVER_CONSTR = 90313, FIN_GLOVAR_TAX_COOLTIME = 90314,
+            FIN_GLOVAR_GM_BUF_10 = 90410, FIN_GLOVAR_GM_BUF_11 = 90411, FIN_GLOVAR_GM_BUF_12 = 90412, FIN_GLOVAR_GM_BUF_13 = 90413,
+            FIN_GLOVAR_GM_BUF_17 = 90417, FIN_GLOVAR_GM_BUF_18 = 90418, FIN_GLOVAR_GM_BUF_19 = 90419, FIN_GLOVAR_GM_BUF_20 = 90420,
+            FIN_GLOVAR_GM_BUF_21 = 90421, FIN_GLOVAR_GM_BUF_22 = 90422, FIN_GLOVAR_GM_BUF_30 = 90430, FIN_GLOVAR_GM_BUF_38 = 90438;
+        public const long Fin_Have_Halidom_State = 90501;
+        public static readonly LanvoTra.ItemType ITEM_TYPE_ENCHANT_WEAPON = (LanvoTra.ItemType)80;
+
+        public enum AeCommanderFixedID { FixedBuff4001 = 4001, FixedBuff4011 = 4011, FixedBuff4021 = 4021, FixedBuff4031 = 4031, FixedBuff4061 = 4061 }
+        public enum BOCol { battle_cmd_id = 90601, btl_bo_position }
+        public enum CommanderCol { nation_id = 90611 }
+        public enum CSBattle { btl_deck_position = 90621, btl_weather, IsDebug }
+        public enum CSBuffCol { fin_btl_bo_ae_id = 90631 }
+        public enum SkillAEColumn { cae_value_01 = 90641, cae_value_01_name, cae_value_02, cae_value_02_name }
+        public enum CAE_SHOW_ICON { STATE_OFF, STATE_ON }
+        // BLD_MENU_ID_1.. and 5129_BTN_Unsettled1.. are numbered from MENU_ONE.
+        public enum BuildingMenu { MENU_ONE = 1, MENU_TWO, MENU_THREE, MENU_END }
+        public enum COMMANDER_GRADE { E = 1 }
+        public enum PlayerType { USER = 0 } // GetPlayerInfo(0) is the player's own info
+        public enum MOSQUEST_ID { SEQ_ITEM_PLUS = 90651 }
+        public enum QuestType { QuestType_Tutorial = 1, QuestType_Achievement, QuestType_Verticality, QuestType_MileageEvent }
+        public enum QuestState { QuestState_Complete = 1 }
+        public enum tutorial_building_id { xtb_castle = 1 } // the castle is MainBuildingID
+        public static class QuestDetailType
+        {
+            public const long OccupyResourceinCapital = 1, OccupyCourtyard = 2, OccupyPrdSite = 3, OccupyFarm = 4;
+        }
+        public static class TimeLineValue { public const long LevyCool = 90661; }
+        public static class GLOBALVAR_ID
+        {
+            public const long BATTLE_CMD_BTL_SKILL = 90701, BATTLE_CMD_CUR_BACT_VP = 90702, BATTLE_CMD_CUR_KIND_VP = 90703,
+                BATTLE_CMD_FOCUS_ON = 90704, BATTLE_LEFTGR_MASTER = 90705, BATTLE_RIGHTGR_MASTER = 90706, BATTLE_NPCID = 90707,
+                CMD_REBEL_PSKID = 90708, CMD_SP_TICKTIME = 90709, PLAYER_OPTION_BATTLE_AUTO_SOLDIER = 90710, SEASON_STATE = 90711;
+        }
+        public static class ItemComp
+        {
+            public static class varkey { public const long ItemENumVarkey = 22303, ItemCountVarkey = 22310, EquipLevelVarkey = 90721; }
+        }
+        public static class FinePos
+        {
+            public static class varkey { public const long FinePosUNIQV = 90731; }
+        }
     }

@@ -72,6 +72,10 @@ public class StoreItemsInven
         Default
     }
 
+    // A contributed item's flag. The number is not shown by the code; the contribute list only
+    // holds flags of 1000 and more (OnReceiveCashItemList), so EVENT is the first of them.
+    public enum SHOP_CASHITEM_FLAG { EVENT = 1000 }
+
     public List<CashItem> GetList_Contribute()
     {
         return _list_Contribute;

@@ -340,7 +340,7 @@ namespace MelbeTra
             // The use button is only evaluated on mobile. Equipable items and skill books are
             // always usable. Other stackable items are usable only once the pile reaches
             // ITEM_PIECE_COUNT, and a count of 0 disables use.
-            if (CSGlobal.GlobalConfig.Instance.IsMobile())
+            if (GlobalConfig.Instance.IsMobile())
             {
                 /*-- 사용 --*/
                 BitButton button = window.GetControlByType<BitButton>("5202_BTN_Use");
@@ -501,7 +501,7 @@ namespace MelbeTra
                 {
                     MsgSystem.Instance.OnMsg("NSYS_CONFIRM_SELLITEM_GROUP", itemSelect[0].KeyValue);
                 }
-                else if (CSGlobal.GlobalConfig.Instance.IsMobile())
+                else if (GlobalConfig.Instance.IsMobile())
                 {
                     MsgSystem.Instance.OnMsg("NSYS_CONFIRM_SELLITEM", itemSelect[0].KeyValue);
                 }

@@ -12,79 +12,8 @@ using Assets.Scripts.Common;
 namespace MelbeTra
 {	
 	//Master(Manager Class)
-	public class GUIManager
+	public partial class GUIManager
 	{
-		long m_EVTargetCmdID = 0;
-		long m_EVMaterialCmdID = 0;
-		
-		long m_EVMaterialItem1 = 0;
-		long m_EVMaterialItem2 = 0;
-		long m_EVMaterialItem3 = 0;
-		long m_EVMaterialItem4 = 0;
-
-
-		long m_EVMaterialItem1Count = 0;
-		long m_EVMaterialItem2Count = 0;
-		long m_EVMaterialItem3Count = 0;
-		long m_EVMaterialItem4Count = 0;
-
-		long m_RTargetCmdID = 0;
-		long m_RMaterialCmdID = 0;
-		
-		long m_RMaterialItem1 = 0;
-		long m_RMaterialItem2 = 0;
-		long m_RMaterialItem3 = 0;
-		long m_RMaterialItem4 = 0;
-		
-		
-		long m_RMaterialItem1Count = 0;
-		long m_RMaterialItem2Count = 0;
-		long m_RMaterialItem3Count = 0;
-		long m_RMaterialItem4Count = 0;
-		
-		long m_ATargetCmdID = 0;
-		long m_AMaterialCmdID = 0;
-		
-		long m_AMaterialItem1 = 0;
-		long m_AMaterialItem2 = 0;
-		long m_AMaterialItem3 = 0;
-		long m_AMaterialItem4 = 0;
-		
-		
-		long m_AMaterialItem1Count = 0;
-		long m_AMaterialItem2Count = 0;
-		long m_AMaterialItem3Count = 0;
-		long m_AMaterialItem4Count = 0;
-		
-		long m_TargetCmdID = 0;
-		long m_MaterialCmdID = 0;
-		long m_MaterialCmdType = 0;
-		
-		long m_MaterialItem1 = 0;
-		long m_MaterialItem2 = 0;
-		long m_MaterialItem3 = 0;
-		long m_MaterialItem4 = 0;
-		
-		long m_MaterialItem1Count = 0;
-		long m_MaterialItem2Count = 0;
-		long m_MaterialItem3Count = 0;
-		long m_MaterialItem4Count = 0;
-
-		
-		long m_SacrificeResultCmdID = 0;
-		
-		bool m_IsStartMasteryCmd = false;
-
-
-		private static GUIManager instance;
-		public static GUIManager Instance
-		{
-			get
-			{
-				return instance;
-			}
-		}
-
 		public void OnDropUpdate_5361_WIN_StrengthenCmd(BitControl control)
 		{
 			if(CSUtils.IsDebug())

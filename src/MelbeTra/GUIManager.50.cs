@@ -16,7 +16,6 @@ namespace MelbeTra
 		/// This is the minimum number of battles before a win rate is shown.
 		/// </summary>
 		const int Min_CWarWinRateBattleCount = 10;
-		public static GUIManager Instance {get{return instance_;}}
 
 	}
 

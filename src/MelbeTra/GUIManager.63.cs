@@ -769,7 +769,7 @@ namespace MelbeTra
 
             CSUsersInfo.ManToManResult tResult = CSUsersInfo.Instance.GetResultFromManToMan(keyValue);
 
-            if (tResult == CSUsersInfo.ManToManResult.Win)
+            if (tResult == CSUsersInfo.ManToManResult.WIN)
             {
                 c.Visible = false;
             }
@@ -787,7 +787,7 @@ namespace MelbeTra
 
             CSUsersInfo.ManToManResult tResult = CSUsersInfo.Instance.GetResultFromManToMan(keyValue);
 
-            if (tResult == CSUsersInfo.ManToManResult.Win)
+            if (tResult == CSUsersInfo.ManToManResult.WIN)
             {
                 c.Visible = true;
             }
@@ -886,7 +886,7 @@ namespace MelbeTra
 
             CSUsersInfo.ManToManResult tResult = CSUsersInfo.Instance.GetResultFromManToMan(keyValue);
 
-            if (tResult == CSUsersInfo.ManToManResult.Win)
+            if (tResult == CSUsersInfo.ManToManResult.WIN)
             {
                 c.Style.normal.background = c.Style.active.background;
             }

@@ -33,10 +33,6 @@ namespace MelbeTra
         bool _isEnableRightHUD = false;			// get 과 cmd_talky 참보시 true 입니다. MI 의 HUD ( 명령 큐 오른쪽에 달리홀수 있게 ) 를 위한 플래그 입니다.
         #endregion
 
-        #region Cwar Define
-        private const int Max_CWarRankDisplayCount = 50; // 클라에서 랭킹 표시 최대 갯수 
-        private const int Min_CWarWinRateBattleCount = 10; // 클라에서 승률순 최소 배틀 갯수
-        #endregion
 
         #region System Message
         bool _isCwaringMsg = false;
@@ -96,7 +92,6 @@ namespace MelbeTra
         #endregion
 
         #region Item Mix
-        public delegate void ButtonClickHandler(long id);
         /// <summary>
         /// Handlers are looked up by control name. Dictionary.Add throws on a name that is already
         /// registered, while the indexer silently replaces the earlier handler.
@@ -289,21 +284,8 @@ namespace MelbeTra
 
         bool _isEnableSortItemBtn = true;
 
-        public enum HUDType
-        {
-            HUDUI_Tutorial,
-            HUDUI_LEFT_DOWN,
-            HUDUI_RIGHT_DOWN,
-            HUDUI_LEFT_UP,
-            HUDUI_RIGHT_UP,
-            HUDUI_QuickSlot,
-            HUDUI_NewSmartMenu,
-            HUDUI_MAX
-        }
         /// <summary>
-        /// Lists of control paths grouped per HUD region. HUDUI_MAX comes last in HUDType and
-        /// equals 7, the number of real entries before it, so it can serve as a loop bound or array
-        /// size. Adding a region before HUDUI_MAX keeps that true.
+        /// Lists of control paths per HUD type.
         /// </summary>
         Dictionary<HUDType, List<string>> _hudPathDic = new Dictionary<HUDType, List<string>>();
         #endregion
@@ -339,19 +321,6 @@ namespace MelbeTra
         #endregion AttachedMouse
 
         #region MouseLeftClick
-        #region _MouseLeftUIInventoryInfo
-        class _MouseLeftUIInventoryInfo
-        {
-            #region Variables
-            public BitControl control;
-            /// <summary>
-            /// Key is the click count, so one control can run a different action on a single click
-            /// than on a double click. Counts with no entry have no action here.
-            /// </summary>
-            public Dictionary<int, Action<long>> funcsByClickCount;
-            #endregion Variables
-        }
-        #endregion _MouseLeftUIInventoryInfo
 
         /// <summary>
         /// Several entries may hold the same control, since a List does not reject duplicates.

@@ -9,9 +9,7 @@ using UnityEngine.UI;
 
 using SGSharedWrapper;
 using DLClientLib.Api.BillTools.DataModel;
-using CSProtocol;
 using LitJson;
-using CSRankManager;
 
 namespace MelbeTra
 {
@@ -448,7 +446,7 @@ namespace MelbeTra
 
                 if (RankDesc_01 != null)
                 {
-                    long SettleTime = CSRankManager.CSRankManager.Instance.GetSettleTime(SettleContentType.PK);
+                    long SettleTime = CSRankManager.Instance.GetSettleTime(SettleContentType.PK);
 
                     // A settle time of 0 or less leaves the label with the text
                     // UpdateContentsControl gave it.

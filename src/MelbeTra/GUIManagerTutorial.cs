@@ -1117,7 +1117,7 @@ namespace MelbeTra
             {
                 table.InitDataWithoutDelete();
                 // 현재 달성도
-                List<long> itemMyAchieveProgress = CSVDataParser.Instance.GetList_AchieveQuest(CSVParamDefines.GoodsType.ITEM);
+                List<long> itemMyAchieveProgress = CSVDataParser.Instance.GetList_AchieveQuest(GoodsType.ITEM);
                 for (int iIDX = 0, maxIdx = itemMyAchieveProgress.Count; iIDX < maxIdx; ++iIDX)
                 {
                     // BID0: col index, VarKey: questid
@@ -1133,7 +1133,7 @@ namespace MelbeTra
             {
                 table.InitDataWithoutDelete();
                 // 현재 달성도
-                List<long> CommandersMyAchieveProgress = CSVDataParser.Instance.GetList_AchieveQuest(CSVParamDefines.GoodsType.COMMANDER);
+                List<long> CommandersMyAchieveProgress = CSVDataParser.Instance.GetList_AchieveQuest(GoodsType.COMMANDER);
                 for (int iIDX = 0, maxIdx = CommandersMyAchieveProgress.Count; iIDX < maxIdx; ++iIDX)
                 {
                     // BID0: col index, VarKey: questid

@@ -13,11 +13,6 @@ using SGGUIManager.Quest.EventRoulette;
 
 namespace MelbeTra {
 public partial class GUIManager {
-  public static GUIManager Instance {
-    get {
-      return s_Instance;
-    }
-  }
   private string Onxxx_5576_LST_GoodsRegistrationList0(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row) {
 
     resultType = ScriptNameType.StringName;

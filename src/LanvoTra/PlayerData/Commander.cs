@@ -13,6 +13,8 @@ namespace LanvoTra.PlayerData
     /// </summary>
     public class Commander : InventoryBase
     {
+        // Commander data keys read by the GUI. The code shows no numbers: plain, distinct values.
+        public const long CMD_OID = 1, CMD_GRADE = 2, CMD_LEVEL = 3, CMD_MOS = 4, CMD_REVIVE_COUNT = 5, Type = 6;
         private List<ItemComponent> m_EquipedItemList = new List<ItemComponent>();
 
         public Commander()

@@ -7,6 +7,16 @@ namespace LanvoTra.PlayerData
     // 전역 변수 관리
     public class GlobalInfo : InventoryBase
     {
+        // Global data keys read by the GUI. The code shows no numbers: plain, distinct values.
+        public const long eGWAR_WEEKLY_EVENT = 1;
+        public static class KEY
+        {
+            public const long ANTI_GLOVAR_FLAGWAR = 2;
+        }
+        public enum CGcpIntKey
+        {
+            TGI_GUILD_BUFF_ADDITIONAL_AREA = 3
+        }
         /// <summary>
         /// BufID is the key to read, Defaultvalue is the threshold the stored value must exceed,
         /// and constrID is the string ID shown for the buff.

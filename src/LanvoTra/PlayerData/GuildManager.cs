@@ -4,6 +4,11 @@ namespace LanvoTra.PlayerData
 {
 	public class GuildManager
 	{
+        // Agit building data key. The code shows no number: a plain value.
+        public enum KEY
+        {
+            GA_BUILD_LEVEL = 1
+        }
 		/// <summary>
 		/// One flag-war ranking entry, holding the guild id and its flag-war point as received from
 		/// the server.

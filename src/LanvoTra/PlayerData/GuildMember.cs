@@ -5,6 +5,11 @@ namespace LanvoTra.PlayerData
 {
     public class GuildMember : InventoryBase
     {
+        // Member data keys of the agit experience. The code shows no numbers: plain values.
+        public enum KEY
+        {
+            GEXP_FACTORY = 1, GEXP_MINE, GEXP_CRAFT
+        }
         private string _memberIntro = null;
 
         public GuildMember()

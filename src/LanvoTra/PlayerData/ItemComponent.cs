@@ -5,6 +5,16 @@ namespace LanvoTra.PlayerData
 {
     public class ItemComponent : InventoryBase
     {
+        // Item data keys read by the GUI. The code shows no numbers: plain, distinct values.
+        public static class KEY
+        {
+            public const long ITEM_ID = 1, ITEM_COUNT = 2;
+        }
+        public enum DataKeyIC
+        {
+            DATAKEY_IC_ITEMID = 1, DATAKEY_IC_COUNT, DATAKEY_IC_ITEMINDEX, DATAKEY_IC_ENCHANT, DATAKEY_IC_TRANSCEND,
+            DATAKEY_IC_REVIVE, DATAKEY_IC_EFX_ID_PLUS1, DATAKEY_IC_EFX_ID_PLUS2, DATAKEY_IC_PLUS_VAL1, DATAKEY_IC_PLUS_VAL2
+        }
         // 아이템 착용에 필요한 총합 레벨 정보
         public enum ItemGradeGlobalInfo
         {

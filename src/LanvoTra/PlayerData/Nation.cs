@@ -5,6 +5,11 @@ using GUIUtils;
 
 namespace LanvoTra.PlayerData {
     public class Nation : InventoryBase {
+        // Value of the auto-battle state (variable 23006). The code shows no number: a plain value.
+        public enum AutoState
+        {
+            AUTO = 1
+        }
         private long _nationID = 0;
         public System.Collections.Generic.List<ItemComponent> m_ItemComponentData = new System.Collections.Generic.List<ItemComponent>();
         public System.Collections.Generic.Dictionary<long, Commander> m_CommanderData = new System.Collections.Generic.Dictionary<long, Commander>();

@@ -10,6 +10,13 @@ namespace LanvoTra.PlayerData
 	/// </summary>
 	public class PlayerInfoManager
 	{
+		// Player data keys read by the GUI. The code shows no numbers: plain, distinct values.
+		public enum PlayerInfoKey
+		{
+			CPI_NATION = 1, CPI_OFFENSE_POWER, CPI_DEFENCE_POWER, CPI_QUEST_RETURN_COUNT, CPI_QUEST_COMPLETE_COUNT,
+			CPI_MANTOMANCOUNT_AFTER_SCHEDULE, CPI_COMPETE_RETURN_COUNT, CPI_CHAOBATTLE_ATTACK_COUNT,
+			CPI_AUTO_JOIN_AT_GUILDWAR_OPTION
+		}
 		/// <summary>
 		/// NormalData는 Player의 기본적인 속성값들을 갖는 집합이다.
 		/// </summary>

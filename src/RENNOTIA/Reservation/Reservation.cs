@@ -12,6 +12,7 @@
 #region Using
 using System.Collections.Generic;
 using UnityEngine;
+using RENNOTIA.Reservation.ContentsEvent;
 #endregion
 
 namespace RENNOTIA.Reservation

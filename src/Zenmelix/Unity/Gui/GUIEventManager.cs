@@ -146,3 +146,14 @@ namespace Zenmelix.Unity.Gui
         }
     }
 }
+
+namespace Zenmelix.Unity.Gui
+{
+    public delegate void MouseEventHandler(BitControl sender, ClickEventArgs e);
+
+    public delegate void ClickEventHandler(BitControl sender, ClickEventArgs e);
+
+    public delegate void ValueChangedEventHandler(BitControl sender, ValueChangedEventArgs e);
+
+    public delegate void SelectionChangeEventHandler(BitControl sender, SelectionChangeEventArgs e);
+}

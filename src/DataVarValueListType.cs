@@ -1,0 +1,8 @@
+// Plain values: the code shows no numbers.
+public enum DataVarValueListType
+{
+    GameVer,
+    ID,
+    PlatformKey,
+    PW,
+}

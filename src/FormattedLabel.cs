@@ -1,0 +1,119 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Draws a BitLabel's fancy text: the tags {F font}, {FS size}, {C RRGGBBAA} and {LINK n} set the
+/// style of the text after them, and the text scrolls inside the label's Position.
+/// </summary>
+public class FormattedLabel
+{
+    class Run { public string text; public GUIStyle style; public bool newLine; }
+
+    readonly BitLabel _label;
+    readonly List<Run> _runs = new List<Run>();
+    readonly BitLabel.TextEffect _effect;
+    Vector2 _scroll;
+    float _height;
+
+    public bool IsScrollBottom;
+    /// <summary>When set, the next draw scrolls to the end of the text.</summary>
+    public bool SetScrollBottom;
+
+    public Vector2 ScrollPosition { get { return _scroll; } }
+
+    public FormattedLabel(BitLabel label, string text, BitLabel.TextEffect effect, Vector2 scrollPosition)
+    {
+        _label = label;
+        _effect = effect;
+        _scroll = scrollPosition;
+        Parse(text ?? string.Empty);
+    }
+
+    void Parse(string text)
+    {
+        GUIStyle cur = new GUIStyle(_label.Style);
+        cur.wordWrap = false;
+        int i = 0;
+        bool nl = false;
+        while (i < text.Length)
+        {
+            int open = text.IndexOf('{', i);
+            int close = open < 0 ? -1 : text.IndexOf('}', open);
+            string tag = close < 0 ? null : text.Substring(open + 1, close - open - 1);
+            if (tag != null && !ApplyTag(tag, ref cur)) tag = null;
+            int end = tag == null ? (open < 0 || close < 0 ? text.Length : open + 1) : open;
+            // Plain text up to the next tag, split at line breaks.
+            string[] lines = text.Substring(i, end - i).Split('\n');
+            for (int l = 0; l < lines.Length; l++)
+            {
+                if (l > 0) nl = true;
+                if (lines[l].Length > 0 || l > 0) { _runs.Add(new Run { text = lines[l], style = cur, newLine = nl }); nl = false; }
+            }
+            i = tag == null ? end : close + 1;
+        }
+    }
+
+    /// <summary>A known tag starts a new style; anything else stays text.</summary>
+    bool ApplyTag(string tag, ref GUIStyle cur)
+    {
+        int sp = tag.IndexOf(' ');
+        string key = sp < 0 ? tag : tag.Substring(0, sp), arg = sp < 0 ? string.Empty : tag.Substring(sp + 1).Trim();
+        GUIStyle next = new GUIStyle(cur);
+        int n;
+        Color c;
+        switch (key)
+        {
+            case "C":
+                if (!HexUtil.HexToColor(arg, out c)) return false;
+                next.normal.textColor = c;
+                break;
+            case "FS":
+                if (!int.TryParse(arg, out n)) return false;
+                next.fontSize = n;
+                break;
+            case "F":
+                if (cur.font == null || cur.font.name != arg) return false;
+                break;
+            case "LINK":
+                if (!int.TryParse(arg, out n)) return false;
+                break;
+            default:
+                return false;
+        }
+        cur = next;
+        return true;
+    }
+
+    /// <summary>
+    /// Draws the text in the label's rect. With scrollBottom the view jumps to the end; the new
+    /// scroll position is kept, and IsScrollBottom tells whether the view ends at the last line.
+    /// </summary>
+    public void draw(bool changed, bool scrollBottom, Vector2 scrollPosition)
+    {
+        Rect area = _label.Position;
+        _scroll = scrollPosition;
+        if (scrollBottom || SetScrollBottom) _scroll.y = Mathf.Max(0f, _height - area.height);
+        SetScrollBottom = false;
+        _scroll = GUI.BeginScrollView(area, _scroll, new Rect(0, 0, area.width - 16f, Mathf.Max(_height, area.height)));
+        float x = 0f, y = 0f, lineH = 0f;
+        foreach (Run r in _runs)
+        {
+            if (r.newLine) { x = 0f; y += lineH; lineH = 0f; }
+            GUIContent content = new GUIContent(r.text);
+            Vector2 size = r.style.CalcSize(content);
+            if (x > 0f && x + size.x > area.width - 16f) { x = 0f; y += lineH; lineH = 0f; }
+            if (_effect == BitLabel.TextEffect.Shadow || _effect == BitLabel.TextEffect.Border)
+            {
+                GUIStyle back = new GUIStyle(r.style);
+                back.normal.textColor = Color.black;
+                GUI.Label(new Rect(x + 1f, y + 1f, size.x, size.y), content, back);
+            }
+            GUI.Label(new Rect(x, y, size.x, size.y), content, r.style);
+            x += size.x;
+            lineH = Mathf.Max(lineH, size.y);
+        }
+        GUI.EndScrollView();
+        _height = y + lineH;
+        IsScrollBottom = _scroll.y >= _height - area.height - 1f;
+    }
+}

@@ -1,0 +1,18 @@
+// Plain values: the code shows no numbers.
+public enum GWAR_APPLY_STATE
+{
+    GWAR_APPLY_STATE_NONE,
+    Apply,
+    APPLY,
+    GAS_APPLY,
+    GAS_DONT_NOT,
+    GAS_JOIN,
+    GWAR_APPLIED,
+    GWAR_APPLY_STATE_PARTICIPATE,
+    GWAR_APPLY_STATE_SUBSCRIBE,
+    GWAR_REGIST,
+    NOT_APPLY,
+    NOT_DECIDED,
+    NOT_DECIDED_WAIT,
+    GWAR_APPLY_TYPE_END,
+}

@@ -1,0 +1,10 @@
+// Plain values: the code shows no numbers.
+public enum GWAR_COMMAND_RESULT
+{
+    DUN_STATUS_NOT_POSSIBL,
+    MAX_GDMASTER_EXCEED,
+    MAX_MEMBER_EXCEED,
+    MAX_REVGDMASTER_EXCEED,
+    NOT_FOUND_GUILD,
+    NOT_POSSIBLE,
+}

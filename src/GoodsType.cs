@@ -1,0 +1,6 @@
+// Plain values: the code shows no numbers.
+public enum GoodsType
+{
+    COMMANDER,
+    ITEM,
+}

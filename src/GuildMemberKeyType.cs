@@ -1,0 +1,5 @@
+// Plain values: the code shows no numbers.
+public enum GuildMemberKeyType
+{
+    GDMem_GwarPoint,
+}

@@ -1,0 +1,36 @@
+// Player data keys; own fame is 21208 (CSPlayer.2). The others are plain distinct values.
+public static class InfoEnum
+{
+    public const long BFT_CUR_LV = 1;
+    public const long CBE_PC_MAX_ORDER = 2;
+    public const long CW_ON_OFF = 3;
+    public const long ETC_PC_SKIN_COMMANDER = 4;
+    public const long FIN_PC_MAX_ORDER = 5;
+    public const long FIN_PC_MONEY_SILV = 6;
+    public const long GB_PC_MONEY_S = 7;
+    public const long HSM_PC_BUILDING3 = 8;
+    public const long HSM_PC_MATCHING_STATE = 9;
+    public const long HSM_PC_READY_STATE = 10;
+    public const long HSM_REPU_ON_OFF = 11;
+    public const long PC_CMD_MOS_RESET_SLOT = 12;
+    public const long PC_CMD_MOSTYPE = 13;
+    public const long USER_PC_ATTACK_FIRSTPOS = 14;
+    public const long USER_PC_AUTO_PLAY_FLAG = 15;
+    public const long USER_PC_CMD_TAVERN_CULTURE_POINT = 16;
+    public const long USER_PC_COUNTRY = 17;
+    public const long USER_PC_DEFENSE_FIRSTPOS = 18;
+    public const long USER_PC_FAME = 21208;
+    public const long USER_PC_FOOD = 20;
+    public const long USER_PC_GM = 21;
+    public const long USER_PC_INVITE_ACTIVE = 22;
+    public const long USER_PC_IRON = 23;
+    public const long USER_PC_KING_FAME = 24;
+    public const long USER_PC_LEADER_COMMANDER = 25;
+    public const long USER_PC_LOCATEDCITY_LEVEL = 26;
+    public const long USER_PC_LOGIN_CMDID = 27;
+    public const long USER_PC_SILVER = 28;
+    public const long USER_PC_SUB_BASIC_EXP_UP = 29;
+    public const long USER_PC_TRAINING_SLOT = 30;
+    public const long USER_PC_TROOP = 31;
+    public const long FIN_PC_ITEM_MAX = 32;
+}

@@ -1,0 +1,40 @@
+namespace LanvoTra
+{
+    // Zero-based agit buildings; the four war windows are 0..3 (GAB_GRUTTO + 1 is the dungeon). Other values are plain.
+    public enum GUILD_AGITBLDG
+    {
+        AGITBLDG_NONE = 23,
+        AGITBLDG_DUNGEON = 20,
+        AGITBLDG_MAIN = 21,
+        AGITBLDG_MINEFIELD = 22,
+        AGITBLDG_WORKSHOP = 24,
+        GA_BLD_BANNER = 25,
+        GA_BLD_FACTORY = 26,
+        GA_BLD_FORGE = 27,
+        GA_BLD_MINE = 28,
+        GA_BLD_TOWN = 29,
+        GA_BLDG_BILLBOARD = 30,
+        GA_BLDG_LIVINGSHIP = 31,
+        GA_BLDG_SUNKENSHIP = 32,
+        GA_BLDG_WATERMILL = 33,
+        GAB_BOARD = 4,
+        GAB_CASTLE = 0,
+        GAB_CASTLEOFSAKADAKI = 0,
+        GAB_DUNGEON = 3,
+        GAB_FLAG = 10,
+        GAB_GRUTTO = 2,
+        GAB_LABORATORY = 8,
+        GAB_LAUNDRY = 7,
+        GAB_MINE = 1,
+        GAB_RAID = 9,
+        GAB_RANCH = 6,
+        GAB_RESOLUTION = 5,
+        GAB_TOYNBEECIRCUIT = 1,
+        GAB_WORKSHOP = 2,
+        GUILD_AGITBLDG_BATTLE_SOUL = 34,
+        GUILD_AGITBLDG_CASTLE = 35,
+        GUILD_AGITBLDG_IRON = 36,
+        GUILD_AGITBLDG_SILVER = 37,
+        GAB_MAX = 11,
+    }
+}

@@ -1,0 +1,58 @@
+// Class of a soldier type (Mos table, MOS_TYPE and CMD_TYPE_TMOS); PHYSICAL..HYBRID is a range.
+// The code shows no numbers: plain values.
+public enum MosType
+{
+    PHYSICAL = 1, MAGICAL, HYBRID
+}
+
+// Formation kinds of a soldier type. The code shows no numbers: plain, distinct values.
+public enum Mos
+{
+    Fomation_AddDamageShort = 1, Fomation_AddDamageShort2, Fomation_AddDamageLong, Fomation_AddDamageLong2,
+    Fomation_AADamage, Fomation_AADamage2, Fomation_AADamageLong, Fomation_AllDamage, Fomation_Healing,
+    Fomation_Healing2, Fomation_Supprt, Fomation_Supprt2, Fomation_Supprt4, Fomation_Supprt5
+}
+
+public enum MosSkillTicketType
+{
+    Gold = 1
+}
+
+// Player and global data keys read by the gold store. The code shows no numbers: plain values.
+public static class Mos5200100
+{
+    public enum KEY_CAST
+    {
+        FAME = 1, KEY_GOLDSHOP_BUY_CNT
+    }
+}
+
+public static class Mos98100
+{
+    public enum KEY_CAST
+    {
+        DONT_SHOW_GOLDSTORE_EVENT = 1
+    }
+}
+
+// Variables sent with the skill-ticket requests. The code shows no numbers: plain values.
+public enum Key
+{
+    CommanderID = 1, SkillTicketType
+}
+
+// CSV table names; ToString() gives the table's name.
+public enum MainTableName
+{
+    Commander, Commander2
+}
+
+// Data keys read straight as longs. The code shows no numbers: plain, distinct values.
+public static class MTA
+{
+    public static class INFO
+    {
+        public const long UNITINFO_GRADE = 1, ITEM_GRADEUP_RET = 2, NPOS_CMD = 3, CMDMSTR_RET_ARG1 = 4,
+            CMD_MASTERY_DMG_B_POW_GRADE = 5, CMD_UNIT_KIND = 6;
+    }
+}

@@ -1,0 +1,114 @@
+// Keys of the player's data (PlayerInfoManager.GetPlayerData and the like). Unless noted, the
+// code shows no numbers: plain, distinct values per enum.
+public enum PLAYER
+{
+    PLY_HID = 1, PLY_SILVER, PLY_GOLD, PLY_SILVER_CHK, PLY_VIRTUE, PLY_KEEPSAKE, PLY_COMPETE_MONEY, PLY_EVENT_MILEAGE,
+    PLY_EVENT_CASH_POINT, PLY_CURPROVINCEID, PLY_LAST_PLAY_SCENARIO_NATIONID, PLY_ORDER, PLY_ARENAATTACKPOWER,
+    PLY_ATTACK_POWER, PLY_AUTOBAT_LEFTTURN, PLY_BATTLESTATE, PLY_COMPE_CONWIN, PLY_CONWAR, PLY_COUNTRY, PLY_CWAR_STATE,
+    PLY_DISPOSVAL, PLY_DROPED_HID, PLY_DUNGEON_LEFT_COUNT, PLY_EVENT_ACC_PRESENT, PLY_EVENT_LEFT_PRESENT,
+    PLY_EVENT_SERVERPVP_WAIT, PLY_EXPAND_TRADESLOT, PLY_FAME, PLY_GUILDID, PLY_MAX_ITEMSLOT, PLY_MULTI_DUNGEON_PROGRESS,
+    PLY_OPTION_ENTRUST, PLY_PDUNGEON_LEFT_COUNT, PLY_POSITIONID, PLY_PUBLICOFFICE, PLY_REQ_PVP, PLY_STIPEND_COUNT,
+    PLY_TROOPS
+}
+
+public enum PlayerPlayerData
+{
+    ATK_POWER = 1, DEF_POWER, COMPE_COUNT, BESTSSS, BESTPVP_TARGETAID, COMMANDER_RANK, COMMANDER_COMP_POINT, VIP_FIRE
+}
+
+// Passed as plain longs, so constants rather than an enum.
+public static class PDVAR
+{
+    public const long SCT_REPEAT_COUNT = 1, AUTO_ORDER = 2, PRO_ID = 3, MAIN_COMMANDER = 4, AVAIL_NATION = 5,
+        TIME_UNTIL_USE = 6, RATE = 7;
+}
+
+public enum PlayerField
+{
+    BIT_AID = 1, BIT_CSTATE, BIT_VIP
+}
+
+public enum PlayerDataType
+{
+    FIN_PC_COUNTRY = 1, FIN_PC_HONOR, FIN_PC_RECOMMAND_AID, ITEM_SLOTNUM, PDT_PLANET_LEVEL, PDT_WP_POSITION
+}
+
+public enum PLAYERDATA
+{
+    PC_GUILD_ID = 1, PC_PROPERTY_71, PC_PROPERTY_72, PC_PROPERTY_73, PC_PROPERTY_74
+}
+
+public enum PlayerInfoTypes
+{
+    AID = 1, AUTO_BATTLE, CQEST_ID, IS_CX_CHINA, SCENARIO_LEVEL
+}
+
+public enum PlayerInfoData_2_1
+{
+    EXP = 1, GRADE_OF_CASTLE, MAX_TRAINING_COUNT, MILITARY_ORDER
+}
+
+public enum PlayerNormalDataType
+{
+    PNDT_City_Floor = 1, PNDT_City_Pro_ID, PNDT_Grain_ProDex
+}
+
+public enum PlayerInfoDataType
+{
+    PIDT_CHANNELLING_COUNT = 1, PIDT_USE_BATTLEPOINT, PIDT_USE_CHAOSGATE
+}
+
+public enum PlayerObjecProperty
+{
+    FoodStorage = 1
+}
+
+public enum PlayerValueMapID
+{
+    DUMMY = 1
+}
+
+// Indexes of player infos and tables: 0 is the own player, as in GetPlayerInfo(0).
+public enum PlayerIndexType
+{
+    PLAYER_1 = 0
+}
+
+public enum PlayerInforType
+{
+    MyNationInfo = 0
+}
+
+public enum PlayerDataTableIndex
+{
+    Player = 0
+}
+
+public static class PlayerDataConst
+{
+    public enum USER
+    {
+        AID = 0
+    }
+
+    public enum USERTYPE
+    {
+        USERTYPE_HAMATA = 1
+    }
+}
+
+public static class PlayerInfo
+{
+    public enum KEY
+    {
+        IRON = 1, VALUABLE_MINING_NUM1, VALUABLE_MINING_NUM2, VALUABLE_MINING_NUM3, VALUABLE_MINING_NUM4,
+        VALUABLE_DCP_NUM1, VALUABLE_DCP_NUM2, VALUABLE_DCP_NUM3, VALUABLE_DCP_NUM4,
+        VALUABLE_MNF_NUM1, VALUABLE_MNF_NUM2, VALUABLE_MNF_NUM3, VALUABLE_MNF_NUM4
+    }
+}
+
+public enum OBEYPROPERTY_TYPE
+{
+    OPT_COMMANDER_ID = 1, OPT_COMMANDER_MID, OPT_COMMANDER_LEVEL_CURRENT, OPT_COMMANDER_MASTERYCOUNT,
+    OPT_COMMANDER_RVIVAL, OPT_COMMANDER_RVIVAL_COUNT
+}

@@ -1,0 +1,24 @@
+// Game constants and the enums of the ability-effect (AE) and buff tables. The AE IDs are the
+// ones CSBuffBasicManager's comments give; the other numbers are not shown by the code and are
+// plain distinct values.
+public static class SGDefine
+{
+    // "1라운드 끝나고 20초뒤에 2라운드가 시작" (GUIManager.EndOneRoundViewCountDown): seconds.
+    public const int GW_EndOneRoundCountDown = 20;
+
+    public enum EN_AE_ID
+    {
+        COMMANDER_SUPPORT_BUFF_ATTACKER = 4001, COMMANDER_SUPPORT_BUFF_ENDURANCE = 4011, COMMANDER_SUPPORT_BUFF_SITING = 4021,
+        COMMANDER_SUPPORT_BUFF_LEADING = 4051, COMMANDER_SUPPORT_BUFF_COMAND_FULLBUFF = 4061,
+        COMMANDER_SUPPORT_BUFF_COMAND_SPECIFICBATTLE = 4081
+    }
+
+    public enum EN_AE_KIND_BUFF { CAE_PATK = 1, CAE_PPASS, CAE_PDEF, CAE_TDEF, CAE_PDMG_COR, CAE_TDMG_COR, CAE_TBTL_ASPE, CAE_ACT, CAE_HIT }
+
+    // A buff's variables: its two effect IDs and their values.
+    public enum EN_BUFF_REF_ATTR_TYPE { RBT_AE_ID1 = 1, RBT_AE_ID1_VALUE, RBT_AE_ID2, RBT_AE_ID2_VALUE }
+
+    // Variable IDs of a reputation and of a battle force (read with GetVarValue).
+    public static class ECSREPUTATIONVAR { public const long ACC = 1; }
+    public static class ECSFORCESVAR { public const long CUR_HP = 1; }
+}

@@ -1,0 +1,61 @@
+// Variable IDs: the keys under which players, commanders, troops, assets and requests keep their
+// values (GetData, GetVarValue, GetPlayerData, SendVarOne). The code shows none of these numbers;
+// they are plain distinct values within each set. VarName and the classes at the end are also
+// read as plain long keys, so they hold constants.
+public static class VarName
+{
+    public const long LoginState = 1, ITEM_INDEX = 2, ITEM_MYTH_ITEM_INDEX = 3, ECL_Data_Value_1 = 4,
+        ECL_Data_Value_2 = 5, ECL_Data_Value_3 = 6, PLYR_COMMANDER_EXP = 7, PLYR_COMMANDER_JEWELSLOTCOUNT = 8,
+        PLYR_COMMANDER_WEAPON_ID = 9, DR_Player_CurrentTacticsDefault = 10, DR_Commander_Exp_CumIncreased = 11,
+        DR_Commander_FORC = 12, DR_Commander_Gen = 13, DR_Commander_MELE_ATK = 14, DR_Commander_MOS_ID = 15,
+        DR_Commander_TACT = 16, DR_Commander_PartSkill_for_Set_ID = 17, DR_Commander_PartSkill_for_Set_ExpD = 18,
+        DR_Commander_Skill_ID_For_Pos0 = 19, DR_Commander_Skill_ID_For_Pos1 = 20,
+        DR_Commander_Skill_ID_For_Pos2 = 21, DR_Commander_Skill_ID_For_Pos3 = 22,
+        DR_Commander_Skill_ID_For_Pos4 = 23, DR_Commander_Skill_ID_For_Pos5 = 24, DR_TroopsPos_ClearType = 25,
+        DR_TroopsPos_Kind = 26, DR_TroopsPos_MOSorMMT = 27, DR_UserQuestCom_Count = 28, DR_UserQuestIng_ENDTime = 29;
+}
+
+public enum VarID
+{
+    PC_UNIQUNUMBER = 1, PC_MIXCOMMANDER, PC_POS_FINNO, PC_POS_FIN_CMD_UNIQID, PC_DISPOSITION_CUR_INDEX,
+    PLAYER_COMMANDTROOPERS, UC_COMMANDERID, CMD_ACCU_LEVEL, CMD_CURRENT_RECOMMAND_LEVEL, CMD_LEVEL_FT
+}
+
+public enum UsedVarName { GoldCntRes = 1, SilverCntRes, AddAtkRightCntRes, GmChatBlockedReq, GmChatFreeReq }
+
+public enum VarEnumPacket
+{
+    VAR_LIST_GUILDPAGE = 1, VAR_LIST_GUILD_ID, VAR_LIST_INVITE_MASTER_ID, VAR_LIST_JOIN_TYPE, VAR_LIST_MEMBER_AID,
+    VAR_LIST_TARGET_AID, VAR_LIST_REQ_GUILD_DUTYID, VAR_LIST_ROLECODE, VAR_LIST_SEND_TYPE, VAR_LIST_TARGET_FLAG_ID,
+    VAR_LIST_DONAT_SILVER, VAR_LIST_FIN_GCBRID, VAR_LIST_REQ_FROM_GCB_LV, VAR_LIST_GAW_ACTION_TYPE, VAR_LIST_GAW_ROB_BLDGTYPE
+}
+
+public enum VarDefineType { VT_RANK_UPDATE_INDEX = 1 }
+public enum UserVariableType { FIN_LEVEL = 1, PUVT_MIX_SERCH_HALIDOM_SET }
+public enum UserPropAID { uPA_Power = 1, uPA_JoinApplicants }
+public enum ShopVarName_Int { SHOPINT_COMPENSATION_MAX = 1, SHOPINT_COMPENSATION_TOTAL }
+public enum StrKey_Int { STRKEY_INT_COMBINEDDUN_CREATEROOM = 1 }
+public enum SelectedBattleInfoVar { BATTLE_ATTACK = 1, BATTLE_ACCURATE, BATTLE_CMD_POINT }
+public enum TROOPSPOSITION_FIELD { TPOS_FD_USE_CNT = 1 }
+public enum TROOPSPOSVAR { ACTIVATION_USER = 1 }
+public enum UNIT { UNI_ID = 1 }
+public enum VAR_GLOBAL_SAVED_SLOT { STRENGTHENING_TUTORIAL_PRETROOPSID = 1 }
+public enum VIP_TYPE { VT_EXTRA_TRADECOUNT = 1 }
+public enum WorldAssetProperty
+{
+    WAP_AssetType = 1, WAP_DegUpdTime, WAP_OwnerAID, WAP_LocationInLayer, WAP_AssetAID, WAP_LastProtectEndTime, WAP_PositionInMap
+}
+public enum WorldCityAssetProperty { WCAP_DegUpdTime = 1, WCAP_OwnerAID, WCAP_LocationInLayer, WCAP_AssetAID }
+
+// Read without a cast as long keys.
+public static class UserInfoType
+{
+    public const long USER_SN = 1, CIVIL_POPULATION = 2, MAX_CIVIL_POPULATION = 3, RB_LEVEL_INFO_COUNT = 4,
+        PVP_COOLTIME_DATE = 5, ASC_TROOPSPOS_NAT = 6;
+}
+public static class _PLAYER { public const long AID_N = 1, GUILD_CHAOS_BUFF_CMD_COUNT = 2, GUILD_AGIT_BUFF_USE_COUNT = 3; }
+// A dungeon troop object's variables.
+public static class UserData
+{
+    public const long TROOPOBJ_GENERAL_AID = 1, TROOPOBJ_BLDG_LEVEL = 2, TROOPOBJ_BATTLESTATE = 3, TROOPOBJ_UI_STATE = 4;
+}

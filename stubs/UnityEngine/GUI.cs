@@ -1,0 +1,354 @@
+// Stand-in for the Unity engine: the immediate-mode GUI (GUI, GUILayout, styles, skins, events). Nothing is drawn; clicks in a rectangle are reported.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAlignment { Left, Center, Right }
+    public enum ImagePosition { ImageLeft, ImageAbove, ImageOnly, TextOnly }
+    public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public enum EventType { MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5, ScrollWheel = 6, Repaint = 7, Layout = 8, Ignore = 11, Used = 12 }
+
+    public class Event
+    {
+        public static Event current { get; set; }
+        public EventType type;
+        public Vector2 mousePosition, delta;
+        public int button, clickCount;
+        public KeyCode keyCode;
+        public char character;
+        public Event() { }
+        public Event(EventType type) { this.type = type; }
+        public bool isMouse { get { return type == EventType.MouseDown || type == EventType.MouseUp || type == EventType.MouseMove || type == EventType.MouseDrag; } }
+        public void Use() { type = EventType.Used; }
+        public static Event KeyboardEvent(string key)
+        {
+            var k = key.Trim().ToLowerInvariant();
+            var e = new Event(EventType.KeyDown) { keyCode = k == "enter" ? KeyCode.Return : Enum.TryParse(k, true, out KeyCode c) ? c : KeyCode.None };
+            if (k.Length == 1) e.character = k[0];
+            return e;
+        }
+        public override bool Equals(object o)
+        {
+            var e = o as Event;
+            return e != null && e.type == type && (isMouse ? e.mousePosition == mousePosition && e.button == button : e.keyCode == keyCode);
+        }
+        public override int GetHashCode() { return (int)type ^ (int)keyCode << 8; }
+    }
+
+    public class GUIStyleState
+    {
+        public Texture2D background;
+        public Color textColor = Color.black;
+    }
+
+    public class GUIStyle
+    {
+        public string name = "";
+        public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState(), focused = new GUIStyleState();
+        public GUIStyleState onNormal = new GUIStyleState(), onHover = new GUIStyleState(), onActive = new GUIStyleState(), onFocused = new GUIStyleState();
+        public RectOffset border = new RectOffset(), margin = new RectOffset(), padding = new RectOffset(), overflow = new RectOffset();
+        public Font font;
+        public int fontSize;
+        public FontStyle fontStyle;
+        public TextAnchor alignment;
+        public ImagePosition imagePosition;
+        public bool wordWrap, stretchWidth = true, stretchHeight;
+        public float fixedWidth, fixedHeight;
+        public Vector2 contentOffset;
+        public GUIStyle() { }
+        public GUIStyle(GUIStyle other)
+        {
+            name = other.name; font = other.font; fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment;
+            imagePosition = other.imagePosition; wordWrap = other.wordWrap;
+            stretchWidth = other.stretchWidth; stretchHeight = other.stretchHeight; fixedWidth = other.fixedWidth; fixedHeight = other.fixedHeight; contentOffset = other.contentOffset;
+            normal = Copy(other.normal); hover = Copy(other.hover); active = Copy(other.active); focused = Copy(other.focused);
+            onNormal = Copy(other.onNormal); onHover = Copy(other.onHover); onActive = Copy(other.onActive); onFocused = Copy(other.onFocused);
+            border = Copy(other.border); margin = Copy(other.margin); padding = Copy(other.padding); overflow = Copy(other.overflow);
+        }
+        static GUIStyleState Copy(GUIStyleState s) { return new GUIStyleState { background = s.background, textColor = s.textColor }; }
+        static RectOffset Copy(RectOffset r) { return new RectOffset(r.left, r.right, r.top, r.bottom); }
+        public float lineHeight { get { return (float)Math.Ceiling((fontSize > 0 ? fontSize : font != null ? font.fontSize : 13) * 1.15f); } }
+        float CharWidth { get { return (fontSize > 0 ? fontSize : font != null ? font.fontSize : 13) * 0.55f; } }
+        string[] Lines(string text, float width)
+        {
+            var lines = (text ?? "").Replace("\r", "").Split('\n');
+            if (!wordWrap || width <= 0) return lines;
+            int per = Math.Max(1, (int)(width / CharWidth));
+            return lines.SelectMany(l => Enumerable.Range(0, Math.Max(1, (l.Length + per - 1) / per)).Select(i => l.Substring(i * per, Math.Min(per, l.Length - i * per)))).ToArray();
+        }
+        public Vector2 CalcSize(GUIContent content)
+        {
+            var lines = Lines(content?.text, 0);
+            float w = lines.Max(l => l.Length) * CharWidth, h = lines.Length * lineHeight;
+            if (content?.image != null && imagePosition != ImagePosition.TextOnly) { w += content.image.width; h = Math.Max(h, content.image.height); }
+            return new Vector2(fixedWidth > 0 ? fixedWidth : w + padding.horizontal, fixedHeight > 0 ? fixedHeight : h + padding.vertical);
+        }
+        public float CalcHeight(GUIContent content, float width)
+        {
+            return fixedHeight > 0 ? fixedHeight : Lines(content?.text, width - padding.horizontal).Length * lineHeight + padding.vertical;
+        }
+    }
+
+    public class GUIContent
+    {
+        public string text = "", tooltip = "";
+        public Texture image;
+        public GUIContent() { }
+        public GUIContent(string text) { this.text = text; }
+        public GUIContent(Texture image) { this.image = image; }
+        public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
+        public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
+        public GUIContent(Texture image, string tooltip) { this.image = image; this.tooltip = tooltip; }
+        public GUIContent(string text, Texture image, string tooltip) { this.text = text; this.image = image; this.tooltip = tooltip; }
+        public GUIContent(GUIContent src) { text = src.text; image = src.image; tooltip = src.tooltip; }
+    }
+
+    public class GUISkin : ScriptableObject
+    {
+        public Font font;
+        public GUIStyle box = new GUIStyle(), button = new GUIStyle(), toggle = new GUIStyle(), label = new GUIStyle(), textField = new GUIStyle(), textArea = new GUIStyle(), window = new GUIStyle();
+        public GUIStyle horizontalSlider = new GUIStyle(), horizontalSliderThumb = new GUIStyle();
+        public GUIStyle[] customStyles = new GUIStyle[0];
+        public GUIStyle FindStyle(string styleName)
+        {
+            var f = GetType().GetFields().FirstOrDefault(i => i.FieldType == typeof(GUIStyle) && string.Equals(i.Name, styleName, StringComparison.OrdinalIgnoreCase));
+            return f?.GetValue(this) as GUIStyle ?? customStyles.FirstOrDefault(s => string.Equals(s.name, styleName, StringComparison.OrdinalIgnoreCase));
+        }
+    }
+
+    public class GUI
+    {
+        static GUISkin _skin;
+        internal static readonly List<Vector2> groups = new List<Vector2>();
+        internal static string nextName, focused;
+        static int controlId;
+        public static GUISkin skin { get { return _skin ?? (_skin = ScriptableObject.CreateInstance<GUISkin>()); } set { _skin = value; } }
+        public static Color color = Color.white, contentColor = Color.white, backgroundColor = Color.white;
+        public static bool enabled = true, changed;
+        public static int depth;
+        public static string tooltip = "";
+        public static Matrix4x4 matrix = Matrix4x4.identity;
+
+        internal static void Begin() { groups.Clear(); controlId = 0; matrix = Matrix4x4.identity; GUILayoutUtility.Begin(); }
+        internal static int NextId(Rect r)
+        {
+            int id = ++controlId;
+            if (nextName != null) { GUIUtility.names[id] = nextName; nextName = null; }
+            return id;
+        }
+        static Vector2 Offset { get { return groups.Count == 0 ? Vector2.zero : groups[groups.Count - 1]; } }
+        internal static bool Hit(Rect r, EventType type)
+        {
+            var e = Event.current;
+            if (!enabled || e == null || e.type != type) return false;
+            var p = e.mousePosition - Offset;
+            return r.Contains(p);
+        }
+        static bool Click(Rect r)
+        {
+            int id = NextId(r);
+            if (Hit(r, EventType.MouseDown)) { GUIUtility.hotControl = id; Event.current.Use(); return false; }
+            if (GUIUtility.hotControl == id && Event.current?.type == EventType.MouseUp)
+            {
+                GUIUtility.hotControl = 0;
+                bool hit = Hit(r, EventType.MouseUp); Event.current.Use();
+                if (hit) changed = true;
+                return hit;
+            }
+            return false;
+        }
+
+        public static void Label(Rect position, string text) { NextId(position); }
+        public static void Label(Rect position, GUIContent content) { NextId(position); }
+        public static void Label(Rect position, string text, GUIStyle style) { NextId(position); }
+        public static void Label(Rect position, GUIContent content, GUIStyle style) { NextId(position); }
+        public static void Box(Rect position, string text) { NextId(position); }
+        public static void Box(Rect position, GUIContent content) { NextId(position); }
+        public static void Box(Rect position, string text, GUIStyle style) { NextId(position); }
+        public static void Box(Rect position, GUIContent content, GUIStyle style) { NextId(position); }
+        public static void DrawTexture(Rect position, Texture image) { }
+        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { }
+        public static bool Button(Rect position, string text) { return Click(position); }
+        public static bool Button(Rect position, GUIContent content) { return Click(position); }
+        public static bool Button(Rect position, string text, GUIStyle style) { return Click(position); }
+        public static bool Button(Rect position, GUIContent content, GUIStyle style) { return Click(position); }
+        static bool Repeat(Rect r)
+        {
+            int id = NextId(r);
+            if (Hit(r, EventType.MouseDown)) { GUIUtility.hotControl = id; Event.current.Use(); }
+            if (GUIUtility.hotControl == id && Event.current?.type == EventType.MouseUp) { GUIUtility.hotControl = 0; Event.current.Use(); }
+            return GUIUtility.hotControl == id;
+        }
+        public static bool RepeatButton(Rect position, string text) { return Repeat(position); }
+        public static bool RepeatButton(Rect position, GUIContent content) { return Repeat(position); }
+        public static bool RepeatButton(Rect position, string text, GUIStyle style) { return Repeat(position); }
+        public static bool RepeatButton(Rect position, GUIContent content, GUIStyle style) { return Repeat(position); }
+        public static bool Toggle(Rect position, bool value, string text) { return Click(position) ? !value : value; }
+        public static bool Toggle(Rect position, bool value, GUIContent content) { return Click(position) ? !value : value; }
+        public static bool Toggle(Rect position, bool value, string text, GUIStyle style) { return Click(position) ? !value : value; }
+        public static bool Toggle(Rect position, bool value, GUIContent content, GUIStyle style) { return Click(position) ? !value : value; }
+        internal static string Edit(Rect r, string text, int maxLength, bool multiline)
+        {
+            int id = NextId(r);
+            string name = GUIUtility.names.TryGetValue(id, out var n) ? n : null;
+            if (Hit(r, EventType.MouseDown)) { GUIUtility.keyboardControl = id; focused = name; Event.current.Use(); }
+            if (name != null && name == focused) GUIUtility.keyboardControl = id;
+            var e = Event.current;
+            text = text ?? "";
+            if (GUIUtility.keyboardControl != id || e == null || e.type != EventType.KeyDown) return text;
+            var te = (TextEditor)GUIUtility.GetStateObject(typeof(TextEditor), id);
+            int at = Math.Max(0, Math.Min(te.cursorIndex, text.Length));
+            if (e.keyCode == KeyCode.Backspace && at > 0) { text = text.Remove(at - 1, 1); at--; }
+            else if (e.keyCode == KeyCode.Delete && at < text.Length) text = text.Remove(at, 1);
+            else if (e.keyCode == KeyCode.LeftArrow) at = Math.Max(0, at - 1);
+            else if (e.keyCode == KeyCode.RightArrow) at = Math.Min(text.Length, at + 1);
+            else if (e.character != 0 && (e.character != '\n' || multiline) && (maxLength <= 0 || text.Length < maxLength)) { text = text.Insert(at, e.character.ToString()); at++; }
+            else return text;
+            te.cursorIndex = te.selectIndex = at; te.text = text; changed = true; e.Use();
+            return text;
+        }
+        public static string TextField(Rect position, string text) { return Edit(position, text, -1, false); }
+        public static string TextField(Rect position, string text, int maxLength) { return Edit(position, text, maxLength, false); }
+        public static string TextField(Rect position, string text, GUIStyle style) { return Edit(position, text, -1, false); }
+        public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return Edit(position, text, maxLength, false); }
+        public static string PasswordField(Rect position, string password, char maskChar) { return Edit(position, password, -1, false); }
+        public static string PasswordField(Rect position, string password, char maskChar, int maxLength) { return Edit(position, password, maxLength, false); }
+        public static string PasswordField(Rect position, string password, char maskChar, GUIStyle style) { return Edit(position, password, -1, false); }
+        public static string PasswordField(Rect position, string password, char maskChar, int maxLength, GUIStyle style) { return Edit(position, password, maxLength, false); }
+        public static string TextArea(Rect position, string text) { return Edit(position, text, -1, true); }
+        public static string TextArea(Rect position, string text, int maxLength) { return Edit(position, text, maxLength, true); }
+        public static string TextArea(Rect position, string text, GUIStyle style) { return Edit(position, text, -1, true); }
+        public static string TextArea(Rect position, string text, int maxLength, GUIStyle style) { return Edit(position, text, maxLength, true); }
+        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return Slide(position, value, leftValue, rightValue); }
+        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue, GUIStyle slider, GUIStyle thumb) { return Slide(position, value, leftValue, rightValue); }
+        static float Slide(Rect r, float value, float a, float b)
+        {
+            int id = NextId(r);
+            if (Hit(r, EventType.MouseDown)) GUIUtility.hotControl = id;
+            var e = Event.current;
+            if (GUIUtility.hotControl != id || e == null || !e.isMouse) return value;
+            if (e.type == EventType.MouseUp) GUIUtility.hotControl = 0;
+            float t = Mathf.Clamp01((e.mousePosition.x - Offset.x - r.x) / Math.Max(r.width, 1));
+            e.Use(); changed = true;
+            return a + (b - a) * t;
+        }
+        public static void SetNextControlName(string name) { nextName = name; }
+        public static void FocusControl(string name) { focused = name; GUIUtility.keyboardControl = GUIUtility.names.FirstOrDefault(p => p.Value == name).Key; }
+        public static void BringWindowToFront(int windowID) { }
+        public static void BringWindowToBack(int windowID) { }
+        public static void BeginGroup(Rect position) { groups.Add(Offset + position.position); }
+        public static void BeginGroup(Rect position, string text) { BeginGroup(position); }
+        public static void BeginGroup(Rect position, GUIContent content) { BeginGroup(position); }
+        public static void BeginGroup(Rect position, GUIStyle style) { BeginGroup(position); }
+        public static void BeginGroup(Rect position, GUIContent content, GUIStyle style) { BeginGroup(position); }
+        public static void EndGroup() { if (groups.Count > 0) groups.RemoveAt(groups.Count - 1); }
+        public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return BeginScrollView(position, scrollPosition, viewRect, false, false); }
+        public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
+        {
+            var e = Event.current;
+            if (Hit(position, EventType.ScrollWheel))
+            {
+                scrollPosition.y = Mathf.Clamp(scrollPosition.y + e.delta.y * 20, 0, Math.Max(0, viewRect.height - position.height));
+                e.Use();
+            }
+            groups.Add(Offset + position.position - scrollPosition);
+            return scrollPosition;
+        }
+        public static void EndScrollView() { EndGroup(); }
+        public static void EndScrollView(bool handleScrollWheel) { EndGroup(); }
+    }
+
+    public class GUILayoutOption
+    {
+        internal readonly string kind;
+        internal readonly float value;
+        internal GUILayoutOption(string kind, float value) { this.kind = kind; this.value = value; }
+    }
+
+    public static class GUILayoutUtility
+    {
+        static Rect last;
+        static readonly Stack<Rect> areas = new Stack<Rect>();
+        static Vector2 cursor;
+        static readonly Stack<bool> horizontal = new Stack<bool>();
+        static float lineExtent;
+        internal static void Begin() { areas.Clear(); horizontal.Clear(); cursor = Vector2.zero; lineExtent = 0; last = new Rect(); }
+        internal static void BeginArea(Rect r) { areas.Push(r); GUI.BeginGroup(r); cursor = Vector2.zero; lineExtent = 0; }
+        internal static void EndArea() { if (areas.Count > 0) { areas.Pop(); GUI.EndGroup(); } }
+        internal static void Push(bool horiz) { horizontal.Push(horiz); }
+        internal static void Pop() { if (horizontal.Count > 0 && horizontal.Pop()) { cursor.x = 0; cursor.y += lineExtent; lineExtent = 0; } }
+        internal static Rect Next(Vector2 size, GUILayoutOption[] options)
+        {
+            foreach (var o in options ?? new GUILayoutOption[0])
+            {
+                if (o.kind == "w" || o.kind == "minw" && size.x < o.value) size.x = o.value;
+                if (o.kind == "h" || o.kind == "minh" && size.y < o.value) size.y = o.value;
+            }
+            last = new Rect(cursor.x, cursor.y, size.x, size.y);
+            if (horizontal.Count > 0 && horizontal.Peek()) { cursor.x += size.x; lineExtent = Math.Max(lineExtent, size.y); }
+            else cursor.y += size.y;
+            return last;
+        }
+        public static Rect GetLastRect() { return last; }
+    }
+
+    public static class GUILayout
+    {
+        static Rect Place(GUIContent c, GUIStyle s, GUILayoutOption[] o) { return GUILayoutUtility.Next((s ?? GUI.skin.label).CalcSize(c), o); }
+        public static GUILayoutOption Width(float width) { return new GUILayoutOption("w", width); }
+        public static GUILayoutOption Height(float height) { return new GUILayoutOption("h", height); }
+        public static GUILayoutOption MinWidth(float minWidth) { return new GUILayoutOption("minw", minWidth); }
+        public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption("ew", expand ? 1 : 0); }
+        public static GUILayoutOption ExpandHeight(bool expand) { return new GUILayoutOption("eh", expand ? 1 : 0); }
+        public static void BeginArea(Rect screenRect) { GUILayoutUtility.BeginArea(screenRect); }
+        public static void BeginArea(Rect screenRect, string text) { GUILayoutUtility.BeginArea(screenRect); }
+        public static void BeginArea(Rect screenRect, GUIContent content) { GUILayoutUtility.BeginArea(screenRect); }
+        public static void BeginArea(Rect screenRect, GUIStyle style) { GUILayoutUtility.BeginArea(screenRect); }
+        public static void BeginArea(Rect screenRect, GUIContent content, GUIStyle style) { GUILayoutUtility.BeginArea(screenRect); }
+        public static void EndArea() { GUILayoutUtility.EndArea(); }
+        public static void BeginHorizontal(params GUILayoutOption[] options) { GUILayoutUtility.Push(true); }
+        public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) { GUILayoutUtility.Push(true); }
+        public static void EndHorizontal() { GUILayoutUtility.Pop(); }
+        public static void BeginVertical(params GUILayoutOption[] options) { GUILayoutUtility.Push(false); }
+        public static void BeginVertical(GUIStyle style, params GUILayoutOption[] options) { GUILayoutUtility.Push(false); }
+        public static void EndVertical() { GUILayoutUtility.Pop(); }
+        public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { GUILayoutUtility.Push(false); return scrollPosition; }
+        public static Vector2 BeginScrollView(Vector2 scrollPosition, GUIStyle style) { GUILayoutUtility.Push(false); return scrollPosition; }
+        public static Vector2 BeginScrollView(Vector2 scrollPosition, bool alwaysShowHorizontal, bool alwaysShowVertical, params GUILayoutOption[] options) { GUILayoutUtility.Push(false); return scrollPosition; }
+        public static void EndScrollView() { GUILayoutUtility.Pop(); }
+        public static void FlexibleSpace() { }
+        public static void Space(float pixels) { GUILayoutUtility.Next(new Vector2(pixels, pixels), null); }
+        public static void Label(string text, params GUILayoutOption[] options) { Place(new GUIContent(text), null, options); }
+        public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { Place(new GUIContent(text), style, options); }
+        public static void Label(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { Place(content, style, options); }
+        public static void Box(string text, params GUILayoutOption[] options) { Place(new GUIContent(text), null, options); }
+        public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Button(Place(new GUIContent(text), null, options), text); }
+        public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.Button(Place(new GUIContent(text), style, options), text); }
+        public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return GUI.Toggle(Place(new GUIContent(text), null, options), value, text); }
+        public static bool Toggle(bool value, string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.Toggle(Place(new GUIContent(text), style, options), value, text, style); }
+        public static string TextField(string text, params GUILayoutOption[] options) { return GUI.TextField(Place(new GUIContent(text), null, options), text); }
+    }
+
+    public static class GUIUtility
+    {
+        internal static readonly Dictionary<int, string> names = new Dictionary<int, string>();
+        static readonly Dictionary<KeyValuePair<Type, int>, object> states = new Dictionary<KeyValuePair<Type, int>, object>();
+        public static int hotControl, keyboardControl;
+        public static object GetStateObject(Type t, int controlID)
+        {
+            var key = new KeyValuePair<Type, int>(t, controlID);
+            if (!states.TryGetValue(key, out var o)) states[key] = o = Activator.CreateInstance(t);
+            return o;
+        }
+    }
+
+    public class TextEditor
+    {
+        public string text = "";
+        public int cursorIndex, selectIndex;
+    }
+}

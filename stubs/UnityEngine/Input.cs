@@ -1,0 +1,50 @@
+// Stand-in for the Unity engine: Input, KeyCode, Touch and Cursor. There is no input device: nothing is pressed or touched.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
+        Keypad0 = 256, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9, KeypadPeriod, KeypadDivide, KeypadMultiply, KeypadMinus, KeypadPlus, KeypadEnter,
+        UpArrow = 273, DownArrow, RightArrow, LeftArrow, Insert, Home, End, PageUp, PageDown,
+        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt, Mouse0 = 323, Mouse1, Mouse2
+    }
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    public static class Input
+    {
+        static readonly Touch[] none = new Touch[0];
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.Unknown; } }
+        public static int touchCount { get { return 0; } }
+        public static Touch[] touches { get { return none; } }
+        public static Touch GetTouch(int index) { return none[index]; }
+        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static bool GetMouseButton(int button) { return false; }
+        public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetMouseButtonUp(int button) { return false; }
+        internal static IEnumerable<Event> Events()
+        {
+            yield return new Event(EventType.Layout) { mousePosition = new Vector2(mousePosition.x, Screen.height - mousePosition.y) };
+            yield return new Event(EventType.Repaint) { mousePosition = new Vector2(mousePosition.x, Screen.height - mousePosition.y) };
+        }
+        internal static void EndFrame() { }
+    }
+
+    public static class Cursor
+    {
+        public static bool visible = true;
+    }
+}
