@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Zenmelix.Unity.Gui;
-using Zenmelix.Unity.Win;
 
 public abstract class BitContainerControl : BitControl
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System;
 using Zenmelix.Unity.Gui;
 using MelbeTra;
-using GameCore;
 
 public abstract class BitControl : BitObject{
     public enum KeyType { KEY_EID }

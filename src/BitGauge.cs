@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using DLCommonDB;
 
 public class BitGauge : BitControl
 {

@@ -2,7 +2,6 @@ using Zenmelix.Unity.Gui;
 using System.Collections.Generic;
 using MelbeTra;
 using System;
-using Protocol;
 using UnityEngine;
 using LanvoTra;
 

@@ -1,7 +1,4 @@
 using System;
-using Assets.Scripts.Common.Util;
-using Assets.Scripts.Common.Debug;
-using Assets.Scripts.Analyzer;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,3 @@
-using Assets.Scripts.Common.Util;
-using Assets.Scripts.Common.Debug;
-using Assets.Scripts.Analyzer;
 using UnityEngine;
 
 /// <summary>

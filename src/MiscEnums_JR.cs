@@ -87,3 +87,9 @@ public static class NSDebug
         UnityEngine.Debug.Log(message);
     }
 }
+
+// Nation IDs; OTHER is where another user's nation is kept (GlobalVar.TempOtherUserNationID).
+public enum NationID
+{
+    OTHER = 50000
+}

@@ -9,6 +9,11 @@ using LanvoTra.PlayerData;
 /// </summary>
 public class PageDataInven
 {
+	// Pages are 1-based: the first page is the least.
+	public enum SetPageNumber
+	{
+		MIN_PAGE = 1
+	}
 	public enum RequestPageType
 	{
 		RPType_First,

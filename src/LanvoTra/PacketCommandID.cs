@@ -168,5 +168,6 @@ namespace LanvoTra
         TRADE_REQ_CMD_DATA, TRADE_REQ_GETMONEY, TRADE_REQ_HOLD, TRADE_REQ_ITEM_DATA, TRADE_REQ_MY_DATA,
         TrainingCenCelMng_Res, TrainingCommReqMng_Res, UseFameReqMng_Res, UseGoldReqMng_Res,
         UsingTypetocmdnationReqMng_Res, gc_COUPONINVENTORY, gc_LOTTERY_QUEST, gc_UNI_COUPON,
+        PCOMMANDID_CG_REQUEST_READ_CHANGED_ACHIEVE_QUEST,
     }
 }

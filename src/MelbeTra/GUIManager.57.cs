@@ -567,7 +567,7 @@ namespace MelbeTra
 			else
 				CmdID = CSVDataParser.Instance.GetCSVIntData("TroopsPosition", "TPOS_GENERAL_CMD", keyValue);
 
-			return LanvoTra.CSVDataParser.Instance.GetCSVData("Commander2", "CMD_PORTRAIT_FR", CmdID);
+			return global::CSVDataParser.Instance.GetCSVData("Commander2", "CMD_PORTRAIT_FR", CmdID);
 		}
 
 		private string Onxxx_5326_LBL_Desc(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
@@ -605,7 +605,7 @@ namespace MelbeTra
 			resultType = ScriptNameType.ImageName;
 			long ItemID = PlayerData.TradeManager.Instance.GetTradeItemOriginalID(keyValue);
 
-			return LanvoTra.CSVDataParser.Instance.GetCSVData("Item", "ITEM_ICON", ItemID);
+			return global::CSVDataParser.Instance.GetCSVData("Item", "ITEM_ICON", ItemID);
 		}
 
 		private string Onxxx_5576_LBL_ItemName(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
@@ -632,14 +632,14 @@ namespace MelbeTra
 			resultType = ScriptNameType.StringName;
 			long ItemID = PlayerData.TradeManager.Instance.GetTradeItemOriginalID(keyValue);
 
-			return LanvoTra.CSVDataParser.Instance.GetCSVIntData("Item", "ITEM_REQ_UP_LV", ItemID).ToString();
+			return global::CSVDataParser.Instance.GetCSVIntData("Item", "ITEM_REQ_UP_LV", ItemID).ToString();
 		}
 
 		private string Onxxx_5576_LBL_ItemType(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
 		{
 			resultType = ScriptNameType.StringName;
 			long ItemID = PlayerData.TradeManager.Instance.GetTradeItemOriginalID(keyValue);
-			return LanvoTra.CSVDataParser.Instance.GetKoreanName("Item", "ITEM_STRTYPE", ItemID);
+			return global::CSVDataParser.Instance.GetKoreanName("Item", "ITEM_STRTYPE", ItemID);
 		}
 
 		private string Onxxx_5576_LBL_ItemSeller(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)

@@ -16,8 +16,7 @@ namespace UnityEngine
         {
             string text = message == null ? "Null" : message.ToString();
             Console.Out.WriteLine(type == LogType.Log ? text : type + ": " + text);
-            string trace = Application.traces.TryGetValue(type, out var t) && t == StackTraceLogType.None ? "" : new StackTrace(2, true).ToString();
-            Application.OnLog(text, trace, type);
+            Application.OnLog(text, type);
         }
         public static void Log(object message) { Write(LogType.Log, message); }
         public static void Log(object message, Object context) { Write(LogType.Log, message); }
@@ -56,11 +55,12 @@ namespace UnityEngine
         public static event LogCallback logMessageReceived;
         internal static readonly Dictionary<LogType, StackTraceLogType> traces = new Dictionary<LogType, StackTraceLogType>();
         static bool logging;
-        internal static void OnLog(string text, string trace, LogType type)
+        internal static void OnLog(string text, LogType type)
         {
-            if (logging) return;
+            if (logging || logMessageReceived == null) return;
             logging = true;
-            try { logMessageReceived?.Invoke(text, trace, type); } finally { logging = false; }
+            string trace = traces.TryGetValue(type, out var t) && t == StackTraceLogType.None ? "" : new StackTrace(3, true).ToString();
+            try { logMessageReceived(text, trace, type); } finally { logging = false; }
         }
         public static RuntimePlatform platform
         {

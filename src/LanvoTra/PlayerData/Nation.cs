@@ -1481,10 +1481,10 @@ namespace LanvoTra.PlayerData {
                     }
                     // The leader commander's flag is the first key, so the leader sorts first.
                     // Sorting types other than these two add nothing, which gives an empty list.
-                    if (sortingType == CommanderSortingType.CST_LevelGrade) {
+                    if (sortingType == global::GUIUtils.CommanderSortingType.CST_LevelGrade) {
                         sort.AddData(cmdID, isMainCommand, level, originCmdID, 0);
                     }
-                    else if (sortingType == CommanderSortingType.CST_GradeLevel) {
+                    else if (sortingType == global::GUIUtils.CommanderSortingType.CST_GradeLevel) {
                         sort.AddData(cmdID, isMainCommand, grade, originCmdID, 0);
                     }
                     count++;

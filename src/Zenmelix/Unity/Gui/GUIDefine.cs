@@ -4,9 +4,11 @@ namespace Zenmelix.Unity.Gui
     // on top. The info panel depths are drawn with Bottom and Top.
     public enum GUIDepth { MostTop, Top, Middle, Bottom, INFOPANEL = Bottom, INFOPANEL_FRONT = Top }
 
-    // Values follow Event.button; MouseLeft is also passed on as a button number.
+    // Values follow Event.button.
     public enum MouseButton { Left, Right, Middle, LeftButton = Left }
 
+    // A left click counts as MouseLeftDown for the MouseClicked handlers, and its value is also
+    // handed on as button 0.
     public enum ClickType { MouseLeft, MouseRight, MouseRightDown, MouseLeftDouble, MouseReleased, ShiftClick, MouseLeftDown = MouseLeft }
 
     public enum ListSelectionMode { None, One, Multiple }
