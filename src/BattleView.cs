@@ -1,3 +1,4 @@
+using PlayerData = LanvoTra.PlayerData;
 using System.Collections;
 using UnityEngine;
 using LanvoTra;

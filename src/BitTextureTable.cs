@@ -414,7 +414,7 @@ public class BitTextureTable : BitContainerControl
     /// Turns a flat index into a grid position in row-major order. With ColumnCount 5, index 12
     /// becomes row 2, column 2. ColumnCount must not be zero.
     /// </summary>
-    public int AddData(int index, string iconPath, long KeyValue, SortingDataType stype, bool IsHavingData)
+    public int AddData(int index, string iconPath, long KeyValue, SortingDataType stype = SortingDataType.SDT_Normal, bool generate_widget = true)
     {
         int row = index / this.ColumnCount;
         int column = index % this.ColumnCount;
@@ -425,10 +425,10 @@ public class BitTextureTable : BitContainerControl
             this.RowCount++;
             this.m_SortData.UpdateRowCount(this.RowCount);
         }
-        return this.m_SortData.AddData(row, column, iconPath, this.IntKeyVarName, KeyValue, stype, IsHavingData);
+        return this.m_SortData.AddData(row, column, iconPath, this.IntKeyVarName, KeyValue, stype, generate_widget);
     }
 
-    public int AddData(int index, string iconPath, long KeyValue, long par3, long par4, long par5, SortingDataType stype, bool IsHavingData)
+    public int AddData(int index, string iconPath, long KeyValue, long par3, long par4 = 0, long par5 = 0, SortingDataType stype = SortingDataType.SDT_Normal, bool IsHavingData = true)
     {
         int row = index / this.ColumnCount;
         int column = index % this.ColumnCount;
@@ -1176,7 +1176,7 @@ public class BitTextureTable : BitContainerControl
     /// GetToggleSelecting changes the selection before the click is reported. The click event is
     /// raised only if the slot ends up selected, so deselecting by clicking raises no click.
     /// </summary>
-    public void SelectChild(int row, int column)
+    public void SelectChild(int row, int column = 0)
     {
         if (this.SelectionMode == BitTextureTable.CSTxTable_SelectionMode.NONE)
         {

@@ -188,6 +188,8 @@ public class CSBattleObjectMgr : MonoBehaviour
 	public static readonly float DialogViewTime = 1f;
 
 	public static readonly long STATE_CASTING_NUMBER = 10;
+	// Battle vars with the AID whose guild-war buffs show on the left (A) and right (D) side; the code shows no number.
+	public static readonly long GWarEffectRefreshA = 23011, GWarEffectRefreshD = 23012;
 	
 	private float _battleAccParameter = BattleSpeedx1;
 	
@@ -629,7 +631,7 @@ public class CSBattleObjectMgr : MonoBehaviour
 
 	private long LastTopCMDID = 0;
 
-		public void ShowSkillNameUI(long cmd_id, long SkillID, bool IsAnimation)
+		public void ShowSkillNameUI(long cmd_id, long SkillID, bool IsAnimation = false)
 	{	
 		string guiPath = UIPathInfo.Instance.GetGUIPath("GUI/CompulsoryGUI/BattleUI/5563_WIN_ActSkill");
 			

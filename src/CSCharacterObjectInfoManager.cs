@@ -464,7 +464,7 @@ public class CSCharacterObjectInfoManager
     /// 스프라이트 or 오브젝트 삭제하는 함수
     /// </summary>
     /// <param name="keyName"></param>
-    public bool DeleteSpriteObject(string keyName, float delay)
+    public bool DeleteSpriteObject(string keyName, float delay = 0f)
     {
         // Registered children are deleted first, so nested sprites leave the dictionary too. The
         // entry is removed before Destroy, which Unity carries out at the end of the frame or

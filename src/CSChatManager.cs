@@ -226,7 +226,7 @@ public class CSChatManager
         strChannel = null;
     }
 
-    public void Update_Chat(ChatType chatType, ChatChannel chatChannel, string chat, LanvoTra.AccountUserGrade userGrade)
+    public void Update_Chat(ChatType chatType, ChatChannel chatChannel, string chat, LanvoTra.AccountUserGrade userGrade = default(LanvoTra.AccountUserGrade))
     {        
         this.Add_Chat(chatType, chatChannel, chat);
 

@@ -684,7 +684,7 @@ public class CSGameConnector : DralaTec.CSConnector2
 				{					
 					if(CatagorieSecond.Var == (int)PLAYERVAR_TYPE.INT_BATTLEOBJBUFFSTARTID)
 					{
-						PlayerBuf TargetBuff = TargetBattleObj.Add_Buff(CatagorieSecond.Value);
+						CSBuff TargetBuff = TargetBattleObj.Add_Buff(CatagorieSecond.Value);
 						TargetBuff.UpdateDataPair(DataList);
 					}
 					else if(CatagorieSecond.Var == (int)PLAYERVAR_TYPE.INT_BATTLEOBJECTSTARTID)
@@ -1152,7 +1152,7 @@ public class CSGameConnector : DralaTec.CSConnector2
 		SendCommandOne(PacketCommandID.PCOMMANDID_CG_REQUEST_EQUIPITEM,VarOwnerType.CommandOwnerType,myAID) ; // send command
 	}
 	
-	public void RequestUnEquipItem(long itemID, long commanderID, long wantedIndex)
+	public void RequestUnEquipItem(long itemID, long commanderID, long wantedIndex = 0)
 	{
 		if(CSUtils.IsDebug())
 		{

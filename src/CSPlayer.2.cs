@@ -1191,7 +1191,7 @@ public partial class CSPlayer : MonoBehaviour
     /// <summary>
     /// 공격가능?.. 
     /// </summary>
-    public bool IsAttackState(long type,long par_01,long par_02,long par_03)
+    public bool IsAttackState(long type,long par_01,long par_02 = 0,long par_03 = 0)
     {
         // The checks run in order: training-ground lag, then personnel shortage, then zero troops.
         // Only the first failing check's message is shown.

@@ -26,7 +26,8 @@ public partial class CSPlayer : MonoBehaviour
         PortraitSetting,
         LevelUp,
         FormationSetting,
-        Drag
+        Drag,
+        CMD
     };
 
     public MouseState CurMouseState

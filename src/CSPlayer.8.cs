@@ -1,3 +1,4 @@
+using PlayerData = LanvoTra.PlayerData;
 using UnityEngine;
 using System;
 using System.Collections;

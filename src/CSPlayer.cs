@@ -219,7 +219,7 @@ public partial class CSPlayer : MonoBehaviour
 
 		return true;
 	}
-	public PlayerInfoManager GetPlayerInfo(long AID)
+	public PlayerInfoManager GetPlayerInfo(long AID = 0)
 	{
 		if (AID == 0 || AID == GetAID())
 			return myPlayerInfoManager;

@@ -19,7 +19,11 @@ public class CSRank
 		_WeekJustice,		//주간정의
 		_WeekPDun,			//주간개인던전
 		_ShareFreewar,		//양계장
+		_JobGrade,
+		_Arena,
+		_Arena_v2,
 		_Default,			//기본값
+		_Hero = _Fame, _PDungeonBest = _PDun, _PDungeonWeek = _WeekPDun, _GDungeon = _GDun,
 	};
 
 	public CSRank(long aID, long accValue, long order)

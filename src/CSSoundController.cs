@@ -127,7 +127,7 @@ public class CSSoundController : MonoBehaviour
     /// <summary>
     /// Loads from the Sound folder; a null go creates a one-shot object.
     /// </summary>
-    public AudioSource AddAudioSource(GameObject go, string audioPath, bool IsLoop)
+    public AudioSource AddAudioSource(GameObject go, string audioPath, bool IsLoop = false)
     {
         return AddAudioSourceSub(go, audioPath, IsLoop, true, false);
     }
@@ -215,7 +215,7 @@ public class CSSoundController : MonoBehaviour
     {
         return (AudioClip)ResourceMgr.Instance.Load("Sound/" + audioPath, typeof(AudioClip));
     }
-    public void UpdateSoundVolume(GameObject go, bool IsEffect)
+    public void UpdateSoundVolume(GameObject go, bool IsEffect = true)
     {
         Component[] audioSoundList = go.GetComponentsInChildren<AudioSource>();
         foreach (AudioSource audio in audioSoundList)

@@ -221,7 +221,7 @@ public class CSTextBoard : MonoBehaviour
     /// DestoryTime is measured in seconds of Time.deltaTime from this call. A repeat call restarts
     /// the timer but does not start a second coroutine.
     /// </summary>
-    public void MakeTextBoard(string text, float DestoryTime, Color color, string SoundPath, float scale, long Grade)
+    public void MakeTextBoard(string text, float DestoryTime, Color color, string SoundPath = null, float scale = 6.5f, long Grade = 0)
     {
 		_curTime = 0f;
         _endTime = DestoryTime;

@@ -180,7 +180,7 @@ public class CSUsersInfo
     /// Reads the level from the player info manager, not from m_UserList. A negative level is
     /// clamped to 0, and a missing player gives 0.
     /// </summary>
-    public long GetPlayerLevel(long AID)
+    public long GetPlayerLevel(long AID = 0)
     {
 
         PlayerInfoManager aUserPlayerInfo = CSPlayer.Instance.GetPlayerInfo(AID);

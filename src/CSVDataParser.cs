@@ -1392,7 +1392,7 @@ public class CSVDataParser
 
     public CSGaResolution GetGaResolution(long gaID)
     {
-        CSGaResolution result = null;
+        CSGaResolution result;
 
         _dicGaResolution.TryGetValue(gaID, out result);
 
@@ -2546,7 +2546,7 @@ public class CSVDataParser
 
     public CSGaResolution GetMosSpecial(long mosSpecialId)
     {
-        CSGaResolution result = null;
+        CSGaResolution result;
 
         _dicMosSpecial.TryGetValue(mosSpecialId, out result);
 

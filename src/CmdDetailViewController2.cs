@@ -56,7 +56,7 @@ public class CmdDetailViewController2
         return GetCurToggle(MelbeTra.GUIManager.Instance.FindGUIWindow(path));
     }
 	
-	public void SelectCmdDetailViewMenu(BitToggle c, bool isUpdate)
+	public void SelectCmdDetailViewMenu(BitToggle c, bool isUpdate = true)
 	{
 		BitWindow parent = MelbeTra.GUIManager.Instance.GetWindow (c);
 		if (parent != null)

@@ -323,7 +323,7 @@ public class GUIUtils {
 		if( nEachGrade > 9L )
 		{
 			//우향
-			if (position == MelbeTra.GUIManager.CmdMixPosition.CMP_Right)
+			if (position == MelbeTra.GUIManager.CmdMixPosition.MixPosition_Right)
 			{
 				if (CheckJaoJa_Woogil_10Grade(nOriginCMDID))
 				{
@@ -796,7 +796,7 @@ public class GUIUtils {
 		CSGameConnector.Instance.SendCommandOne(PacketCommandID.CG_CALLUP_CMD_REQ_PAR2, VarOwnerType.CommandOwnerType, nAID);
 	}
 
-	public void RequestBuyItem( long itemID, long storeType, long reqItemID, long itemCount )
+	public void RequestBuyItem( long itemID, long storeType, long reqItemID = 0, long itemCount = 1 )
 	{
 		long payType = 0;
 		// The server request is sent only after the client-side fund check passes, and payType

@@ -155,7 +155,7 @@ public class GuildChaosRankViewController
 				window.SetHidableControl<BitButton>("5602_BTN_InWatchedLord_AutoAttack", !bContinuousChaosAttacking);
 				window.SetHidableControl<BitButton>("5602_BTN_InWatchedLord_Cancel", bContinuousChaosAttacking);
 
-				LocalPlayer myInfo = CSPlayer.Instance.GetPlayerInfo(0L);
+				PlayerInfoManager myInfo = CSPlayer.Instance.GetPlayerInfo(0L);
 				long currentWatchLordAttackCount = myInfo.GetPlayerData(0L, 21196L);
 				// Both branches give 12, so the maximum is the same on PK and normal servers.
 				// Example label text: "<text>(3/12)".

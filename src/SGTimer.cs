@@ -28,7 +28,7 @@ public class SGTimer : MonoBehaviour
 
 
     // 예약함수 실행
-    public static void ReserveFunctions(float time, string FNName, Hashtable args)
+    public static void ReserveFunctions(float time, string FNName, Hashtable args = null)
     {
         // The object is named "Timer_" + FNName so CancelReserveFunctions can find it with
         // GameObject.Find.

@@ -101,13 +101,13 @@ public class StoreTabViewController
             c.name == UIGlobalControlName.CONST_STR_5367_TAB_SKILLBOOK ||
             c.name == UIGlobalControlName.CONST_STR_5367_TAB_EVENT)
         {
-            window.SetHidableControl<UI.BitGroup>(UIGlobalControlName.CONST_STR_5367_GRP_PURCHASELAYER, false);
-            window.SetHidableControl<UI.BitGroup>(UIGlobalControlName.CONST_STR_5367_GRP_PURCHASELAYERITEM, true);
+            window.SetHidableControl<BitGroup>(UIGlobalControlName.CONST_STR_5367_GRP_PURCHASELAYER, false);
+            window.SetHidableControl<BitGroup>(UIGlobalControlName.CONST_STR_5367_GRP_PURCHASELAYERITEM, true);
         } 
         else
         {
-            window.SetHidableControl<UI.BitGroup>(UIGlobalControlName.CONST_STR_5367_GRP_PURCHASELAYERITEM, false);
-            window.SetHidableControl<UI.BitGroup>(UIGlobalControlName.CONST_STR_5367_GRP_PURCHASELAYER, true);
+            window.SetHidableControl<BitGroup>(UIGlobalControlName.CONST_STR_5367_GRP_PURCHASELAYERITEM, false);
+            window.SetHidableControl<BitGroup>(UIGlobalControlName.CONST_STR_5367_GRP_PURCHASELAYER, true);
         }
 
         BitToggle tempToggle = window.GetControlByType<BitToggle>(UIGlobalControlName.CONST_STR_5367_TAB_SILVER);
@@ -178,13 +178,13 @@ public class StoreTabViewController
                 StoreItemsInven.Instance.InitBuyItemInven(
                     StoreItemsInven.ShopType.Keepsake, StoreItemsInven.CashType.Default, DEFAULT, DEFAULT);
                 GUIManager.Instance.UpdateContents(window, (int)StoreItemsInven.ShopType.Keepsake, DEFAULT);
-                window.SetHidableControl<UI.BitButton>(UIGlobalControlName.CONST_STR_5367_BTN_EXCHANGE, true);
+                window.SetHidableControl<BitButton>(UIGlobalControlName.CONST_STR_5367_BTN_EXCHANGE, true);
             }
             else
             {
                 // Every tab other than Keepsake hides the exchange button and the second filter
                 // group, so they appear only while Keepsake is selected.
-                window.SetHidableControl<UI.BitButton>(UIGlobalControlName.CONST_STR_5367_BTN_EXCHANGE, false);
+                window.SetHidableControl<BitButton>(UIGlobalControlName.CONST_STR_5367_BTN_EXCHANGE, false);
                 window.SetHidableControl<BitGroup>(UIGlobalControlName.CONST_STR_5367_GRP_TYPEFILTER_02, false);
                 tempToggle.SetTABValueWithoutEvent(false);
             }

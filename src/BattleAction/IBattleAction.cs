@@ -1,3 +1,5 @@
+using LanvoTra;
+
 namespace BattleAction
 {
 	/// <summary>

@@ -497,6 +497,11 @@ namespace DralaTec
 
 		protected void SendASCIIString(int varType, string str)
 		{
+			SendASCIIString((int)VarOwnerType.VarStringOwnerType, varType, str);
+		}
+
+		protected void SendASCIIString(int ownerType, int varType, string str)
+		{
 			try
 			{
 				if (CSUtils.IsDebug())
@@ -505,7 +510,7 @@ namespace DralaTec
 				byte[] tmpBuf = new byte[VarParser.MAX_PACKETSIZE];
 				byte[] byteStr = VarParser.ASCII.GetBytes(str);
 				int tmpLength = byteStr.Length;
-				VarOwnerType OwnerType = VarOwnerType.VarStringOwnerType;
+				VarOwnerType OwnerType = (VarOwnerType)ownerType;
 				long OwnerID = 10;
 				VarParser.MakeVariableLengthStringPacket(varType, tmpLength, byteStr, out outlength, tmpBuf, OwnerType, OwnerID);
 				Send(outlength, tmpBuf);
@@ -562,7 +567,7 @@ namespace DralaTec
             Send(outlength, SharedOutBuf);
 		}
 
-		public void SendCommandOne(PacketCommandID commandID, VarOwnerType OwnerType, long OwnerID)
+		public bool SendCommandOne(PacketCommandID commandID, VarOwnerType OwnerType, long OwnerID)
         {
             var list = new List<CommandDataPair>();
             CommandDataPair pack = new CommandDataPair();
@@ -573,7 +578,7 @@ namespace DralaTec
             byte[] tmpBuf = new byte[VarParser.MAX_PACKETSIZE];
             VarParser.MakeCommandPacket(list, out outlength, tmpBuf,
                 OwnerType, OwnerID);
-            Send(outlength, tmpBuf);
+            return Send(outlength, tmpBuf);
         }
 
 		public void SendVarOne(long varID, long Value, VarOwnerType OwnerType, long OwnerID)

@@ -83,7 +83,7 @@ public class StructSort
 
     public List<LongSortingData> m_RowList = new List<LongSortingData>();
     
-    public void AddData(long KeyValue, long Key1, long Key2, long Key3, long Key4)
+    public void AddData(long KeyValue, long Key1, long Key2 = 0, long Key3 = 0, long Key4 = 0)
     {
         LongSortingData currData = new LongSortingData();
 
@@ -96,10 +96,10 @@ public class StructSort
         m_RowList.Add(currData);
     }	
 	/// <summary>
-	/// ReverseSort4 defaults to false, so callers passing three flags get Key4 largest first.
+	/// Flags left out default to false, so callers passing three flags get Key4 largest first.
 	/// List.Sort does not keep the order of rows whose four keys all tie.
 	/// </summary>
-	public void Sort(bool ReverseSort1,bool ReverseSort2,bool ReverseSort3, bool ReverseSort4=false)
+	public void Sort(bool ReverseSort1,bool ReverseSort2=false,bool ReverseSort3=false, bool ReverseSort4=false)
 	{
         icompare.ReverseSort1 = ReverseSort1;
         icompare.ReverseSort2 = ReverseSort2;

@@ -241,7 +241,7 @@ namespace LanvoTra
 					Attackedsg.SetParameter(LanvoTra.TMSG.TMSG_ID.SKILLUSE_ATTACKED, MoveFirstSkillUseMsg.GetArgs());
 					SGTimer.LaunchTimer(CSBattleObjectMgr.Instance.BattleAccParameter * MoveDelay, Attackedsg);
 
-					if (MoveFirstSkillUseMsg.GetIntPar("enterType") == (long)CSBattleObjectMgr.EnterBattleObjectType.Left)
+					if (MoveFirstSkillUseMsg.GetIntPar("enterType") == (long)CSBattleObjectMgr.EnterBattleObjectType.UpDown)
 					{
 						SkillUSE_TMSG otherEnterSpriteMsg = new SkillUSE_TMSG();
 						otherEnterSpriteMsg.SetParameter(LanvoTra.TMSG.TMSG_ID.SKILLUSE_OtherSpriteEnter, MoveFirstSkillUseMsg.GetArgs());
@@ -265,7 +265,7 @@ namespace LanvoTra
 					SGTimer.LaunchTimer(CSBattleObjectMgr.Instance.BattleAccParameter * MoveSecondDelay, MoveSecondSkillUseMsg);
 
 
-					if (MoveSecondSkillUseMsg.GetIntPar("enterType") == (long)CSBattleObjectMgr.EnterBattleObjectType.Left)
+					if (MoveSecondSkillUseMsg.GetIntPar("enterType") == (long)CSBattleObjectMgr.EnterBattleObjectType.UpDown)
 					{
 						SkillUSE_TMSG otherEnterSpriteMsg = new SkillUSE_TMSG();
 						otherEnterSpriteMsg.SetParameter(LanvoTra.TMSG.TMSG_ID.SKILLUSE_OtherSpriteEnter, MoveSecondSkillUseMsg.GetArgs());

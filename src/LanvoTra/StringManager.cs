@@ -102,7 +102,7 @@ namespace LanvoTra
             return m_StringTable.GetStringData(strKey, "STR_STRING_KR");
         }
 
-        public string GetString_KR(int stringID)
+        public string GetString_KR(long stringID)
         {
             return GetString_KR(stringID.ToString());
         }

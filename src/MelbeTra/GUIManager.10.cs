@@ -544,7 +544,7 @@ namespace MelbeTra
             {
                 Debug.Log("IsPlayerInRangeInDungeon " +xpos + ","+ypos);
             }
-            if (CSPlayer.Instance.IsPlayerInRangeInDungeonInScreenPosition(xpos, ypos, Max_CWarRankDisplayCount))
+            if (LanvoTra.PlayerData.DungeonManager.Instance.IsPlayerInRangeInDungeonInScreenPosition(xpos, ypos, Max_CWarRankDisplayCount))
             {
                 return true;
             }

@@ -1,3 +1,4 @@
+using PlayerData = LanvoTra.PlayerData;
 using System;
 using System.Linq;
 using UnityEngine.UI;

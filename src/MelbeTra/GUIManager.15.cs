@@ -634,7 +634,7 @@ namespace MelbeTra
 				
 				Update_5528_BTN_RefillCount(window);
 				
-				BitWindow bitWndInfo = FindGUIForm(UIPathInfo.Instance.GetGUIPath("GUI/HUDDungeon/5531_WIN_Operation"));
+				BitForm bitWndInfo = FindGUIForm(UIPathInfo.Instance.GetGUIPath("GUI/HUDDungeon/5531_WIN_Operation"));
 				// The dungeon exit button on the operation HUD is disabled while the result window
 				// is open.
 				this.SetEnableControl<BitButton>(bitWndInfo,"5531_BTN_Out",false);		

@@ -601,7 +601,7 @@ namespace MelbeTra
 		}
 
 		// Token: 0x06004082 RID: 16514 RVA: 0x00137998 File Offset: 0x00135D98
-		private BitWindow AddTooltipWithFullPath(BitControl source, string tooltipPrefabFullName, long KeyVar, long KeyVarValue, long xdifPos, long ydifPos, bool IsFixedPosition)
+		private BitWindow AddTooltipWithFullPath(BitControl source, string tooltipPrefabFullName, long KeyVar, long KeyVarValue, long xdifPos, long ydifPos, bool IsFixedPosition = false)
 		{
 			BitWindow bitWindow = this.FindGUIWindow(tooltipPrefabFullName);
 			if (bitWindow != null)
@@ -651,7 +651,7 @@ namespace MelbeTra
 		}
 
 		// Token: 0x06004083 RID: 16515 RVA: 0x00137A88 File Offset: 0x00135E88
-		public BitWindow AddTooltip(BitControl source, string tooltipPrefabName, long KeyVar, long KeyVarValue, long xdifPos, long ydifPos, bool IsFixedPosition)
+		public BitWindow AddTooltip(BitControl source, string tooltipPrefabName, long KeyVar, long KeyVarValue, long xdifPos = 20, long ydifPos = 10, bool IsFixedPosition = false)
 		{
 			// Callers pass a path relative to GUI/. It is resolved to the full path here.
 			tooltipPrefabName = UIPathInfo.Instance.GetGUIPath("GUI/" + tooltipPrefabName);
@@ -659,7 +659,7 @@ namespace MelbeTra
 		}
 
 		// Token: 0x06004084 RID: 16516 RVA: 0x00137AB4 File Offset: 0x00135EB4
-		private BitWindow AddTooltip(BitControl source, long KeyVar, long KeyVarValue, long xdifPos, long ydifPos, bool IsFixedPosition)
+		private BitWindow AddTooltip(BitControl source, long KeyVar, long KeyVarValue, long xdifPos, long ydifPos, bool IsFixedPosition = false)
 		{
 			// No tooltip while dragging or over a disabled control.
 			if (CSPlayer.Instance.CurMouseState == CSPlayer.MouseState.Drag)

@@ -81,7 +81,7 @@ namespace MelbeTra
                     if (retValue == 1)
                     {
                         //SP부활 코스튬이면
-                        if (MTA.CSVDataParser.Instance.GetCSVIntData("Item", "ITEM_REVIVE_OPTION", itemId) == 1)
+                        if (CSVDataParser.Instance.GetCSVIntData("Item", "ITEM_REVIVE_OPTION", itemId) == 1)
                         {
                             costumeIndex = 3941072;//실패 시 SP 116% 부활합니다.
                         }
@@ -97,7 +97,7 @@ namespace MelbeTra
                 // The post's nation comes from the TroopsPosition table, so the lookup always
                 // targets position 30 for player 1.
                 long natID = CSVDataParser.Instance.GetCSVIntData("TroopsPosition", "TPOS_NAT", (long)TPOS_POSITION.TPOS_POSITION_30);
-                LanvoTra.PlayerData.TroopsPos troopsPos = LanvoTra.PlayerData.CSPlayer.Instance.GetPlayerInfo((long)PlayerIndexType.PLAYER_1).GetTroopsPos(natID, (long)TPOS_POSITION.TPOS_POSITION_30);
+                LanvoTra.PlayerData.TroopsPos troopsPos = CSPlayer.Instance.GetPlayerInfo((long)PlayerIndexType.PLAYER_1).GetTroopsPos(natID, (long)TPOS_POSITION.TPOS_POSITION_30);
                 if (troopsPos == null)
                 {
                     bIsEmptyEntrust = true;
@@ -119,7 +119,7 @@ namespace MelbeTra
                 }
                 else
                 {
-                    string str = MTA.CSVDataParser.Instance.GetKoreanName("Description", "DESC_DETAIL", source.name);
+                    string str = CSVDataParser.Instance.GetKoreanName("Description", "DESC_DETAIL", source.name);
                     desc = StringManager.Instance.MakeString(str, 
                         null, source.VarKeyName, source.VarkeyValue, out strParamType);
                 }
@@ -276,7 +276,7 @@ namespace MelbeTra
                     }
                 }
 
-                string str = MTA.CSVDataParser.Instance.GetKoreanName("Description", "DESC_DETAIL", source.name);
+                string str = CSVDataParser.Instance.GetKoreanName("Description", "DESC_DETAIL", source.name);
                 desc = StringManager.Instance.MakeString(str, 
                     null, source.VarKeyName, source.VarkeyValue, out strParamType);
             }

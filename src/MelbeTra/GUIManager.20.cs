@@ -101,7 +101,7 @@ namespace MelbeTra
             if (win != null)
                 return;
 
-            if (CSPlayer.Instance.CurMouseState != MouseState.CMD)
+            if (CSPlayer.Instance.CurMouseState != CSPlayer.MouseState.CMD)
                 return;
 
             Commander cmmander = CSPlayer.Instance.GetCommander(CMDID);

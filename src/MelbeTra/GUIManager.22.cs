@@ -113,7 +113,7 @@ namespace MelbeTra {
 
             // Drag handling runs only when the mouse is in some state other than NONE, and it runs
             // even when the clicked cell has no sort data.
-            if (CSPlayer.Instance.CurMouseState == MOUSE_STATE.NONE)
+            if (CSPlayer.Instance.CurMouseState == CSPlayer.MouseState.None)
                 return;
 
             CSPlayer.Instance.ClickedOnContainerControlForDrag(GetRootGameObject(gridgroup),

@@ -243,7 +243,7 @@ namespace MelbeTra
         }
 
         // 길드 전장(영지) 입장 
-        public void RequestEnterGuildAgit(long guildID, long type)
+        public void RequestEnterGuildAgit(long guildID, long type = 0)
         {
             long AID = CSPlayer.Instance.GetAID();
             // Arguments are sent as variables 17, 18 and so on before the command packet. The
@@ -543,8 +543,9 @@ namespace MelbeTra
         }
 
         // 아지트 작업 결과 요청
-        public void Delete_5596_WIN_AgitDecompose(bool isRequest)
+        public void Delete_5596_WIN_AgitDecompose(bool isRequest = false)
         {
+            DeleteGUIObject(UIPathInfo.Instance.GetGUIPath("GUI/UIGuildAgit/5596_WIN_AgitDecompose"));
             if (isRequest)
             {
                 // Tab 0 is the forge decompose tab, so closing with a request refreshes that tab's
@@ -704,8 +705,9 @@ namespace MelbeTra
         }
 
         // 아지트 작업 결과 요청
-        public void Delete_5597_WIN_AgitMaking(bool isRequest)
+        public void Delete_5597_WIN_AgitMaking(bool isRequest = false)
         {
+            DeleteGUIObject(UIPathInfo.Instance.GetGUIPath("GUI/UIGuildAgit/5597_WIN_AgitMaking"));
             if (isRequest)
             {
                 // Tab 1 is the forge crafting tab.
@@ -988,7 +990,7 @@ namespace MelbeTra
                 for (int i = 0; i < retList.Count; ++i)
                 {
                     long type = retList[i];
-                    string itemTypeName = LanvoTra.ItemSymbolicManager.Instance.GetStrItemType(type);
+                    string itemTypeName = ItemSymbolicManager.Instance.GetStrItemType(type);
                     ListItem item = ddlControl.AddItem(type, itemTypeName);
                     if (type == (long)DisplayTypeIndex.ALL)
                     {
@@ -1056,7 +1058,7 @@ namespace MelbeTra
                 // The "all" entry is added after the level buckets and is selected by default, so
                 // the list starts unfiltered.
                 long actTitleType = (long)DisplayTypeIndex.ALL;
-                string typeName = LanvoTra.ItemSymbolicManager.Instance.GetStrItemType(actTitleType);
+                string typeName = ItemSymbolicManager.Instance.GetStrItemType(actTitleType);
                 ListItem item = ddlControl.AddItem(actTitleType, typeName);
                 item.Selected = true;
 

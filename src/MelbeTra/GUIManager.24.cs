@@ -14,6 +14,7 @@ namespace MelbeTra
 {
     public partial class GUIManager
     {
+	const long AID_MYSELF = AID.NONE;
 	/// <summary>
 	/// Returns true when cmdID already sits in one of material slots 1 to 4 of the 5516 window.
 	/// Lists in edit mode, a missing window or an unknown commander always give false.

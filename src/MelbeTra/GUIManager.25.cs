@@ -1,3 +1,4 @@
+using PlayerData = LanvoTra.PlayerData;
 using LanvoTra;
 using System.Collections.Generic;
 using UnityEngine;
@@ -138,7 +139,7 @@ namespace MelbeTra
             return (int)materialGroup.VarKeyName;
         }
 
-        public int GetResolutionRewardItemID(int resolID, int idx)
+        public int GetResolutionRewardItemID(int resolID, int idx = 1)
         {
             // This returns 0 when the table is missing. Callers treat 0 as "no reward item".
             CSVStream cs = CSVDataParser.Instance.GetCSVTable("GAResolution");
@@ -370,7 +371,7 @@ namespace MelbeTra
             table.ReMakeTable();
         }
 
-        private void Update_5705_TXT_MaterialItemList(BitTextureTable table, GUITAB guiTab, long reqItemID)
+        private void Update_5705_TXT_MaterialItemList(BitTextureTable table, GUITAB guiTab, long reqItemID = 0)
         {
             List<long> infoList = null;
             // On tab 02, materials come from the item that the required item maps to. With no
@@ -581,7 +582,7 @@ namespace MelbeTra
             table.ReMakeTable();
         }
 
-        private void Update_5517_TXT_MaterialItemList(BitTextureTable table, long tabNumber, long reqItemID)
+        private void Update_5517_TXT_MaterialItemList(BitTextureTable table, long tabNumber, long reqItemID = 0)
         {
             GUITAB guiTab = (GUITAB)tabNumber;
             List<long> infoList = null;

@@ -1,3 +1,4 @@
+using PlayerData = LanvoTra.PlayerData;
 using System;
 using System.Collections.Generic;
 using LanvoTra; 
@@ -262,7 +263,7 @@ namespace MelbeTra
             BagTabViewController.BagTab curTab = BagTabViewController.Instance.GetCurTab(window);
             BagTabViewController.Instance.SelectTab(window, curTab);
 
-            if (curTab == BagTabViewController.BagTab.Default)
+            if (curTab == BagTabViewController.BagTab.All)
             {
                 for (int i = 0, iCount = nation.m_ItemComponentData.Count; i < iCount; ++i)
                 {

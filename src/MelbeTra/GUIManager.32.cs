@@ -746,7 +746,7 @@ namespace MelbeTra
             DDLTFitler02.DropDown = false;
         }
 
-        public void Update_5367_DDL_MoneyType(BitWindow window, long selectType)
+        public void Update_5367_DDL_MoneyType(BitWindow window, long selectType = 0)
         {
             if (window == null)
                 return;

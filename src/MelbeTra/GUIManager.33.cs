@@ -386,7 +386,7 @@ namespace MelbeTra
         /// Both labels get the same commander ID and a zero value, so any difference between
         /// current and next grade comes from the control passed in.
         /// </summary>
-        private void Update_5361_GRP_TranscendResult(BitWindow window,long cmdID)
+        private void Update_5361_GRP_TranscendResult(BitWindow window,long cmdID = 0)
         {
             BitLabel currentMaxGrade    = window.GetControlByType<BitLabel>("5361_LBL_CurrentMaxGrade");
             BitLabel nextMaxGrade       = window.GetControlByType<BitLabel>("5361_LBL_NextMaxGrade");

@@ -3,6 +3,7 @@ using UnityEngine;
 using SGGameMessage;
 using SGGameProtocol;
 using LanvoTra;
+using LanvoTra.PlayerData;
 using DataBase;
 
 namespace MelbeTra 

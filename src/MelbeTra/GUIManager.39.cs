@@ -483,6 +483,11 @@ namespace MelbeTra
             HighLightControl(window, control, GUIDepth.MostTop, questID);
         }
 
+        public void HighLightControl(BitWindow window, BitControl control)
+        {
+            HighLightControl(window, control, GlobalVar.CONST_TUTORIAL_TEMPQUESTID_NON);
+        }
+
         /// <summary>
         /// Grid groups are highlighted at the bottom depth rather than on top.
         /// </summary>

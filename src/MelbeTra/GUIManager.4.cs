@@ -187,7 +187,7 @@ namespace MelbeTra
 			UserCommand UserCMD = myNation.GetUserCommand(userCommandID);
 			if (UserCMD != null)
 			{
-                long LeftTimes = UserCMD.GetLeftTimeSec();
+                long LeftTimes = (long)UserCMD.GetLeftTimeSec();
                 long csvGoldCost = CSVDataParser.Instance.GetCSVIntData("TimeLine", "TIME_COST_PER1GOLD", (long)userCommandID);
 
                 // A zero or missing cost rate from the TimeLine table would make the division

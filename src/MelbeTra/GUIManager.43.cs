@@ -344,7 +344,7 @@ namespace MelbeTra
         /// Account IDs of 0 or less open nothing. If the window is already open, nothing changes,
         /// so an unsent draft is kept.
         /// </summary>
-        public void ReplyLatter(long ownerAID, bool isAllsend)
+        public void ReplyLatter(long ownerAID, bool isAllsend = false)
         {
             if (ownerAID <= 0L)
             {

@@ -386,10 +386,10 @@ namespace MelbeTra
 				return;
 			}
 
-			BitTextField control =  window.GetControlByType<MelbeTra.BitTextField>("5556_TXF_SendManContent");
+			BitTextField control =  window.GetControlByType<BitTextField>("5556_TXF_SendManContent");
 			control.Text = String.Empty;
 
-			control =  window.GetControlByType<MelbeTra.BitTextField>("5556_TXF_SendTitleLatterContent");
+			control =  window.GetControlByType<BitTextField>("5556_TXF_SendTitleLatterContent");
 			control.Text = String.Empty;
 
 			BitTextArea control2 = window.GetControlByType<BitTextArea>("5556_TXF_SendLatter");
@@ -584,7 +584,7 @@ namespace MelbeTra
 		/// <summary>
 		/// Unlike GetStrMSGS_STRING, this has no fallback when the CSV entry is missing.
 		/// </summary>
-		public string GetStrMSGS_STRING2(string strMsg, List<long> xxxlist)
+		public string GetStrMSGS_STRING2(string strMsg, List<long> xxxlist = null)
 		{
 			string str_MsgSystem = CSVDataParser.Instance.GetCSVData("MsgSystem", "MSGS_STRING", strMsg);
 			string replyString = LanvoTra.StringManager.Instance.GetString_KR(str_MsgSystem);
@@ -602,7 +602,7 @@ namespace MelbeTra
 		/// selected item, then the resource row. Resource key 0 is the silver check and key 1 is
 		/// silver.
 		/// </summary>
-		private void MailReceiveItem(MelbeTra.BitWindow window)
+		private void MailReceiveItem(BitWindow window)
 		{
 			if (window == null)
 			{

@@ -22,7 +22,7 @@ namespace MelbeTra
 		/// A null window is ignored. The prefab-name overload relies on the null check inside
 		/// InUpdateContents instead.
 		/// </summary>
-		public void UpdateContents(BitWindow window, long KeyVarName, long KeyValue)
+		public void UpdateContents(BitWindow window, long KeyVarName = 0, long KeyValue = 0)
 		{
 			if(window == null)
 			{
@@ -31,12 +31,12 @@ namespace MelbeTra
 			InUpdateContents(window, KeyVarName, KeyValue);
 		}
 
-		public void UpdateContents(string prefabName, long KeyVarName, long KeyValue)
+		public void UpdateContents(string prefabName, long KeyVarName = 0, long KeyValue = 0)
 		{
 			InUpdateContents(FindGUIWindow(prefabName), KeyVarName, KeyValue);
 		}
 
-		public void UpdateContentsGroup(BitWindow window, string groupName, long KeyVarName, long KeyValue)
+		public void UpdateContentsGroup(BitWindow window, string groupName, long KeyVarName = 0, long KeyValue = 0)
 		{
 			if(window != null)
 			{
@@ -138,7 +138,7 @@ namespace MelbeTra
         /// <summary>
         /// Does nothing if no window is found for the path.
         /// </summary>
-        public void UpdateControlSpecial<T>(string GUIPath, string ControlName, List<long> xxxpar, long KeyVarName, long KeyValue) where T : BitControl
+        public void UpdateControlSpecial<T>(string GUIPath, string ControlName, List<long> xxxpar, long KeyVarName = 0, long KeyValue = 0) where T : BitControl
         {
             BitWindow window = FindGUIWindow(GUIPath);
             if (window != null)
@@ -148,7 +148,7 @@ namespace MelbeTra
             }
         }
 
-		public void UpdateContentsControl(BitControl c, List<long> xxxpar,long KeyVarName, long KeyValue)
+		public void UpdateContentsControl(BitControl c, List<long> xxxpar = null, long KeyVarName = 0, long KeyValue = 0)
 		{
 			UpdateContentsControl(c, xxxpar, KeyVarName, KeyValue, 0);
 		}

@@ -211,7 +211,7 @@ namespace MelbeTra
 
             // Value21033 holds the remaining self-call-up amount; zero or less shows the no-army
             // message.
-            CSPlayer.Instance.GetPlayerInfo(0).GetPlayerNormalData(ValueType.Value21033,out selfcallupAmount);
+            CSPlayer.Instance.GetPlayerInfo(0).GetPlayerNormalData(21033,out selfcallupAmount);
             if (selfcallupAmount > 0)
             {
                 // Even with an amount left, the request goes out only when the timeline allows it;
@@ -336,7 +336,7 @@ namespace MelbeTra
                 if (inputText != null)
                 {
                     // Value21022 is the held amount the exchange is checked against.
-                    ObscuredLong myHon = CSPlayer.Instance.GetPlayerInfo(0).GetPlayerData(0, ValueType.Value21022);
+                    ObscuredLong myHon = CSPlayer.Instance.GetPlayerInfo(0).GetPlayerData(0, 21022);
                     long inputValue = CSVStream.GetInt(inputText.Text);
                     // Each exchanged unit costs 100, e.g. an input of 7 needs 700.
                     long needHon = inputValue * 100;
@@ -704,7 +704,7 @@ namespace MelbeTra
             }
 
             // 추가로 필요한 gold 수를 가져 온다.
-            long addGold = CSPlayer.Instance.GetPlayerInfo(0).GetPlayerData(0, ValueType.Value21044);
+            long addGold = CSPlayer.Instance.GetPlayerInfo(0).GetPlayerData(0, 21044);
 
             // 본인의 gold 양 확인
             long myGold = CSPlayer.Instance.GetMyMoney();
@@ -782,7 +782,7 @@ namespace MelbeTra
         {
             long otherGuid = source.VarkeyValue;
 
-            Request_OtherPlayerInfo(otherGuid, GUIManager.FormationType.DEFENSE);
+            Request_OtherPlayerInfo(otherGuid, FormationType.DEFENSE);
         }
 
         #endregion
@@ -842,7 +842,7 @@ namespace MelbeTra
                     continue;
 
                 long stateCode = 0;
-                questIng.GetData(ValueType.Value22807, out stateCode);
+                questIng.GetData(22807, out stateCode);
                 if (stateCode != 2)
                     continue;
 
@@ -1049,7 +1049,7 @@ namespace MelbeTra
 
             if (unionCaptailID > 0)
             {
-                Request_OtherPlayerInfo(unionCaptailID, GUIManager.FormationType.DEFENSE);
+                Request_OtherPlayerInfo(unionCaptailID, FormationType.DEFENSE);
             }
         }
         #endregion

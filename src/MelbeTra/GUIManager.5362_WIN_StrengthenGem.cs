@@ -12,6 +12,7 @@ namespace MelbeTra
 {
     public partial class GUIManager : SingletonManager<GUIManager>
     {
+        LanvoTra.StringManager m_strMgr { get { return LanvoTra.StringManager.Instance; } }
         public void	OnDropUpdate_5362_GRP_MaterialGem()
         {
             // Drops are ignored while a jewel request and its effect animation are running. This

@@ -1,3 +1,4 @@
+using PlayerData = LanvoTra.PlayerData;
 using System;
 using UnityEngine;
 using DLCLientLib.BillTools;
@@ -86,7 +87,7 @@ namespace MelbeTra
 				// The grade background is set directly on the control style, and the returned text
 				// stays empty so only the image shows. For keyValue of zero or less, the previous
 				// background is left as it was.
-				c.Style.normal.background = LanvoTra.ImgFactory.LoadImage(sz_IconPath);
+				c.Style.normal.background = ImgFactory.LoadImage(sz_IconPath);
 			}
 			return sz_;
 		}
@@ -587,7 +588,7 @@ namespace MelbeTra
 		{
 			resultType = ScriptNameType.StringName;
 
-			return LanvoTra.ItemSymbolicManager.Instance.GetStrItemType(keyValue);
+			return ItemSymbolicManager.Instance.GetStrItemType(keyValue);
 		}
 
 		private string Onxxx_5576_BOX_ItemGrade(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)

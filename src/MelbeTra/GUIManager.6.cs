@@ -406,13 +406,13 @@ namespace MelbeTra
             if (dunType == DUNGEON_TYPE.COMBI)
             {
                 string path = UIPathInfo.Instance.GetGUIPath("GUI/UIDungeon/5528_WIN_CombiResult");
-                GameObject form = FindGUIForm(path);
+                BitForm form = FindGUIForm(path);
                 SetEnableControl<BitButton>(form, "5528_BTN_GiveUp", false);
             }
             else if (dunType == DUNGEON_TYPE.PRIVATE)
             {
                 string path = UIPathInfo.Instance.GetGUIPath("GUI/UIDungeon/5535_WIN_PrivateResult");
-                GameObject form = FindGUIForm(path);
+                BitForm form = FindGUIForm(path);
                 SetEnableControl<BitButton>(form, "5535_BTN_GiveUp", false);
             }
             long aid = CSPlayer.Instance.GetAID();

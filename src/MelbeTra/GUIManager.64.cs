@@ -27,7 +27,7 @@ namespace MelbeTra
 		    if(keyValue > 0) // 다른 방어 커맨드
 		    {
 		        long nCol = BitTextureTable.GetColumnFromName(c.Parent.name);
-                long nAID = CSPlayer.Instance.GetPlayerInfo(AID.NONE).GetPlayerData(PlayerData.BASIC, _PLAYER.AID_N);
+                long nAID = CSPlayer.Instance.GetPlayerInfo(AID.NONE).GetPlayerData(0, _PLAYER.AID_N);
                 SGDirection nDir = (SGDirection)keyVar;
                 long nCMDID = CSBattleObjectMgr.Instance.m_Battledata.Get_Supportor(nDir).GetCMD(nAID);
                 int nRow, nColumn = 0;
@@ -484,7 +484,7 @@ namespace MelbeTra
         {
             resultType = ScriptNameType.StringName;
             
-            long count = CSPlayer.Instance.GetPlayerInfo(AID.NONE).GetPlayerData(PlayerData.BASIC, _PLAYER.GUILD_CHAOS_BUFF_CMD_COUNT);
+            long count = CSPlayer.Instance.GetPlayerInfo(AID.NONE).GetPlayerData(0, _PLAYER.GUILD_CHAOS_BUFF_CMD_COUNT);
             if (GlobalConfig.Instance.IsPKServer == true)
             {
                 // The label shows the stored command count against a fixed 12, not a remaining
@@ -500,7 +500,7 @@ namespace MelbeTra
         private string Onxxx_5599_LBL_GuildAgitCount(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
         {
             resultType = ScriptNameType.StringName;
-            long count = CSPlayer.Instance.GetPlayerInfo(AID.NONE).GetPlayerData(PlayerData.BASIC, _PLAYER.GUILD_AGIT_BUFF_USE_COUNT);
+            long count = CSPlayer.Instance.GetPlayerInfo(AID.NONE).GetPlayerData(0, _PLAYER.GUILD_AGIT_BUFF_USE_COUNT);
             // The display shows what is left of 5 uses, never below zero. A count of 2 gives
             // "3/5", and a count of 7 gives "0/5".
             long remain = 5 - count;

@@ -238,6 +238,20 @@ namespace MelbeTra
 
 			IsInit = true;
 		}
+
+		// Registers every Onxxx_<control name> method as the value handler of that control.
+		void InitGetKeyValueHandler()
+		{
+			foreach (var m in typeof(GUIManager).GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+			{
+				string name = m.Name.StartsWith("Onxxx_") ? m.Name.Substring(6) : null;
+				if (name == null || SpecialControlHandler.ContainsKey(name))
+					continue;
+				var handler = Delegate.CreateDelegate(typeof(ProcessSpecialControlName), this, m, false) as ProcessSpecialControlName;
+				if (handler != null)
+					SpecialControlHandler.Add(name, handler);
+			}
+		}
 		#endregion
 
 		#region LoacationSystem
@@ -653,7 +667,7 @@ namespace MelbeTra
 		/// Refreshes contents with the given key on open. AddGUIObjectWithoutUpdate opens with zero
 		/// keys and no refresh.
 		/// </summary>
-		public BitWindow AddGUIObject(string guiPath, long KeyVar, long KeyVarValue)
+		public BitWindow AddGUIObject(string guiPath, long KeyVar = 0, long KeyVarValue = 0)
 		{
 			return AddGUIObject(guiPath, KeyVar, KeyVarValue, true);
 		}
@@ -687,7 +701,7 @@ namespace MelbeTra
 			return null;
 		}
 		
-		public BitWindow AddGUIObjectWithFullPath(string guiPath, long keyVar, long keyVarValue)
+		public BitWindow AddGUIObjectWithFullPath(string guiPath, long keyVar = 0, long keyVarValue = 0)
 		{
 			// Loads the prefab through NoLoadBundle and instantiates a fresh copy. Unlike the
 			// path-only AddGUIObject, this never reuses an open window and never runs the

@@ -171,7 +171,7 @@ public partial class GUIManager {
 	/// run first. Returns false when nothing was closed, including when an SGWindowAction on the
 	/// window handles the delete itself.
 	/// </summary>
-	public bool DeleteGUIObject(BitWindow window, float delay) {
+	public bool DeleteGUIObject(BitWindow window, float delay = 0f) {
 		if (window == null) {
 			return false;
 		}
@@ -404,7 +404,7 @@ public partial class GUIManager {
 		DeleteGUIObject(UIPathInfo.Instance.GetGUIPath("GUI/CompulsoryGUI/PVPUI/5322_WIN_PVE_Result"), 0f);
 	}
 
-	public bool DeleteGUIObject(string guiPath, float itime) {
+	public bool DeleteGUIObject(string guiPath, float itime = 0f) {
 		if (guiPath == null) {
 			return false;
 		}
@@ -459,6 +459,10 @@ public partial class GUIManager {
 			return null;
 		}
 		return source.ParentWindow;
+	}
+
+	public BitWindow GetWindow(BitObject source) {
+		return GetWindow(source != null ? source.gameObject : null);
 	}
 
 	public BitWindow GetWindow(string guiPath) {

@@ -36,7 +36,7 @@ namespace MelbeTra
 			string GUIPath = UIPathInfo.Instance.GetGUIPath("GUI/PVPUI/5282_WIN_AutoBattleScenario");
 			BitWindow Instance = FindGUIWindow(GUIPath);
 			if (Instance == null) {
-				AddGUIObject( GUIPath, 22202L, troopsID, null);
+				AddGUIObject( GUIPath, 22202L, troopsID);
 			}
 			else {
 				DeleteGUIObject( Instance );
@@ -197,7 +197,7 @@ namespace MelbeTra
 			string sGUIPath = UIPathInfo.Instance.GetGUIPath("GUI/CompulsoryGUI/TutorialUI/5462_WIN_ScenarioSkip");
 
 			if (FindGUIObject(sGUIPath) == null) {
-				AddGUIObject(sGUIPath, 0, 0, null);
+				AddGUIObject(sGUIPath, 0, 0);
 			}
 		}
 
@@ -222,7 +222,7 @@ namespace MelbeTra
 		// =================================================================================
 		public void AddBlockStateUI()
 		{
-			AddGUIObject(UIPathInfo.Instance.GetGUIPath("GUI/Utils/5578_WIN_BlockingState"), 0, 0, null);
+			AddGUIObject(UIPathInfo.Instance.GetGUIPath("GUI/Utils/5578_WIN_BlockingState"), 0, 0);
 		}
 		public void DeleteBlockStateUI()
 		{
@@ -388,7 +388,7 @@ namespace MelbeTra
 		{
 			string GUIPath = UIPathInfo.Instance.GetGUIPath("GUI/NaturalResources/5220_WIN_NaturalResources");
 
-			BitWindow Instance = AddGUIObject(GUIPath, 0, 0, null);
+			BitWindow Instance = AddGUIObject(GUIPath, 0, 0);
 			
 			Instance.Param.Set(subIndex, ownerAID);
 
@@ -565,7 +565,7 @@ namespace MelbeTra
 			string GUIPath = UIPathInfo.Instance.GetGUIPath("GUI/UIArea/5290_WIN_AreaAlly");
 			BitWindow Instance = FindGUIWindow(GUIPath);
 			if (Instance == null) {
-				Instance = AddGUIObject(GUIPath, ownerAID, ownerAID, null);
+				Instance = AddGUIObject(GUIPath, ownerAID, ownerAID);
 			}
 			else {
 				UpdateContents( Instance, 
@@ -719,7 +719,7 @@ namespace MelbeTra
 
 			BitWindow Instance = FindGUIWindow(GUIPath);
 			if (Instance == null) {
-				Instance = AddGUIObject(GUIPath, ownerAID, ownerAID, null);
+				Instance = AddGUIObject(GUIPath, ownerAID, ownerAID);
 			}
 
 			if (Instance != null) {

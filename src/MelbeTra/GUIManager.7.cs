@@ -1081,7 +1081,7 @@ namespace MelbeTra
                         LimitRange = 125;
                     }
 
-                    if (Player.IsInRange(at, (float)LimitRange) == false)
+                    if (Player.IsInRange(at, LimitRange) == false)
                     {
                         MsgSystem.Instance.OnMsg("TEXTBOX_NoAttack_Distance", new object[0]);
                         return;

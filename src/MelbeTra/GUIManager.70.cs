@@ -665,7 +665,7 @@ namespace MelbeTra
         {
             string str;
             PresentReturnInfo info = CSPlayer.Instance.FindPresentReturnInfo(order);
-            switch (info.Type)
+            switch ((long)info.Type)
             {
                 case (long)PresentReturnType.PRT_MONEY:
     		        str = StringManager.Instance.GetString_KR(3900475) + "{N}";
@@ -704,7 +704,7 @@ namespace MelbeTra
         string GetEventIconPath(long order)
         {
             PresentReturnInfo info = CSPlayer.Instance.FindPresentReturnInfo(order);
-            switch (info.Type)
+            switch ((long)info.Type)
             {
                 case (long)PresentReturnType.PRT_MONEY:
                     return "CompulsoryImg/Icon/Icon_64_Check";

@@ -1,3 +1,4 @@
+using PlayerData = LanvoTra.PlayerData;
 using LanvoTra;
 using SGShared.Pattern;
 using LanvoTra.PlayerData;
@@ -36,7 +37,7 @@ namespace MelbeTra
             }
             else
                 lValue = CSPlayer.Instance.GetPlayerInfo(0).GetPlayerData(m_AutoBattleTargetID, 22203);
-            Update_5283_TXF_AutoBattleCount(bitWindow, lValue);
+            Update_5283_TXF_AutoBattleCount(bitWindow, lValue, true);
         }
 
         /// <summary>
@@ -770,7 +771,7 @@ namespace MelbeTra
                                 if (nMythGrade < 1)
                                 {
                                     this.DeHighLightControl<BitButton>(bitWindow, "5362_BTN_Select");
-                                    Update_StrengthenGemInfo(bitWindow, 0, nItemID, nKind);
+                                    Update_StrengthenGemInfo(bitWindow, 0, nItemID, nKind, true);
                                 }
                             }
                             break;

@@ -1335,7 +1335,7 @@ namespace MelbeTra
 				{
 					long lServerID = userInfo.serverID;
 					// A server ID that is not in the global server list leaves the name empty.
-					GameServerData serverData = CSGlobalGameServerInfo.Instance.FindServerData(lServerID);
+					CSGlobalGameServerInfo.GameServerData serverData = CSGlobalGameServerInfo.Instance.FindServerData(lServerID);
 					if (serverData != null)
 					{
 						outString = serverData.ServerName;

@@ -177,10 +177,10 @@ namespace MelbeTra
                 Update_5589_TXT_ReqGoldList(table);
             else if (table.name == "5173_TXT_Support")
                 // 전투 연합 정보 업데이트
-                CSBattleObjectMgr.Instance.Update_BattleUI_TXT_Support(table, RENNOTIA.SGDirection.LEFT);
+                CSBattleObjectMgr.Instance.Update_BattleUI_TXT_Support(table, SGDirection.LEFT);
             else if (table.name == "5174_TXT_Support")
                 // 전투 연합 정보 업데이트
-                CSBattleObjectMgr.Instance.Update_BattleUI_TXT_Support(table, RENNOTIA.SGDirection.RIGHT);
+                CSBattleObjectMgr.Instance.Update_BattleUI_TXT_Support(table, SGDirection.RIGHT);
             else if (table.name == "5593_TXT_CompenIntrodList")
                 // 보상 소개
                 Update_5593_TXT_CompenIntrodList(table);
@@ -736,7 +736,7 @@ namespace MelbeTra
         /// Switches the mobile sub-menu. Types 1 to 4 each open one menu and close the others. Type
         /// 100 closes them all. Type 5 and any unknown type only run the cleanup at the top.
         /// </summary>
-        public void OpenSubMenu(int type)
+        public void OpenSubMenu(int type = 0)
         {
             // Before any switch, the quest, dialog and PvP UI, the building menu and the resource
             // info window are always closed.

@@ -613,7 +613,7 @@ namespace MelbeTra
             }
         }
 
-        public void RequestAttackPopularWar(long userAID, long option)
+        public void RequestAttackPopularWar(long userAID, long option = 0)
         {
             long aid = CSPlayer.Instance.GetAID();
             // Var slots 17 and 18 carry the target AID and the option. They are sent before the
@@ -935,7 +935,7 @@ namespace MelbeTra
                         return;
 
                     PlayerInfoManager playerInfo = GetPlayerInfo();
-                    long country = playerInfo.GetPlayerData(0, (long)PlayerData.Country);
+                    long country = playerInfo.GetPlayerData(0, InfoEnum.USER_PC_COUNTRY);
 
                     long richTextID = 0;
                     // The player's country selects the rich text ID. A country that matches none

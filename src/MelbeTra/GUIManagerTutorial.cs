@@ -314,7 +314,7 @@ namespace MelbeTra
                 // stay as they were.
                 if (winMissionRight == null)
                 {
-                    winMissionRight = AddGUIObject(PathForm, IndefiniteLongData1:0,LongKeyValue:QuestID);
+                    winMissionRight = AddGUIObject(PathForm, 0, QuestID);
                     if (winMissionRight != null)
                     {
                         //점령하기

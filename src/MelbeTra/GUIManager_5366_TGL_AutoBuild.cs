@@ -872,7 +872,7 @@ namespace MelbeTra
 		/// The button is bound to the EID before the check, so it points at the new item even when
 		/// it ends up disabled. A missing item leaves it disabled.
 		/// </summary>
-		public void Update_5362_BTN_Change(long itemEID)
+		public void Update_5362_BTN_Change(long itemEID = 0)
 		{
 			string windowPath = UIPathInfo.Instance.GetGUIPath("GUI/StrengthenGearUI/5362_WIN_StrengthenGem");
 			
@@ -900,7 +900,7 @@ namespace MelbeTra
 			control.Enabled = isOk;
 		}
 
-		void Update_BOX_ChangeResultItem(BitWindow window, long itemEID)
+		void Update_BOX_ChangeResultItem(BitWindow window, long itemEID = 0)
 		{
 			if( window == null)
 				return;

@@ -6,7 +6,7 @@ using System;
 
 namespace MelbeTra
 {
-    public partial class GUIManager : GUIMonoBehaviour
+    public partial class GUIManager
     {
         /// <summary>
         /// Both formation IDs are shown only when both appointment positions resolve. If either one
@@ -292,7 +292,7 @@ namespace MelbeTra
                 return;
             }
 
-            GameObject obj = Instantiate(loadprefab) as GameObject;
+            GameObject obj = UnityEngine.Object.Instantiate(loadprefab) as GameObject;
             if (obj == null)
             {
                 return;
@@ -433,7 +433,7 @@ namespace MelbeTra
                 return;
             }
 
-            GameObject obj = Instantiate(loadprefab) as GameObject;
+            GameObject obj = UnityEngine.Object.Instantiate(loadprefab) as GameObject;
             if (obj == null)
             {                
                 return;

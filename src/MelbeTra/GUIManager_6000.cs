@@ -386,7 +386,7 @@ namespace MelbeTra
             GameObject pre = (GameObject)ResourceMgr.Instance.Load("Prefabs/" + name, typeof(GameObject));
             if (null == pre) return;
 
-            GameObject go = Instantiate(pre) as GameObject;
+            GameObject go = UnityEngine.Object.Instantiate(pre) as GameObject;
             if (go == null)  return;
 
             

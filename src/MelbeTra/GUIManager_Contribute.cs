@@ -1,3 +1,4 @@
+using PlayerData = LanvoTra.PlayerData;
 namespace MelbeTra
 {
     using LanvoTra;

@@ -211,7 +211,7 @@ namespace MelbeTra
 				else if (createUIPath == UIPathInfo.Instance.GetGUIPath("GUI/CompulsoryGUI/HUDMainUI/5114_WIN_Trade"))
 				{
 					// Trade is hidden on Japanese builds except in the COMBAT_JP server mode.
-					if (GlobalConfig.Instance.IsJapan() && GlobalConfig.Instance.ServerMode != DLGame.ServerMode.COMBAT_JP)
+					if (GlobalConfig.Instance.IsJapan() && GlobalConfig.Instance.ServerMode != ServerMode.COMBAT_JP)
 						continue;
 				}
 				

@@ -83,7 +83,7 @@ namespace MelbeTra
             // The ITEM_TSEND_IRON cost is compared with the player's ePC_SMELT value. Equal
             // amounts pass, e.g. cost 300 with 300 held is enough.
             long NeedCost = CSVDataParser.Instance.GetCSVIntData("Item", "ITEM_TSEND_IRON", ItemTID);
-            long PlayerCost = CSPlayer.Instance.GetPlayerInfo(0).GetPlayerData(0 ,(long)ePlayerData.ePC_SMELT);
+            long PlayerCost = CSPlayer.Instance.GetPlayerInfo(0).GetPlayerData(0 ,(long)RENNOTIA.ePlayerData.ePC_SMELT);
             if (PlayerCost < NeedCost)
             {
                 return false;

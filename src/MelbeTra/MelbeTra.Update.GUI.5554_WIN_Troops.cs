@@ -53,7 +53,7 @@ namespace MelbeTra
             Delete_5204_WIN_ReqSupptor();
 
             string path = UIPathInfo.Instance.GetGUIPath("GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops");
-            MelbeTra.BitWindow window = FindGUIWindow(path);
+            BitWindow window = FindGUIWindow(path);
 
             if (window != null)
             {

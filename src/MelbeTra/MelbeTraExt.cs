@@ -547,7 +547,7 @@ public class ItemSymbolicManager
         if (ItemID < 0)
             return path;
 
-        if(CSItemBasicInfo.GetItemType(ItemID) == ITEM_TYPE.TYPE_COMMON)
+        if((ITEM_TYPE)CSItemBasicInfo.GetItemType(ItemID) == ITEM_TYPE.TYPE_COMMON)
         {
             path = "Img/CompulsoryImg/UI/Item_O";
         }

@@ -231,7 +231,7 @@ namespace UnityEngine
         public float time { get { return isPlaying ? (Time.time - started) % duration : 0; } set { started = Time.time - value; } }
         public void Play() { started = Time.time; }
         public void Stop() { started = -1; }
-        public void Clear() { }
+        public void Clear(bool withChildren = true) { }
     }
 
     public class ParticleEmitter : Component

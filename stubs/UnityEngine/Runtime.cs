@@ -49,6 +49,27 @@ namespace UnityEngine
         IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
     }
 
+    // Asks a host for its socket policy on the given port; true when one arrives within timeout ms.
+    public static class Security
+    {
+        public static bool PrefetchSocketPolicy(string ip, int atPort, int timeout)
+        {
+            try
+            {
+                using (var client = new System.Net.Sockets.TcpClient())
+                {
+                    if (!client.ConnectAsync(ip, atPort).Wait(timeout)) return false;
+                    var stream = client.GetStream();
+                    stream.ReadTimeout = timeout;
+                    byte[] request = System.Text.Encoding.ASCII.GetBytes("<policy-file-request/>\0");
+                    stream.Write(request, 0, request.Length);
+                    return stream.Read(new byte[1024], 0, 1024) > 0;
+                }
+            }
+            catch (Exception) { return false; }
+        }
+    }
+
     public static class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);

@@ -842,7 +842,7 @@ namespace LanvoTra.PlayerData {
             return cmdIDList;
         }
 
-        public bool IsOrigindCmdInMyCmdList(long originCmdID, long reqEnhanceLevel) {
+        public bool IsOrigindCmdInMyCmdList(long originCmdID, long reqEnhanceLevel = 0) {
             List<long> cmdEIDList = GetCommanderIDList();
             
             for (int i = 0; i < cmdEIDList.Count; i++) {
@@ -1445,7 +1445,7 @@ namespace LanvoTra.PlayerData {
             }
         }
 
-        public System.Collections.Generic.List<long> GetCommanderIDList(global::GUIUtils.CommanderSortingType sortingType, global::GUIUtils.CommanderFilterType filterType, string fieldName, long limitLevel) {
+        public System.Collections.Generic.List<long> GetCommanderIDList(global::GUIUtils.CommanderSortingType sortingType, global::GUIUtils.CommanderFilterType filterType, string fieldName, long limitLevel = 0) {
             System.Collections.Generic.List<long> commanderList = new System.Collections.Generic.List<long>();
             long mainCmdID = CSPlayer.Instance.GetLeaderCommander();
             StructSort sort = new StructSort();
