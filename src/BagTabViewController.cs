@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 using LanvoTra.PlayerData;
 
 public class BagTabViewController

@@ -2,7 +2,6 @@ using PlayerData = LanvoTra.PlayerData;
 using System.Collections;
 using UnityEngine;
 using LanvoTra;
-using DDOnlineBattle;
 using MelbeTra;
 using UnityEngine.UI;
 

@@ -3,7 +3,6 @@ using System.Text;
 using System.Security.Cryptography;
 using System.Collections.Generic;
 using UnityEngine;
-using SGSharedWrapper;
 using LanvoTra;
 using MelbeTra;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using CyviLor;
 using LanvoTra;
 using DralaTec;
 using LanvoTra.PlayerData;

@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 using MelbeTra;
-using Process_Action;
 using LanvoTra;
-using DLGlobalInterface;
 
 public class CSCurLocalMapInfo
 {

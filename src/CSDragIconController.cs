@@ -1,4 +1,3 @@
-using SGSharedWrapper;
 using LanvoTra;
 using MelbeTra;
 using UnityEngine;

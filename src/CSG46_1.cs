@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using LanvoTra;
-using UI2DSprite = SMGUIHelper.UI2DSprite;
 
 /// <summary>
 /// Dungeon 메인화면 컨트롤러

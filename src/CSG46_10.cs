@@ -1,5 +1,3 @@
-using ClientCommon;
-using Log;
 using System.Collections.Generic;
 using UnityEngine;
 

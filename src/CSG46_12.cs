@@ -1,5 +1,3 @@
-using ClientCommon;
-using Log;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using SGSharedWrapperDll;
 
 /// <summary>
 /// One map button for a jewel-nation group. SetData must run before anything else, since the fields

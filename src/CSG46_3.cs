@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using SGSharedWrapperDll;
 
 /// <summary>
 /// Detail popup for one nation group. The keyValue each handler receives is the group ID passed to

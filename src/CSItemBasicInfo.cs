@@ -1,7 +1,6 @@
 using System;
 using LanvoTra;
 using System.Collections.Generic;
-using SGCore.Res;
 using LanvoTra.PlayerData;
 using MelbeTra;
 using UnityEngine;

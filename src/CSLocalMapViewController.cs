@@ -7,7 +7,6 @@ using System.Collections;
 using System.Collections.Generic;
 using MelbeTra;
 using System.Xml.Serialization;
-using Com.Game;
 
 /// <summary>
 /// Lazily created singleton that builds and tears down the local map views: the background image,

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System;
 using System.Text;
 using LanvoTra;
-using Win32;
 using LitJson;
-using UISpace;
 
 
 public class CSNoticeManager

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using LanvoTra;
-using SGMessages = RENNOTIA.Messages;
-using PacketType;
-using SGCommandScope;
 using MelbeTra;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using SGUIManager;
 using System.Collections.Generic;
-using SGSharedWrapper;
 using UnityEngine.UI;
 using LanvoTra;
 

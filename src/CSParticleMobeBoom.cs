@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Master;
 using System.Collections.Generic;
 
 

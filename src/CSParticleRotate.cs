@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Master;
 
 /// <summary>
 /// Replays its particle system after random delays and can swing it between a narrow and a wide

@@ -7,8 +7,6 @@ using System.Linq;
 
 using LanvoTra;
 using LanvoTra.PlayerData;
-using SMGClientLib;
-using SMClientPack;
 using LitJson;
 
 using System.Text;

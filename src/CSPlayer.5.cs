@@ -5,7 +5,6 @@ using UnityEngine.UI;
 
 using LanvoTra;
 using LanvoTra.PlayerData;
-using SGShared.Web;
 using MelbeTra;
 
 /// <summary>

@@ -6,7 +6,6 @@ using DralaTec;
 using LanvoTra;
 using System.Linq;
 using LanvoTra.PlayerData;
-using SGShared.DataTable;
 
 public partial class CSPlayer : MonoBehaviour
 {

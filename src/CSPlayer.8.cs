@@ -5,10 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Net.Sockets;
 
-using SGFactory;
 using LanvoTra;
-using SGPacket;
-using SGLibrary;
 using MelbeTra;
 
 public class WatchedLordInfo

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Zenmelix.Unity.Gui;
-using MessageBox = MessageBoxOld;
 using LanvoTra.PlayerData;
 using LanvoTra;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
-using SharedForm;
 using MelbeTra;
 using LanvoTra;
-using WWUI;
 
 public class CSSkillTooltipOnBattleField : CSToolTipController
 {

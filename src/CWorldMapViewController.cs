@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using LanvoTra;
-using DLib;
 using MelbeTra;
 using LanvoTra.PlayerData;
 

@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SGShared.GFX;
-using SGShared.Resource;
-using DataTable;
 
 using LanvoTra;
 

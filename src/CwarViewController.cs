@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
-using DataLocal.Tables;
 using MelbeTra;
-using SBSaveManager;
 
 /// <summary>
 /// Lazily created singleton holding no state; every call works on the window passed in or found

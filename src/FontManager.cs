@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Text; // StringBuilder
 
 using LitJson;
-using BillTools;
-using SGSharedClient;
 
 public class FontManager : MonoBehaviour
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
-using DataLocal.Tables;
 using MelbeTra;
-using SBSaveManager;
 
 public class GuildAgitRaidRankViewController
 {

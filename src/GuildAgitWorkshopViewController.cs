@@ -1,6 +1,5 @@
 using UnityEngine;
 using MelbeTra;
-using SBSaveManager;
 
 public class GuildAgitWorkshopViewController
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataInfo;
 using DBDEF;
 
 public class NGUIUpdator : MonoBehaviour

@@ -1,9 +1,5 @@
 using UnityEngine;
 using System.Security;
-using DLHttp;
-using DLNetwork.BillTools;
-using SGNETWORK;
-using SGNetworkData;
 
 //============================
 //<T>결 관리</T>

@@ -1,4 +1,3 @@
-using SGTool;
 
 /// <summary>
 /// Dialogue for quest 10902 while in progress: five lines alternating between portrait 271 and the

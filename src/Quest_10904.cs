@@ -1,4 +1,3 @@
-using SGTool;
 
 /// <summary>
 /// Completion dialogue for quest 10904: two exchanges between portrait 306 and the leader, then a

@@ -1,4 +1,3 @@
-using SGTool;
 
 /// <summary>
 /// Completion dialogue for quest 10905: portrait 10705 and the leader take turns over four lines,

@@ -1,4 +1,3 @@
-using SGTool;
 
 /// <summary>
 /// Completion dialogue for quest 10906: six lines alternating between portrait 307 and the leader,

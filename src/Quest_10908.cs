@@ -1,4 +1,3 @@
-using SGTool;
 
 /// <summary>
 /// Completion dialogue for quest 10908: one line from portrait 113 and one reply from the leader,

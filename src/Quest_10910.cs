@@ -1,4 +1,3 @@
-using SGTool;
 
 /// <summary>
 /// Completion dialogue for quest 10910; unlike the others it opens with the leader, then portrait

@@ -1,6 +1,4 @@
-using SGMessageDlg;
 using DralaTec;
-using SGSharedWrapper;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using LanvoTra;
 using LanvoTra.PlayerData;
 using UnityEngine;
-using CSTX;
 
 /// <summary>
 /// Holds the shop's buy list as pages of ten rows, plus the cash, cash bag and guild contribution

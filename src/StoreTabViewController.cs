@@ -1,6 +1,5 @@
 using LanvoTra;
 using MelbeTra;
-using UI;
 using UnityEngine;
 
 public class StoreTabViewController

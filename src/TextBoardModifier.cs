@@ -1,5 +1,4 @@
 using UnityEngine;
-using SGSharedWrapperDll;
 using System.Collections.Generic;
 
 //텍스트 보드 Grade등급에 따라 모양을 다르게 만듬.

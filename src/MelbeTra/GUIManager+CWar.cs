@@ -4,8 +4,6 @@ using UnityEngine;
 using LanvoTra;
 using LanvoTra.PlayerData;
 using MelbeTra;
-using DLClientLib.BillTools;
-using Win32;
 
 namespace MelbeTra
 {

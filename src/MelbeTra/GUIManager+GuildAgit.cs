@@ -1,12 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using SGModule;
 using LanvoTra;
-using SGShared.NetData;
 using LanvoTra.PlayerData;
-using LanvoTra.PlayerData.AgitData;
-using SGShared.SDATA.Enums;
 
 namespace MelbeTra
 {

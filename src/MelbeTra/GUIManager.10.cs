@@ -3,12 +3,10 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Net.Sockets;
 using System.Collections.Generic;
-using RequestType = DLRequestType.RequestType;
 using UnityEngine;
 using LanvoTra;
 using MelbeTra;
 #if DP_ANDROID
-using RalrilorIAB;
 #endif
 namespace MelbeTra
 {

@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
-using DataAsset;
 using UnityEngine;
-using Assertions;
-using SHNetCmd;
-using SLua;
 using System.Diagnostics;
-using SGGame;
 
 namespace MelbeTra
  {

@@ -1,13 +1,10 @@
 using System;
 using Zenmelix.Unity.Gui;
-using Zenmelix.Unity.Common;
 using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
 using Random = UnityEngine.Random;
-using SGNet2;
 using LanvoTra;
-using AssetBundles;
 
 namespace MelbeTra
 {

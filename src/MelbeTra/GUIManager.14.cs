@@ -3,22 +3,12 @@ using System;
 using System.Linq;
 using UnityEngine.UI;
 
-using Zenmelix.Conan.Web;
 using UnityEngine;
 using System.Xml.Serialization;
 using Zenmelix.Unity.Gui;
-using ConanData;
 using LanvoTra;
-using SGShared.GameData;
-using SGShared.GameData.Calculation;
-using Zenmelix.SG;
-using SGShared.GameData.Skill.Effect.Status;
 
-using Zenmelix.ZergLoader;
 
-using SMAccountGenerator;
-using SMAssetManage;
-using SMCommunity;
 
 namespace MelbeTra
 {

@@ -3,10 +3,7 @@ using System;
 using LitJson;
 using Zenmelix.Unity.Gui;
 using LanvoTra;
-using CommunicationStrings;
-using HomeCallback;
 using LanvoTra.PlayerData;
-using SGShared.RecommendData;
 using DLClientLib;
 
 namespace MelbeTra

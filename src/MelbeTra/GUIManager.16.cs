@@ -3,21 +3,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using LanvoTra;
-using SGLibraryCS;
-using SGLibraryCS.Protocol;
-using SGLibraryCS.Network;
-using SGLibraryCS.ACM;
-using SGLibraryCS.PF.Player;
-using SGLibraryCS.Unity;
-using SGLibraryCS.UL;
-using SGMobDefine;
-using CSTitle;
-using CSLobby;
 using LanvoTra.PlayerData;
-using CSDungeon;
-using SGShared.ConstVar;
-using CSAsync;
-using CSBattle;
 
 namespace MelbeTra
 {

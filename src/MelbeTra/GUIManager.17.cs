@@ -4,7 +4,6 @@ using System.Text;
 using LanvoTra;
 using LanvoTra.PlayerData;
 using MelbeTra;
-using mtanotation;
 
 namespace MelbeTra
 {

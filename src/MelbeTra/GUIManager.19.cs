@@ -1,18 +1,10 @@
 using UnityEngine;
 using System.IO;
 
-using NLocalizationTextTable = Boomlagoon.JSON.LocalizationTextTable;
 using System;
-using ClientDataBase;
-using ClientDataBase.DetailInfo;
-using ClientDataBase.DetailInfo.ItemInfo;
 
 #if DEBUG
 using UnityEngine.UI;
-using ShadowGirls;
-using NEffect;
-using FSMPacketBase;
-using NBattleField;
 #endif
 
 namespace MelbeTra

@@ -1,6 +1,3 @@
-using ClientCommon;
-using CSShared;
-using StructDefine;
 using UnityEngine;
 using LanvoTra;
 

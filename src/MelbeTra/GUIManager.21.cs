@@ -1,6 +1,5 @@
 namespace MelbeTra
 {
-	using SGCommon;
 	using LanvoTra;
 	using System;
 	using System.Collections.Generic;

@@ -6,9 +6,6 @@ using LanvoTra.PlayerData;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
-using SMSounds;
-using SMNetwork;
-using UIObject = SMUIEventHandle.UIObject;
 
 namespace MelbeTra
 {

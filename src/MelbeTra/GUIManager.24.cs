@@ -3,12 +3,8 @@ using LanvoTra.PlayerData;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using SMGUI;
-using SGSharedDefine;
-using DataVarName;
 
 
-using SMNetwork;
 
 namespace MelbeTra
 {

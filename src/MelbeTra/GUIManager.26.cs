@@ -5,10 +5,7 @@ using System.Collections.Generic;
 
 using LanvoTra;
 using LanvoTra.PlayerData;
-using LanvoTra.PlayerData.Trade;
 using DralaTec;
-using SGGame;
-using SGGame.Filter;
 
 ///////////////////////////////////////////////////////////////////////////////////////////
 // Name : MelbeTra

@@ -1,21 +1,7 @@
 #region 사용자 네임스페이스
-using SGDefine;
-using SGEventTriggerActionID;
-using SGEventTriggerType;
 using LanvoTra;
-using SGSTD;
-using SMARPGCamera;
-using SMCommon;
-using SMEffect.FX;
 using System;
 using System.Collections.Generic;
-using SMAvatar;
-using SMMATerrainObejct;
-using Win32;
-using DataTransfer.Common;
-using DataTransfer.Billing;
-using SGSOX;
-using SGSPIDL;
 #endregion
 
 

@@ -2,13 +2,9 @@ using PlayerData = LanvoTra.PlayerData;
 using System;
 using System.Collections.Generic;
 using LanvoTra; 
-using SGPacket; 
-using Win32;
 using UnityEngine;
-using BillingLib;
 using LitJson;
 using System.Xml.Serialization;
-using AssemblyCSharp;
 
 
 namespace MelbeTra

@@ -4,12 +4,8 @@
 using System;
 using UnityEngine;
 using Zenmelix.Unity.Gui;
-using Zenmelix.Unity.Gui.Tween;
 using LanvoTra;
-using DLClient;
-using CodeStage.AntiCheat.ObscuredTypes;
 using Zenmelix;
-using com.ootii.Geometry;
 
 
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 
 using LanvoTra;
-using SGSharedWrapper;
 using LanvoTra.PlayerData;
 
 namespace MelbeTra

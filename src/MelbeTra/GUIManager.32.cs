@@ -1,23 +1,11 @@
-using BillTools;
-using ClientCommon;
 using LanvoTra;
-using SMConsumeController;
-using SMDialogController;
-using SMRepresentativeEventController;
-using Soulgate;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
 using System.Linq;
 using System.Text;
 
-using GGNET;
-using DevelopUtil;
 using System.Runtime.InteropServices.ComTypes;
-using SGProtocol;
-using PlayFab;
-using PlayFab.ClientModels;
-using SMSelectPopUI;
 
 namespace MelbeTra
 {

@@ -46,7 +46,7 @@ namespace MelbeTra
             if (i != null)
             {
                 long count = 0;
-                i.GetData((long)LanvoTra.PlayerData.ITEMData.COUNT, out count);
+                i.GetData((long)LanvoTra.PlayerData.ItemData.COUNT, out count);
                 if(count >= m_MaterialItem1Count )
                     isAvailableItem1 = true;
             }
@@ -55,7 +55,7 @@ namespace MelbeTra
             if (i != null)
             {
                 long count = 0;
-                i.GetData((long)LanvoTra.PlayerData.ITEMData.COUNT, out count);
+                i.GetData((long)LanvoTra.PlayerData.ItemData.COUNT, out count);
                 if (count >= m_MaterialItem2Count)
                     isAvailableItem2 = true;
             }
@@ -64,7 +64,7 @@ namespace MelbeTra
             if (i != null)
             {
                 long count = 0;
-                i.GetData((long)LanvoTra.PlayerData.ITEMData.COUNT, out count);
+                i.GetData((long)LanvoTra.PlayerData.ItemData.COUNT, out count);
                 if (count >= m_MaterialItem3Count)
                     isAvailableItem3 = true;
             }
@@ -73,7 +73,7 @@ namespace MelbeTra
             if (i != null)
             {
                 long count = 0;
-                i.GetData((long)LanvoTra.PlayerData.ITEMData.COUNT, out count);
+                i.GetData((long)LanvoTra.PlayerData.ItemData.COUNT, out count);
                 if (count >= m_MaterialItem4Count)
                     isAvailableItem4 = true;
             }
@@ -131,7 +131,7 @@ namespace MelbeTra
             if (i != null)
             {
                 long count = 0;
-                i.GetData((long)LanvoTra.PlayerData.ITEMData.COUNT, out count);
+                i.GetData((long)LanvoTra.PlayerData.ItemData.COUNT, out count);
                 if (count >= m_RMaterialItem1Count)
                     isAvailableItem1 = true;
             }
@@ -140,7 +140,7 @@ namespace MelbeTra
             if (i != null)
             {
                 long count = 0;
-                i.GetData((long)LanvoTra.PlayerData.ITEMData.COUNT, out count);
+                i.GetData((long)LanvoTra.PlayerData.ItemData.COUNT, out count);
                 if (count >= m_RMaterialItem2Count)
                     isAvailableItem2 = true;
             }
@@ -149,7 +149,7 @@ namespace MelbeTra
             if (i != null)
             {
                 long count = 0;
-                i.GetData((long)LanvoTra.PlayerData.ITEMData.COUNT, out count);
+                i.GetData((long)LanvoTra.PlayerData.ItemData.COUNT, out count);
                 if (count >= m_RMaterialItem3Count)
                     isAvailableItem3 = true;
             }
@@ -158,7 +158,7 @@ namespace MelbeTra
             if (i != null)
             {
                 long count = 0;
-                i.GetData((long)LanvoTra.PlayerData.ITEMData.COUNT, out count);
+                i.GetData((long)LanvoTra.PlayerData.ItemData.COUNT, out count);
                 if (count >= m_RMaterialItem4Count)
                     isAvailableItem4 = true;
             }
@@ -213,7 +213,7 @@ namespace MelbeTra
             if (i != null)
             {
                 long count = 0;
-                i.GetData((long)LanvoTra.PlayerData.ITEMData.COUNT, out count);
+                i.GetData((long)LanvoTra.PlayerData.ItemData.COUNT, out count);
                 if (count >= m_AMaterialItem1Count)
                     isAvailableItem1 = true;
             }
@@ -222,7 +222,7 @@ namespace MelbeTra
             if (i != null)
             {
                 long count = 0;
-                i.GetData((long)LanvoTra.PlayerData.ITEMData.COUNT, out count);
+                i.GetData((long)LanvoTra.PlayerData.ItemData.COUNT, out count);
                 if (count >= m_AMaterialItem2Count)
                     isAvailableItem2 = true;
             }
@@ -231,7 +231,7 @@ namespace MelbeTra
             if (i != null)
             {
                 long count = 0;
-                i.GetData((long)LanvoTra.PlayerData.ITEMData.COUNT, out count);
+                i.GetData((long)LanvoTra.PlayerData.ItemData.COUNT, out count);
                 if (count >= m_AMaterialItem3Count)
                     isAvailableItem3 = true;
             }
@@ -240,7 +240,7 @@ namespace MelbeTra
             if (i != null)
             {
                 long count = 0;
-                i.GetData((long)LanvoTra.PlayerData.ITEMData.COUNT, out count);
+                i.GetData((long)LanvoTra.PlayerData.ItemData.COUNT, out count);
                 if (count >= m_AMaterialItem4Count)
                     isAvailableItem4 = true;
             }
@@ -340,7 +340,7 @@ namespace MelbeTra
             if(i != null)
             {
                 long count = 0;
-                i.GetData((long)LanvoTra.PlayerData.ITEMData.COUNT, out count);
+                i.GetData((long)LanvoTra.PlayerData.ItemData.COUNT, out count);
                 if (count >= m_EVMaterialItem1Count)
                     isAvailableItem1 = true;
             }
@@ -349,7 +349,7 @@ namespace MelbeTra
             if (i != null)
             {
                 long count = 0;
-                i.GetData((long)LanvoTra.PlayerData.ITEMData.COUNT, out count);
+                i.GetData((long)LanvoTra.PlayerData.ItemData.COUNT, out count);
                 if (count >= m_EVMaterialItem2Count)
                     isAvailableItem2 = true;
             }
@@ -358,7 +358,7 @@ namespace MelbeTra
             if (i != null)
             {
                 long count = 0;
-                i.GetData((long)LanvoTra.PlayerData.ITEMData.COUNT, out count);
+                i.GetData((long)LanvoTra.PlayerData.ItemData.COUNT, out count);
                 if (count >= m_EVMaterialItem3Count)
                     isAvailableItem3 = true;
             }
@@ -367,7 +367,7 @@ namespace MelbeTra
             if (i != null)
             {
                 long count = 0;
-                i.GetData((long)LanvoTra.PlayerData.ITEMData.COUNT, out count);
+                i.GetData((long)LanvoTra.PlayerData.ItemData.COUNT, out count);
                 if (count >= m_EVMaterialItem4Count)
                     isAvailableItem4 = true;
             }

@@ -2,12 +2,7 @@
 #define BUILD_ON_MOBILE
 #endif 
 using UnityEngine;
-using Shared;
 using LanvoTra;
-using DataSheet;
-using MessageSprite_ID;
-using JsonFx.Json;
-using Assets.Scripts.Common;
 
 namespace MelbeTra
 {	

@@ -1,10 +1,7 @@
 using UnityEngine;
 
-using SGGameMessage;
-using SGGameProtocol;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using DataBase;
 
 namespace MelbeTra 
 {

@@ -1,5 +1,3 @@
-using GameFrame;
-using HutongGames.PlayMaker;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -4,14 +4,10 @@ using System;
 using System.Collections.Generic;
 
 
-using PlayerData;
 using LitJson;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using DLL_BillTools;
 using DLClientLib;
-using DLClientLib.Status;
-using Win32;
 using System.Linq;
 
 namespace MelbeTra

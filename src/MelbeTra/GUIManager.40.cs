@@ -1,12 +1,6 @@
 using UnityEngine;
 using System;
 using System.Linq;
-using SMCommons;
-using SMConst;
-using SMDataTbls;
-using SMAccountData;
-using DlClientBillTool;
-using storm;
 
 namespace MelbeTra
 {

@@ -1,16 +1,7 @@
 using UnityEngine;
 using Zenmelix.Unity.Gui;
-using SGDefines;
-using Zenmelix.Threading;
 using System;
 
-using GUIStrengthenViewController;
-using GUIPromotionViewController;
-using SMStrengthenGearViewController;
-using SMStrengthenGemViewController;
-using SGClient;
-using PubViewController;
-using DLClientLib.BillTools;
 using System.Linq;
 
 namespace MelbeTra

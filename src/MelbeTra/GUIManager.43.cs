@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using SGSharedWrapper;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using System;
-using TsBundle;
 using UnityEngine;
 using UnityEngine.UI;
 using LanvoTra;

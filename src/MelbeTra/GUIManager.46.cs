@@ -3,14 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using DLInit;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using SGShared.VBData;
-using SGShared.NetLib;
-using Win32;
-using SiegeService.StructuresAndEnums;
-using DLClientLib.BillTools;
 
 #pragma warning disable 108
 namespace MelbeTra

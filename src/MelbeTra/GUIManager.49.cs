@@ -1,13 +1,9 @@
 namespace MelbeTra
 {
 	using System;
-	using CombatData;
-	using DLGlobal;
 	using LanvoTra;
-	using SGShared.InterLogic;
 	using LanvoTra.PlayerData;
 	using UnityEngine;
-	using NationalIncome;
 	using PlayerData = LanvoTra.PlayerData;
 
 	public partial class GUIManager

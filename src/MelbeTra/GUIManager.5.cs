@@ -2,7 +2,6 @@ using LanvoTra;
 using LanvoTra.PlayerData;
 using System;
 using System.Collections.Generic;
-using ObscuredFloat = fastDouble;
 using ObscuredLong = System.Int64;
 using ObscuredDouble = System.Double;
 using UnityEngine;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using LanvoTra;
 using LanvoTra.PlayerData;
 
-using BillTools;
 using LitJson;
 
 namespace MelbeTra

@@ -1,31 +1,8 @@
 using System;
-using SGCommandDuneAlias;
-using SGCommandLib;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using SMFLAlias;
-using SMFormulaLib;
-using SMUtils;
 using UnityEngine;
 using System.Xml.Serialization;
-using DMigTool;
-using SimpleJSON;
-using Cashstore;
-using ExitGames.Client.Photon;
-using LanguageDB;
-using LoadingManager;
-using StarGridClient;
-using MiniAudioEngine.BindInfo;
-using SGM2UClient;
-using MiniAudioEngine.SGMAE;
-using MiniAudioEngine.Fsm;
-using Center;
-using LanvoTra.PlayerData.ParkStateManager;
-using DLCommon;
-using SGCommonHooker;
-using Win32;
-using SBCommonClass;
-using JsonExamples;
 using LitJson;
 
 

@@ -1,9 +1,7 @@
-using DLL_DungeonTable;
 using LanvoTra;
 using LanvoTra.PlayerData;
 using System;
 using UnityEngine;
-using CSNetwork;
 
 namespace MelbeTra
 {

@@ -3,9 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using Define;
-using Protocol;
-using ClientCommon;
 
 
 namespace MelbeTra

@@ -3,16 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 
-using SGFilter;
-using SGDefine;
-using SGSSTypeDefine;
-using SGClientTypeDefine;
-using SGClientMessageType;
-using SGDError;
-using SGDConstant;
-using Dic_String_UIData = System.Collections.Generic.Dictionary<string, UIData>;
-using ScriptMessage_Data = SGShared.ScriptMessage_Data;
-using SGClientMessageType = SGShared.SGClientMessageType;
 
 
 namespace MelbeTra

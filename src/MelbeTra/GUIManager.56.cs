@@ -2,13 +2,9 @@ using System;
 using System.Text;
 using UnityEngine;
 
-using SmGUIEngine;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using SG.USB;
-using _3rdPartyAD;
 using RENNOTIA.Reservation;
-using SG.Taiwan;
 
 namespace MelbeTra
 {

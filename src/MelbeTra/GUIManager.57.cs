@@ -1,15 +1,8 @@
 using PlayerData = LanvoTra.PlayerData;
 using System;
 using UnityEngine;
-using DLCLientLib.BillTools;
 using LanvoTra;
-using CSBillingManager;
 using LanvoTra.PlayerData;
-using CSBillingManager.WebStore;
-using Bill.SDK.Result.Payment;
-using FMOD;
-using FMOD.Studio;
-using FMODUnity;
 
 namespace MelbeTra
 {

@@ -1,10 +1,8 @@
 using System;
-using HA;
 using UnityEngine;
 using UnityEngine.UI;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using CAIR;
 using DLClientLib;
 using RENNOTIA;
 

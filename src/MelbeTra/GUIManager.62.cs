@@ -1,14 +1,9 @@
 namespace MelbeTra
 {
-    using DungeonWarManage;
-    using ItemAdaptiveUtility;
-    using SGClientSvr;
-    using SGDefine;
     using LanvoTra;
     using LanvoTra.PlayerData;
     using System;
     using System.Text;
-    using 스마트폰캐릭터.Script;
     using UnityEngine;
 
     public partial class GUIManager

@@ -1,11 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Win32;
 using BTLBuff;
 using LanvoTra;
-using PacketToGame;
-using UserInterface;
 using System.Text;
 using System.Text.RegularExpressions;
 

@@ -8,10 +8,6 @@ using System.Text.RegularExpressions;
 using System.Diagnostics;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using LanvoTra.PlayerData.Bounty;
-using SGResource;
-using DLClient;
-using Boomlagoon.JSON;
 
 using Debug=UnityEngine.Debug;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
 using LanvoTra.PlayerData;
-using LanvoTra.PlayerData.CBLog;
 
 namespace MelbeTra
 {

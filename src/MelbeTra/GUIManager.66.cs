@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using LanvoTra;
 using Zenmelix.Unity.Gui;
-using Win32;
 using DLClientLib;
 
 namespace MelbeTra

@@ -4,12 +4,6 @@ using System.Text;
 using System.Collections;
 using System.Collections.Generic;
 
-using SGDefine;
-using SGCommon;
-using SGSharedWrapper;
-using DataCommon;
-using SGMapCommon;
-using SGMessageModel;
 
 using LanvoTra;
 

@@ -4,7 +4,6 @@ using LanvoTra;
 using LanvoTra.PlayerData;
 
 #if UNITY_EDITOR
-using UnityEditor;
 #endif
 
 namespace MelbeTra

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using DLClient;
-using BillTools;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 

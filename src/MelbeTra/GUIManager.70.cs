@@ -2,19 +2,13 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using LanvoTra;
-using SGSharedWrapper;
 #if GameClient   
-using CompleteFSM;
 #else
-using SGShared.Fsm;
 #endif
 
-using BillTools;
-using Win32;
 using LitJson;
 using System.Security.Cryptography;
 using MelbeTra;
-using SMStarSystemManager;
 
 namespace MelbeTra
 {

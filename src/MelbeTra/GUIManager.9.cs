@@ -1,6 +1,5 @@
 using PlayerData = LanvoTra.PlayerData;
 using LanvoTra;
-using SGShared.Pattern;
 using LanvoTra.PlayerData;
 using System;
 using System.Timers;

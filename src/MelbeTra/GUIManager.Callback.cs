@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using LanvoTra;
-using SGShared.CSGlobalGameServerInfo;
 
 namespace MelbeTra
 {

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
-using GameClient;
-using GameClient.ClientData;
 using LanvoTra;
 using LanvoTra.PlayerData;
 

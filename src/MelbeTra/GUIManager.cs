@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using SERVICE;
-using Win32;
-using Security;
 using LitJson;
 
 namespace MelbeTra

@@ -5,9 +5,6 @@ using System.Collections.Generic;
 using LanvoTra;
 using LanvoTra.PlayerData;
 
-using ConstVariables;
-using GameShare;
-using ExtensionDelegation;
 
 using MelbeTra;
 

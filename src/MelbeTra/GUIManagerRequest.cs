@@ -7,8 +7,6 @@ using Version = System.Version;
 using LanvoTra.PlayerData;
 using UnityEngine.UI;
 
-using SGSharedWrapper;
-using DLClientLib.Api.BillTools.DataModel;
 using LitJson;
 
 namespace MelbeTra

@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using System;
 using UnityEngine;
 using Zenmelix.Unity.Gui;
-using Zenmelix.Unity.Platform;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using Zenmelix.Unity.X2C;
 using System.Linq;
 
 namespace MelbeTra

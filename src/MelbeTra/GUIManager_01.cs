@@ -1,12 +1,4 @@
-using ClientCommon;
-using MsgPackDll;
-using SGDefine;
-using SGPacket;
 using LanvoTra;
-using SMGUIScriptExp;
-using SMLauncherLib;
-using SMManager;
-using SMMessageBox;
 using System.Collections.Generic;
 using UnityEngine;
 

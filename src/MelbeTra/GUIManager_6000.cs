@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameDefine;
 using UnityEngine;
 using LanvoTra;
 using LanvoTra.PlayerData;

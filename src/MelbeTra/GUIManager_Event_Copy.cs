@@ -1,15 +1,7 @@
 using System;
 using UnityEngine;
-using SMGUIParser;
-using SGUIForm;
 using LanvoTra.PlayerData;
 using LanvoTra;
-using SGForm;
-using SG.GuildUI.Main; 
-using CrossPlatform;
-using SGForm.PVP;
-using SGGUIManager.Quest.ValentineDay;
-using SGGUIManager.Quest.EventRoulette;
 
 namespace MelbeTra {
 public partial class GUIManager {
@@ -127,8 +119,8 @@ public partial class GUIManager {
       // 장비명
       ItemComponent item = TradeManager.Instance.FindTradeItem(keyValue);
       long itemOID, enchantLevel;
-      item.GetData((long)Item.ITEM_CLASS, out itemOID);
-      item.GetData((long)Item.ITEM_ENCHANT, out enchantLevel);
+      item.GetData((long)PlayerDataTypeWithIndex.ITEM_ID, out itemOID);
+      item.GetData((long)PlayerDataTypeWithIndex.ITEM_ENCHANTING_LV, out enchantLevel);
 
       result = CSVDataParser.Instance.GetKoreanName("Item", "ITEM_NAME", itemOID);
       // The enchant suffix is added only for a positive level, so level 0 shows the bare item

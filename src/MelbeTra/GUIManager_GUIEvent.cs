@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Linq;
 using System.Security.Cryptography;
-using Candlelight;
 using Zenmelix.Unity.Gui;
 
 namespace MelbeTra

@@ -2,14 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 
-using SGDefine;
 using DralaTec;
-using DLGame;
 using LanvoTra;
 
 
 using LanvoTra.PlayerData;
-using Lib;
 
 namespace MelbeTra
 {

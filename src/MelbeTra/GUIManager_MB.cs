@@ -7,13 +7,9 @@ using UnityEngine;
 
 using LanvoTra;
 using LanvoTra.PlayerData;
-using WarDataShared;
-using DLClientLib.Bill;
-using NetLib;
 
 using UI = UnityEngine.UI;
 using Object = UnityEngine.Object;
-using ClientShared;
 using LitJson;
 
 namespace MelbeTra

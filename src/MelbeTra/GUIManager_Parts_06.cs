@@ -1,16 +1,10 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using SMRequest;
-using SMPostRequest;
-using SMBillInfo;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using SGShared.ClientGameData;
 using DralaTec;
-using MonoBehaviourExtended = BitGUIFramework.UI.MonoBehaviourExtended;
 
-using DLClientLib.BillTools;
 using LitJson;
 
 

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using DCL;
 using LanvoTra;
-using SGShared.Util;
 using LanvoTra.PlayerData;
 
 namespace MelbeTra

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using SGBattleCommon;
 using LanvoTra;
-using SGMMO;
 using LanvoTra.PlayerData;
 
 namespace MelbeTra

@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using MainDef;
-using ErrorDef;
 using System.Collections.Generic;
 using System.Text;
 

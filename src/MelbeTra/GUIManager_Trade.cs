@@ -1,6 +1,3 @@
-using Master;
-using PROTOCOL;
-using PROTOCOL.GAME.COMMAND;
 using LanvoTra;
 using LanvoTra.PlayerData;
 using System;

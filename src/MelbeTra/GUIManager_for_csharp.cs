@@ -1,11 +1,9 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using BillTools;
 using System.Linq;
 using LitJson;
 using LanvoTra.PlayerData;
-using SLIB;
 
 namespace MelbeTra
 {

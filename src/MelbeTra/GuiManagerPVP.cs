@@ -1,9 +1,6 @@
 using Zenmelix.Unity.Gui;
 using UnityEngine;
 using System;
-using SGCommand;
-using SGJson;
-using SGLogTable;
 using LanvoTra;
 
 using RENNOTIA.Reservation;

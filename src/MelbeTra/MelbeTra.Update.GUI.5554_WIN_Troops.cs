@@ -4,8 +4,6 @@ using UnityEngine;
 using System.Diagnostics;
 
 using LanvoTra;
-using WebCommonInfo;
-using ClientEnum;
 
 namespace MelbeTra
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using GameMessage;
 using LanvoTra;
 using LanvoTra.PlayerData;
 using UnityEngine.UI;

@@ -1,11 +1,7 @@
-using SGMessages = RENNOTIA.Messages;
-using PacketType;
 using LanvoTra;
 using RENNOTIA.Reservation.ContentsEvent;
-using SGCommandScope;
 using UnityEngine;
 using UnityEngine.UI;
-using Win32;
 using RENNOTIA;
 
 namespace RENNOTIA

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SGSharedWrapper;
 using UnityEngine;
 
 // 하나의 커맨더에 대한 정보를 가지고 있다

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using MelbeTra;
-using GUIDefine;
 
 namespace LanvoTra.PlayerData
 {

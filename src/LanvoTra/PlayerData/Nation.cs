@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using GUIUtils;
 
 namespace LanvoTra.PlayerData {
     public class Nation : InventoryBase {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using SGDefine;
 using LanvoTra.PlayerData;
 
 namespace LanvoTra.PlayerData
