@@ -6,9 +6,6 @@ using UnityEngine;
 /// </summary>
 public class CSEffectRenderQ : MonoBehaviour
 {
-    // Render queue NGUI starts the panels at (Unity's transparent queue).
-    private const int PanelBaseQueue = 3000;
-
     public void OnUpdateRenderQueue(int renderQueue)
     {
         foreach (Renderer r in GetComponentsInChildren<Renderer>(true))
@@ -22,9 +19,9 @@ public class CSEffectRenderQ : MonoBehaviour
             r.sortingOrder = sortOrder;
     }
 
-    /// <summary>Draws just above the panel: its queue follows the panel's sorting order.</summary>
+    /// <summary>Draws just above the panel: right after the panel's own draw calls.</summary>
     public void OnUpdateUIRenderQueue(UIPanel panel)
     {
-        OnUpdateRenderQueue(PanelBaseQueue + panel.sortingOrder + 1);
+        OnUpdateRenderQueue(panel.startingRenderQueue + panel.drawCalls.Count);
     }
 }

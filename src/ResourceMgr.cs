@@ -147,14 +147,15 @@ public class ResourceMgr : MonoBehaviour
     #region Images
 
     /// <summary>
-    /// A screen image (CS3DImage) at the given position, under parent when one is given. A width or
-    /// height of 0 takes the texture's own size.
+    /// A screen image (CS3DImage, drawn with its own transparent material) at the given position,
+    /// under parent when one is given. A width or height of 0 takes the texture's own size.
     /// </summary>
     public GameObject AllocImage(GameObject parent, string imagePath, int xPos, int yPos, int zPos, int width, int height, bool forceFromResource, float scale)
     {
         GameObject go = new GameObject(imagePath);
         if (parent != null)
             go.transform.parent = parent.transform;
+        go.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Unlit/Transparent"));
         CS3DImage image = go.AddComponent<CS3DImage>();
         bool wasFromResource = ImgFactory.IsFromResource;
         ImgFactory.IsFromResource = wasFromResource || forceFromResource;

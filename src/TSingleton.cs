@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Base of a manager that lives once: Instance hands out the one T. A component T is the one in
 /// the scene, or is made on a new object named after the type (a subclass's Awake drops any
-/// second copy); any other T is made on first use.
+/// second copy), and made again once a scene load has destroyed it; any other T is made on first use.
 /// </summary>
 public class TSingleton<T> : MonoBehaviour where T : class
 {
@@ -14,7 +14,7 @@ public class TSingleton<T> : MonoBehaviour where T : class
     {
         get
         {
-            if (_instance == null)
+            if (_instance == null || _instance is UnityEngine.Object o && !o)
             {
                 if (typeof(Component).IsAssignableFrom(typeof(T)))
                     _instance = (FindObjectOfType(typeof(T)) ?? new GameObject(typeof(T).Name).AddComponent(typeof(T))) as T;

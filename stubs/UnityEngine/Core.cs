@@ -108,6 +108,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
+        internal int guiDepth;
         internal List<Coroutine> routines = new List<Coroutine>();
         internal List<Invocation> invokes = new List<Invocation>();
 
@@ -224,7 +225,7 @@ namespace UnityEngine
         {
             if (Time.frameCount == 0)
                 foreach (var when in new[] { RuntimeInitializeLoadType.BeforeSceneLoad, RuntimeInitializeLoadType.AfterSceneLoad })
-                    foreach (var m in AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+                    foreach (var m in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetReferencedAssemblies().Any(r => r.Name == "UnityEngine")).SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
                         .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         .Where(m => m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>()?.loadType == when && m.GetParameters().Length == 0))
                         m.Invoke(null, null);
@@ -250,7 +251,9 @@ namespace UnityEngine
             foreach (var e in Input.Events())
             {
                 Event.current = e;
-                foreach (var b in Live().ToArray()) if (b.isActiveAndEnabled && b.started) { GUI.Begin(); Call(b, "OnGUI"); }
+                // GUI.depth as a behaviour last set it: the lowest gets input first and is painted last, on top.
+                foreach (var b in Live().OrderBy(b => e.type == EventType.Repaint ? -b.guiDepth : b.guiDepth).ToArray())
+                    if (b.isActiveAndEnabled && b.started) { GUI.Begin(); GUI.depth = b.guiDepth; Call(b, "OnGUI"); b.guiDepth = GUI.depth; }
             }
             Event.current = null;
             foreach (var b in Live().ToArray()) foreach (var c in b.routines.ToArray()) c.Step(true);

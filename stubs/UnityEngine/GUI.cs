@@ -133,7 +133,7 @@ namespace UnityEngine
         public static string tooltip = "";
         public static Matrix4x4 matrix = Matrix4x4.identity;
 
-        internal static void Begin() { groups.Clear(); controlId = 0; matrix = Matrix4x4.identity; GUILayoutUtility.Begin(); }
+        internal static void Begin() { tooltip = ""; groups.Clear(); controlId = 0; matrix = Matrix4x4.identity; GUILayoutUtility.Begin(); }
         internal static int NextId(Rect r)
         {
             int id = ++controlId;
@@ -147,6 +147,13 @@ namespace UnityEngine
             if (!enabled || e == null || e.type != type) return false;
             var p = e.mousePosition - Offset;
             return r.Contains(p);
+        }
+        // In a repaint, a content drawn under the mouse makes its tooltip the GUI's tooltip.
+        static Rect Tip(Rect r, GUIContent c)
+        {
+            var e = Event.current;
+            if (c != null && !string.IsNullOrEmpty(c.tooltip) && e != null && e.type == EventType.Repaint && r.Contains(e.mousePosition - Offset)) tooltip = c.tooltip;
+            return r;
         }
         static bool Click(Rect r)
         {
@@ -163,19 +170,19 @@ namespace UnityEngine
         }
 
         public static void Label(Rect position, string text) { NextId(position); }
-        public static void Label(Rect position, GUIContent content) { NextId(position); }
+        public static void Label(Rect position, GUIContent content) { NextId(Tip(position, content)); }
         public static void Label(Rect position, string text, GUIStyle style) { NextId(position); }
-        public static void Label(Rect position, GUIContent content, GUIStyle style) { NextId(position); }
+        public static void Label(Rect position, GUIContent content, GUIStyle style) { NextId(Tip(position, content)); }
         public static void Box(Rect position, string text) { NextId(position); }
-        public static void Box(Rect position, GUIContent content) { NextId(position); }
+        public static void Box(Rect position, GUIContent content) { NextId(Tip(position, content)); }
         public static void Box(Rect position, string text, GUIStyle style) { NextId(position); }
-        public static void Box(Rect position, GUIContent content, GUIStyle style) { NextId(position); }
+        public static void Box(Rect position, GUIContent content, GUIStyle style) { NextId(Tip(position, content)); }
         public static void DrawTexture(Rect position, Texture image) { }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { }
         public static bool Button(Rect position, string text) { return Click(position); }
-        public static bool Button(Rect position, GUIContent content) { return Click(position); }
+        public static bool Button(Rect position, GUIContent content) { return Click(Tip(position, content)); }
         public static bool Button(Rect position, string text, GUIStyle style) { return Click(position); }
-        public static bool Button(Rect position, GUIContent content, GUIStyle style) { return Click(position); }
+        public static bool Button(Rect position, GUIContent content, GUIStyle style) { return Click(Tip(position, content)); }
         static bool Repeat(Rect r)
         {
             int id = NextId(r);
@@ -184,13 +191,13 @@ namespace UnityEngine
             return GUIUtility.hotControl == id;
         }
         public static bool RepeatButton(Rect position, string text) { return Repeat(position); }
-        public static bool RepeatButton(Rect position, GUIContent content) { return Repeat(position); }
+        public static bool RepeatButton(Rect position, GUIContent content) { return Repeat(Tip(position, content)); }
         public static bool RepeatButton(Rect position, string text, GUIStyle style) { return Repeat(position); }
-        public static bool RepeatButton(Rect position, GUIContent content, GUIStyle style) { return Repeat(position); }
+        public static bool RepeatButton(Rect position, GUIContent content, GUIStyle style) { return Repeat(Tip(position, content)); }
         public static bool Toggle(Rect position, bool value, string text) { return Click(position) ? !value : value; }
-        public static bool Toggle(Rect position, bool value, GUIContent content) { return Click(position) ? !value : value; }
+        public static bool Toggle(Rect position, bool value, GUIContent content) { return Click(Tip(position, content)) ? !value : value; }
         public static bool Toggle(Rect position, bool value, string text, GUIStyle style) { return Click(position) ? !value : value; }
-        public static bool Toggle(Rect position, bool value, GUIContent content, GUIStyle style) { return Click(position) ? !value : value; }
+        public static bool Toggle(Rect position, bool value, GUIContent content, GUIStyle style) { return Click(Tip(position, content)) ? !value : value; }
         internal static string Edit(Rect r, string text, int maxLength, bool multiline)
         {
             int id = NextId(r);
@@ -242,9 +249,9 @@ namespace UnityEngine
         public static void BringWindowToBack(int windowID) { }
         public static void BeginGroup(Rect position) { groups.Add(Offset + position.position); }
         public static void BeginGroup(Rect position, string text) { BeginGroup(position); }
-        public static void BeginGroup(Rect position, GUIContent content) { BeginGroup(position); }
+        public static void BeginGroup(Rect position, GUIContent content) { BeginGroup(Tip(position, content)); }
         public static void BeginGroup(Rect position, GUIStyle style) { BeginGroup(position); }
-        public static void BeginGroup(Rect position, GUIContent content, GUIStyle style) { BeginGroup(position); }
+        public static void BeginGroup(Rect position, GUIContent content, GUIStyle style) { BeginGroup(Tip(position, content)); }
         public static void EndGroup() { if (groups.Count > 0) groups.RemoveAt(groups.Count - 1); }
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return BeginScrollView(position, scrollPosition, viewRect, false, false); }
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: Input, KeyCode, Touch and Cursor. There is no input device: nothing is pressed or touched.
+// Stand-in for the Unity engine: Input, KeyCode, Touch and Cursor. There is no input device: nothing is pressed or touched
+// unless a caller moves the mouse (mousePosition) and posts its events (PostEvent), as a device would.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -25,7 +26,10 @@ namespace UnityEngine
     public static class Input
     {
         static readonly Touch[] none = new Touch[0];
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        static readonly Queue<Event> posted = new Queue<Event>();
+        public static Vector3 mousePosition { get; set; }
+        // The event reaches OnGUI in the next frame, after a Layout pass of its own, at the mouse's GUI position.
+        public static void PostEvent(Event e) { posted.Enqueue(e); }
         public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.Unknown; } }
         public static int touchCount { get { return 0; } }
         public static Touch[] touches { get { return none; } }
@@ -37,6 +41,13 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) { return false; }
         internal static IEnumerable<Event> Events()
         {
+            while (posted.Count > 0)
+            {
+                var e = posted.Dequeue();
+                e.mousePosition = new Vector2(mousePosition.x, Screen.height - mousePosition.y);
+                yield return new Event(EventType.Layout) { mousePosition = e.mousePosition };
+                yield return e;
+            }
             yield return new Event(EventType.Layout) { mousePosition = new Vector2(mousePosition.x, Screen.height - mousePosition.y) };
             yield return new Event(EventType.Repaint) { mousePosition = new Vector2(mousePosition.x, Screen.height - mousePosition.y) };
         }

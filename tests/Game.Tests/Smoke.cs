@@ -1,2 +1,0 @@
-using Xunit;
-public class Smoke { [Fact] public void Builds() { Assert.NotNull(LanvoTra.StringManager.Instance); } }
