@@ -437,9 +437,9 @@ using UnityEngine;
         public const long CONST_CSVPBuff_PBUFF_TYPE_STIPEND = 1, CONST_CSVPBuff_PBUFF_TYPE_DEPENDS_ON_STATE = 2;
         public const long CONST_STRENGTHEN_FILTER_ALL = -1;
         public const long CSC_THE_KING_MONSTER_ATTACK = 90001;
-        // Data keys: the item ID and count of an item are vars 22303 and 22310 (see ItemComponent callers).
-        public const long FIN_INV_ID = 22303, FIN_INV_EID = 90101, FIN_INV_EQUIP_WEAPON = 90102;
-        public const long FIN_CMD_ID = 90201, FIN_CMD_ID2 = 90202, FIN_CMD_LV = 90203, FIN_CMD_REINFORCE_LV = 90204,
+        // Data keys: item EID 22302 and ID 22303, commander EID 22102 and level 22105 (the vars the packets fill); the rest plain.
+        public const long FIN_INV_ID = 22303, FIN_INV_EID = 22302, FIN_INV_EQUIP_WEAPON = 90102;
+        public const long FIN_CMD_ID = 22102, FIN_CMD_ID2 = 90202, FIN_CMD_LV = 22105, FIN_CMD_REINFORCE_LV = 90204,
             FIN_CMD_USE_STAT = 90205, FIN_CMD_EVOL_STAT = 90206, FIN_CMD_EQUIP_WEAPON = 90207, FIN_CMD_PASSIVE_SKILL_ID = 90208,
             FIN_CMD_SP_COR_END = 90209;
         public const long FIN_GLOVAR_TURN = 90301, FIN_GLOVAR_CONS_INFO = 90302, FIN_GLOVAR_COMPE_ENDTIME = 90303,

@@ -1,19 +1,19 @@
-// Item CSV ITEM_TYPE codes: box 1, equipment 10..60 in steps of 10; the scrolls have plain distinct values.
+// Item CSV ITEM_TYPE codes: box 1, equipment 10..60 as LanvoTra.ItemType numbers its slots; the scrolls have plain distinct values.
 public enum ITEM_TYPE
 {
-    ITEM_ACCESSORY = 40,
+    ITEM_ACCESSORY = 20,
     ITEM_ADDGUILDCOFFERSCROLL = 200,
     ITEM_ADDGUILDLEVELSCROLL = 201,
     ITEM_ADDMYTILEOCCUPYTIMESCROLL = 202,
-    ITEM_ANIMAL = 30,
-    ITEM_CLOAK = 60,
+    ITEM_ANIMAL = 40,
+    ITEM_CLOAK = 50,
     ITEM_CONTINENTMOVESCROLL = 203,
     ITEM_FIELDWARCLEARSCROLL = 204,
     ITEM_FOR_SKILLPOINTCHANGE = 205,
-    ITEM_HELMET = 50,
+    ITEM_HELMET = 60,
     ITEM_MULTIFUNCTIONALSCROLL = 206,
     ITEM_QUICKREVIVESCROLL = 207,
-    ITEM_SHIELD = 20,
+    ITEM_SHIELD = 30,
     ITEM_WEAPON = 10,
     TYPE_COMMON = 1,
 }

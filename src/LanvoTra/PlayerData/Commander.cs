@@ -12,8 +12,8 @@ namespace LanvoTra.PlayerData
     /// </summary>
     public class Commander : InventoryBase
     {
-        // Commander data keys read by the GUI. The code shows no numbers: plain, distinct values.
-        public const long CMD_OID = 1, CMD_GRADE = 2, CMD_LEVEL = 3, CMD_MOS = 4, CMD_REVIVE_COUNT = 5, Type = 6;
+        // Commander data keys read by the GUI: grade 22157 and level 22105 as the other callers read them; the rest plain.
+        public const long CMD_OID = 1, CMD_GRADE = 22157, CMD_LEVEL = 22105, CMD_MOS = 4, CMD_REVIVE_COUNT = 5, Type = 6;
         private List<ItemComponent> m_EquipedItemList = new List<ItemComponent>();
 
         public Commander()

@@ -1,8 +1,8 @@
 namespace LanvoTra.PlayerData
 {
     /// <summary>
-    /// Item data keys. The item ID is var 22303 and the count var 22310 (see the ItemComponent
-    /// callers); the EID key is not shown by the code, so it has a plain value.
+    /// Item data keys: the item's EID is var 22302, its ID 22303 and its count 22310 (see the
+    /// ItemComponent callers).
     /// </summary>
     public static class ItemData
     {
@@ -10,7 +10,7 @@ namespace LanvoTra.PlayerData
 
         public static class ItemVariable
         {
-            public const long iItemID = 22303, iEID = 90801;
+            public const long iItemID = 22303, iEID = 22302;
         }
     }
 }

@@ -1,7 +1,8 @@
 namespace LanvoTra.PlayerData
 {
     // Data keys of the player's items, avatars, trades and commanders as the GUI reads them
-    // (GetData/GetVarValue). The code shows no numbers: plain, distinct values per enum.
+    // (GetData/GetVarValue). Item keys are the item vars 22303 (ID), 22304 (index), 22305 (enchant), 22310 (count);
+    // the rest: plain, distinct values per enum.
     public enum HalidomData
     {
         COUNT = 1
@@ -9,7 +10,7 @@ namespace LanvoTra.PlayerData
 
     public enum ItemTradeData
     {
-        ITEM_ID = 1, REINFORCE_ROOT
+        ITEM_ID = 22303, REINFORCE_ROOT = 22305
     }
 
     public enum TradeData
@@ -24,7 +25,7 @@ namespace LanvoTra.PlayerData
 
     public enum PlayerDataTypeWithIndex
     {
-        ITEM_ID = 1, ITEM_INDEX, ITEM_PILECOUNT, ITEM_ENCHANTING_LV, ITEM_LOCK
+        ITEM_ID = 22303, ITEM_INDEX = 22304, ITEM_PILECOUNT = 22310, ITEM_ENCHANTING_LV = 22305, ITEM_LOCK = 5
     }
 
     public static class Player
