@@ -306,16 +306,15 @@ public class ResourceMgr : MonoBehaviour
     }
 
     /// <summary>
-    /// After a login, the server list is still to be shown when the server list arrived without
-    /// a usable quick-login server (IsOpen_ServerList); the flag is consumed here.
+    /// After a login, opens the server list when it was flagged to open (the server list arrived
+    /// without a usable quick-login server); the flag is consumed here.
     /// </summary>
     public void Check_ServerList()
     {
         if (IsOpen_ServerList)
         {
             IsOpen_ServerList = false;
-            if (CSUtils.IsDebug())
-                Debug.Log("Check_ServerList: server list to be shown");
+            MelbeTra.GUIManager.Instance.Open_5150_WIN_GServer_List();
         }
     }
 

@@ -1,17 +1,19 @@
 // Variable IDs: the keys under which players, commanders, troops, assets and requests keep their
 // values (GetData, GetVarValue, GetPlayerData, SendVarOne). The code shows none of these numbers;
-// they are plain distinct values within each set. VarName and the classes at the end are also
-// read as plain long keys, so they hold constants.
+// they are plain distinct values within each set, except the vars that other readers show (item
+// index 22304, commander MOS 22119 and skill slots 22120..22125: GUIManager_5554, CSBattleObjectMgr)
+// and the client-only var (100000 and up, PlayerInfoManager). VarName and the classes at the end are also read as plain
+// long keys, so they hold constants.
 public static class VarName
 {
-    public const long LoginState = 1, ITEM_INDEX = 2, ITEM_MYTH_ITEM_INDEX = 3, ECL_Data_Value_1 = 4,
+    public const long LoginState = 1, ITEM_INDEX = 22304, ITEM_MYTH_ITEM_INDEX = 3, ECL_Data_Value_1 = 4,
         ECL_Data_Value_2 = 5, ECL_Data_Value_3 = 6, PLYR_COMMANDER_EXP = 7, PLYR_COMMANDER_JEWELSLOTCOUNT = 8,
-        PLYR_COMMANDER_WEAPON_ID = 9, DR_Player_CurrentTacticsDefault = 10, DR_Commander_Exp_CumIncreased = 11,
-        DR_Commander_FORC = 12, DR_Commander_Gen = 13, DR_Commander_MELE_ATK = 14, DR_Commander_MOS_ID = 15,
+        PLYR_COMMANDER_WEAPON_ID = 9, DR_Player_CurrentTacticsDefault = 10, DR_Commander_Exp_CumIncreased = 100000,
+        DR_Commander_FORC = 12, DR_Commander_Gen = 13, DR_Commander_MELE_ATK = 14, DR_Commander_MOS_ID = 22119,
         DR_Commander_TACT = 16, DR_Commander_PartSkill_for_Set_ID = 17, DR_Commander_PartSkill_for_Set_ExpD = 18,
-        DR_Commander_Skill_ID_For_Pos0 = 19, DR_Commander_Skill_ID_For_Pos1 = 20,
-        DR_Commander_Skill_ID_For_Pos2 = 21, DR_Commander_Skill_ID_For_Pos3 = 22,
-        DR_Commander_Skill_ID_For_Pos4 = 23, DR_Commander_Skill_ID_For_Pos5 = 24, DR_TroopsPos_ClearType = 25,
+        DR_Commander_Skill_ID_For_Pos0 = 22120, DR_Commander_Skill_ID_For_Pos1 = 22121,
+        DR_Commander_Skill_ID_For_Pos2 = 22122, DR_Commander_Skill_ID_For_Pos3 = 22123,
+        DR_Commander_Skill_ID_For_Pos4 = 22124, DR_Commander_Skill_ID_For_Pos5 = 22125, DR_TroopsPos_ClearType = 25,
         DR_TroopsPos_Kind = 26, DR_TroopsPos_MOSorMMT = 27, DR_UserQuestCom_Count = 28, DR_UserQuestIng_ENDTime = 29;
 }
 

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using LanvoTra;
+using LanvoTra.PlayerData;
+using Xunit;
+
+// Values that one job sets under one name and another job reads under another.
+[Collection("game")]
+public class EnumConsistencyTests2
+{
+    class Feed : CSGameConnector
+    {
+        public void Cat(long owner, params long[] pairs)
+        {
+            var l = new List<VarDataPair>();
+            for (int i = 0; i < pairs.Length; i += 2) l.Add(new VarDataPair { Var = pairs[i], Value = pairs[i + 1] });
+            OnCatagorieData(ref l, owner);
+        }
+    }
+
+    // A foreign hideout's castle arrives as agit building 0; window 5907's plunder button asks
+    // CanRobGAgit with its own spelling, which the rob counters switch over as AGITBLDG_MAIN.
+    [Fact]
+    public void HideoutCastleFromThePacketCanBeRobbedFromItsWindow()
+    {
+        var saved = CSPlayer.Instance.PlayerSpecialState;
+        try
+        {
+            new Feed().Cat(0, (long)PLAYERVAR_TYPE.INT_GUILDVARSTARTID, 9077,
+                (long)PLAYERVAR_TYPE.INT_GLD_AGIT_STARTID, (long)GUILD_AGITBLDG.GAB_CASTLE, (long)GAW_BLD.GA_BLD_FIN_GCBRID, 5);
+            CSPlayer.Instance.PlayerSpecialState = SPECIALSTATE.VISIT_GUILD_AGIT;
+            GuildManager.Instance.CurGuildAgit_GuildID = 9077;
+            Assert.True(GuildManager.Instance.CanRobGAgit(GUILD_AGITBLDG.GUILD_AGITBLDG_CASTLE));
+            Assert.True(GuildManager.Instance.CanRobGAgit(GUILD_AGITBLDG.GA_BLDG_BILLBOARD));
+            Assert.False(GuildManager.Instance.CanRobGAgit(GUILD_AGITBLDG.GUILD_AGITBLDG_IRON));
+        }
+        finally
+        {
+            CSPlayer.Instance.PlayerSpecialState = saved;
+            GuildManager.Instance.CurGuildAgit_GuildID = 0;
+        }
+    }
+}
