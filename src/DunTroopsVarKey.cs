@@ -1,4 +1,4 @@
-// Plain values: the code shows no numbers.
+// Plain values, except the owner's account (23654, read so by IsPlayer and the connector).
 public enum DunTroopsVarKey
 {
     DunTObjBattleState,
@@ -7,5 +7,5 @@ public enum DunTroopsVarKey
     DunTObjDead,
     DunTObjectID,
     DunTObjShieldDamage,
-    OwnerAID,
+    OwnerAID = 23654,
 }

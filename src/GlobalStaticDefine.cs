@@ -1,5 +1,5 @@
-// Plain values: the code shows no numbers.
+// The player's level var, 21028 as its name and CSPlayer.7 show.
 public static class GlobalStaticDefine
 {
-    public const long PLAYEROBJ_LEV_21028 = 0;
+    public const long PLAYEROBJ_LEV_21028 = 21028;
 }

@@ -431,9 +431,10 @@ using UnityEngine;
         public const string ConstReserveBtnHighLight = "ReserveBtnHighLight", ConstGUIName = "GUIName",
             ConstBtnName = "BtnName", ConstQuestID = "QuestID";
         public const int CONST_CHAT_USERNAME_SIZE = 64, CONST_CHAT_WHISPER_MAX_STRING_NUM = 100;
-        // Chat folders and channel ranges (normal channels lie between 0 and CONST_CHATFOLDER_ALLY).
-        public const long CONST_CHATFOLDER_ALLY = 1000, CONST_CHATFOLDER_KINGDOM = 1001, CONST_CHATFOLDER_WHISPER = 1002,
-            CONST_CHATCHANNEL_WORLD = 2000, CONST_CHATCHANNEL_DUNGEON = 3000, CONST_CHATCHANNEL_KINGDOM_GLOBAL = 4000;
+        // Chat folders and channel ranges as CSPlayer.SetCheckChatChannel and CSChatManager number them:
+        // area below CONST_CHATFOLDER_ALLY, whisper 999, world 1000 and nations 1001-1003, dungeons from 10000.
+        public const long CONST_CHATFOLDER_ALLY = 1000, CONST_CHATFOLDER_KINGDOM = 1001, CONST_CHATFOLDER_WHISPER = 999,
+            CONST_CHATCHANNEL_WORLD = 1000, CONST_CHATCHANNEL_DUNGEON = 10000, CONST_CHATCHANNEL_KINGDOM_GLOBAL = 4000;
         public const long CONST_CSVPBuff_PBUFF_TYPE_STIPEND = 1, CONST_CSVPBuff_PBUFF_TYPE_DEPENDS_ON_STATE = 2;
         public const long CONST_STRENGTHEN_FILTER_ALL = -1;
         public const long CSC_THE_KING_MONSTER_ATTACK = 90001;
@@ -454,9 +455,10 @@ using UnityEngine;
         public static readonly LanvoTra.ItemType ITEM_TYPE_ENCHANT_WEAPON = (LanvoTra.ItemType)80;
 
         public enum AeCommanderFixedID { FixedBuff4001 = 4001, FixedBuff4011 = 4011, FixedBuff4021 = 4021, FixedBuff4031 = 4031, FixedBuff4061 = 4061 }
-        public enum BOCol { battle_cmd_id = 90601, btl_bo_position }
+        // A battle unit's ID and position are vars 23153 and 23152 (CSBattleObject), the weather 23013 (ShowRainEffect).
+        public enum BOCol { battle_cmd_id = 23153, btl_bo_position = 23152 }
         public enum CommanderCol { nation_id = 90611 }
-        public enum CSBattle { btl_deck_position = 90621, btl_weather, IsDebug }
+        public enum CSBattle { btl_deck_position = 90621, btl_weather = 23013, IsDebug = 90623 }
         public enum CSBuffCol { fin_btl_bo_ae_id = 90631 }
         public enum SkillAEColumn { cae_value_01 = 90641, cae_value_01_name, cae_value_02, cae_value_02_name }
         public enum CAE_SHOW_ICON { STATE_OFF, STATE_ON }
@@ -465,8 +467,10 @@ using UnityEngine;
         public enum COMMANDER_GRADE { E = 1 }
         public enum PlayerType { USER = 0 } // GetPlayerInfo(0) is the player's own info
         public enum MOSQUEST_ID { SEQ_ITEM_PLUS = 90651 }
-        public enum QuestType { QuestType_Tutorial = 1, QuestType_Achievement, QuestType_Verticality, QuestType_MileageEvent }
-        public enum QuestState { QuestState_Complete = 1 }
+        // Quest table QUEST_TYPE (QuestListType): 4 achievement; 2 takes the same quest-scene path as on
+        // acceptance (OnAcceptedQuest). Quest state var 22807: 2 is achieved, reward not taken.
+        public enum QuestType { QuestType_Tutorial = 1, QuestType_Verticality = 2, QuestType_Achievement = 4, QuestType_MileageEvent = 12 }
+        public enum QuestState { QuestState_Complete = 2 }
         public enum tutorial_building_id { xtb_castle = 1 } // the castle is MainBuildingID
         public static class QuestDetailType
         {

@@ -1,7 +1,7 @@
-// Player data keys; own fame is 21208 (CSPlayer.2). The others are plain distinct values.
+// Player data keys; own fame is 21208 (CSPlayer.2), a building's level 22503 (UserBuilding). The others are plain distinct values.
 public static class InfoEnum
 {
-    public const long BFT_CUR_LV = 1;
+    public const long BFT_CUR_LV = 22503;
     public const long CBE_PC_MAX_ORDER = 2;
     public const long CW_ON_OFF = 3;
     public const long ETC_PC_SKIN_COMMANDER = 4;

@@ -76,7 +76,7 @@ public static class QuestData
 {
     public enum fin_EQuestType
     {
-        QUEST_TYPE_PLOT = 1
+        QUEST_TYPE_PLOT = 2 // the quest type that OnAcceptedQuest starts through MakeQuestESS
     }
 }
 

@@ -35,7 +35,7 @@ public enum PlayerDataType
 
 public enum PLAYERDATA
 {
-    PC_GUILD_ID = 1, PC_PROPERTY_71, PC_PROPERTY_72, PC_PROPERTY_73, PC_PROPERTY_74
+    PC_PROPERTY_71 = 2, PC_PROPERTY_72, PC_PROPERTY_73, PC_PROPERTY_74, PC_GUILD_ID = 21017   // the guild id as player data holds it
 }
 
 public enum PlayerInfoTypes

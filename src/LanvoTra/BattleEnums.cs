@@ -27,7 +27,6 @@ namespace LanvoTra
         BATTLE_DETAIL_TC_INVADE = 1,
         BDT_AWar,
         BDT_CheckQuestBefore,
-        BDT_Gwar,
         BDT_QuestSecond,
         BDT_RaidStart,
         CWAR,
@@ -41,6 +40,7 @@ namespace LanvoTra
         SEASON,
         SUBJUGATION,
         UPRISING,
+        BDT_Gwar = GWAR, // the countdown label reads the guild war under this spelling
     }
 
     /// <summary>Account grade a chat line carries; every "normal" name is the general grade (0).</summary>

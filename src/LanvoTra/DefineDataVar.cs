@@ -10,7 +10,7 @@ namespace LanvoTra
         }
         public enum eDataVarPlayerType
         {
-            DATAVAR_GUILD_ID,
+            DATAVAR_GUILD_ID = 21017,
         }
         public enum eDataVarTroopType
         {
