@@ -1,0 +1,10 @@
+using System.Runtime.CompilerServices;
+using System.Threading;
+
+static class TestSetup
+{
+    // Tests block test threads while the game's socket callbacks run on the thread pool; on a
+    // machine with few cores the pool would otherwise add threads too slowly for those callbacks.
+    [ModuleInitializer]
+    internal static void Init() { ThreadPool.SetMinThreads(32, 32); }
+}
