@@ -58,8 +58,8 @@ public static class DataVar
         }
         public enum CmdNormalVar
         {
-            CMD_ORIGIN_CMDID,
-            CMD_OWNER_AID,
+            CMD_ORIGIN_CMDID = 22103, // the origin commander var the other callers read
+            CMD_OWNER_AID = 1,
         }
     }
     public enum GlobalInfoEn

@@ -435,12 +435,13 @@ using UnityEngine;
         // area below CONST_CHATFOLDER_ALLY, whisper 999, world 1000 and nations 1001-1003, dungeons from 10000.
         public const long CONST_CHATFOLDER_ALLY = 1000, CONST_CHATFOLDER_KINGDOM = 1001, CONST_CHATFOLDER_WHISPER = 999,
             CONST_CHATCHANNEL_WORLD = 1000, CONST_CHATCHANNEL_DUNGEON = 10000, CONST_CHATCHANNEL_KINGDOM_GLOBAL = 4000;
-        public const long CONST_CSVPBuff_PBUFF_TYPE_STIPEND = 1, CONST_CSVPBuff_PBUFF_TYPE_DEPENDS_ON_STATE = 2;
+        // PBuff PBUFF_TYPE: 4 a stipend, 5 a guild-war buff (the types Nation's buff list checks).
+        public const long CONST_CSVPBuff_PBUFF_TYPE_STIPEND = 4, CONST_CSVPBuff_PBUFF_TYPE_DEPENDS_ON_STATE = 5;
         public const long CONST_STRENGTHEN_FILTER_ALL = -1;
         public const long CSC_THE_KING_MONSTER_ATTACK = 90001;
-        // Data keys: item EID 22302 and ID 22303, commander EID 22102 and level 22105 (the vars the packets fill); the rest plain.
+        // Data keys: item EID 22302 and ID 22303, commander EID 22102, origin commander 22103 and level 22105 (the vars the packets fill); the rest plain.
         public const long FIN_INV_ID = 22303, FIN_INV_EID = 22302, FIN_INV_EQUIP_WEAPON = 90102;
-        public const long FIN_CMD_ID = 22102, FIN_CMD_ID2 = 90202, FIN_CMD_LV = 22105, FIN_CMD_REINFORCE_LV = 90204,
+        public const long FIN_CMD_ID = 22102, FIN_CMD_ID2 = 22103, FIN_CMD_LV = 22105, FIN_CMD_REINFORCE_LV = 90204,
             FIN_CMD_USE_STAT = 90205, FIN_CMD_EVOL_STAT = 90206, FIN_CMD_EQUIP_WEAPON = 90207, FIN_CMD_PASSIVE_SKILL_ID = 90208,
             FIN_CMD_SP_COR_END = 90209;
         public const long FIN_GLOVAR_TURN = 90301, FIN_GLOVAR_CONS_INFO = 90302, FIN_GLOVAR_COMPE_ENDTIME = 90303,

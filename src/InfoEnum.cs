@@ -1,4 +1,5 @@
-// Player data keys; own fame is 21208 (CSPlayer.2), a building's level 22503 (UserBuilding). The others are plain distinct values.
+// Player data keys: a building's level 22503 (UserBuilding); fame 21022, silver 21021, iron 21026, food 21027, troops 21024
+// and country 21069, the keys the building, resource and country windows read. The others are plain distinct values.
 public static class InfoEnum
 {
     public const long BFT_CUR_LV = 22503;
@@ -17,20 +18,20 @@ public static class InfoEnum
     public const long USER_PC_ATTACK_FIRSTPOS = 14;
     public const long USER_PC_AUTO_PLAY_FLAG = 15;
     public const long USER_PC_CMD_TAVERN_CULTURE_POINT = 16;
-    public const long USER_PC_COUNTRY = 17;
+    public const long USER_PC_COUNTRY = 21069;
     public const long USER_PC_DEFENSE_FIRSTPOS = 18;
-    public const long USER_PC_FAME = 21208;
-    public const long USER_PC_FOOD = 20;
+    public const long USER_PC_FAME = 21022;
+    public const long USER_PC_FOOD = 21027;
     public const long USER_PC_GM = 21;
     public const long USER_PC_INVITE_ACTIVE = 22;
-    public const long USER_PC_IRON = 23;
+    public const long USER_PC_IRON = 21026;
     public const long USER_PC_KING_FAME = 24;
     public const long USER_PC_LEADER_COMMANDER = 25;
     public const long USER_PC_LOCATEDCITY_LEVEL = 26;
     public const long USER_PC_LOGIN_CMDID = 27;
-    public const long USER_PC_SILVER = 28;
+    public const long USER_PC_SILVER = 21021;
     public const long USER_PC_SUB_BASIC_EXP_UP = 29;
     public const long USER_PC_TRAINING_SLOT = 30;
-    public const long USER_PC_TROOP = 31;
+    public const long USER_PC_TROOP = 21024;
     public const long FIN_PC_ITEM_MAX = 32;
 }

@@ -26,14 +26,16 @@ public enum MT_BUTTON_TYPE
     MBT_COOR_GROUP = 1, MBT_STRENGTHEN_GROUP, MBT_GUILD_DUNGEON_ATTACK
 }
 
+// The 5510 rank table's KeyVar: 2 guild members' floors, 3 guild dungeon ranking.
 public enum RankTabType
 {
-    GD_GUILDMEMBER = 1, GD_GUILDDUNGEON
+    GD_GUILDMEMBER = 2, GD_GUILDDUNGEON
 }
 
+// CSRankManager's list of the guild dungeon ranking (filled by packet 443).
 public enum RankIndex
 {
-    RANK_ID_GDUNGEON_FLOOR = 1
+    RANK_ID_GDUNGEON_FLOOR = 4
 }
 
 // The level filter's "all" entry; the other entries are level values.

@@ -19,7 +19,7 @@ public enum PlayerPlayerData
 // Passed as plain longs, so constants rather than an enum.
 public static class PDVAR
 {
-    public const long SCT_REPEAT_COUNT = 1, AUTO_ORDER = 2, PRO_ID = 3, MAIN_COMMANDER = 4, AVAIL_NATION = 5,
+    public const long SCT_REPEAT_COUNT = 1, AUTO_ORDER = 2, PRO_ID = 3, MAIN_COMMANDER = 4, AVAIL_NATION = 21069,
         TIME_UNTIL_USE = 6, RATE = 7;
 }
 

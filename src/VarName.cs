@@ -2,12 +2,13 @@
 // values (GetData, GetVarValue, GetPlayerData, SendVarOne). The code shows none of these numbers;
 // they are plain distinct values within each set, except the vars that other readers show (item
 // index 22304, commander MOS 22119 and skill slots 22120..22125: GUIManager_5554, CSBattleObjectMgr)
-// and the client-only var (100000 and up, PlayerInfoManager). VarName and the classes at the end are also read as plain
+// and the client-only var (100000 and up, PlayerInfoManager); ECL_Data_Value_1..3 are the request slots 17..19
+// that the other requests send as literals. VarName and the classes at the end are also read as plain
 // long keys, so they hold constants.
 public static class VarName
 {
-    public const long LoginState = 1, ITEM_INDEX = 22304, ITEM_MYTH_ITEM_INDEX = 3, ECL_Data_Value_1 = 4,
-        ECL_Data_Value_2 = 5, ECL_Data_Value_3 = 6, PLYR_COMMANDER_EXP = 7, PLYR_COMMANDER_JEWELSLOTCOUNT = 8,
+    public const long LoginState = 1, ITEM_INDEX = 22304, ITEM_MYTH_ITEM_INDEX = 3, ECL_Data_Value_1 = 17,
+        ECL_Data_Value_2 = 18, ECL_Data_Value_3 = 19, PLYR_COMMANDER_EXP = 7, PLYR_COMMANDER_JEWELSLOTCOUNT = 8,
         PLYR_COMMANDER_WEAPON_ID = 9, DR_Player_CurrentTacticsDefault = 10, DR_Commander_Exp_CumIncreased = 100000,
         DR_Commander_FORC = 12, DR_Commander_Gen = 13, DR_Commander_MELE_ATK = 14, DR_Commander_MOS_ID = 22119,
         DR_Commander_TACT = 16, DR_Commander_PartSkill_for_Set_ID = 17, DR_Commander_PartSkill_for_Set_ExpD = 18,
@@ -47,7 +48,8 @@ public enum WorldAssetProperty
 {
     WAP_AssetType = 1, WAP_DegUpdTime, WAP_OwnerAID, WAP_LocationInLayer, WAP_AssetAID, WAP_LastProtectEndTime, WAP_PositionInMap
 }
-public enum WorldCityAssetProperty { WCAP_DegUpdTime = 1, WCAP_OwnerAID, WCAP_LocationInLayer, WCAP_AssetAID }
+// Apart from WorldAssetProperty's: one local resource table holds both, told apart by WCAP_DegUpdTime.
+public enum WorldCityAssetProperty { WCAP_DegUpdTime = 8, WCAP_OwnerAID, WCAP_LocationInLayer, WCAP_AssetAID }
 
 // Read without a cast as long keys.
 public static class UserInfoType

@@ -13,10 +13,9 @@ public class GuiFrameworkTests
     {
         // The scene holds the player object that GUIManager reads.
         if (UnityEngine.Object.FindObjectOfType<CSPlayer>() == null)
-        {
             new GameObject("CSPlayer").AddComponent<CSPlayer>();
+        if (UnityEngine.Object.FindObjectOfType<FontManager>() == null)
             new GameObject("FontManager").AddComponent<FontManager>();
-        }
         GUIManager.Instance.Init();
         var windowObject = new GameObject("SingleWindow");
         var window = windowObject.AddComponent<BitWindow>();

@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using LanvoTra;
+using LanvoTra.PlayerData;
+using MelbeTra;
+using UnityEngine;
+using Xunit;
+
+// Commanders as the server delivers them (nation 1, commander records under INT_CMDVARSTARTID)
+// and the commander list, filters and requests the commander windows rest on.
+[Collection("game")]
+public class CommanderTests
+{
+    class Feed : CSGameConnector
+    {
+        public void Cat(params long[] pairs)
+        {
+            var l = new List<VarDataPair>();
+            for (int i = 0; i < pairs.Length; i += 2) l.Add(new VarDataPair { Var = pairs[i], Value = pairs[i + 1] });
+            OnCatagorieData(ref l, 0);
+        }
+        // A commander record: EID, level (22105), grade (22157), origin commander (22103), usable.
+        public void Cmd(long eid, long level, long grade, long origin)
+        {
+            Cat((long)PLAYERVAR_TYPE.INT_NATIONVARSTARTID, 1, (long)PLAYERVAR_TYPE.INT_CMDVARSTARTID, eid,
+                22102, eid, 22105, level, 22157, grade, 22103, origin, GlobalVar.FIN_CMD_USE_STAT, EnumCmdUseState.NORMAL);
+        }
+    }
+
+    static readonly Feed feed = new Feed();
+    readonly Nation nation;
+
+    public CommanderTests()
+    {
+        var parser = T2Tables.Parser;
+        if (UnityEngine.Object.FindObjectOfType<CSPlayer>() == null)
+        {
+            new GameObject("CSPlayer").AddComponent<CSPlayer>();
+            new GameObject("FontManager").AddComponent<FontManager>();
+        }
+        GUIManager.Instance.Init();
+        GUIManager.Instance.DeleteAllGUIObject();
+        Engine.Step(0.02f);
+        nation = CSPlayer.Instance.GetPlayerInfo(0).AddNewNation(1);
+        nation.m_CommanderData.Clear();
+        T2Tables.Put("Commander", "CMD_ID\tCMD_FORM_ID\tCMD_FLAG\n450\t9450\t1\n451\t9451\t0\n452\t9452\t1\n");
+        feed.Cmd(7001, 10, 3, 450);
+        feed.Cmd(7002, 30, 1, 451);
+        feed.Cmd(7003, 20, 5, 452);
+        feed.Cmd(7004, 5, 2, 450);
+        CSPlayer.Instance.GetPlayerInfo(0).UpdateNormalData(InfoEnum.USER_PC_LEADER_COMMANDER, 7004);
+    }
+
+    // The bytes the game sends while `act` runs, as "data VAR=VALUE" and "cmd NAME" lines.
+    static List<string> Sent(Action act)
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var got = new List<byte>();
+        var reader = new Thread(() =>
+        {
+            using (var s = listener.AcceptTcpClient())
+            {
+                var st = s.GetStream();
+                st.ReadTimeout = 400;
+                var buf = new byte[4096];
+                try { int n; while ((n = st.Read(buf, 0, buf.Length)) > 0) lock (got) got.AddRange(buf.Take(n)); } catch (Exception) { }
+            }
+        });
+        reader.Start();
+        var c = CSGameConnector.Instance;
+        Exception ex;
+        Assert.True(c.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, out ex));
+        try { act(); reader.Join(3000); }
+        finally { c.Close(); listener.Stop(); }
+        var b = got.ToArray();
+        var r = new List<string>();
+        for (int o = 0; o < b.Length;)
+        {
+            int len = BitConverter.ToUInt16(b, o + 1);
+            var p = b.Skip(o).Take(len).ToArray();
+            if (b[o] == 1) { VarDataPacketHeaderPart h; r.AddRange(VarParser.ParseDataPacket(len, p, out h).Select(d => "data " + d.Var + "=" + d.Value)); }
+            if (b[o] == 2) { CommandPacketHeaderPart h; r.AddRange(VarParser.ParseCommandPacket(len, out h, p).Select(d => "cmd " + d.CommandID)); }
+            o += len;
+        }
+        return r;
+    }
+
+    [Fact]
+    public void ArrivingCommandersAreListedLeaderFirstThenByLevel()
+    {
+        var cmd = CSPlayer.Instance.GetCommander(7003);
+        Assert.NotNull(cmd);
+        Assert.Equal(7003, cmd.GetCMDID());
+        Assert.Equal(452, cmd.GetOriginCMDID());
+        Assert.Equal(9452, cmd.GetCmdFormID());                 // the origin commander's table row
+        Assert.Equal(9452, T2Tables.Parser.GetCSVIntData("Commander", "CMD_FORM_ID", 7003));   // looked up by EID
+        Assert.Equal(new List<long> { 7001, 7002, 7003, 7004 }, nation.GetCommanderIDList().OrderBy(x => x).ToList());
+        Assert.Equal(new List<long> { 7004, 7002, 7003, 7001 },
+            nation.GetCommanderIDList(GUIUtils.CommanderSortingType.CST_LevelGrade, GUIUtils.CommanderFilterType.CST_All, null));
+    }
+
+    [Fact]
+    public void ARecordForAKnownCommanderUpdatesItInPlace()
+    {
+        feed.Cat((long)PLAYERVAR_TYPE.INT_NATIONVARSTARTID, 1, (long)PLAYERVAR_TYPE.INT_CMDVARSTARTID, 7001, 22105, 40);
+        Assert.Equal(4, nation.m_CommanderData.Count);
+        Assert.Equal(40, CSPlayer.Instance.GetCommander(7001).GetVarValue(CommanderData.LEVEL));
+        Assert.Equal(450, CSPlayer.Instance.GetCommander(7001).GetOriginCMDID());
+        Assert.Equal(7001, nation.GetCommanderIDList(GUIUtils.CommanderSortingType.CST_LevelGrade, GUIUtils.CommanderFilterType.CST_All, null)[1]);
+    }
+
+    [Theory]
+    [InlineData(GUIUtils.CommanderSortingType.CST_GradeLevel, null, 0L, new long[] { 7004, 7003, 7001, 7002 })]
+    [InlineData(GUIUtils.CommanderSortingType.CST_LevelGrade, null, 10L, new long[] { 7002, 7003, 7001 })]   // below the level limit: left out, even the leader
+    [InlineData(GUIUtils.CommanderSortingType.CST_LevelGrade, "CMD_FLAG", 0L, new long[] { 7004, 7003, 7001 })] // origin's column must be positive
+    [InlineData(GUIUtils.CommanderSortingType.CST_Level, null, 0L, new long[0])]                            // a sorting the list does not know
+    public void CommanderListSortsAndFilters(GUIUtils.CommanderSortingType sort, string field, long minLevel, long[] expected)
+    {
+        Assert.Equal(expected, nation.GetCommanderIDList(sort, GUIUtils.CommanderFilterType.CST_All, field, minLevel));
+    }
+
+    [Fact]
+    public void EquipFilterListsOnlyCommandersWithItems()
+    {
+        bool isNew;
+        CSPlayer.Instance.GetCommander(7002).AddNewItem(880, out isNew);
+        Assert.Equal(new List<long> { 7002 },
+            nation.GetCommanderIDList(GUIUtils.CommanderSortingType.CST_LevelGrade, GUIUtils.CommanderFilterType.CST_EquipItem, null));
+        Assert.Empty(nation.GetCommanderIDList(GUIUtils.CommanderSortingType.CST_LevelGrade, GUIUtils.CommanderFilterType.CST_Default, null));
+    }
+
+    [Fact]
+    public void MixRequestSendsBothCommanders()
+    {
+        var util = GUIManager.Instance.GuiUtil;
+        util.MixLeftCMDID = 7001;
+        util.MixRightCMDID = 7003;
+        try
+        {
+            Assert.True(util.IsAlreadyAddedOnMix(7003));
+            Assert.False(util.CheckMixCmdValue());
+            Assert.Equal(new[] { "data 17=7003", "data 18=7001", "data 19=0", "data 20=0", "cmd CG_COMMANDERMIXING_REQ" },
+                Sent(util.RequestMixCommander));
+        }
+        finally { util.ResetMixCmdID(); }
+        Assert.True(util.CheckMixCmdValue());
+    }
+}
