@@ -29,8 +29,7 @@ public class BattleTests
     static CSBattleObjectMgr Fresh()
     {
         var parser = T2Tables.Parser;
-        if (Object.FindObjectOfType<CSPlayer>() == null)
-            new GameObject("CSPlayer").AddComponent<CSPlayer>();
+        GameScene.Player();
         var mgr = CSBattleObjectMgr.Instance;
         mgr.m_Battledata.InitBattleData();
         mgr.m_Battledata.DirectionOnBattle = SGDirection.LEFT;

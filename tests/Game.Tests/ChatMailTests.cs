@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using LanvoTra;
 using LanvoTra.PlayerData;
@@ -14,114 +12,14 @@ using Xunit;
 [Collection("game")]
 public class ChatMailTests
 {
-    class Net : CSGameConnector
-    {
-        public void Str(long cmd, long p1, long p2, long p3, long p4, byte[] b)
-        {
-            var h = new CommandPacketWithVariableLenStringHeaderPart();
-            h.Param.commandID = cmd; h.Param.par1 = p1; h.Param.par2 = p2; h.Param.par3 = p3; h.Param.par4 = p4;
-            OnCommandWithVariableLengthString(h, b.Length, b);
-        }
-        public void Chat(long channel, long sender, string text, long userType = 0) { Str(24, channel, sender, userType, 0, Encoding.Unicode.GetBytes(text)); }
-        public void Name(long aid, string name) { Str(83, aid, 1, 0, 0, Encoding.Unicode.GetBytes(name)); }
-        public void Bin(long cmd, long p1, byte[] b)
-        {
-            var h = new BinaryPacketHeaderPart();
-            h.Param.commandID = cmd; h.Param.par1 = p1;
-            OnBinaryPacketArrived(h, b.Length, b);
-        }
-        public void Cmd(PacketCommandID id, params long[] vars)
-        {
-            for (int i = 0; i < vars.Length; i++) OnData(Quest.Var_7 + i, vars[i]);
-            OnCommand(id, VarOwnerType.CommandOwnerType, 0);
-        }
-        public void Cat(long owner, params long[] pairs)
-        {
-            var l = new List<VarDataPair>();
-            for (int i = 0; i < pairs.Length; i += 2) l.Add(new VarDataPair { Var = pairs[i], Value = pairs[i + 1] });
-            OnCatagorieData(ref l, owner);
-        }
-    }
-
-    // The game connector joined to a loopback socket; what it sends is read back through
-    // VarParser's own packet readers.
-    sealed class Wire : IDisposable
-    {
-        readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        readonly TcpClient peer;
-        readonly List<byte> got = new List<byte>();
-
-        public Wire()
-        {
-            listener.Start();
-            Exception ex;
-            Assert.True(CSGameConnector.Instance.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, out ex));
-            peer = listener.AcceptTcpClient();
-            peer.ReceiveTimeout = 300;
-        }
-
-        // Packets sent since the last call, as "data V=v", "cmd ID", "str CMD P1 P2 P3 TEXT", "bin CMD P1 LEN".
-        public List<string> Sent()
-        {
-            var buf = new byte[65536];
-            try { int n; while ((n = peer.GetStream().Read(buf, 0, buf.Length)) > 0) got.AddRange(new ArraySegment<byte>(buf, 0, n)); }
-            catch (System.IO.IOException) { }
-            var all = got.ToArray();
-            got.Clear();
-            var r = new List<string>();
-            for (int o = 0; o + 7 <= all.Length; )
-            {
-                int len = BitConverter.ToInt16(all, o + 1);
-                var p = new byte[len];
-                Array.Copy(all, o, p, 0, len);
-                o += len;
-                var body = new byte[len];
-                int blen;
-                switch ((PacketCommandID)p[0])
-                {
-                    case PacketCommandID.PacketCommand_Data:
-                        VarDataPacketHeaderPart dh;
-                        foreach (var d in VarParser.ParseDataPacket(len, p, out dh)) r.Add("data " + d.Var + "=" + d.Value);
-                        break;
-                    case PacketCommandID.PacketCommand_Command:
-                        CommandPacketHeaderPart ch;
-                        foreach (var c in VarParser.ParseCommandPacket(len, out ch, p)) r.Add("cmd " + c.CommandID);
-                        break;
-                    case PacketCommandID.PacketCommand_CommandWithVariableLengthString:
-                        CommandPacketWithVariableLenStringHeaderPart sh;
-                        VarParser.ParseCommandPacketWithVariableLenString(out sh, out blen, body, len, p);
-                        r.Add("str " + (PacketCommandID)sh.Param.commandID + " " + sh.Param.par1 + " " + sh.Param.par2 + " " + sh.Param.par3 + " " + Encoding.Unicode.GetString(body, 0, blen));
-                        break;
-                    case PacketCommandID.PacketCommand_Binary:
-                        BinaryPacketHeaderPart bh;
-                        VarParser.ParseBinaryPacket(out bh, out blen, body, len, p);
-                        r.Add("bin " + (PacketCommandID)bh.Param.commandID + " " + bh.Param.par1 + " " + blen);
-                        break;
-                }
-            }
-            return r;
-        }
-
-        public void Dispose()
-        {
-            CSGameConnector.Instance.Disconnect();
-            peer.Close();
-            listener.Stop();
-        }
-    }
-
-    readonly Net net = new Net();
+    readonly GameFeed net = new GameFeed();
     readonly CSChatManager chat;
 
     public ChatMailTests()
     {
         GUIManager.Instance.DeleteAllGUIObject();
         Engine.Step(0.02f);
-        if (UnityEngine.Object.FindObjectOfType<CSPlayer>() == null)
-        {
-            new GameObject("CSPlayer").AddComponent<CSPlayer>();
-            new GameObject("FontManager").AddComponent<FontManager>();
-        }
+        GameScene.PlayerAndFonts();
         GUIManager.Instance.Init();
         var tables = T2Tables.Parser;
         chat = CSChatManager.Instance;
@@ -131,6 +29,10 @@ public class ChatMailTests
         GUIManager.Instance.IsGuildAlarm = false;
     }
 
+    // A chat line and a player's name as the server delivers them.
+    void Chat(long channel, long sender, string text, long userType = 0) { net.Str(24, channel, sender, userType, 0, Encoding.Unicode.GetBytes(text)); }
+    void Name(long aid, string name) { net.Str(83, aid, 1, 0, 0, Encoding.Unicode.GetBytes(name)); }
+
     string Tab(ChatType t) { return chat.GetChatString(t); }
 
     static string Line(string color, string label, string text) { return color + label + text + Environment.NewLine; }
@@ -138,7 +40,7 @@ public class ChatMailTests
     [Fact]
     public void AreaChatFromTheServerShowsInTheAllAndNormalTabs()
     {
-        net.Chat(5, 70, "hello");
+        Chat(5, 70, "hello");
         string line = Line(chat._hexColor_Area, chat._str_Area, "hello");
         Assert.Equal(line, Tab(ChatType.ALL));
         Assert.Equal(line, Tab(ChatType.NORMAL));
@@ -159,7 +61,7 @@ public class ChatMailTests
     [InlineData(1004L, "{C FFF01EFF}")]       // GM
     public void ChannelNumberPicksTheChannel(long channel, string color)
     {
-        net.Chat(channel, 70, "x");
+        Chat(channel, 70, "x");
         Assert.StartsWith(color, Tab(ChatType.NORMAL));
     }
 
@@ -167,11 +69,11 @@ public class ChatMailTests
     public void GuildChatGoesToTheGuildTabAndRaisesTheGuildAlarm()
     {
         long me = CSPlayer.Instance.GetAID();
-        net.Chat(1000000, me, "mine");
+        Chat(1000000, me, "mine");
         Assert.False(GUIManager.Instance.IsGuildAlarm);            // own line: no alarm
-        net.Chat(2000000, me + 1, "님이 접속하셨습니다.");
+        Chat(2000000, me + 1, "님이 접속하셨습니다.");
         Assert.False(GUIManager.Instance.IsGuildAlarm);            // join notice: no alarm
-        net.Chat(2000000, me + 1, "hi all");
+        Chat(2000000, me + 1, "hi all");
         Assert.True(GUIManager.Instance.IsGuildAlarm);
         string last = Line(chat._hexColor_Guild, chat._str_Guild, "hi all");
         Assert.EndsWith(last, Tab(ChatType.GUILD));
@@ -183,8 +85,8 @@ public class ChatMailTests
     [Fact]
     public void WhisperSetsTheReplyTargetAndRaisesTheWhisperAlarm()
     {
-        net.Name(4411, "Yuna");
-        net.Chat(999, 4411, "psst");
+        Name(4411, "Yuna");
+        Chat(999, 4411, "psst");
         Assert.True(GUIManager.Instance.IsWhisperAlarm);
         Assert.Equal("Yuna", chat.ReplyWhisperUserName);
         Assert.Equal(Line(chat._hexColor_Whisper, chat._str_Whisper, "psst"), Tab(ChatType.WHISPER));
@@ -196,14 +98,14 @@ public class ChatMailTests
     public void BanListPacketSilencesItsSenders()
     {
         net.Bin(400, 0, Ints(81, 82));
-        net.Chat(5, 81, "spam");
+        Chat(5, 81, "spam");
         Assert.Equal("", Tab(ChatType.ALL));
         net.Bin(400, 0, Ints(82));                               // each list replaces the last
         Assert.Equal(new List<long> { 82 }, CSPlayer.Instance.GetChatBanList());
-        net.Chat(5, 81, "back");
+        Chat(5, 81, "back");
         Assert.Contains("back", Tab(ChatType.ALL));
         // A banned operator account still speaks, and always on the GM channel, in every tab.
-        net.Chat(5, 82, "notice", (long)PlayerDataConst.USERTYPE.USERTYPE_HAMATA);
+        Chat(5, 82, "notice", (long)PlayerDataConst.USERTYPE.USERTYPE_HAMATA);
         Assert.EndsWith(Line(chat._hexColor_GM, chat._str_GM, "notice"), Tab(ChatType.SYSTEM));
     }
 
@@ -218,7 +120,7 @@ public class ChatMailTests
     [Fact]
     public void TabKeepsOnlyTheNewestLines()
     {
-        for (int i = 0; i < 45; i++) net.Chat(5, 70, "m" + i);
+        for (int i = 0; i < 45; i++) Chat(5, 70, "m" + i);
         string[] lines = Tab(ChatType.NORMAL).Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
         Assert.Equal(41, lines.Length);
         Assert.EndsWith("m4", lines[0]);
@@ -266,7 +168,7 @@ public class ChatMailTests
     {
         CSBanString.Instance.Init();
         T2Tables.Put("BanChat", "ID\tBANCHAT_NAME\n1\tbad\n");
-        using (var wire = new Wire())
+        using (var wire = new GameWire())
         {
             wire.Sent();
             CSPlayer.Instance.SetCurChatChannel(channel, id);
@@ -282,7 +184,7 @@ public class ChatMailTests
     {
         CSBanString.Instance.Init();
         T2Tables.Put("BanChat", "ID\tBANCHAT_NAME\n1\tbad\n");
-        using (var wire = new Wire())
+        using (var wire = new GameWire())
         {
             wire.Sent();
             Assert.True(CSPlayer.Instance.SetCheckChatChannel(ChatChannel.WHISPER));
@@ -398,7 +300,7 @@ public class ChatMailTests
         CSPlayer.Instance.GetPlayerInfo(0).UpdateNormalData(21005, 100);
         CSPlayer.Instance.GetPlayerInfo(0).UpdateNormalData(21004, 100);
         string move = "cmd PCOMMANDID_CG_REQUEST_MAIL_MOVE_DATA_TO_COLUMN";
-        using (var wire = new Wire())
+        using (var wire = new GameWire())
         {
             wire.Sent();
             m.SetRequestGetMailGoods();

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using LanvoTra;
 using LanvoTra.PlayerData;
 using MelbeTra;
-using UnityEngine;
 using Xunit;
 
 // Commanders as the server delivers them (nation 1, commander records under INT_CMDVARSTARTID)
@@ -15,80 +11,31 @@ using Xunit;
 [Collection("game")]
 public class CommanderTests
 {
-    class Feed : CSGameConnector
+    // A commander record: EID, level (22105), grade (22157), origin commander (22103), usable.
+    static void Arrives(long eid, long level, long grade, long origin)
     {
-        public void Cat(params long[] pairs)
-        {
-            var l = new List<VarDataPair>();
-            for (int i = 0; i < pairs.Length; i += 2) l.Add(new VarDataPair { Var = pairs[i], Value = pairs[i + 1] });
-            OnCatagorieData(ref l, 0);
-        }
-        // A commander record: EID, level (22105), grade (22157), origin commander (22103), usable.
-        public void Cmd(long eid, long level, long grade, long origin)
-        {
-            Cat((long)PLAYERVAR_TYPE.INT_NATIONVARSTARTID, 1, (long)PLAYERVAR_TYPE.INT_CMDVARSTARTID, eid,
-                22102, eid, 22105, level, 22157, grade, 22103, origin, GlobalVar.FIN_CMD_USE_STAT, EnumCmdUseState.NORMAL);
-        }
+        feed.Cat(0, (long)PLAYERVAR_TYPE.INT_NATIONVARSTARTID, 1, (long)PLAYERVAR_TYPE.INT_CMDVARSTARTID, eid,
+            22102, eid, 22105, level, 22157, grade, 22103, origin, GlobalVar.FIN_CMD_USE_STAT, EnumCmdUseState.NORMAL);
     }
 
-    static readonly Feed feed = new Feed();
+    static readonly GameFeed feed = new GameFeed();
     readonly Nation nation;
 
     public CommanderTests()
     {
-        var parser = T2Tables.Parser;
-        if (UnityEngine.Object.FindObjectOfType<CSPlayer>() == null)
-        {
-            new GameObject("CSPlayer").AddComponent<CSPlayer>();
-            new GameObject("FontManager").AddComponent<FontManager>();
-        }
-        GUIManager.Instance.Init();
-        GUIManager.Instance.DeleteAllGUIObject();
-        Engine.Step(0.02f);
+        GameScene.Fresh();
         nation = CSPlayer.Instance.GetPlayerInfo(0).AddNewNation(1);
         nation.m_CommanderData.Clear();
         T2Tables.Put("Commander", "CMD_ID\tCMD_FORM_ID\tCMD_FLAG\n450\t9450\t1\n451\t9451\t0\n452\t9452\t1\n");
-        feed.Cmd(7001, 10, 3, 450);
-        feed.Cmd(7002, 30, 1, 451);
-        feed.Cmd(7003, 20, 5, 452);
-        feed.Cmd(7004, 5, 2, 450);
+        Arrives(7001, 10, 3, 450);
+        Arrives(7002, 30, 1, 451);
+        Arrives(7003, 20, 5, 452);
+        Arrives(7004, 5, 2, 450);
         CSPlayer.Instance.GetPlayerInfo(0).UpdateNormalData(InfoEnum.USER_PC_LEADER_COMMANDER, 7004);
     }
 
-    // The bytes the game sends while `act` runs, as "data VAR=VALUE" and "cmd NAME" lines.
-    static List<string> Sent(Action act)
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var got = new List<byte>();
-        var reader = new Thread(() =>
-        {
-            using (var s = listener.AcceptTcpClient())
-            {
-                var st = s.GetStream();
-                st.ReadTimeout = 400;
-                var buf = new byte[4096];
-                try { int n; while ((n = st.Read(buf, 0, buf.Length)) > 0) lock (got) got.AddRange(buf.Take(n)); } catch (Exception) { }
-            }
-        });
-        reader.Start();
-        var c = CSGameConnector.Instance;
-        Exception ex;
-        Assert.True(c.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, out ex));
-        try { act(); reader.Join(3000); }
-        finally { c.Close(); listener.Stop(); }
-        var b = got.ToArray();
-        var r = new List<string>();
-        for (int o = 0; o < b.Length;)
-        {
-            int len = BitConverter.ToUInt16(b, o + 1);
-            var p = b.Skip(o).Take(len).ToArray();
-            if (b[o] == 1) { VarDataPacketHeaderPart h; r.AddRange(VarParser.ParseDataPacket(len, p, out h).Select(d => "data " + d.Var + "=" + d.Value)); }
-            if (b[o] == 2) { CommandPacketHeaderPart h; r.AddRange(VarParser.ParseCommandPacket(len, out h, p).Select(d => "cmd " + d.CommandID)); }
-            o += len;
-        }
-        return r;
-    }
+    // The packets the game sends while `act` runs, as GameWire reads them.
+    static List<string> Sent(Action act) { return GameWire.SentDuring(act); }
 
     [Fact]
     public void ArrivingCommandersAreListedLeaderFirstThenByLevel()
@@ -107,7 +54,7 @@ public class CommanderTests
     [Fact]
     public void ARecordForAKnownCommanderUpdatesItInPlace()
     {
-        feed.Cat((long)PLAYERVAR_TYPE.INT_NATIONVARSTARTID, 1, (long)PLAYERVAR_TYPE.INT_CMDVARSTARTID, 7001, 22105, 40);
+        feed.Cat(0, (long)PLAYERVAR_TYPE.INT_NATIONVARSTARTID, 1, (long)PLAYERVAR_TYPE.INT_CMDVARSTARTID, 7001, 22105, 40);
         Assert.Equal(4, nation.m_CommanderData.Count);
         Assert.Equal(40, CSPlayer.Instance.GetCommander(7001).GetVarValue(CommanderData.LEVEL));
         Assert.Equal(450, CSPlayer.Instance.GetCommander(7001).GetOriginCMDID());

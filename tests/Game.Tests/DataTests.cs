@@ -183,27 +183,17 @@ public class SortTests
 [Collection("game")]
 public class PlayerDataTests
 {
-    class Connector : CSGameConnector
-    {
-        public void Arrive(params long[] pairs)
-        {
-            var list = new List<VarDataPair>();
-            for (int i = 0; i < pairs.Length; i += 2) list.Add(new VarDataPair { Var = pairs[i], Value = pairs[i + 1] });
-            OnCatagorieData(ref list, 0);
-        }
-    }
-
     [Fact]
     public void TradeDataArrivesIntoTradeManager()
     {
         var parser = T2Tables.Parser;
         var tm = TradeManager.Instance;
         tm.ClearTrade();
-        var c = new Connector();
+        var c = new GameFeed();
         long trade = (long)PLAYERVAR_TYPE.INT_TRADEVARSTARTID;
-        c.Arrive(trade, 501, trade + 1, (long)TRADE_TYPE.ITEM, (long)VAR_TRADE.VAR_TRADE_ID, 501, Trade.TRADE_INIT_PRICE, 900);
-        c.Arrive(trade, 502, trade + 1, (long)TRADE_TYPE.COMMANDER, (long)VAR_TRADE.VAR_TRADE_ID, 502);
-        c.Arrive(trade, 501, (long)PLAYERVAR_TYPE.INT_ITEMVARSTARTID, 77, (long)VAR_ItemComponent.VAR_ITEM_ITEMID, 4040,
+        c.Cat(0, trade, 501, trade + 1, (long)TRADE_TYPE.ITEM, (long)VAR_TRADE.VAR_TRADE_ID, 501, Trade.TRADE_INIT_PRICE, 900);
+        c.Cat(0, trade, 502, trade + 1, (long)TRADE_TYPE.COMMANDER, (long)VAR_TRADE.VAR_TRADE_ID, 502);
+        c.Cat(0, trade, 501, (long)PLAYERVAR_TYPE.INT_ITEMVARSTARTID, 77, (long)VAR_ItemComponent.VAR_ITEM_ITEMID, 4040,
             (long)VAR_ItemComponent.VAR_ITEM_EID, 77);
 
         Assert.Equal(new List<long> { 501, 502 }, tm.GetTradeList());

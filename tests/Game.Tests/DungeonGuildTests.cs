@@ -7,28 +7,18 @@ using Xunit;
 [Collection("game")]
 public class DungeonGuildTests
 {
-    class Feed : CSGameConnector
-    {
-        public void Cat(long owner, params long[] pairs)
-        {
-            var l = new List<VarDataPair>();
-            for (int i = 0; i < pairs.Length; i += 2) l.Add(new VarDataPair { Var = pairs[i], Value = pairs[i + 1] });
-            OnCatagorieData(ref l, owner);
-        }
-    }
-
     const long Dun = 900, Me = 7001, Foe = 8001, TeamId = 23602, Owner = 23654;
     static readonly long DunVars = (long)PLAYERVAR_TYPE.INT_DUNGEONVARSTARTID, Unit = (long)PLAYERVAR_TYPE.INT_DNTOID,
         UnitVars = (long)PLAYERVAR_TYPE.INT_TROOPSOBJECTVARSTARTID, Id = (long)DunTroopsVarKey.DunTObjectID;
 
     // A guild-war dungeon (mode as the map view reads it) with the player on team 1 and a foe on team 2.
-    static Feed Enter(DUNGEON_TYPE mode)
+    static GameFeed Enter(DUNGEON_TYPE mode)
     {
-        Player();
+        GameScene.Player();
         T2Tables.Put("Dungeon", "ID\tDG_MODE\n701\t" + (int)mode + "\n");
         GlobalVar.Instance.UpdateMyVarOne((long)DataVar.ePlayerCommonVar.PAID, Me);
         DungeonManager.Instance.Reset();
-        var f = new Feed();
+        var f = new GameFeed();
         f.Cat(Dun, DunVars, 0, (long)PLAYERVAR_TYPE.INT_DNGVARSTARTID, Dun,
             (long)DefineDataVar.eDataVarDuguandGType.DATAVAR_DUNGEON_DUG_OID, 701);
         foreach (long t in new long[] { 1, 2 })
@@ -36,12 +26,6 @@ public class DungeonGuildTests
         f.Cat(Dun, Unit, 1, UnitVars, 51, Owner, Me, Id, 51);
         f.Cat(Dun, Unit, 2, UnitVars, 61, Owner, Foe, Id, 61);
         return f;
-    }
-
-    static void Player()
-    {
-        if (UnityEngine.Object.FindObjectOfType<CSPlayer>() == null)
-            new UnityEngine.GameObject("CSPlayer").AddComponent<CSPlayer>();
     }
 
     static void Leave()
@@ -159,9 +143,9 @@ public class DungeonGuildTests
     [InlineData(3, GWAR_APPLY_STATE.GWAR_APPLY_TYPE_END)]
     public void GuildWarApplyStateArrivesWithTheMember(long stored, GWAR_APPLY_STATE shown)
     {
-        Player();
+        GameScene.Player();
         CSPlayer.Instance.GetPlayerInfo(Foe).UpdateNormalData(21017, 9078);
-        new Feed().Cat(0, (long)PLAYERVAR_TYPE.INT_GUILDVARSTARTID, 9078,
+        new GameFeed().Cat(0, (long)PLAYERVAR_TYPE.INT_GUILDVARSTARTID, 9078,
             (long)PLAYERVAR_TYPE.INT_GLD_MEMBER_STARTID, Foe, 24160, stored);
         Assert.Equal(9078, GuildManager.Instance.GetGuildID(Foe));
         Assert.NotNull(GuildManager.Instance.FindGuildMemberByAID(Foe));

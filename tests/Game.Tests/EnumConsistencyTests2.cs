@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using LanvoTra;
 using LanvoTra.PlayerData;
 using Xunit;
@@ -7,16 +6,6 @@ using Xunit;
 [Collection("game")]
 public class EnumConsistencyTests2
 {
-    class Feed : CSGameConnector
-    {
-        public void Cat(long owner, params long[] pairs)
-        {
-            var l = new List<VarDataPair>();
-            for (int i = 0; i < pairs.Length; i += 2) l.Add(new VarDataPair { Var = pairs[i], Value = pairs[i + 1] });
-            OnCatagorieData(ref l, owner);
-        }
-    }
-
     // A foreign hideout's castle arrives as agit building 0; window 5907's plunder button asks
     // CanRobGAgit with its own spelling, which the rob counters switch over as AGITBLDG_MAIN.
     [Fact]
@@ -25,7 +14,7 @@ public class EnumConsistencyTests2
         var saved = CSPlayer.Instance.PlayerSpecialState;
         try
         {
-            new Feed().Cat(0, (long)PLAYERVAR_TYPE.INT_GUILDVARSTARTID, 9077,
+            new GameFeed().Cat(0, (long)PLAYERVAR_TYPE.INT_GUILDVARSTARTID, 9077,
                 (long)PLAYERVAR_TYPE.INT_GLD_AGIT_STARTID, (long)GUILD_AGITBLDG.GAB_CASTLE, (long)GAW_BLD.GA_BLD_FIN_GCBRID, 5);
             CSPlayer.Instance.PlayerSpecialState = SPECIALSTATE.VISIT_GUILD_AGIT;
             GuildManager.Instance.CurGuildAgit_GuildID = 9077;

@@ -16,8 +16,7 @@ public class FrameTests
 
     static CSPlayer Player()
     {
-        if (Object.FindObjectOfType<CSPlayer>() == null)
-            new GameObject("CSPlayer").AddComponent<CSPlayer>();
+        GameScene.Player();
         return CSPlayer.Instance;
     }
 

@@ -12,10 +12,7 @@ public class GuiFrameworkTests
     static BitWindow Open(string path, GUIFormMode mode, params (Type type, string name, Rect at)[] controls)
     {
         // The scene holds the player object that GUIManager reads.
-        if (UnityEngine.Object.FindObjectOfType<CSPlayer>() == null)
-            new GameObject("CSPlayer").AddComponent<CSPlayer>();
-        if (UnityEngine.Object.FindObjectOfType<FontManager>() == null)
-            new GameObject("FontManager").AddComponent<FontManager>();
+        GameScene.PlayerAndFonts();
         GUIManager.Instance.Init();
         var windowObject = new GameObject("SingleWindow");
         var window = windowObject.AddComponent<BitWindow>();

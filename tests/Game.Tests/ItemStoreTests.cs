@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using LanvoTra;
 using LanvoTra.PlayerData;
 using MelbeTra;
@@ -16,77 +12,15 @@ using Xunit;
 [Collection("game")]
 public class ItemStoreTests
 {
-    class Net : CSGameConnector
-    {
-        public void Cat(params long[] pairs)
-        {
-            var l = new List<VarDataPair>();
-            for (int i = 0; i < pairs.Length; i += 2) l.Add(new VarDataPair { Var = pairs[i], Value = pairs[i + 1] });
-            OnCatagorieData(ref l, 0);
-        }
-        public void Cmd(PacketCommandID id, long par1)
-        {
-            OnData(Quest.Var_7, par1);
-            OnCommand(id, VarOwnerType.CommandOwnerType, 0);
-        }
-        public void Bin(long cmd, byte[] b)
-        {
-            var h = new BinaryPacketHeaderPart();
-            h.Param.commandID = cmd;
-            OnBinaryPacketArrived(h, b.Length, b);
-        }
-    }
-
-    static readonly Net net = new Net();
+    static readonly GameFeed net = new GameFeed();
 
     public ItemStoreTests()
     {
-        var parser = T2Tables.Parser;
-        if (UnityEngine.Object.FindObjectOfType<CSPlayer>() == null)
-        {
-            new GameObject("CSPlayer").AddComponent<CSPlayer>();
-            new GameObject("FontManager").AddComponent<FontManager>();
-        }
-        GUIManager.Instance.Init();
-        GUIManager.Instance.DeleteAllGUIObject();
-        Engine.Step(0.02f);
+        GameScene.Fresh();
     }
 
-    // The packets the game sends while `act` runs, as "data VAR=VALUE", "cmd NAME" and "ser NAME PAYLOAD".
-    static List<string> Sent(Action act)
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var got = new List<byte>();
-        var reader = new Thread(() =>
-        {
-            using (var s = listener.AcceptTcpClient())
-            {
-                var st = s.GetStream();
-                st.ReadTimeout = 400;
-                var buf = new byte[4096];
-                try { int n; while ((n = st.Read(buf, 0, buf.Length)) > 0) lock (got) got.AddRange(buf.Take(n)); } catch (Exception) { }
-            }
-        });
-        reader.Start();
-        var c = CSGameConnector.Instance;
-        Exception ex;
-        Assert.True(c.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, out ex));
-        try { act(); reader.Join(3000); }
-        finally { c.Close(); listener.Stop(); }
-        var b = got.ToArray();
-        var r = new List<string>();
-        for (int o = 0; o < b.Length;)
-        {
-            int len = BitConverter.ToUInt16(b, o + 1);
-            var p = b.Skip(o).Take(len).ToArray();
-            if (b[o] == 1) { VarDataPacketHeaderPart h; r.AddRange(VarParser.ParseDataPacket(len, p, out h).Select(d => "data " + d.Var + "=" + d.Value)); }
-            if (b[o] == 2) { CommandPacketHeaderPart h; r.AddRange(VarParser.ParseCommandPacket(len, out h, p).Select(d => "cmd " + d.CommandID)); }
-            if (b[o] == 10) r.Add("ser " + (PacketCommandID)BitConverter.ToInt32(p, 3) + " " + Encoding.ASCII.GetString(p, 7, len - 7));
-            o += len;
-        }
-        return r;
-    }
+    // The packets the game sends while `act` runs, as GameWire reads them.
+    static List<string> Sent(Action act) { return GameWire.SentDuring(act); }
 
     // A window as its prefab holds it: a root, its BitWindow and the named controls.
     static BitWindow Open(string path, params (Type type, string name)[] controls)
@@ -117,7 +51,7 @@ public class ItemStoreTests
     public void BuyingAnItemSendsTheRequestOnlyWhenTheBalanceCoversIt(StoreItemsInven.ShopType shop, string col, long moneyVar, long price, long payType, bool sent)
     {
         T2Tables.Put("Item", "ITEM_ID\t" + col + "\n8801\t" + price + "\n");
-        net.Cat((long)PLAYERVAR_TYPE.INT_PLAYERVARSTARTID, 0, (long)PLAYERVAR_TYPE.INT_PLAYERVARSTARTID, 0, moneyVar, 100);
+        net.Cat(0, (long)PLAYERVAR_TYPE.INT_PLAYERVARSTARTID, 0, (long)PLAYERVAR_TYPE.INT_PLAYERVARSTARTID, 0, moneyVar, 100);
         var got = Sent(() => GUIManager.Instance.GuiUtil.RequestBuyItem(8801, (long)shop, 0, 2));
         var want = new List<string> { "data 17=8801", "data 18=" + payType, "data 19=0", "data 20=2", "cmd CG_BUYSHOPITEM_REQ" };
         Assert.Equal(sent ? want : new List<string>(), got);

@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using LanvoTra;
 using LanvoTra.PlayerData;
-using UnityEngine;
 using Xunit;
 
 // The local map, buildings, resources, the nation and stipends: local-map records arrive as the binary
@@ -11,27 +9,13 @@ using Xunit;
 [Collection("game")]
 public class MapNationTests
 {
-    class Feed : CSGameConnector
-    {
-        public void Cat(long owner, params long[] pairs)
-        {
-            var l = new List<VarDataPair>();
-            for (int i = 0; i < pairs.Length; i += 2) l.Add(new VarDataPair { Var = pairs[i], Value = pairs[i + 1] });
-            OnCatagorieData(ref l, owner);
-        }
-    }
-
-    static readonly Feed feed = new Feed();
+    static readonly GameFeed feed = new GameFeed();
     static PlayerInfoManager Me { get { return CSPlayer.Instance.GetPlayerInfo(0); } }
 
     public MapNationTests()
     {
         var parser = T2Tables.Parser;
-        if (UnityEngine.Object.FindObjectOfType<CSPlayer>() == null)
-        {
-            new GameObject("CSPlayer").AddComponent<CSPlayer>();
-            new GameObject("FontManager").AddComponent<FontManager>();
-        }
+        GameScene.PlayerAndFonts();
     }
 
     // Packet 85: province, asset type and floor in the header, 16-byte records (time, AID, level, position).

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using DralaTec;
 using LanvoTra;
 using MelbeTra;
@@ -16,24 +13,10 @@ using Xunit;
 [Collection("game")]
 public class QuestTests
 {
-    class Feed : CSGameConnector
+    // A quest record of the player's own nation (nation 1).
+    static void QuestRecord(long questID, params long[] pairs)
     {
-        public void Cat(params long[] pairs)
-        {
-            var l = new List<VarDataPair>();
-            for (int i = 0; i < pairs.Length; i += 2) l.Add(new VarDataPair { Var = pairs[i], Value = pairs[i + 1] });
-            OnCatagorieData(ref l, 0);
-        }
-        // A quest record of the player's own nation (nation 1).
-        public void Quest(long questID, params long[] pairs)
-        {
-            Cat(new long[] { (long)PLAYERVAR_TYPE.INT_NATIONVARSTARTID, 1, (long)PLAYERVAR_TYPE.INT_QustingVARSTARTID, questID }.Concat(pairs).ToArray());
-        }
-        public void Command(PacketCommandID id, long par1)
-        {
-            OnData(LanvoTra.Quest.Var_7, par1);
-            OnCommand(id, VarOwnerType.CommandOwnerType, 0);
-        }
+        feed.Cat(0, new long[] { (long)PLAYERVAR_TYPE.INT_NATIONVARSTARTID, 1, (long)PLAYERVAR_TYPE.INT_QustingVARSTARTID, questID }.Concat(pairs).ToArray());
     }
 
     // Quest table rows as "ID COLUMN=VALUE ...": the columns are the union of those named; missing ones are 0.
@@ -50,19 +33,11 @@ public class QuestTests
         T2Tables.Put("Quest", sb.ToString());
     }
 
-    static readonly Feed feed = new Feed();
+    static readonly GameFeed feed = new GameFeed();
 
     public QuestTests()
     {
-        var parser = T2Tables.Parser;
-        if (UnityEngine.Object.FindObjectOfType<CSPlayer>() == null)
-        {
-            new GameObject("CSPlayer").AddComponent<CSPlayer>();
-            new GameObject("FontManager").AddComponent<FontManager>();
-        }
-        GUIManager.Instance.Init();
-        GUIManager.Instance.DeleteAllGUIObject();
-        Engine.Step(0.02f);
+        GameScene.Fresh();
         var nation = CSPlayer.Instance.GetPlayerInfo(0).AddNewNation(1);
         nation.m_QuestIngDataHT.Clear();
         foreach (long q in new long[] { 301, 302, 303, 304, 305, 184, 1 }) nation.DeleteQuestCom(q);
@@ -71,40 +46,8 @@ public class QuestTests
         StringManager.Instance.Init();
     }
 
-    // The bytes the game sends while `act` runs, as "data VAR=VALUE" and "cmd NAME" lines.
-    static List<string> Sent(Action act)
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var got = new List<byte>();
-        var reader = new Thread(() =>
-        {
-            using (var s = listener.AcceptTcpClient())
-            {
-                var st = s.GetStream();
-                st.ReadTimeout = 400;
-                var buf = new byte[4096];
-                try { int n; while ((n = st.Read(buf, 0, buf.Length)) > 0) lock (got) got.AddRange(buf.Take(n)); } catch (Exception) { }
-            }
-        });
-        reader.Start();
-        var c = CSGameConnector.Instance;
-        Exception ex;
-        Assert.True(c.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, out ex));
-        try { act(); reader.Join(3000); }
-        finally { c.Close(); listener.Stop(); }
-        var b = got.ToArray();
-        var r = new List<string>();
-        for (int o = 0; o < b.Length;)
-        {
-            int len = BitConverter.ToUInt16(b, o + 1);
-            var p = b.Skip(o).Take(len).ToArray();
-            if (b[o] == 1) { VarDataPacketHeaderPart h; r.AddRange(VarParser.ParseDataPacket(len, p, out h).Select(d => "data " + d.Var + "=" + d.Value)); }
-            if (b[o] == 2) { CommandPacketHeaderPart h; r.AddRange(VarParser.ParseCommandPacket(len, out h, p).Select(d => "cmd " + d.CommandID)); }
-            o += len;
-        }
-        return r;
-    }
+    // The packets the game sends while `act` runs, as GameWire reads them.
+    static List<string> Sent(Action act) { return GameWire.SentDuring(act); }
 
     static bool Reserved(string fn)
     {
@@ -125,11 +68,11 @@ public class QuestTests
         // 301 a sub quest in progress, 302 a main quest achieved, 303 an achievement quest,
         // 184 a once-only quest: the last two stay out of the list.
         QuestTable("301 QUEST_TYPE=2", "302 QUEST_TYPE=1", "303 QUEST_TYPE=4", "184 QUEST_TYPE=1");
-        feed.Quest(301, 22807, 1);
-        feed.Quest(302, 22807, 2);
-        feed.Quest(303, 22807, 2);
-        feed.Quest(184, 22807, 1);
-        feed.Cat((long)PLAYERVAR_TYPE.INT_NATIONVARSTARTID, 1, (long)PLAYERVAR_TYPE.INT_QuestComVARSTARTID, 305, 22852, 1);
+        QuestRecord(301, 22807, 1);
+        QuestRecord(302, 22807, 2);
+        QuestRecord(303, 22807, 2);
+        QuestRecord(184, 22807, 1);
+        feed.Cat(0, (long)PLAYERVAR_TYPE.INT_NATIONVARSTARTID, 1, (long)PLAYERVAR_TYPE.INT_QuestComVARSTARTID, 305, 22852, 1);
 
         var me = CSPlayer.Instance.GetPlayerInfo(0);
         Assert.Equal(new List<long> { 302, 301 }, me.GetMyNation().GetQuestIngList());
@@ -148,8 +91,8 @@ public class QuestTests
     public void QuestDeletedByTheServerLeavesTheList()
     {
         QuestTable("301 QUEST_TYPE=2");
-        feed.Quest(301, 22807, 1);
-        feed.Command(PacketCommandID.PCCOMMAND_GC_DELETE_ACCEPTED_QUEST, 301);
+        QuestRecord(301, 22807, 1);
+        feed.Cmd(PacketCommandID.PCCOMMAND_GC_DELETE_ACCEPTED_QUEST, 301);
         Assert.False(CSPlayer.Instance.GetPlayerInfo(0).IsHavingQuestIng(301));
     }
 
@@ -180,9 +123,9 @@ public class QuestTests
     public void AcceptedQuestStartsItsScene(int type, string scene, string fn)
     {
         QuestTable("301 QUEST_TYPE=" + type + " QUEST_START_TYPE=" + scene);
-        feed.Quest(301, 22807, 1);
+        QuestRecord(301, 22807, 1);
         ClearTimers();
-        feed.Command(PacketCommandID.PCCOMMAND_GC_ACCEPTED_QUEST, 301);
+        feed.Cmd(PacketCommandID.PCCOMMAND_GC_ACCEPTED_QUEST, 301);
         Assert.True(Reserved(fn));
         Assert.False(Reserved(fn == "CallESS" ? "MakeQuestESS" : "CallESS"));
     }
@@ -195,7 +138,7 @@ public class QuestTests
     {
         QuestTable("301 QUEST_TYPE=" + type + " QUEST_END_TYPE=" + scene);
         ClearTimers();
-        feed.Command(PacketCommandID.PCCOMMAND_GC_FINISHED_QUEST, 301);
+        feed.Cmd(PacketCommandID.PCCOMMAND_GC_FINISHED_QUEST, 301);
         Assert.True(Reserved(fn));
         Assert.False(Reserved(fn == "CallESS" ? "MakeQuestESS" : "CallESS"));
     }
@@ -207,7 +150,7 @@ public class QuestTests
     {
         QuestTable("301 QUEST_TYPE=" + type + " QUEST_COMPLETE_TYPE=1 QUEST_FINISH_EVENT=" + ev);
         ClearTimers();
-        feed.Command(PacketCommandID.PCCOMMAND_GC_FINISHED_QUEST, 301);
+        feed.Cmd(PacketCommandID.PCCOMMAND_GC_FINISHED_QUEST, 301);
         Assert.True(Reserved(fn));
     }
 
@@ -242,7 +185,7 @@ public class QuestTests
 
     static void Building(long id, long level)
     {
-        feed.Cat((long)PLAYERVAR_TYPE.INT_NATIONVARSTARTID, 1, (long)PLAYERVAR_TYPE.INT_BUILDINGVARSTARTID, id, 22502, id, 22503, level);
+        feed.Cat(0, (long)PLAYERVAR_TYPE.INT_NATIONVARSTARTID, 1, (long)PLAYERVAR_TYPE.INT_BUILDINGVARSTARTID, id, 22502, id, 22503, level);
     }
 
     [Fact]
@@ -254,7 +197,7 @@ public class QuestTests
             "312 QUEST_TYPE=1 QUEST_REQ_SORT1=1001 QUEST_REQ_TYPE1=5001 QUEST_REQ_VALUE1=3",
             "313 QUEST_TYPE=1", "314 QUEST_TYPE=2", "185 QUEST_TYPE=1");
         CSPlayer.Instance.GetPlayerInfo(0).UpdateNormalData(21028, 10);
-        feed.Quest(313, 22807, 1);
+        QuestRecord(313, 22807, 1);
         Building(5001, 2);
         var qu = QuestUpdate();
         string accept = "cmd PCOMMANDID_CG_REQUEST_ACCEPT_QUEST", quest = "data " + (int)PACKETVARIABLE_ID.PV_PARAMETER1 + "=";
@@ -307,7 +250,7 @@ public class QuestTests
         Window("GUI/CompulsoryGUI/TutorialUI/5468_WIN_MousClick");   // the click hint the highlight opens
 
         QuestTable("1 QUEST_TYPE=1");
-        feed.Command(PacketCommandID.PCCOMMAND_GC_FINISHED_QUEST, 1);
+        feed.Cmd(PacketCommandID.PCCOMMAND_GC_FINISHED_QUEST, 1);
         var box = window.GetControlByType<BitAniBox>("HighLightAniBox123");
         Assert.NotNull(box);
         Assert.Equal((9f, 9f, 42f, 22f), (box.Location.X, box.Location.Y, box.Size.Width, box.Size.Height));

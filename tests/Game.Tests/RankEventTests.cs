@@ -10,37 +10,11 @@ using Xunit;
 [Collection("game")]
 public class RankEventTests
 {
-    class Net : CSGameConnector
+    static GameFeed Feed()
     {
-        public void Bin(long cmd, byte[] b)
-        {
-            var h = new BinaryPacketHeaderPart();
-            h.Param.commandID = cmd;
-            OnBinaryPacketArrived(h, b.Length, b);
-        }
-        public void Str(long cmd, long p1, long p2, byte[] b)
-        {
-            var h = new CommandPacketWithVariableLenStringHeaderPart();
-            h.Param.commandID = cmd; h.Param.par1 = p1; h.Param.par2 = p2;
-            OnCommandWithVariableLengthString(h, b.Length, b);
-        }
-        public void Cat(long owner, params long[] pairs)
-        {
-            var l = new List<VarDataPair>();
-            for (int i = 0; i < pairs.Length; i += 2) l.Add(new VarDataPair { Var = pairs[i], Value = pairs[i + 1] });
-            OnCatagorieData(ref l, owner);
-        }
-    }
-
-    static Net Feed()
-    {
-        // The scene's player, and the font holder other classes' windows expect beside it.
-        if (UnityEngine.Object.FindObjectOfType<CSPlayer>() == null)
-            new UnityEngine.GameObject("CSPlayer").AddComponent<CSPlayer>();
-        if (UnityEngine.Object.FindObjectOfType<FontManager>() == null)
-            new UnityEngine.GameObject("FontManager").AddComponent<FontManager>();
+        GameScene.PlayerAndFonts();
         _ = T2Tables.Parser;
-        return new Net();
+        return new GameFeed();
     }
 
     // Fixed-width records as the rank packets carry them.
@@ -150,10 +124,10 @@ public class RankEventTests
     public void SettleTimesFromThePacket()
     {
         var n = Feed();
-        n.Str(638, 0, 0, Varints(2, (long)SettleContentType.PK, 1000, 900, (long)SettleContentType.FLAGWAR, 2000, 1500));
+        n.Str(638, 0, 0, 0, 0, Varints(2, (long)SettleContentType.PK, 1000, 900, (long)SettleContentType.FLAGWAR, 2000, 1500));
         Assert.Equal(2000, Ranks.GetSettleTime(SettleContentType.FLAGWAR));
         Assert.Equal(900, Ranks.GetLastSettledTime(SettleContentType.PK));
-        n.Str(638, 0, 0, Varints(2, (long)SettleContentType.PDUN, 3000, 2500));
+        n.Str(638, 0, 0, 0, 0, Varints(2, (long)SettleContentType.PDUN, 3000, 2500));
         Assert.Equal(3000, Ranks.GetSettleTime(SettleContentType.PDUN));
         Assert.Equal(0, Ranks.GetSettleTime(SettleContentType.FLAGWAR));
     }
@@ -168,11 +142,11 @@ public class RankEventTests
         CSContentsLogManager.Instance.Init();
         try
         {
-            n.Str(83, 41, 1, Encoding.Unicode.GetBytes("Atk"));
-            n.Str(83, 42, 1, Encoding.Unicode.GetBytes("Def"));
+            n.Str(83, 41, 1, 0, 0, Encoding.Unicode.GetBytes("Atk"));
+            n.Str(83, 42, 1, 0, 0, Encoding.Unicode.GetBytes("Def"));
             var rows = new List<long>();
             for (int i = 0; i < 25; i++) rows.AddRange(new long[] { i == 0 ? 1 : 3, 41, 42, 77, 5, 6, 1500000000 });
-            n.Str(542, 0, 0, Varints(rows.ToArray()));
+            n.Str(542, 0, 0, 0, 0, Varints(rows.ToArray()));
             CSContentsLogManager.Instance.GetInven_PageNumber(ContentsLogType.CHAOS_USER, out int cur, out int max);
             Assert.Equal((1, 3), (cur, max));
             var aids = new List<long>();
