@@ -1,7 +1,7 @@
-// Variable IDs of the data packets. The code shows no numbers: plain, distinct values.
+// Request parameters go in vars 17, 18, ... as the requests that write the numbers show.
 public enum PACKETVARIABLE_ID
 {
-    PV_PARAMETER1 = 1, PV_PARAMETER2, PV_PARAMETER3, PV_PARAMETER4, PV_OWNTER_GOLD
+    PV_PARAMETER1 = 17, PV_PARAMETER2, PV_PARAMETER3, PV_PARAMETER4, PV_OWNTER_GOLD
 }
 
 // Category IDs that lead the catalogue packets: the first var of each range that

@@ -306,13 +306,13 @@ public class ChatMailTests
             m.SetRequestGetMailGoods();
             Assert.Equal(4, m.MoveRequestCount);
             m.RequestGetMailGoodsAll();
-            Assert.Equal(new[] { "data 1=31", "data 2=2", "data 3=0", "data 4=0", move }, wire.Sent());
+            Assert.Equal(new[] { "data 17=31", "data 18=2", "data 19=0", "data 20=0", move }, wire.Sent());
             m.OnReceiveGetMailGoods(2);
-            Assert.Equal(new[] { "data 1=31", "data 2=1", "data 3=0", "data 4=0", move }, wire.Sent());
+            Assert.Equal(new[] { "data 17=31", "data 18=1", "data 19=0", "data 20=0", move }, wire.Sent());
             m.OnReceiveGetMailGoods(1);
-            Assert.Equal(new[] { "data 1=31", "data 2=3", "data 3=902", "data 4=0", move }, wire.Sent());
+            Assert.Equal(new[] { "data 17=31", "data 18=3", "data 19=902", "data 20=0", move }, wire.Sent());
             m.OnReceiveGetMailGoods(3);
-            Assert.Equal(new[] { "data 1=31", "data 2=4", "data 3=801", "data 4=0", move }, wire.Sent());
+            Assert.Equal(new[] { "data 17=31", "data 18=4", "data 19=801", "data 20=0", move }, wire.Sent());
             m.OnReceiveGetMailGoods(4);
             Assert.Empty(wire.Sent());
         }
