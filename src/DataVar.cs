@@ -1,8 +1,10 @@
 public static class DataVar
 {
+    // Player var IDs: Level is 21028 (PLAYEROBJ_LEV_21028); the code shows no other number, so the
+    // rest are plain, distinct values in the player range (21001-21220) that nothing else uses.
     public enum ePlayerVar
     {
-        Art_cmd_uid,
+        Art_cmd_uid = 21110,
         AutoBatlle_msg,
         AutoBattle_DeleteMode,
         AutoBattle_dun_uid,
@@ -23,8 +25,8 @@ public static class DataVar
         GlagponBetting_count,
         Guild_Doante_Pos,
         GuildNotice,
-        Level,
-        Level_Up_Complete,
+        Level = 21028,
+        Level_Up_Complete = 21132,
         Level_Up_N_Tutorial,
         Mileage_Current_Month,
         NationID,
