@@ -1,0 +1,2 @@
+// Stand-in for the game's login, game and web servers (work in progress).
+class Program { static void Main() { } }
