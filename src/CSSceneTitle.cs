@@ -34,6 +34,9 @@ public class CSSceneTitle : CSSceneBase
 
     protected override void Update()
     {
+        // Opens the server list once the login server's answer has flagged it.
+        ResourceMgr.Instance.Check_ServerList();
+
 		if ( GlobalConfig.Instance.IsMobile() && Application.platform == RuntimePlatform.Android )
 		{
 			if ( Input.GetKeyUp(KeyCode.Escape) == true )

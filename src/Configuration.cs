@@ -10,4 +10,9 @@ public enum Configuration
     MOBAGE,
     EXTERNAL,
     STAGE,
+    LOGINIP,
+    LOGINPORT,
+    APPVERSIONURL,
+    NOTICEURL,
+    HELPURL,
 }

@@ -170,6 +170,7 @@ public class GlobalConfig
             _isMobage = (bool)config[Configuration.MOBAGE.ToString()];
             IsExternalServer = (bool)config[Configuration.EXTERNAL.ToString()];
             _isDaltaniaStageServer = (bool)config[Configuration.STAGE.ToString()];
+            _config = config;
             _isConfigLoaded = true;
 
             if (Is1000x625)
@@ -180,6 +181,15 @@ public class GlobalConfig
         }
     }    
     
+    // The settings file as read, for the optional keys (server addresses) that GetConfig looks up.
+    private JsonData _config;
+
+    // A setting of the file as text, or null when the file has no such key.
+    string GetConfig(Configuration key)
+    {
+        return _config != null && _config.ContainsKey(key.ToString()) ? _config[key.ToString()].ToString() : null;
+    }
+
     private int _exeVer = 30304;
     public int ExeVer { get { return _exeVer; } }
 
@@ -667,6 +677,7 @@ public class GlobalConfig
                     break;
                 }
         }
+        AppVersionurl = GetConfig(Configuration.APPVERSIONURL) ?? AppVersionurl;
     }
 
 
@@ -750,6 +761,8 @@ public class GlobalConfig
                     break;
                 }
         }
+        SGNoticeUrl = GetConfig(Configuration.NOTICEURL) ?? SGNoticeUrl;
+        SGHelpUrl = GetConfig(Configuration.HELPURL) ?? SGHelpUrl;
     }
 	
 
@@ -988,6 +1001,12 @@ public class GlobalConfig
                 }
                 break;
 
+        }
+
+        if (GetConfig(Configuration.LOGINIP) != null)
+        {
+            m_loginServerInfo.SetIP(GetConfig(Configuration.LOGINIP));
+            m_loginServerInfo.m_port = int.Parse(GetConfig(Configuration.LOGINPORT));
         }
 
         if (curType != ServerType.LOCAL)

@@ -243,7 +243,9 @@ public class ResourceMgr : MonoBehaviour
 
     private IEnumerator LoadAssetBundles()
     {
-        yield return new WaitForEndOfFrame();
+        // The loading view, once up, hands over its progress callback; the check reports to it.
+        while (_progress == null)
+            yield return null;
         SetPassAssetbundleLoaded();
         CSSceneManager.Instance.Set_TotalCount_Bundle(1);
         if (_progress != null)
@@ -337,7 +339,22 @@ public class ResourceMgr : MonoBehaviour
             {
                 Debug.LogWarning("AppVersion parse failed: " + e.Message);
             }
+            if (CurAppVersionInfo != null)
+                Check_AppVersion(CurAppVersionInfo);
         }));
+    }
+
+    /// <summary>
+    /// An app older than the published version asks for the update (165); otherwise the published
+    /// notice, when flagged, is shown (166).
+    /// </summary>
+    private void Check_AppVersion(AppVersionInfo info)
+    {
+        GlobalConfig config = GlobalConfig.Instance;
+        if (info.Version_App > config.ExeVer || (GlobalConfig.IsWinClient() && info.Version_App == config.ExeVer && info.SubVersion_WinClient > config.SubExeVer))
+            MelbeTra.GUIManager.Instance.Open_165_WIN_VersionUpdateNotice();
+        else if (info.ShowMsg)
+            MelbeTra.GUIManager.Instance.OpenNoticeWindow(info.NoticeMsg);
     }
 
     /// <summary>

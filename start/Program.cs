@@ -1,1 +1,134 @@
-class Program { static void Main() { } }
+// The game's start: does the engine's part for the first scene. It creates the objects that scene
+// holds, runs frames of 1/60 s, hands typed commands to the game as mouse and key events, and
+// prints what the last frame drew.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+public static class GameStart
+{
+    public const float FrameTime = 1f / 60f;
+
+    // The first scene: its manager (which creates the title scene), and the objects the game's code
+    // finds by lookup but never creates itself.
+    public static void Scene()
+    {
+        var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+        camera.AddComponent<Camera>();
+        var fade = new GameObject("FadeImage");
+        fade.transform.parent = camera.transform;
+        fade.AddComponent<CS3DImage>();
+        camera.AddComponent<mCam>();
+        new GameObject("CSPlayer").AddComponent<CSPlayer>();
+        new GameObject("FontManager").AddComponent<FontManager>();
+        new GameObject("CSSceneManager").AddComponent<CSSceneManager>();
+    }
+
+    public static void Wait(float seconds)
+    {
+        for (int n = Mathf.RoundToInt(seconds / FrameTime); n > 0; n--)
+            Engine.Step(FrameTime);
+    }
+
+    // A mouse button pressed and released at a GUI point (from the top left).
+    public static void Click(float x, float y)
+    {
+        Input.mousePosition = new Vector3(x, Screen.height - y, 0);
+        foreach (var type in new[] { EventType.MouseDown, EventType.MouseUp })
+        {
+            Input.PostEvent(new Event(type) { button = 0, clickCount = 1 });
+            Engine.Step(FrameTime);
+        }
+    }
+
+    public static void Type(string text)
+    {
+        foreach (char c in text)
+        {
+            Input.PostEvent(new Event(EventType.KeyDown) { character = c });
+            Engine.Step(FrameTime);
+        }
+    }
+
+    public static void Key(KeyCode key)
+    {
+        char c = key == KeyCode.Return || key == KeyCode.KeypadEnter ? '\n' : key == KeyCode.Tab ? '\t' : '\0';
+        Input.PostEvent(new Event(EventType.KeyDown) { keyCode = key, character = c });
+        Engine.Step(FrameTime);
+        Input.PostEvent(new Event(EventType.KeyUp) { keyCode = key });
+        Engine.Step(FrameTime);
+    }
+
+    // What the last frame drew, in draw order, under a heading for each drawer: an open window by
+    // its path, anything else by its type and object name.
+    public static string ScreenText()
+    {
+        var sb = new StringBuilder();
+        MonoBehaviour last = null;
+        bool any = false;
+        foreach (var item in GUI.LastFrameDrawn)
+        {
+            if (!any || item.owner != last)
+            {
+                last = item.owner;
+                any = true;
+                sb.AppendLine((object)last == null ? "== (none)"
+                    : last is BitForm ? "== " + last.gameObject.name
+                    : "== " + last.GetType().Name + " (" + last.gameObject.name + ")");
+            }
+            var r = item.rect;
+            sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "  {0} [{1} {2} {3} {4}] {5}",
+                item.kind, r.x, r.y, r.width, r.height, (item.text ?? "").Replace("\n", "\\n")));
+        }
+        return sb.ToString();
+    }
+
+    // One typed command; false when it asks to quit.
+    public static bool Command(string line, TextWriter output)
+    {
+        line = line.Trim();
+        int sp = line.IndexOf(' ');
+        string name = sp < 0 ? line : line.Substring(0, sp);
+        string arg = sp < 0 ? "" : line.Substring(sp + 1).Trim();
+        switch (name)
+        {
+            case "": break;
+            case "quit": return false;
+            case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+            case "screen": output.Write(ScreenText()); break;
+            case "type": Type(arg); break;
+            case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); break;
+            case "click":
+                var xy = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                Click(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
+                break;
+            default: output.WriteLine("unknown command: " + line); break;
+        }
+        return true;
+    }
+}
+
+class Program
+{
+    static void Main()
+    {
+        GameStart.Scene();
+        Engine.Step(GameStart.FrameTime);
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            try
+            {
+                if (!GameStart.Command(line, Console.Out))
+                    break;
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e);
+            }
+        }
+        Console.Out.Flush();
+    }
+}

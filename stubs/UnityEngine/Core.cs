@@ -91,7 +91,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool _enabled = true;
+        internal bool _enabled = true;
         public bool enabled
         {
             get { return _enabled; }
@@ -102,7 +102,7 @@ namespace UnityEngine
                 if (this is MonoBehaviour m && was != isActiveAndEnabled) Engine.Call(m, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled { get { return _enabled && go != null && go.activeInHierarchy; } }
+        public bool isActiveAndEnabled { get { return _enabled && go != null && !go.asset && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -203,7 +203,7 @@ namespace UnityEngine
         }
         internal static void Awake(MonoBehaviour b)
         {
-            if (b.awoken || !b.gameObject.activeInHierarchy) return;
+            if (b.awoken || b.gameObject.asset || !b.gameObject.activeInHierarchy) return;
             b.awoken = true; Call(b, "Awake");
             if (!b.destroyed && b.isActiveAndEnabled) Call(b, "OnEnable");
         }
@@ -220,7 +220,7 @@ namespace UnityEngine
             return objects.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.comps.ToArray()).OfType<MonoBehaviour>();
         }
 
-        // One frame: Start (once), Update, due coroutines and invokes, LateUpdate, OnGUI, end-of-frame coroutines, due destroys.
+        // One frame: the posted input events taken, Start (once), Update, due coroutines and invokes, LateUpdate, OnGUI, end-of-frame coroutines, due destroys.
         public static void Step(float deltaTime)
         {
             if (Time.frameCount == 0)
@@ -230,6 +230,7 @@ namespace UnityEngine
                         .Where(m => m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>()?.loadType == when && m.GetParameters().Length == 0))
                         m.Invoke(null, null);
             Time.Advance(deltaTime);
+            Input.BeginFrame();
             var all = Live().ToArray();
             foreach (var b in all.Where(b => !b.started && b.isActiveAndEnabled))
             {
@@ -253,9 +254,9 @@ namespace UnityEngine
                 Event.current = e;
                 // GUI.depth as a behaviour last set it: the lowest gets input first and is painted last, on top.
                 foreach (var b in Live().OrderBy(b => e.type == EventType.Repaint ? -b.guiDepth : b.guiDepth).ToArray())
-                    if (b.isActiveAndEnabled && b.started) { GUI.Begin(); GUI.depth = b.guiDepth; Call(b, "OnGUI"); b.guiDepth = GUI.depth; }
+                    if (b.isActiveAndEnabled && b.started) { GUI.Begin(); GUI.depth = b.guiDepth; GUI.owner = b; Call(b, "OnGUI"); b.guiDepth = GUI.depth; }
             }
-            Event.current = null;
+            Event.current = null; GUI.owner = null; GUI.EndRepaint();
             foreach (var b in Live().ToArray()) foreach (var c in b.routines.ToArray()) c.Step(true);
             foreach (var p in pending.Where(p => p.Value <= Time.time).ToList()) { pending.Remove(p); DestroyNow(p.Key); }
             operations.RemoveAll(o => o.isDone);
@@ -287,6 +288,7 @@ namespace UnityEngine
 
         internal static void Activate(GameObject go, bool on)
         {
+            if (go.asset) return;
             foreach (var c in go.comps.ToArray())
             {
                 if (!(c is MonoBehaviour b)) continue;
@@ -296,6 +298,8 @@ namespace UnityEngine
             foreach (Transform ch in go.transform) if (ch.gameObject.activeSelf) Activate(ch.gameObject, on);
         }
 
+        // Engine components are copied whole; each script component of the copy is a new instance (its constructor and field
+        // initializers run) that gets the original's serialized fields (Serialization in Prefab.cs). References into the tree point to the copy.
         internal static Object Clone(Object original, Transform parent)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -307,10 +311,13 @@ namespace UnityEngine
             var map = new Dictionary<Object, Object>();
             var root = CloneTree(srcGo, map);
             root.name = srcGo.name + "(Clone)";
-            foreach (var o in map.Values.OfType<Component>().Where(c => !(c is Transform)))
-                for (var x = o.GetType(); x != typeof(Component) && x != null; x = x.BaseType)
+            foreach (var p in map.Where(p => p.Key is Component && !(p.Key is Transform)).ToArray())
+            {
+                if (!Serialization.IsEngine(p.Key.GetType())) { Serialization.CopyFields(p.Key, p.Value, map, 0); continue; }
+                for (var x = p.Value.GetType(); x != typeof(Component) && x != null; x = x.BaseType)
                     foreach (var f in x.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (typeof(Object).IsAssignableFrom(f.FieldType) && f.GetValue(o) is Object v && map.TryGetValue(v, out var nv)) f.SetValue(o, nv);
+                        if (typeof(Object).IsAssignableFrom(f.FieldType) && f.GetValue(p.Value) is Object v && map.TryGetValue(v, out var nv)) f.SetValue(p.Value, nv);
+            }
             root.transform.SetParent(parent, false);
             if (root.activeInHierarchy) foreach (var b in map.Values.OfType<MonoBehaviour>().ToArray()) Awake(b);
             return original is GameObject ? root : map[original];
@@ -322,7 +329,9 @@ namespace UnityEngine
             go.transform.localPosition = src.transform.localPosition; go.transform.localRotation = src.transform.localRotation; go.transform.localScale = src.transform.localScale;
             foreach (var c in src.comps.Where(c => !(c is Transform)))
             {
-                var n = (Component)c.Copy(); n.go = go; go.comps.Add(n); map[c] = n;
+                var n = Serialization.IsEngine(c.GetType()) ? (Component)c.Copy() : (Component)Activator.CreateInstance(c.GetType(), true);
+                n.go = go; go.comps.Add(n); map[c] = n;
+                if (n is Behaviour b) b._enabled = ((Behaviour)c)._enabled;
                 if (n is MonoBehaviour m) { m.awoken = m.started = false; m.routines = new List<Coroutine>(); m.invokes = new List<Invocation>(); }
             }
             foreach (Transform ch in src.transform) CloneTree(ch.gameObject, map).transform.SetParent(go.transform, false);

@@ -1,6 +1,8 @@
-// Stand-in for the Unity engine: the immediate-mode GUI (GUI, GUILayout, styles, skins, events). Nothing is drawn; clicks in a rectangle are reported.
+// Stand-in for the Unity engine: the immediate-mode GUI (GUI, GUILayout, styles, skins, events). Nothing is drawn as pixels: each
+// Repaint pass keeps what it drew (GUI.LastFrameDrawn), and clicks in a rectangle are reported.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace UnityEngine
@@ -122,6 +124,23 @@ namespace UnityEngine
 
     public class GUI
     {
+        // What the GUI draws, kept for reading the screen: the items of the last Repaint pass of a frame, in draw order.
+        public sealed class DrawItem
+        {
+            public string kind;
+            public Rect rect;
+            public string text;
+            public MonoBehaviour owner;
+        }
+        static List<DrawItem> drawn = new List<DrawItem>(), drawing = new List<DrawItem>();
+        public static IReadOnlyList<DrawItem> LastFrameDrawn { get { return drawn; } }
+        internal static MonoBehaviour owner;
+        internal static void Draw(string kind, Rect r, string text)
+        {
+            if (Event.current?.type == EventType.Repaint) drawing.Add(new DrawItem { kind = kind, rect = OnScreen(r), text = text ?? "", owner = owner });
+        }
+        internal static void EndRepaint() { drawn = drawing; drawing = new List<DrawItem>(); }
+        static string Text(GUIContent c) { return c == null ? "" : !string.IsNullOrEmpty(c.text) ? c.text : c.image != null ? c.image.name : ""; }
         static GUISkin _skin;
         internal static readonly List<Vector2> groups = new List<Vector2>();
         internal static string nextName, focused;
@@ -141,18 +160,29 @@ namespace UnityEngine
             return id;
         }
         static Vector2 Offset { get { return groups.Count == 0 ? Vector2.zero : groups[groups.Count - 1]; } }
+        // GUI.matrix's translation and scale take a rectangle of the current group to the screen, and the mouse back.
+        static Vector2 Scale { get { return new Vector2(Mathf.Sqrt(matrix[0, 0] * matrix[0, 0] + matrix[1, 0] * matrix[1, 0]), Mathf.Sqrt(matrix[0, 1] * matrix[0, 1] + matrix[1, 1] * matrix[1, 1])); } }
+        static Rect OnScreen(Rect r)
+        {
+            var p = r.position + Offset; var s = Scale;
+            return new Rect(matrix[0, 0] * p.x + matrix[0, 1] * p.y + matrix[0, 3], matrix[1, 0] * p.x + matrix[1, 1] * p.y + matrix[1, 3], r.width * s.x, r.height * s.y);
+        }
+        static Vector2 Mouse(Event e)
+        {
+            var s = Scale;
+            return new Vector2((e.mousePosition.x - matrix[0, 3]) / (s.x == 0 ? 1 : s.x), (e.mousePosition.y - matrix[1, 3]) / (s.y == 0 ? 1 : s.y)) - Offset;
+        }
         internal static bool Hit(Rect r, EventType type)
         {
             var e = Event.current;
             if (!enabled || e == null || e.type != type) return false;
-            var p = e.mousePosition - Offset;
-            return r.Contains(p);
+            return r.Contains(Mouse(e));
         }
         // In a repaint, a content drawn under the mouse makes its tooltip the GUI's tooltip.
         static Rect Tip(Rect r, GUIContent c)
         {
             var e = Event.current;
-            if (c != null && !string.IsNullOrEmpty(c.tooltip) && e != null && e.type == EventType.Repaint && r.Contains(e.mousePosition - Offset)) tooltip = c.tooltip;
+            if (c != null && !string.IsNullOrEmpty(c.tooltip) && e != null && e.type == EventType.Repaint && r.Contains(Mouse(e))) tooltip = c.tooltip;
             return r;
         }
         static bool Click(Rect r)
@@ -169,20 +199,20 @@ namespace UnityEngine
             return false;
         }
 
-        public static void Label(Rect position, string text) { NextId(position); }
-        public static void Label(Rect position, GUIContent content) { NextId(Tip(position, content)); }
-        public static void Label(Rect position, string text, GUIStyle style) { NextId(position); }
-        public static void Label(Rect position, GUIContent content, GUIStyle style) { NextId(Tip(position, content)); }
-        public static void Box(Rect position, string text) { NextId(position); }
-        public static void Box(Rect position, GUIContent content) { NextId(Tip(position, content)); }
-        public static void Box(Rect position, string text, GUIStyle style) { NextId(position); }
-        public static void Box(Rect position, GUIContent content, GUIStyle style) { NextId(Tip(position, content)); }
-        public static void DrawTexture(Rect position, Texture image) { }
-        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { }
-        public static bool Button(Rect position, string text) { return Click(position); }
-        public static bool Button(Rect position, GUIContent content) { return Click(Tip(position, content)); }
-        public static bool Button(Rect position, string text, GUIStyle style) { return Click(position); }
-        public static bool Button(Rect position, GUIContent content, GUIStyle style) { return Click(Tip(position, content)); }
+        public static void Label(Rect position, string text) { Draw("Label", position, text); NextId(position); }
+        public static void Label(Rect position, GUIContent content) { Draw("Label", position, Text(content)); NextId(Tip(position, content)); }
+        public static void Label(Rect position, string text, GUIStyle style) { Draw("Label", position, text); NextId(position); }
+        public static void Label(Rect position, GUIContent content, GUIStyle style) { Draw("Label", position, Text(content)); NextId(Tip(position, content)); }
+        public static void Box(Rect position, string text) { Draw("Box", position, text); NextId(position); }
+        public static void Box(Rect position, GUIContent content) { Draw("Box", position, Text(content)); NextId(Tip(position, content)); }
+        public static void Box(Rect position, string text, GUIStyle style) { Draw("Box", position, text); NextId(position); }
+        public static void Box(Rect position, GUIContent content, GUIStyle style) { Draw("Box", position, Text(content)); NextId(Tip(position, content)); }
+        public static void DrawTexture(Rect position, Texture image) { Draw("Texture", position, image != null ? image.name : ""); }
+        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { DrawTexture(position, image); }
+        public static bool Button(Rect position, string text) { Draw("Button", position, text); return Click(position); }
+        public static bool Button(Rect position, GUIContent content) { Draw("Button", position, Text(content)); return Click(Tip(position, content)); }
+        public static bool Button(Rect position, string text, GUIStyle style) { Draw("Button", position, text); return Click(position); }
+        public static bool Button(Rect position, GUIContent content, GUIStyle style) { Draw("Button", position, Text(content)); return Click(Tip(position, content)); }
         static bool Repeat(Rect r)
         {
             int id = NextId(r);
@@ -190,14 +220,14 @@ namespace UnityEngine
             if (GUIUtility.hotControl == id && Event.current?.type == EventType.MouseUp) { GUIUtility.hotControl = 0; Event.current.Use(); }
             return GUIUtility.hotControl == id;
         }
-        public static bool RepeatButton(Rect position, string text) { return Repeat(position); }
-        public static bool RepeatButton(Rect position, GUIContent content) { return Repeat(Tip(position, content)); }
-        public static bool RepeatButton(Rect position, string text, GUIStyle style) { return Repeat(position); }
-        public static bool RepeatButton(Rect position, GUIContent content, GUIStyle style) { return Repeat(Tip(position, content)); }
-        public static bool Toggle(Rect position, bool value, string text) { return Click(position) ? !value : value; }
-        public static bool Toggle(Rect position, bool value, GUIContent content) { return Click(Tip(position, content)) ? !value : value; }
-        public static bool Toggle(Rect position, bool value, string text, GUIStyle style) { return Click(position) ? !value : value; }
-        public static bool Toggle(Rect position, bool value, GUIContent content, GUIStyle style) { return Click(Tip(position, content)) ? !value : value; }
+        public static bool RepeatButton(Rect position, string text) { Draw("RepeatButton", position, text); return Repeat(position); }
+        public static bool RepeatButton(Rect position, GUIContent content) { Draw("RepeatButton", position, Text(content)); return Repeat(Tip(position, content)); }
+        public static bool RepeatButton(Rect position, string text, GUIStyle style) { Draw("RepeatButton", position, text); return Repeat(position); }
+        public static bool RepeatButton(Rect position, GUIContent content, GUIStyle style) { Draw("RepeatButton", position, Text(content)); return Repeat(Tip(position, content)); }
+        public static bool Toggle(Rect position, bool value, string text) { Draw("Toggle", position, text + (value ? " [on]" : " [off]")); return Click(position) ? !value : value; }
+        public static bool Toggle(Rect position, bool value, GUIContent content) { return Toggle(position, value, content, null); }
+        public static bool Toggle(Rect position, bool value, string text, GUIStyle style) { return Toggle(position, value, text); }
+        public static bool Toggle(Rect position, bool value, GUIContent content, GUIStyle style) { Draw("Toggle", position, Text(content) + (value ? " [on]" : " [off]")); return Click(Tip(position, content)) ? !value : value; }
         internal static string Edit(Rect r, string text, int maxLength, bool multiline)
         {
             int id = NextId(r);
@@ -218,20 +248,20 @@ namespace UnityEngine
             te.cursorIndex = te.selectIndex = at; te.text = text; changed = true; e.Use();
             return text;
         }
-        public static string TextField(Rect position, string text) { return Edit(position, text, -1, false); }
-        public static string TextField(Rect position, string text, int maxLength) { return Edit(position, text, maxLength, false); }
-        public static string TextField(Rect position, string text, GUIStyle style) { return Edit(position, text, -1, false); }
-        public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return Edit(position, text, maxLength, false); }
-        public static string PasswordField(Rect position, string password, char maskChar) { return Edit(position, password, -1, false); }
-        public static string PasswordField(Rect position, string password, char maskChar, int maxLength) { return Edit(position, password, maxLength, false); }
-        public static string PasswordField(Rect position, string password, char maskChar, GUIStyle style) { return Edit(position, password, -1, false); }
-        public static string PasswordField(Rect position, string password, char maskChar, int maxLength, GUIStyle style) { return Edit(position, password, maxLength, false); }
-        public static string TextArea(Rect position, string text) { return Edit(position, text, -1, true); }
-        public static string TextArea(Rect position, string text, int maxLength) { return Edit(position, text, maxLength, true); }
-        public static string TextArea(Rect position, string text, GUIStyle style) { return Edit(position, text, -1, true); }
-        public static string TextArea(Rect position, string text, int maxLength, GUIStyle style) { return Edit(position, text, maxLength, true); }
-        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return Slide(position, value, leftValue, rightValue); }
-        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue, GUIStyle slider, GUIStyle thumb) { return Slide(position, value, leftValue, rightValue); }
+        public static string TextField(Rect position, string text) { Draw("TextField", position, text); return Edit(position, text, -1, false); }
+        public static string TextField(Rect position, string text, int maxLength) { Draw("TextField", position, text); return Edit(position, text, maxLength, false); }
+        public static string TextField(Rect position, string text, GUIStyle style) { Draw("TextField", position, text); return Edit(position, text, -1, false); }
+        public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { Draw("TextField", position, text); return Edit(position, text, maxLength, false); }
+        public static string PasswordField(Rect position, string password, char maskChar) { Draw("PasswordField", position, new string(maskChar, (password ?? "").Length)); return Edit(position, password, -1, false); }
+        public static string PasswordField(Rect position, string password, char maskChar, int maxLength) { Draw("PasswordField", position, new string(maskChar, (password ?? "").Length)); return Edit(position, password, maxLength, false); }
+        public static string PasswordField(Rect position, string password, char maskChar, GUIStyle style) { Draw("PasswordField", position, new string(maskChar, (password ?? "").Length)); return Edit(position, password, -1, false); }
+        public static string PasswordField(Rect position, string password, char maskChar, int maxLength, GUIStyle style) { Draw("PasswordField", position, new string(maskChar, (password ?? "").Length)); return Edit(position, password, maxLength, false); }
+        public static string TextArea(Rect position, string text) { Draw("TextArea", position, text); return Edit(position, text, -1, true); }
+        public static string TextArea(Rect position, string text, int maxLength) { Draw("TextArea", position, text); return Edit(position, text, maxLength, true); }
+        public static string TextArea(Rect position, string text, GUIStyle style) { Draw("TextArea", position, text); return Edit(position, text, -1, true); }
+        public static string TextArea(Rect position, string text, int maxLength, GUIStyle style) { Draw("TextArea", position, text); return Edit(position, text, maxLength, true); }
+        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { Draw("Slider", position, value.ToString(CultureInfo.InvariantCulture)); return Slide(position, value, leftValue, rightValue); }
+        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue, GUIStyle slider, GUIStyle thumb) { Draw("Slider", position, value.ToString(CultureInfo.InvariantCulture)); return Slide(position, value, leftValue, rightValue); }
         static float Slide(Rect r, float value, float a, float b)
         {
             int id = NextId(r);
@@ -239,7 +269,7 @@ namespace UnityEngine
             var e = Event.current;
             if (GUIUtility.hotControl != id || e == null || !e.isMouse) return value;
             if (e.type == EventType.MouseUp) GUIUtility.hotControl = 0;
-            float t = Mathf.Clamp01((e.mousePosition.x - Offset.x - r.x) / Math.Max(r.width, 1));
+            float t = Mathf.Clamp01((Mouse(e).x - r.x) / Math.Max(r.width, 1));
             e.Use(); changed = true;
             return a + (b - a) * t;
         }
@@ -248,10 +278,10 @@ namespace UnityEngine
         public static void BringWindowToFront(int windowID) { }
         public static void BringWindowToBack(int windowID) { }
         public static void BeginGroup(Rect position) { groups.Add(Offset + position.position); }
-        public static void BeginGroup(Rect position, string text) { BeginGroup(position); }
-        public static void BeginGroup(Rect position, GUIContent content) { BeginGroup(Tip(position, content)); }
+        public static void BeginGroup(Rect position, string text) { Draw("Group", position, text); BeginGroup(position); }
+        public static void BeginGroup(Rect position, GUIContent content) { Draw("Group", position, Text(content)); BeginGroup(Tip(position, content)); }
         public static void BeginGroup(Rect position, GUIStyle style) { BeginGroup(position); }
-        public static void BeginGroup(Rect position, GUIContent content, GUIStyle style) { BeginGroup(Tip(position, content)); }
+        public static void BeginGroup(Rect position, GUIContent content, GUIStyle style) { BeginGroup(position, content); }
         public static void EndGroup() { if (groups.Count > 0) groups.RemoveAt(groups.Count - 1); }
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return BeginScrollView(position, scrollPosition, viewRect, false, false); }
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
@@ -312,10 +342,10 @@ namespace UnityEngine
         public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption("ew", expand ? 1 : 0); }
         public static GUILayoutOption ExpandHeight(bool expand) { return new GUILayoutOption("eh", expand ? 1 : 0); }
         public static void BeginArea(Rect screenRect) { GUILayoutUtility.BeginArea(screenRect); }
-        public static void BeginArea(Rect screenRect, string text) { GUILayoutUtility.BeginArea(screenRect); }
-        public static void BeginArea(Rect screenRect, GUIContent content) { GUILayoutUtility.BeginArea(screenRect); }
+        public static void BeginArea(Rect screenRect, string text) { GUI.Draw("Group", screenRect, text); GUILayoutUtility.BeginArea(screenRect); }
+        public static void BeginArea(Rect screenRect, GUIContent content) { GUI.Draw("Group", screenRect, content?.text); GUILayoutUtility.BeginArea(screenRect); }
         public static void BeginArea(Rect screenRect, GUIStyle style) { GUILayoutUtility.BeginArea(screenRect); }
-        public static void BeginArea(Rect screenRect, GUIContent content, GUIStyle style) { GUILayoutUtility.BeginArea(screenRect); }
+        public static void BeginArea(Rect screenRect, GUIContent content, GUIStyle style) { BeginArea(screenRect, content); }
         public static void EndArea() { GUILayoutUtility.EndArea(); }
         public static void BeginHorizontal(params GUILayoutOption[] options) { GUILayoutUtility.Push(true); }
         public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) { GUILayoutUtility.Push(true); }
@@ -329,10 +359,10 @@ namespace UnityEngine
         public static void EndScrollView() { GUILayoutUtility.Pop(); }
         public static void FlexibleSpace() { }
         public static void Space(float pixels) { GUILayoutUtility.Next(new Vector2(pixels, pixels), null); }
-        public static void Label(string text, params GUILayoutOption[] options) { Place(new GUIContent(text), null, options); }
-        public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { Place(new GUIContent(text), style, options); }
-        public static void Label(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { Place(content, style, options); }
-        public static void Box(string text, params GUILayoutOption[] options) { Place(new GUIContent(text), null, options); }
+        public static void Label(string text, params GUILayoutOption[] options) { GUI.Label(Place(new GUIContent(text), null, options), text); }
+        public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Label(Place(new GUIContent(text), style, options), text); }
+        public static void Label(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { GUI.Label(Place(content, style, options), content); }
+        public static void Box(string text, params GUILayoutOption[] options) { GUI.Box(Place(new GUIContent(text), null, options), text); }
         public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Button(Place(new GUIContent(text), null, options), text); }
         public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.Button(Place(new GUIContent(text), style, options), text); }
         public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return GUI.Toggle(Place(new GUIContent(text), null, options), value, text); }

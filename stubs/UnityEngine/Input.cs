@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Input, KeyCode, Touch and Cursor. There is no input device: nothing is pressed or touched
 // unless a caller moves the mouse (mousePosition) and posts its events (PostEvent), as a device would.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -27,23 +28,37 @@ namespace UnityEngine
     {
         static readonly Touch[] none = new Touch[0];
         static readonly Queue<Event> posted = new Queue<Event>();
+        static readonly List<Event> frame = new List<Event>(), seen = new List<Event>();
+        static readonly HashSet<int> held = new HashSet<int>();
         public static Vector3 mousePosition { get; set; }
-        // The event reaches OnGUI in the next frame, after a Layout pass of its own, at the mouse's GUI position.
+        // A posted event is taken at the start of the next frame: the button and key queries of that frame (Update first) answer to it,
+        // and it reaches OnGUI in that frame, after a Layout pass of its own, at the mouse's GUI position.
         public static void PostEvent(Event e) { posted.Enqueue(e); }
         public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.Unknown; } }
         public static int touchCount { get { return 0; } }
         public static Touch[] touches { get { return none; } }
         public static Touch GetTouch(int index) { return none[index]; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
-        internal static IEnumerable<Event> Events()
+        static bool Seen(EventType type, int button, KeyCode key) { return seen.Any(e => e.type == type && (e.isMouse ? e.button == button : e.keyCode == key)); }
+        public static bool GetKeyDown(KeyCode key) { return Seen(EventType.KeyDown, 0, key); }
+        public static bool GetKeyUp(KeyCode key) { return Seen(EventType.KeyUp, 0, key); }
+        public static bool GetMouseButton(int button) { return held.Contains(button) || GetMouseButtonDown(button); }
+        public static bool GetMouseButtonDown(int button) { return Seen(EventType.MouseDown, button, KeyCode.None); }
+        public static bool GetMouseButtonUp(int button) { return Seen(EventType.MouseUp, button, KeyCode.None); }
+        internal static void BeginFrame()
         {
+            frame.Clear(); seen.Clear();
             while (posted.Count > 0)
             {
                 var e = posted.Dequeue();
+                frame.Add(e); seen.Add(new Event(e.type) { button = e.button, keyCode = e.keyCode });
+                if (e.type == EventType.MouseDown) held.Add(e.button);
+                if (e.type == EventType.MouseUp) held.Remove(e.button);
+            }
+        }
+        internal static IEnumerable<Event> Events()
+        {
+            foreach (var e in frame.ToArray())
+            {
                 e.mousePosition = new Vector2(mousePosition.x, Screen.height - mousePosition.y);
                 yield return new Event(EventType.Layout) { mousePosition = e.mousePosition };
                 yield return e;

@@ -9,7 +9,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> comps = new List<Component>();
-        internal bool active = true, keep;
+        internal bool active = true, keep, asset;
         public int layer;
         public string tag = "Untagged";
         public Transform transform { get; private set; }

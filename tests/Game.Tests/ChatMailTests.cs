@@ -168,6 +168,8 @@ public class ChatMailTests
     {
         CSBanString.Instance.Init();
         T2Tables.Put("BanChat", "ID\tBANCHAT_NAME\n1\tbad\n");
+        bool mobage = GlobalConfig.Instance.IsMobage;
+        GlobalConfig.Instance.IsMobage = true; // the page's word check runs first on that platform
         using (var wire = new GameWire())
         {
             wire.Sent();
@@ -177,6 +179,7 @@ public class ChatMailTests
             PageAccepts(true);
             Assert.Equal(new[] { "str " + command + " 0 0 " + Me() + " hello" }, wire.Sent());
         }
+        GlobalConfig.Instance.IsMobage = mobage;
     }
 
     [Fact]

@@ -1,0 +1,38 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using Xunit;
+
+// The start: the program's first scene and its frames run the title chain up to the login window.
+// It runs as a player starts it, in a process of its own, so no other test's scene is in the way.
+public class StartTests
+{
+    [Fact]
+    public void TheStartBringsUpTheLoginWindow()
+    {
+        var info = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet", "start.dll")
+        {
+            WorkingDirectory = AppContext.BaseDirectory,
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            UseShellExecute = false,
+        };
+        string output;
+        using (var p = Process.Start(info))
+        {
+            p.StandardInput.Write("wait 5\nscreen\nquit\n");
+            p.StandardInput.Close();
+            output = p.StandardOutput.ReadToEnd();
+            Assert.True(p.WaitForExit(60000));
+        }
+
+        Assert.DoesNotContain("Exception", output);
+        // The login window's heading on the screen, then its items up to the next heading.
+        var login = output.Split('\n').Select(l => l.TrimEnd('\r'))
+            .SkipWhile(l => l != "== StartView/Prefabs/5152_WIN_Login").Skip(1)
+            .TakeWhile(l => !l.StartsWith("==")).ToList();
+        Assert.Contains(login, l => l.StartsWith("  TextField "));
+        Assert.Contains(login, l => l.StartsWith("  PasswordField "));
+        Assert.Contains(login, l => l.StartsWith("  Button "));
+    }
+}
