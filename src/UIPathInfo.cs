@@ -208,5 +208,5 @@ public class UIPathInfo
     public static class UI_BUTTON { public const string UI_5479_BTN_Speed01 = "5479_BTN_Speed01", UI_5479_BTN_Speed02 = "5479_BTN_Speed02"; }
     public static class UI_LABEL { public const string UI_5485_LBL_Count = "5485_LBL_Count"; }
     public static class UI_TOGGLE { public const string WIN_TBattleTurnInfo_WIN_TGL_Entrust = "WIN_TGL_Entrust"; }
-    public static class UIPath { public const string HUD_GWAR_CENTER = "GUI/HUDGWar/HUD_GWarCenter"; } // *
+    public static class UIPath { public const string HUD_GWAR_CENTER = "GUI/HUDGWar/5165_WIN_CenterGWarStart"; } // * the window DeleteCenterGWarStart closes
 }

@@ -15,15 +15,37 @@ public static class GameStart
     // finds by lookup but never creates itself.
     public static void Scene()
     {
+        Camera();
+        var later = new GameObject("SceneObjects");
+        UnityEngine.Object.DontDestroyOnLoad(later);
+        later.AddComponent<SceneObjects>();
+        new GameObject("CSPlayer").AddComponent<CSPlayer>();
+        new GameObject("FontManager").AddComponent<FontManager>();
+        new GameObject("CSSceneManager").AddComponent<CSSceneManager>();
+    }
+
+    // The camera every scene holds, with the fade image in front of it.
+    public static void Camera()
+    {
         var camera = new GameObject("Main Camera") { tag = "MainCamera" };
         camera.AddComponent<Camera>();
         var fade = new GameObject("FadeImage");
         fade.transform.parent = camera.transform;
         fade.AddComponent<CS3DImage>();
         camera.AddComponent<mCam>();
-        new GameObject("CSPlayer").AddComponent<CSPlayer>();
-        new GameObject("FontManager").AddComponent<FontManager>();
-        new GameObject("CSSceneManager").AddComponent<CSSceneManager>();
+    }
+
+    // The map scene's own objects besides the camera: the NGUI root with the scrolling notice text.
+    public static void MapScene()
+    {
+        var root = new GameObject("NGUI_Root") { tag = "NGUI_Root" };
+        var panel = new GameObject("Panel");
+        panel.transform.parent = root.transform;
+        panel.AddComponent<UIPanel>();
+        var text = new GameObject("ScrollText");
+        text.transform.parent = panel.transform;
+        text.AddComponent<UILabel>();
+        text.AddComponent<CSNGUIScrollText>();
     }
 
     public static void Wait(float seconds)
@@ -107,6 +129,31 @@ public static class GameStart
             default: output.WriteLine("unknown command: " + line); break;
         }
         return true;
+    }
+}
+
+// The engine's part for the scenes the game loads later (CSSceneManager.LoadScene): loading a scene
+// removes the objects of the one before, so each new scene gets the objects its scene would hold, in
+// the frame the game makes it and before its Start.
+public class SceneObjects : MonoBehaviour
+{
+    CSSceneBase scene;
+    bool first = true;
+
+    void LateUpdate()
+    {
+        var cur = CSSceneManager.Instance == null ? null : CSSceneManager.Instance.Get_CurScene<CSSceneBase>();
+        if (cur == null || ReferenceEquals(cur, scene))
+            return;
+        scene = cur;
+        if (first)
+        {
+            first = false;
+            return;     // the first scene's objects come from GameStart.Scene
+        }
+        GameStart.Camera();
+        if (cur is CSSceneMap)
+            GameStart.MapScene();
     }
 }
 

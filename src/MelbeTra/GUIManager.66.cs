@@ -238,7 +238,8 @@ namespace MelbeTra
 			IsInit = true;
 		}
 
-		// Registers every Onxxx_<control name> method as the value handler of that control.
+		// Registers every Onxxx_<control name> method as the value handler of that control; a name
+		// ending in a number is also a grid's column, which grids look up as <grid name>$<column>.
 		void InitGetKeyValueHandler()
 		{
 			foreach (var m in typeof(GUIManager).GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
@@ -247,8 +248,12 @@ namespace MelbeTra
 				if (name == null || SpecialControlHandler.ContainsKey(name))
 					continue;
 				var handler = Delegate.CreateDelegate(typeof(ProcessSpecialControlName), this, m, false) as ProcessSpecialControlName;
-				if (handler != null)
-					SpecialControlHandler.Add(name, handler);
+				if (handler == null)
+					continue;
+				SpecialControlHandler.Add(name, handler);
+				string column = System.Text.RegularExpressions.Regex.Replace(name, "([0-9]+)$", "$$$1");
+				if (column != name && !SpecialControlHandler.ContainsKey(column))
+					SpecialControlHandler.Add(column, handler);
 			}
 		}
 		#endregion
