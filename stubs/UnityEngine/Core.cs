@@ -108,7 +108,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
-        internal int guiDepth;
+        internal int guiDepth, guiIds;
         internal List<Coroutine> routines = new List<Coroutine>();
         internal List<Invocation> invokes = new List<Invocation>();
 
@@ -181,6 +181,8 @@ namespace UnityEngine
     public static class Engine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
+        // Each behaviour's OnGUI numbers its controls in a range of its own, so that two windows' controls never share an id.
+        static int guiOwners;
         internal static readonly List<AsyncOperation> operations = new List<AsyncOperation>();
         internal static readonly List<KeyValuePair<Object, float>> pending = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
@@ -254,7 +256,7 @@ namespace UnityEngine
                 Event.current = e;
                 // GUI.depth as a behaviour last set it: the lowest gets input first and is painted last, on top.
                 foreach (var b in Live().OrderBy(b => e.type == EventType.Repaint ? -b.guiDepth : b.guiDepth).ToArray())
-                    if (b.isActiveAndEnabled && b.started) { GUI.Begin(); GUI.depth = b.guiDepth; GUI.owner = b; Call(b, "OnGUI"); b.guiDepth = GUI.depth; }
+                    if (b.isActiveAndEnabled && b.started) { GUI.Begin(b.guiIds != 0 ? b.guiIds : (b.guiIds = (++guiOwners % 500000 + 1) << 12)); GUI.depth = b.guiDepth; GUI.owner = b; Call(b, "OnGUI"); b.guiDepth = GUI.depth; }
             }
             Event.current = null; GUI.owner = null; GUI.EndRepaint();
             foreach (var b in Live().ToArray()) foreach (var c in b.routines.ToArray()) c.Step(true);

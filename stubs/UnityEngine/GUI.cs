@@ -152,7 +152,7 @@ namespace UnityEngine
         public static string tooltip = "";
         public static Matrix4x4 matrix = Matrix4x4.identity;
 
-        internal static void Begin() { tooltip = ""; groups.Clear(); controlId = 0; matrix = Matrix4x4.identity; GUILayoutUtility.Begin(); }
+        internal static void Begin(int firstId = 0) { tooltip = ""; groups.Clear(); controlId = firstId; matrix = Matrix4x4.identity; GUILayoutUtility.Begin(); }
         internal static int NextId(Rect r)
         {
             int id = ++controlId;
