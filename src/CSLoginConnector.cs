@@ -92,6 +92,7 @@ public class CSLoginConnector : DralaTec.CSConnector2
 		}
 		m_disableAlert = true;
 		IsLogining = false;
+		IsAlreadyLoginConnecting = false;
 		base.Disconnect();	
 	}
 

@@ -138,6 +138,8 @@ public partial class CSPlayer : MonoBehaviour
                 CSSoundController.Instance.InitSoundVolum();
                 if (CSUtils.IsDebug())
                     Debug.Log(" PCCOMMANDID_GC_LOAD ");
+                // The player's data arrives before this command, so it is complete from here on.
+                IsDBDataDownLoaded = true;
                 ResourceMgr.Instance.CheckLoadingSCN_Map();
                 break;
 

@@ -542,10 +542,10 @@ public partial class CSPlayer : MonoBehaviour
 				offset += request;
 			}
 
-			// The fixed tail is 34 bytes: port, user count, flag and player level (4 each), two
+			// The fixed tail is 30 bytes: port, user count, flag and player level (4 each), two
 			// single-byte flags, then trade type, server type and leading country (4 each). That
-			// is 16 + 2 + 16 = 34.
-			if (limit - offset < 34)
+			// is 16 + 2 + 12 = 30.
+			if (limit - offset < 30)
 			{
 				break;
 			}

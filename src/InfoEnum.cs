@@ -3,10 +3,10 @@
 public static class InfoEnum
 {
     public const long BFT_CUR_LV = 22503;
-    public const long CBE_PC_MAX_ORDER = 2;
+    public const long CBE_PC_MAX_ORDER = 21016; // read with GetPlayerData: a free number of the player range
     public const long CW_ON_OFF = 3;
     public const long ETC_PC_SKIN_COMMANDER = 4;
-    public const long FIN_PC_MAX_ORDER = 5;
+    public const long FIN_PC_MAX_ORDER = 21012; // as CBE_PC_MAX_ORDER
     public const long FIN_PC_MONEY_SILV = 6;
     public const long GB_PC_MONEY_S = 7;
     public const long HSM_PC_BUILDING3 = 8;

@@ -43,9 +43,11 @@ public enum PlayerInfoTypes
     AID = 1, AUTO_BATTLE, CQEST_ID, IS_CX_CHINA, SCENARIO_LEVEL
 }
 
+// Read with GetPlayerData, so in the player range: the exp is the fame the castle grades require
+// (21022); the others are free numbers of that range.
 public enum PlayerInfoData_2_1
 {
-    EXP = 1, GRADE_OF_CASTLE, MAX_TRAINING_COUNT, MILITARY_ORDER
+    EXP = 21022, GRADE_OF_CASTLE = 21009, MAX_TRAINING_COUNT = 21010, MILITARY_ORDER = 21011
 }
 
 public enum PlayerNormalDataType
