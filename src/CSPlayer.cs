@@ -525,6 +525,7 @@ public partial class CSPlayer : MonoBehaviour
 		// The special state is sampled before the new values are applied, so the
 		// OpenFormationCount handler receives the state as it was before this update.
 		SPECIALSTATE specialState = GetCurSpecialState();
+		List<long> oldValues = DataList.ConvertAll(d => playerInfoManager.GetPlayerData(0, d.Var));
 		playerInfoManager.m_NormalData.UpdateDataPair(DataList);
 
 		// Change notifications are sent only after the initial DB load and only in the map scene;
@@ -699,6 +700,11 @@ public partial class CSPlayer : MonoBehaviour
 				{
 					long CharacterRotationSynchTime = myPlayerInfoManager.GetPlayerData(0, (long)DataVar.eD.PlayerVar.CharacterRotationSynchTime);
 					CSObserverProcess.Instance.ProcessRespons(info.Var, info.Value, CharacterRotationSynchTime);
+				}
+				else
+				{
+					// The player keys of the observer table (silver, fame, troops...) get the old and new value.
+					CSObserverProcess.Instance.ProcessRespons(info.Var, oldValues[i], info.Value);
 				}
 			}
 			else

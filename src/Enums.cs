@@ -12,7 +12,7 @@ public static class Enums
         GWarPoint,
         GwarResultRank,
         RegtTime,
-        UserAID,
+        UserAID = 24153,    // the member's duty (1 applicant, 2 master, 3 vice master), as GuildManager reads it
     }
     public enum PDItem
     {
@@ -20,8 +20,8 @@ public static class Enums
         CWarGuildPoint,
         FlagwarMemberContribute,
         GuildAccumGExp,
-        GuildAccumScore,
-        GuildFlagImgName1,
+        GuildAccumScore = 24114,    // the score the guild list brings
+        GuildFlagImgName1 = 5,
         GuildID,
         GuildLevel,
     }

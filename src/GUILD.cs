@@ -2,14 +2,14 @@
 public static class GUILD
 {
     public const long CHAOS_POINT = 1001;
-    public const long CONST_GLD_ACC_REQ_RANK_CURRENT = 1002;
+    public const long CONST_GLD_ACC_REQ_RANK_CURRENT = 24115;   // the rank the guild list brings
     public const long CONST_GLD_GWAR_RANK = 1003;
     public const long CONST_GLD_ITEM_SET_COUNT = 1004;
     public const long CONST_GLD_RESULT_TYPE = 1005;
     public const long CONST_GLD_SELECTED_COUNTRYID = 1006;
     public const long CONST_GLD_SKILL_SET_COUNT = 1007;
     public const long CONST_GLD_SKIN_SET_COUNT = 1008;
-    public const long CONST_GUILD_MASTER = 1009;
+    public const long CONST_GUILD_MASTER = 24105;   // the master's AID, where the leader name reads it
     public const long GCBLD_EXP = 1010;
     public const long GLD_CURCOREP = 1011;
     public const long GLD_FLAGID = 1012;

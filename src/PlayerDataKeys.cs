@@ -62,7 +62,7 @@ public enum PlayerInfoDataType
 
 public enum PlayerObjecProperty
 {
-    FoodStorage = 1
+    FoodStorage = 21027     // the player's food, as the player data holds it (InfoEnum.USER_PC_FOOD)
 }
 
 public enum PlayerValueMapID

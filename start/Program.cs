@@ -20,17 +20,28 @@ public static class GameStart
         UnityEngine.Object.DontDestroyOnLoad(later);
         later.AddComponent<SceneObjects>();
         new GameObject("CSPlayer").AddComponent<CSPlayer>();
-        new GameObject("FontManager").AddComponent<FontManager>();
+        Fonts(new GameObject("FontManager").AddComponent<FontManager>());
         new GameObject("CSSceneManager").AddComponent<CSSceneManager>();
     }
 
-    // The camera every scene holds, with the fade image in front of it.
+    // The scene's FontManager holds its dynamic font (serialized, as the scene saves it): a blank one
+    // here, with the material a font asset has (3D texts take their material from it).
+    static void Fonts(FontManager fonts)
+    {
+        typeof(FontManager).GetField("dynamicfontList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .SetValue(fonts, new System.Collections.Generic.List<Font> { new Font { name = "Font", material = new Material((Shader)null) } });
+    }
+
+    // The camera every scene holds, with the fade image in front of it. It is orthographic, as the
+    // code that sizes it (mCam.InitMainCameraSize) and places the map sprites by it expects.
     public static void Camera()
     {
         var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-        camera.AddComponent<Camera>();
+        camera.AddComponent<Camera>().orthographic = true;
         var fade = new GameObject("FadeImage");
         fade.transform.parent = camera.transform;
+        // its renderer has a material, as in the scene: the images copied from it (mCam.DuplicateCS3DImageObject) draw with it
+        fade.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
         fade.AddComponent<CS3DImage>();
         camera.AddComponent<mCam>();
     }
@@ -54,15 +65,41 @@ public static class GameStart
             Engine.Step(FrameTime);
     }
 
-    // A mouse button pressed and released at a GUI point (from the top left).
+    // A mouse button pressed and released at a GUI point (from the top left). As the engine does,
+    // the object whose collider is under the mouse (a ray from the main camera) gets OnMouseDown on
+    // the press, and OnMouseUp (and OnMouseUpAsButton while still under the mouse) on the release:
+    // the map's sprites take their clicks so (CSCharacterObjectInfo).
     public static void Click(float x, float y)
     {
         Input.mousePosition = new Vector3(x, Screen.height - y, 0);
+        GameObject pressed = null;
         foreach (var type in new[] { EventType.MouseDown, EventType.MouseUp })
         {
             Input.PostEvent(new Event(type) { button = 0, clickCount = 1 });
+            var under = UnderMouse();
+            if (type == EventType.MouseDown)
+                MouseMessage(pressed = under, "OnMouseDown");
+            else
+            {
+                MouseMessage(pressed, "OnMouseUp");
+                if (under == pressed)
+                    MouseMessage(pressed, "OnMouseUpAsButton");
+            }
             Engine.Step(FrameTime);
         }
+    }
+
+    static GameObject UnderMouse()
+    {
+        var camera = UnityEngine.Camera.main;
+        RaycastHit hit;
+        return camera != null && Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out hit) ? hit.collider.gameObject : null;
+    }
+
+    static void MouseMessage(GameObject target, string message)
+    {
+        if (target != null)
+            target.SendMessage(message, null, SendMessageOptions.DontRequireReceiver);
     }
 
     public static void Type(string text)

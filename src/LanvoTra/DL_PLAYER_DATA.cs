@@ -1,9 +1,9 @@
 namespace LanvoTra
 {
-    // Plain values: the code shows no numbers.
+    // The player data keys of fame and silver (InfoEnum.USER_PC_FAME, USER_PC_SILVER).
     public enum DL_PLAYER_DATA
     {
-        Fame,
-        Silver,
+        Fame = 21022,
+        Silver = 21021,
     }
 }

@@ -534,7 +534,7 @@ namespace MelbeTra
             return nation_Name_Path;
         }
 
-        private string Onxxx5540_LBL_PublicizeMark(BitControl c, long KeyVar, long KeyValue, out ScriptNameType resultType, int par1)
+        private string Onxxx_5540_LBL_PublicizeMark(BitControl c, long KeyVar, long KeyValue, out ScriptNameType resultType, int par1)
         {
             resultType = ScriptNameType.StringName;
 

@@ -4,7 +4,10 @@
 // accounts.txt, one account a line:   ID PASSWORD AID DATAFILE LORD
 //   DATAFILE is the file in players/ sent on entering the game; LORD is "yes" when the account has
 //   a lord, "no" when the game must first ask for the new lord's name (the file is then sent with
-//   {NAME} replaced by the name typed, or by the account ID when the game asks for a random name).
+//   {NAME} replaced by the name typed, or by the account ID when the game asks for a random name);
+//   "event" for an event account: the game server answers its login with the reply section
+//   [PCOMMANDID_CG_REQUEST_LOGIN] (the list of its characters), then sends the data file of the
+//   account whose AID the player chooses (PCOMMANDID_CG_REQUEST_SELECT_AID).
 // players/*.txt: packet lines (Wire.cs), sent in order; the last one is normally
 //   "cmd PCCOMMAND_GC_LOAD", which moves the game on to the map scene.
 // replies.txt: for each later request, the packets sent back (format at the top of that file).
@@ -83,12 +86,12 @@ public sealed class StandInServers : IDisposable
         lock (log) { log.WriteLine(line); log.Flush(); }
     }
 
-    class Account { public string ID, Password, DataFile, Name; public long AID; public bool HasLord; }
+    class Account { public string ID, Password, DataFile, Name; public long AID; public bool HasLord, Event; }
 
     List<Account> Accounts()
     {
         return Lines(Path.Combine(dir, "accounts.txt")).Select(l => l.Split((char[])null, StringSplitOptions.RemoveEmptyEntries))
-            .Select(f => new Account { ID = f[0], Password = f[1], AID = long.Parse(f[2]), DataFile = f[3], HasLord = f[4] == "yes" }).ToList();
+            .Select(f => new Account { ID = f[0], Password = f[1], AID = long.Parse(f[2]), DataFile = f[3], HasLord = f[4] == "yes", Event = f[4] == "event" }).ToList();
     }
 
     // The lines of a data file without blank lines and # comments.
@@ -195,10 +198,20 @@ public sealed class StandInServers : IDisposable
                 a = Accounts().FirstOrDefault(x => x.AID == r.Params[0]);
                 if (a == null)
                     Send(s, new[] { Wire.Command(PacketCommandID.PCCOMMAND_GC_DENY_LOGIN, VarOwnerType.CommandOwnerType, 0) });
+                else if (a.Event)   // an event account: the list of its characters, from the reply files
+                    Send(s, Packets(Replies(r.Command), l => Fill(l, a, r, r.Params, text)));
                 else if (!a.HasLord)
                     Send(s, new[] { Wire.Command(PacketCommandID.PCCOMMAND_GC_INSERT_NEWCHARRACTER_NAME, VarOwnerType.CommandOwnerType, 0) });
                 else
                     Send(s, Packets(Lines(Path.Combine(dir, "players", a.DataFile)), l => Fill(l, a, null, null, null)));
+                continue;
+            }
+            if (a != null && a.Event && r.Command == PacketCommandID.PCOMMANDID_CG_REQUEST_SELECT_AID.ToString())
+            {
+                // The character chosen (par3): the account of that AID and its data file.
+                var chosen = Accounts().FirstOrDefault(x => pars.Count > 2 && x.AID == pars[2]);
+                Send(s, chosen == null ? new[] { Wire.Command(PacketCommandID.PCCOMMAND_GC_DENY_LOGIN, VarOwnerType.CommandOwnerType, 0) }
+                    : Packets(Lines(Path.Combine(dir, "players", chosen.DataFile)), l => Fill(l, chosen, null, null, null)));
                 continue;
             }
             if (a != null && !a.HasLord && r.Command == PacketCommandID.PCOMMANDID_CG_SEND_NICKNAME.ToString())
@@ -209,7 +222,7 @@ public sealed class StandInServers : IDisposable
                 Send(s, Packets(Lines(Path.Combine(dir, "players", a.DataFile)), l => Fill(l, a, null, null, null)));
                 continue;
             }
-            Send(s, Packets(Replies(r.Command), l => Fill(l, a, r, pars, text)));
+            Send(s, Packets(Replies(r.Command, a?.ID), l => Fill(l, a, r, pars, text)));
         }
     }
 
@@ -251,8 +264,9 @@ public sealed class StandInServers : IDisposable
         return line;
     }
 
-    // The packet lines replies.txt and the files of replies/ give under [COMMAND]; none when they have no such section.
-    List<string> Replies(string command)
+    // The packet lines replies.txt and the files of replies/ give under [COMMAND], and under [COMMAND ID] for the
+    // account of that ID alone; none when they have no such section.
+    List<string> Replies(string command, string account = null)
     {
         var r = new List<string>();
         string cur = null;
@@ -260,7 +274,7 @@ public sealed class StandInServers : IDisposable
         foreach (var l in new[] { Path.Combine(dir, "replies.txt") }.Concat(more).SelectMany(f => { cur = null; return Lines(f); }))
         {
             if (l.StartsWith("[") && l.EndsWith("]")) cur = l.Substring(1, l.Length - 2).Trim();
-            else if (cur == command) r.Add(l);
+            else if (cur == command || account != null && cur == command + " " + account) r.Add(l);
         }
         return r;
     }

@@ -169,7 +169,8 @@ public static class Wire
     //                                      pairs are the category and sub-category heads, then the fields
     //   cmd COMMAND [P1 P2 ...]            the parameters first, as one data packet in vars 7, 8, ...,
     //                                      then the command
-    //   str COMMAND P1 P2 P3 P4 P5 TEXT    command with a UTF-16 string
+    //   str COMMAND P1 P2 P3 P4 P5 TEXT    command with a UTF-16 string (with two or more FIELDs instead of
+    //                                      TEXT: its bytes given as fields)
     //   bin COMMAND P1 P2 P3 P4 P5 FIELD...   binary packet, its bytes given as fields
     //   ser ID FIELD...                    serialized packet
     //
@@ -200,7 +201,10 @@ public static class Wire
                 r.Add(Command((PacketCommandID)Num(t[1]), VarOwnerType.CommandOwnerType, 0));
                 break;
             case "str":
-                r.Add(CommandString(t.Skip(1).Take(6).Select(Num).ToArray(), t.Count > 7 ? t[7] : ""));
+                if (t.Count > 8)    // bytes given as fields (a list the game reads from the string's bytes)
+                    r.Add(WithParams(4, t.Skip(1).Take(6).Select(Num).ToArray(), Fields(t.Skip(7))));
+                else
+                    r.Add(CommandString(t.Skip(1).Take(6).Select(Num).ToArray(), t.Count > 7 ? t[7] : ""));
                 break;
             case "bin":
                 r.Add(Binary(t.Skip(1).Take(6).Select(Num).ToArray(), Fields(t.Skip(7))));

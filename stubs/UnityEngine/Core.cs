@@ -254,8 +254,8 @@ namespace UnityEngine
             foreach (var e in Input.Events())
             {
                 Event.current = e;
-                // GUI.depth as a behaviour last set it: the lowest gets input first and is painted last, on top.
-                foreach (var b in Live().OrderBy(b => e.type == EventType.Repaint ? -b.guiDepth : b.guiDepth).ToArray())
+                // GUI.depth as a behaviour last set it: the lowest is painted last, on top; input goes in the reverse of painting, the top first.
+                foreach (var b in (e.type == EventType.Repaint ? Live().OrderBy(b => -b.guiDepth) : Live().OrderBy(b => -b.guiDepth).Reverse()).ToArray())
                     if (b.isActiveAndEnabled && b.started) { GUI.Begin(b.guiIds != 0 ? b.guiIds : (b.guiIds = (++guiOwners % 500000 + 1) << 12)); GUI.depth = b.guiDepth; GUI.owner = b; Call(b, "OnGUI"); b.guiDepth = GUI.depth; }
             }
             Event.current = null; GUI.owner = null; GUI.EndRepaint();

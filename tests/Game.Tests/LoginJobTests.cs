@@ -1,0 +1,29 @@
+using System.Linq;
+using Xunit;
+
+// Job 2, logging in: the part ServerTests leaves, a new lord named by typing (the name window's checks, then
+// the name sent to the game server, which sends the new lord's data).
+public class LoginJobTests
+{
+    [Fact]
+    public void ANewLordIsNamedByTypingAfterANameWithASpaceIsRefused()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Screen("wait 5");
+            screen = s.Screen(GameSession.LogIn(screen, "newbie", "new123"));
+            screen = s.Screen(GameSession.ChooseServer(screen));
+            var naming = screen["StartView/Prefabs/5151_WIN_NameGeneration"];
+            string field = GameSession.Click(naming, "TextField"), create = GameSession.Click(naming, "Button", 0, "Create");
+
+            screen = s.Screen(field, "type ab cd", create, "wait 1");
+            Assert.Contains(screen["StartView/Prefabs/5151_WIN_NameGeneration"], i => i.StartsWith("Label [") && i.EndsWith("] Names may not contain spaces."));
+            Assert.DoesNotContain("PCOMMANDID_CG_SEND_NICKNAME", s.Log());
+
+            screen = s.Screen(new[] { field }.Concat(Enumerable.Repeat("key Backspace", 5)).Concat(new[] { "type Arthur", create, "wait 4" }).ToArray());
+            Assert.Contains("game: PCOMMANDID_CG_SEND_NICKNAME 0 0 0 0 0 \"Arthur\"", s.Log());
+            Assert.Contains("GUI/CompulsoryGUI/HUDMainUI/5133_WIN_MainDeco_Top", screen.Keys);
+            Assert.DoesNotContain("StartView/Prefabs/5151_WIN_NameGeneration", screen.Keys);
+        }
+    }
+}
