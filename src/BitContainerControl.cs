@@ -935,7 +935,6 @@ public abstract class BitContainerControl : BitControl
 				// the same or a lower depth can take the click.
 				if ( c.Enabled == true && c.Visible == true && c.IsClickDetecting == true)
 				{
-					if (name.StartsWith("5540") || name.Contains("x")) UnityEngine.Debug.Log("DBG clk " + name + "/" + c.name + " id=" + c.ID + " tip=" + c.ParentWindow.LastGUITooltip + " depth=" + depth);
 					if (c.OnClicked(pos, e, clicktype) == true)
 						return true;
 				}

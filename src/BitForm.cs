@@ -374,7 +374,6 @@ public class BitForm : MonoBehaviour
 	public bool MouseClicked(ClickType clicktype, Vector3 pos,Event mouseevent)
 	{
 		pos.y = Screen.height - pos.y;
-		if (name.StartsWith("5540")) UnityEngine.Debug.Log("DBG form " + clicktype + " " + pos + " " + (SingleWindow == null ? "-" : SingleWindow.IsClickDetecting + " " + SingleWindow.Enabled + " " + SingleWindow.Visible + " " + SingleWindow.AbsolutePosition + " " + SingleWindow.CurViewPosition));
 		if (SingleWindow != null && SingleWindow.IsClickDetecting && SingleWindow.Enabled && SingleWindow.Visible)
 		{
 			if (SingleWindow.AbsolutePosition.Contains(pos))

@@ -1310,7 +1310,6 @@ public class BitTextureTable : BitContainerControl
     /// </summary>
     protected void BoxMouseClicked(BitControl source, ClickEventArgs e)
     {
-        UnityEngine.Debug.Log("DBG box " + name + " " + source.name + " act=" + base.ParentWindow.IsGUIActive() + " imp=" + this.IsImpossible(this.PointToIndex(BitTextureTable.GetRowFromName(source.name), BitTextureTable.GetColumnFromName(source.name))) + " empty=" + this.IsEmpty(BitTextureTable.GetRowFromName(source.name), BitTextureTable.GetColumnFromName(source.name)));
         if (!base.ParentWindow.IsGUIActive())
         {
             return;

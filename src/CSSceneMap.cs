@@ -91,6 +91,8 @@ public class CSSceneMap : CSSceneBase
 		CSNGUIManager.Instance.Init();
 		CSNoticeManager.Instance.Init();
 		CSContentsLogManager.Instance.Init();
+		// pings the game server while the map scene lasts
+		gameObject.AddComponent<CSPingGameServer>();
 		
 		if(CSUtils.IsDebug())
 		{

@@ -55,7 +55,7 @@ public enum WorldCityAssetProperty { WCAP_DegUpdTime = 8, WCAP_OwnerAID, WCAP_Lo
 public static class UserInfoType
 {
     public const long USER_SN = 1, CIVIL_POPULATION = 2, MAX_CIVIL_POPULATION = 3, RB_LEVEL_INFO_COUNT = 4,
-        PVP_COOLTIME_DATE = 5, ASC_TROOPSPOS_NAT = 6;
+        PVP_COOLTIME_DATE = 5, ASC_TROOPSPOS_NAT = 22203;   // a troop position's nation, beside its ID 22202
 }
 public static class _PLAYER { public const long AID_N = 1, GUILD_CHAOS_BUFF_CMD_COUNT = 2, GUILD_AGIT_BUFF_USE_COUNT = 3; }
 // A dungeon troop object's variables.

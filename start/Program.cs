@@ -59,10 +59,18 @@ public static class GameStart
         text.AddComponent<CSNGUIScrollText>();
     }
 
+    // Frames for that much game time, kept no faster than real time, so that the servers' replies
+    // arrive meanwhile as they do for a player.
     public static void Wait(float seconds)
     {
-        for (int n = Mathf.RoundToInt(seconds / FrameTime); n > 0; n--)
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        for (int i = 1, n = Mathf.RoundToInt(seconds / FrameTime); i <= n; i++)
+        {
             Engine.Step(FrameTime);
+            int ahead = (int)(i * FrameTime * 1000 - clock.ElapsedMilliseconds);
+            if (ahead > 0)
+                System.Threading.Thread.Sleep(ahead);
+        }
     }
 
     // A mouse button pressed and released at a GUI point (from the top left). As the engine does,
