@@ -703,8 +703,8 @@ public partial class CSPlayer : MonoBehaviour
 				}
 				else
 				{
-					// The player keys of the observer table (silver, fame, troops...) get the old and new value.
-					CSObserverProcess.Instance.ProcessRespons(info.Var, oldValues[i], info.Value);
+					// The player keys of the observer table (silver, fame, troops...) get the new and old value.
+					CSObserverProcess.Instance.ProcessRespons(info.Var, info.Value, oldValues[i]);
 				}
 			}
 			else

@@ -61,7 +61,7 @@ public static class DataVar
         public enum CmdNormalVar
         {
             CMD_ORIGIN_CMDID = 22103, // the origin commander var the other callers read
-            CMD_OWNER_AID = 1,
+            CMD_OWNER_AID = 22104,   // a commander's owner, beside its unique ID 22102 and origin 22103
         }
     }
     public enum GlobalInfoEn

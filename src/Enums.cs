@@ -22,8 +22,8 @@ public static class Enums
         GuildAccumGExp,
         GuildAccumScore = 24114,    // the score the guild list brings
         GuildFlagImgName1 = 5,
-        GuildID,
-        GuildLevel,
+        GuildID = 24102,            // the id and the level as the guild list brings them
+        GuildLevel = 24103,
     }
     public enum PDOnlyState
     {

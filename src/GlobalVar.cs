@@ -458,7 +458,7 @@ using UnityEngine;
         public enum AeCommanderFixedID { FixedBuff4001 = 4001, FixedBuff4011 = 4011, FixedBuff4021 = 4021, FixedBuff4031 = 4031, FixedBuff4061 = 4061 }
         // A battle unit's ID and position are vars 23153 and 23152 (CSBattleObject), the weather 23013 (ShowRainEffect).
         public enum BOCol { battle_cmd_id = 23153, btl_bo_position = 23152 }
-        public enum CommanderCol { nation_id = 90611 }
+        public enum CommanderCol { nation_id = 22104 }   // the nation the commander serves, read as its owner (DataVar.eD.CmdNormalVar.CMD_OWNER_AID)
         public enum CSBattle { btl_deck_position = 90621, btl_weather = 23013, IsDebug = 90623 }
         public enum CSBuffCol { fin_btl_bo_ae_id = 90631 }
         public enum SkillAEColumn { cae_value_01 = 90641, cae_value_01_name, cae_value_02, cae_value_02_name }

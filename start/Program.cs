@@ -79,7 +79,9 @@ public static class GameStart
     // the map's sprites take their clicks so (CSCharacterObjectInfo).
     public static void Click(float x, float y)
     {
+        // the pointer comes to the point first: a frame drawn under it tells the windows what it is over
         Input.mousePosition = new Vector3(x, Screen.height - y, 0);
+        Engine.Step(FrameTime);
         GameObject pressed = null;
         foreach (var type in new[] { EventType.MouseDown, EventType.MouseUp })
         {

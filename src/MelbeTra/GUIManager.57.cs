@@ -655,7 +655,7 @@ namespace MelbeTra
 			return CSUsersInfo.Instance.GetPlayerName(AID);
 		}
 
-		private string Onxxx5576_BOX_ItemPrice(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
+		private string Onxxx_5576_BOX_ItemPrice(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
 		{
 			resultType = ScriptNameType.StringName;
 

@@ -255,6 +255,11 @@ namespace MelbeTra
 				if (column != name && !SpecialControlHandler.ContainsKey(column))
 					SpecialControlHandler.Add(column, handler);
 			}
+			// The enemy's battle window (693) shows its values with the handlers of the commander's (692),
+			// as its buttons share 692's button handler.
+			foreach (string name in new[] { "GAU_CmdForceVal", "LBL_BattleStatCasting", "LBL_BattleStatSkillBook" })
+				if (!SpecialControlHandler.ContainsKey("693_" + name))
+					SpecialControlHandler.Add("693_" + name, SpecialControlHandler["692_" + name]);
 		}
 		#endregion
 

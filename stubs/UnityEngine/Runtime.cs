@@ -83,9 +83,10 @@ namespace UnityEngine
             string trace = traces.TryGetValue(type, out var t) && t == StackTraceLogType.None ? "" : new StackTrace(3, true).ToString();
             try { logMessageReceived(text, trace, type); } finally { logging = false; }
         }
+        // The game is a desktop client built for Windows (and the Mac): that is the player it runs as, whatever machine runs the stand-in.
         public static RuntimePlatform platform
         {
-            get { return OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer; }
+            get { return OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.WindowsPlayer; }
         }
         public static string unityVersion { get { return "5.6.0f3"; } }
         public static int targetFrameRate = -1;

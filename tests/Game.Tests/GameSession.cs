@@ -107,10 +107,19 @@ public sealed class GameSession : IDisposable
         return new[] { Click(list, "Label", 0, "Stand-in"), Click(list, "Button"), "wait 3" };
     }
 
+    // The title up to the login window: the desktop client first offers its login choices (5157), whose
+    // second button opens the game's own login window (5152).
+    public Dictionary<string, List<string>> Title()
+    {
+        var screen = Screen("wait 5");
+        List<string> select;
+        return screen.TryGetValue("StartView/Prefabs/5157_WIN_LoginSelect", out select) ? Screen(Click(select, "Button", 1), "wait 1") : screen;
+    }
+
     // From the start to the map scene's HUD, as the account of stubs/Servers/accounts.txt (a lord of its own).
     public Dictionary<string, List<string>> Enter(string id = "tester", string password = "test123")
     {
-        var screen = Screen("wait 5");
+        var screen = Title();
         screen = Screen(LogIn(screen, id, password));
         return Screen(ChooseServer(screen).Concat(new[] { "wait 2" }).ToArray());
     }

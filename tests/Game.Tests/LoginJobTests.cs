@@ -10,7 +10,7 @@ public class LoginJobTests
     {
         using (var s = new GameSession())
         {
-            var screen = s.Screen("wait 5");
+            var screen = s.Title();
             screen = s.Screen(GameSession.LogIn(screen, "newbie", "new123"));
             screen = s.Screen(GameSession.ChooseServer(screen));
             var naming = screen["StartView/Prefabs/5151_WIN_NameGeneration"];

@@ -27,12 +27,11 @@ public class StartTests
         }
 
         Assert.DoesNotContain("Exception", output);
-        // The login window's heading on the screen, then its items up to the next heading.
+        // The desktop client's login window (its login choices) on the screen, then its items up to the next heading.
         var login = output.Split('\n').Select(l => l.TrimEnd('\r'))
-            .SkipWhile(l => l != "== StartView/Prefabs/5152_WIN_Login").Skip(1)
+            .SkipWhile(l => l != "== StartView/Prefabs/5157_WIN_LoginSelect").Skip(1)
             .TakeWhile(l => !l.StartsWith("==")).ToList();
-        Assert.Contains(login, l => l.StartsWith("  TextField "));
-        Assert.Contains(login, l => l.StartsWith("  PasswordField "));
-        Assert.Contains(login, l => l.StartsWith("  Button "));
+        Assert.Contains(login, l => l.StartsWith("  Toggle "));
+        Assert.Equal(4, login.Count(l => l.StartsWith("  Button ")));
     }
 }

@@ -15,7 +15,8 @@ namespace LanvoTra.PlayerData
 
     public enum TradeData
     {
-        AID = 1, STATUS, COST_CURRENT72
+        // The seller's AID: clear of the trade ID (VAR_TRADE.VAR_TRADE_ID, 1) the same trade holds.
+        AID = 5, STATUS = 2, COST_CURRENT72
     }
 
     public enum VariableType

@@ -1,0 +1,129 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+// Jobs 13-15 from the start: chat, mail and trade of the lord "tester" (players/lord.txt), answered by
+// stubs/Servers/replies/jobs1315.txt (another lord, Bran, chats, writes and sells there).
+public class ChatMailTradeJobTests
+{
+    const string Top = "GUI/CompulsoryGUI/HUDMainUI/5133_WIN_MainDeco_Top";
+    const string Bottom = "GUI/CompulsoryGUI/HUDMainUI/5134_WIN_MainDeco_Bottom";
+    const string Output = "GUI/CompulsoryGUI/ChattingUI/5101_WIN_ChatingOutput";
+    const string Input = "GUI/CompulsoryGUI/ChattingUI/5100_WIN_ChatingInput";
+    const string Message = "GUI/Utils/140_WIN_ConfirmNormal";
+    const string Question = "GUI/Utils/160_WIN_SelectNormal";
+
+    static List<string> Window(Dictionary<string, List<string>> screen, string prefix)
+    {
+        return screen.Single(w => w.Key.StartsWith(prefix)).Value;
+    }
+
+    [Fact]
+    public void ChatGoesOutOnTheChosenChannelAWhisperIsAnsweredAndABannedLordIsListed()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            // The chat server's consent puts the lord on the world channel; "/n " moves him to his nation's.
+            string chat = GameSession.Click(screen[Bottom], "Button", 0, "Chat");
+            screen = s.Screen(chat, "wait 0.3");
+            Assert.Contains(screen[Input], i => i.EndsWith("] World"));
+            screen = s.Screen("type /n for the nation", "key Return", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1001 0 0 0 0 \"{AID 1001}[Aldric] for the nation\"", s.Log());
+            Assert.Contains(screen[Output], i => i.EndsWith("[Aldric] for the nation"));
+            Assert.Contains(screen[Output], i => i.EndsWith("[Bran] hello there"));
+
+            // A whisper to Bran ("/w Bran "): echoed to the lord, and Bran's answer comes back.
+            screen = s.Screen(chat, "type /w Bran see you", "key Return", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_CHAT_WHISPER_BINARY", s.Log());
+            Assert.Contains(screen[Output], i => i.EndsWith("[Bran] (to) see you"));
+            Assert.Contains(screen[Output], i => i.EndsWith("[Bran] (from) got it"));
+
+            // No dungeon to talk in: the channel stays, and the game says why.
+            screen = s.Screen(chat, "type /p x", "wait 0.3");
+            Assert.Contains(screen[Output], i => i.EndsWith("] There is no place left in the dungeon."));
+            Assert.Contains(screen[Input], i => i.EndsWith("] Whisper"));
+
+            // The ban list: Bran added by name; the server's list holds him.
+            screen = s.Screen(GameSession.Click(screen[Bottom], "Button", 0, "Ban list"), "wait 0.3");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/ChattingUI/5102_WIN_ChatingBanUser"], "Button", 0, "Add User"), "wait 0.3");
+            var input = screen["GUI/CompulsoryGUI/ChattingUI/5119_WIN_ChatingBanInput"];
+            screen = s.Screen(GameSession.Click(input, "TextField"), "type Bran", GameSession.Click(input, "Button", 0, "Confirm"), "wait 1");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_GM_CHATUSER_ACTION_BINARY", s.Log());
+            var bans = screen["GUI/CompulsoryGUI/ChattingUI/5102_WIN_ChatingBanUser"];
+            Assert.Contains(bans, i => i.EndsWith("] ban (1 / 10)"));
+            Assert.Contains(bans, i => i.StartsWith("Button [") && i.EndsWith("] unban"));
+        }
+    }
+
+    [Fact]
+    public void TheMailboxListsTheServersMailsAMailIsSentAndAllAttachmentsAreTaken()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Top], "Button", 0, "Mail"), "wait 1");
+            var box = screen["GUI/MailUI/5557_WIN_MailBox"];
+            Assert.Contains(box, i => i.EndsWith("] Hello from Bran"));
+            Assert.Contains(box, i => i.EndsWith("] Bran"));
+            Assert.Contains(box, i => i.EndsWith("] Supply crate"));
+            Assert.Contains(box, i => i.EndsWith("] 1/1 - (Now 3 pcs)"));
+
+            // A mail without a receiver is refused; with one, it is sent and the form is emptied on the reply.
+            screen = s.Screen(GameSession.Click(box, "Button", 0, "Send Mail"), "wait 0.5");
+            var send = screen["GUI/MailUI/5556_WIN_MailSend"];
+            screen = s.Screen(GameSession.Click(send, "Button", 0, "Send"), "wait 0.5");
+            var refusal = Window(screen, Message + "MSYS_RECEIVE_WARNING");
+            Assert.Contains(refusal, i => i.EndsWith("] Enter the name of the receiver."));
+            screen = s.Screen(GameSession.Click(refusal, "Button"), GameSession.Click(send, "TextField", 0), "type Bran",
+                GameSession.Click(send, "TextField", 1), "type Trade offer", GameSession.Click(send, "TextArea"), "type Iron for grain?", "wait 0.2");
+            Assert.Contains(screen["GUI/MailUI/5556_WIN_MailSend"], i => i.EndsWith("] Iron for grain?"));
+            screen = s.Screen(GameSession.Click(send, "Button", 0, "Send"), "wait 1");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_SEND_MAIL", s.Log());
+            Assert.DoesNotContain(screen["GUI/MailUI/5556_WIN_MailSend"], i => i.EndsWith("] Bran"));
+
+            // Take all: each mail is read, then its silver checks, silver and item are asked for in turn.
+            screen = s.Screen(GameSession.Click(send, "Button", 0, "Close"), GameSession.Click(box, "Button", 0, "Auto Get"), "wait 0.5");
+            screen = s.Screen(GameSession.Click(screen["GUI/MailUI/5603_WIN_MailGetAll"], "Button", 0, "Take all"), "wait 3");
+            string log = s.Log();
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIL_MOVE_DATA_TO_COLUMN owner=1001 17=1 18=2 19=0 20=0", log);
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIL_MOVE_DATA_TO_COLUMN owner=1001 17=1 18=1 19=0 20=0", log);
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIL_MOVE_DATA_TO_COLUMN owner=1001 17=2 18=4 19=801 20=0", log);
+            Assert.Contains(screen["GUI/MailUI/5261_WIN_MailReceive"], i => i.EndsWith("] Well met, lord. Shall we trade iron for grain?"));
+            s.Screen(GameSession.Click(screen["GUI/MailUI/5557_WIN_MailBox"], "Button", 0, "Close"));
+        }
+    }
+
+    [Fact]
+    public void TheMarketListsBransGoodsOneIsBoughtAndTheLordsOwnIsTakenOff()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5114_WIN_Trade"], "Button", 0, "Trade"), "wait 1");
+            var market = screen["GUI/TradeUI/5576_WIN_Trade"];
+            Assert.Contains(market, i => i.EndsWith("] Dragon Spear"));
+            Assert.Contains(market, i => i.EndsWith("] Bran"));
+            Assert.Contains(market, i => i.StartsWith("Box [") && i.EndsWith("] 1,200"));
+
+            screen = s.Screen(GameSession.Click(market, "Button", 0, "Buy"), "wait 0.5");
+            screen = s.Screen(GameSession.Click(Window(screen, Question + "TRDSYS_TRADE_BUY_ITEM"), "Button", 0, "Select"), "wait 1");
+            Assert.Contains("game: TRADE_REQ_BUY owner=1001 1=7001", s.Log());
+
+            // The lord's own goods: on sale, taken off the market.
+            screen = s.Screen(GameSession.Click(market, "Toggle", 0, "My goods"), "wait 1");
+            var goods = screen["GUI/TradeUI/5576_WIN_Trade"];
+            Assert.Contains(goods, i => i.EndsWith("] Iron Sword"));
+            Assert.Contains(goods, i => i.EndsWith("] Gear : 1/2"));
+            screen = s.Screen(GameSession.Click(goods, "Button", 0, "Cancel"), "wait 0.5");
+            screen = s.Screen(GameSession.Click(Window(screen, Question + "TRDSYS_SELLINGITEM_CANCEL"), "Button", 0, "Select"), "wait 1");
+            Assert.Contains("game: TRADE_REQ_CANCEL owner=1001 1=7101 2=0", s.Log());
+
+            // Searching more often than the market allows (5 in 3 seconds) is refused with a message.
+            screen = s.Screen(GameSession.Click(market, "Toggle", 0, "Buy items"), "wait 1");
+            string search = GameSession.Click(screen["GUI/TradeUI/5576_WIN_Trade"], "Button", 0, "Item Search");
+            screen = s.Screen(Enumerable.Repeat(new[] { search, "wait 0.1" }, 5).SelectMany(c => c).ToArray());
+            Assert.Contains(Window(screen, Message + "TRDSYS_SEARCH_WARNING"), i => i.EndsWith("] Too many searches: within 3 seconds, at most 5."));
+        }
+    }
+}
