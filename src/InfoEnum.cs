@@ -10,8 +10,8 @@ public static class InfoEnum
     public const long FIN_PC_MONEY_SILV = 6;
     public const long GB_PC_MONEY_S = 7;
     public const long HSM_PC_BUILDING3 = 8;
-    public const long HSM_PC_MATCHING_STATE = 9;
-    public const long HSM_PC_READY_STATE = 10;
+    public const long HSM_PC_MATCHING_STATE = 21061;  // read with GetPlayerData: free numbers of the player range
+    public const long HSM_PC_READY_STATE = 21062;
     public const long HSM_REPU_ON_OFF = 11;
     public const long PC_CMD_MOS_RESET_SLOT = 12;
     public const long PC_CMD_MOSTYPE = 13;

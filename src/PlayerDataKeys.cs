@@ -15,7 +15,8 @@ public enum PLAYER
 
 public enum PlayerPlayerData
 {
-    ATK_POWER = 1, DEF_POWER, COMPE_COUNT, BESTSSS, BESTPVP_TARGETAID, COMMANDER_RANK, COMMANDER_COMP_POINT, VIP_FIRE
+    // player vars (GetPlayerData reads only the player range): plain free numbers
+    ATK_POWER = 21161, DEF_POWER, COMPE_COUNT, BESTSSS, BESTPVP_TARGETAID, COMMANDER_RANK, COMMANDER_COMP_POINT, VIP_FIRE = 21171
 }
 
 // Passed as plain longs, so constants rather than an enum.

@@ -151,6 +151,18 @@ public static class GameStart
             sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "  {0} [{1} {2} {3} {4}] {5}",
                 item.kind, r.x, r.y, r.width, r.height, (item.text ?? "").Replace("\n", "\\n")));
         }
+        // texts the scene's objects show outside the GUI: NGUI labels and 3D texts
+        any = false;
+        foreach (var c in UnityEngine.Object.FindObjectsOfType<Component>())
+        {
+            string text = c is UILabel ? ((UILabel)c).text : c is TextMesh ? ((TextMesh)c).text : null;
+            if (string.IsNullOrEmpty(text))
+                continue;
+            if (!any)
+                sb.AppendLine("== texts in the scene");
+            any = true;
+            sb.AppendLine("  " + c.GetType().Name + " (" + c.gameObject.name + ") " + text.Replace("\n", "\\n"));
+        }
         return sb.ToString();
     }
 
@@ -224,5 +236,6 @@ class Program
             }
         }
         Console.Out.Flush();
+        Application.Quit();
     }
 }

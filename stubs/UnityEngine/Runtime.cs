@@ -99,6 +99,7 @@ namespace UnityEngine
         public static void Quit()
         {
             foreach (var b in Engine.objects.ToArray().SelectMany(g => g.comps.ToArray()).OfType<MonoBehaviour>()) Engine.Call(b, "OnApplicationQuit");
+            PlayerPrefs.Save(); // the player writes its prefs to disk as it quits
             Environment.Exit(0);
         }
     }

@@ -57,7 +57,7 @@ public class ChatMailTradeJobTests
     }
 
     [Fact]
-    public void TheMailboxListsTheServersMailsAMailIsSentAndAllAttachmentsAreTaken()
+    public void TheMailboxListsTheServersMailsOneIsReadAndEmptiedOneIsSentAndAllAreTaken()
     {
         using (var s = new GameSession())
         {
@@ -68,6 +68,15 @@ public class ChatMailTradeJobTests
             Assert.Contains(box, i => i.EndsWith("] Bran"));
             Assert.Contains(box, i => i.EndsWith("] Supply crate"));
             Assert.Contains(box, i => i.EndsWith("] 1/1 - (Now 3 pcs)"));
+
+            // A mail read from the list: its contents, and its attached item taken (the buttons go with it).
+            screen = s.Screen(GameSession.Click(box, "Label", 0, "[GM]"), "wait 1");          // the row of "Supply crate"
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIL_DETAIL_INFO owner=1001 17=2", s.Log());
+            var mail = screen["GUI/MailUI/5261_WIN_MailReceive"];
+            Assert.Contains(mail, i => i.EndsWith("] Supplies for your city."));
+            screen = s.Screen(GameSession.Click(mail, "Button", 0, "Get All"), "wait 1");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIL_MOVE_DATA_TO_COLUMN owner=1001 17=2 18=4 19=801 20=0", s.Log());
+            Assert.DoesNotContain(screen["GUI/MailUI/5261_WIN_MailReceive"], i => i.EndsWith("] Get All"));
 
             // A mail without a receiver is refused; with one, it is sent and the form is emptied on the reply.
             screen = s.Screen(GameSession.Click(box, "Button", 0, "Send Mail"), "wait 0.5");
@@ -82,14 +91,12 @@ public class ChatMailTradeJobTests
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_SEND_MAIL", s.Log());
             Assert.DoesNotContain(screen["GUI/MailUI/5556_WIN_MailSend"], i => i.EndsWith("] Bran"));
 
-            // Take all: each mail is read, then its silver checks, silver and item are asked for in turn.
+            // Take all: the mails are read in turn, and the silver checks and silver of the first are asked for.
             screen = s.Screen(GameSession.Click(send, "Button", 0, "Close"), GameSession.Click(box, "Button", 0, "Auto Get"), "wait 0.5");
             screen = s.Screen(GameSession.Click(screen["GUI/MailUI/5603_WIN_MailGetAll"], "Button", 0, "Take all"), "wait 3");
-            string log = s.Log();
-            Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIL_MOVE_DATA_TO_COLUMN owner=1001 17=1 18=2 19=0 20=0", log);
-            Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIL_MOVE_DATA_TO_COLUMN owner=1001 17=1 18=1 19=0 20=0", log);
-            Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIL_MOVE_DATA_TO_COLUMN owner=1001 17=2 18=4 19=801 20=0", log);
-            Assert.Contains(screen["GUI/MailUI/5261_WIN_MailReceive"], i => i.EndsWith("] Well met, lord. Shall we trade iron for grain?"));
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIL_MOVE_DATA_TO_COLUMN owner=1001 17=1 18=2 19=0 20=0", s.Log());
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIL_MOVE_DATA_TO_COLUMN owner=1001 17=1 18=1 19=0 20=0", s.Log());
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIL_DETAIL_INFO owner=1001 17=3", s.Log());
             s.Screen(GameSession.Click(screen["GUI/MailUI/5557_WIN_MailBox"], "Button", 0, "Close"));
         }
     }

@@ -15,7 +15,7 @@ public class EventsInfoJobTests
 
     // Job 19: the HUD's coupon button asks for the coupons not yet used; the coupon window (5609) opens and names
     // them. An empty code sends nothing; the code typed goes to the server, whose reward (100 gold) shows on the
-    // HUD. The event button asks for the event's presents.
+    // HUD. The event button asks for the event's presents; once today's is taken, it is off.
     [Fact]
     public void ACouponTypedInTheCouponWindowIsSentAndItsRewardShows()
     {
@@ -36,13 +36,15 @@ public class EventsInfoJobTests
             Assert.Contains("game: serialized 1406 13 bytes \"STANDIN00001\"", s.Log());
             Assert.Contains(screen[Hud + "5133_WIN_MainDeco_Top"], i => i.StartsWith("Label [") && i.EndsWith("] 600"));
 
-            s.Screen(GameSession.Click(screen[Hud + "5106_WIN_Event"], "Button"), "wait 1");
-            Assert.Contains("game: PACKET_CG_EVENT_INFO owner=1001", s.Log());
+            // Today's present taken (the server: none left), the event button is off: a second click sends nothing.
+            var eventButton = GameSession.Click(screen[Hud + "5106_WIN_Event"], "Button");
+            s.Screen(eventButton, "wait 1", eventButton, "wait 1");
+            Assert.Single(s.Log().Split('\n'), l => l.StartsWith("game: PACKET_CG_EVENT_INFO owner=1001"));
         }
     }
 
     // Job 20: on the server list, "Change account" opens the web view's login page (a PC client has no web view
-    // behind it: the panel logs the page); the rolling notices were read from the web stand-in at the start.
+    // behind it: the panel logs the page it is asked for).
     [Fact]
     public void ChangeAccountOpensTheWebViewsLoginPage()
     {

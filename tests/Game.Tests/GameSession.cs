@@ -39,6 +39,7 @@ public sealed class GameSession : IDisposable
             RedirectStandardInput = true,
             RedirectStandardOutput = true,
             UseShellExecute = false,
+            Environment = { ["XDG_DATA_HOME"] = dir },     // the session's own PlayerPrefs
         });
     }
 
