@@ -77,15 +77,22 @@ public static class GameStart
     // the object whose collider is under the mouse (a ray from the main camera) gets OnMouseDown on
     // the press, and OnMouseUp (and OnMouseUpAsButton while still under the mouse) on the release:
     // the map's sprites take their clicks so (CSCharacterObjectInfo).
+    // A second click at the same point soon after the first is a double click, as the device counts it.
+    static float lastClickAt = -1f;
+    static Vector2 lastClickPoint;
+
     public static void Click(float x, float y)
     {
         // the pointer comes to the point first: a frame drawn under it tells the windows what it is over
         Input.mousePosition = new Vector3(x, Screen.height - y, 0);
         Engine.Step(FrameTime);
+        int count = lastClickAt >= 0 && Time.time - lastClickAt < 0.3f && lastClickPoint == new Vector2(x, y) ? 2 : 1;
+        lastClickAt = count == 1 ? Time.time : -1f;
+        lastClickPoint = new Vector2(x, y);
         GameObject pressed = null;
         foreach (var type in new[] { EventType.MouseDown, EventType.MouseUp })
         {
-            Input.PostEvent(new Event(type) { button = 0, clickCount = 1 });
+            Input.PostEvent(new Event(type) { button = 0, clickCount = count });
             var under = UnderMouse();
             if (type == EventType.MouseDown)
                 MouseMessage(pressed = under, "OnMouseDown");

@@ -12,8 +12,8 @@ namespace LanvoTra
         DT_RAID,
         DUNGEON_GUILD,
         NATION_WAR,
-        COMBI,
-        AREA,
+        COMBI = NORMAL, // the combi rooms hold the normal dungeons (5525 lists them, 5527 shows their result)
+        AREA = 10,
         BATTLE_DUN,
         DNT_SEASON,
         DUNGEON_TYPE_32,

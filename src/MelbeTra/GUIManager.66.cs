@@ -260,6 +260,9 @@ namespace MelbeTra
 			foreach (string name in new[] { "GAU_CmdForceVal", "LBL_BattleStatCasting", "LBL_BattleStatSkillBook" })
 				if (!SpecialControlHandler.ContainsKey("693_" + name))
 					SpecialControlHandler.Add("693_" + name, SpecialControlHandler["692_" + name]);
+			// The private dungeons' list names its dungeons as the combi rooms' dungeon list does.
+			if (!SpecialControlHandler.ContainsKey("5523_LST_DungeonList$0"))
+				SpecialControlHandler.Add("5523_LST_DungeonList$0", SpecialControlHandler["5525_LST_DungeonList$0"]);
 		}
 		#endregion
 

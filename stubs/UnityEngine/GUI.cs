@@ -232,7 +232,8 @@ namespace UnityEngine
         {
             int id = NextId(r);
             string name = GUIUtility.names.TryGetValue(id, out var n) ? n : null;
-            if (Hit(r, EventType.MouseDown)) { GUIUtility.keyboardControl = id; focused = name; Event.current.Use(); }
+            if (Hit(r, EventType.MouseDown)) { GUIUtility.keyboardControl = GUIUtility.hotControl = id; focused = name; Event.current.Use(); }
+            else if (GUIUtility.hotControl == id && Event.current?.type == EventType.MouseUp) { GUIUtility.hotControl = 0; Event.current.Use(); } // the field pressed takes its release too
             if (name != null && name == focused) GUIUtility.keyboardControl = id;
             var e = Event.current;
             text = text ?? "";

@@ -102,7 +102,7 @@ public class ChatMailTradeJobTests
     }
 
     [Fact]
-    public void TheMarketListsBransGoodsOneIsBoughtAndTheLordsOwnIsTakenOff()
+    public void TheMarketListsBransGoodsOneIsBoughtTheLordsOwnIsTakenOffAndAnItemIsRegistered()
     {
         using (var s = new GameSession())
         {
@@ -125,6 +125,15 @@ public class ChatMailTradeJobTests
             screen = s.Screen(GameSession.Click(goods, "Button", 0, "Cancel"), "wait 0.5");
             screen = s.Screen(GameSession.Click(Window(screen, Question + "TRDSYS_SELLINGITEM_CANCEL"), "Button", 0, "Select"), "wait 1");
             Assert.Contains("game: TRADE_REQ_CANCEL owner=1001 1=7101 2=0", s.Log());
+
+            // Registering: the first item of the bag chosen (its cell, the window's fifth group), a price typed, confirmed.
+            screen = s.Screen(GameSession.Click(goods, "Button", 0, "Registration"), "wait 1");
+            var reg = screen["GUI/TradeUI/5577_WIN_TradeRegistration"];
+            screen = s.Screen(GameSession.Click(reg, "Group", 4), "wait 0.3", GameSession.Click(reg, "Button", 0, "Select"), "wait 0.3",
+                GameSession.Click(reg, "TextField"), "type 400", GameSession.Click(reg, "Button", 0, "Registration"), "wait 0.5");
+            screen = s.Screen(GameSession.Click(Window(screen, Question + "TRDSYS_REGISTRATION_ITEM"), "Button", 0, "Select"), "wait 1");
+            Assert.Matches("game: TRADE_REQ_ADD owner=1001 1=0 2=\\d+ 3=400 4=0", s.Log());
+            screen = s.Screen(GameSession.Click(reg, "Button", 0, "Close"), "wait 0.5");
 
             // Searching more often than the market allows (5 in 3 seconds) is refused with a message.
             screen = s.Screen(GameSession.Click(market, "Toggle", 0, "Buy items"), "wait 1");

@@ -120,6 +120,7 @@ internal sealed class GameWire : IDisposable
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
         var got = new List<byte>();
+        bool acted = false;
         var reader = new Thread(() =>
         {
             using (var s = listener.AcceptTcpClient())
@@ -127,14 +128,19 @@ internal sealed class GameWire : IDisposable
                 var st = s.GetStream();
                 st.ReadTimeout = 400;
                 var buf = new byte[4096];
-                try { int n; while ((n = st.Read(buf, 0, buf.Length)) > 0) lock (got) got.AddRange(buf.Take(n)); } catch (Exception) { }
+                // reads until the connection ends, or goes quiet once the action is over (a slow action is waited for)
+                for (;;)
+                {
+                    try { int n = st.Read(buf, 0, buf.Length); if (n <= 0) break; lock (got) got.AddRange(buf.Take(n)); }
+                    catch (Exception) { if (Volatile.Read(ref acted)) break; }
+                }
             }
         });
         reader.Start();
         var c = CSGameConnector.Instance;
         Exception ex;
         Assert.True(c.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, out ex));
-        try { act(); reader.Join(3000); }
+        try { act(); Volatile.Write(ref acted, true); reader.Join(5000); }
         finally { c.Close(); listener.Stop(); }
         byte[] all;
         lock (got) all = got.ToArray();

@@ -1,6 +1,10 @@
 using System.Runtime.CompilerServices;
 using System.Threading;
 
+// One test at a time: the game's singletons are shared in this process, and the sessions' game
+// processes would otherwise load the machine while the timed socket tests run.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 static class TestSetup
 {
     // Tests block test threads while the game's socket callbacks run on the thread pool; on a

@@ -1,0 +1,131 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+// Jobs 8-10 from the start: a battle fought from the scenario map and an arena challenge, dungeons from the
+// dungeon mode window, the world and local maps. Map sprites are clicked where their tables place them.
+public class BattleDungeonMapJobTests
+{
+    const string Hud = "GUI/CompulsoryGUI/HUDMainUI/5133_WIN_MainDeco_Top";
+
+    static bool Shows(List<string> items, string text) { return items.Any(i => i.EndsWith("] " + text)); }
+
+    // Job 10: the world map's provinces, a province entered, its area page turned, the lord's city and his
+    // greeting typed and sent back, another lord's city.
+    [Fact]
+    public void WorldProvinceLeadsToItsAreaWhereTheLordsGreetingIsSet()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud], "Button", 0, "World"), "wait 1");
+            Assert.Contains("game: 86 owner=1001", s.Log());
+
+            // Province 1 (WorldProvince: 260, 240): its window, then Admission to its area.
+            screen = s.Screen("click 260 240", "wait 1");
+            var city = screen["GUI/UIArea/5281_WIN_WorldCity"];
+            Assert.True(Shows(city, "Yui Heartland"));
+            screen = s.Screen(GameSession.Click(city, "Button", 0, "Admission"), "wait 2");
+            Assert.Contains("game: 88 owner=1001 17=1 18=1 19=0", s.Log());
+            var move = screen["GUI/UIMovement/5294_WIN_AreaMovement"];
+            Assert.Contains(move, i => i.StartsWith("TextField [") && i.EndsWith("] 1"));
+            screen = s.Screen(GameSession.Click(move, "Button", 0, "Arrow"), "wait 2");
+            Assert.Contains("game: 88 owner=1001 17=1 18=1 19=1", s.Log());
+
+            // The lord's city (LocalEstate slot 0: 120, 200): his greeting typed, sent, and shown as it came back.
+            screen = s.Screen("click 120 200", "wait 1");
+            var castle = screen["GUI/UIArea/5289_WIN_AreaMyCastel"];
+            Assert.True(Shows(castle, "Aldric Lv:30"));
+            screen = s.Screen(GameSession.Click(castle, "Button", 0, "Notice"), "wait 1");
+            var greeting = screen["GUI/UIArea/5296_WIN_AreaMyCastelGreeting"];
+            screen = s.Screen(GameSession.Click(greeting, "TextField"), "type Hail, travellers", GameSession.Click(greeting, "Button", 0, "Confirm"), "wait 1");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_UPDATENOTICE 0 0 0 0 0 \"Hail, travellers\"", s.Log());
+            Assert.True(Shows(screen["GUI/UIArea/5289_WIN_AreaMyCastel"], "Hail, travellers"));
+
+            // Cade's city (slot 1: 210, 240): his data asked for, his window.
+            screen = s.Screen(GameSession.Click(screen["GUI/UIArea/5289_WIN_AreaMyCastel"], "Button", 0, "End"), "click 210 240", "wait 1");
+            Assert.Contains("game: REQ_OTHER_PLAYER_INFO owner=1001 17=2810", s.Log());
+            Assert.True(Shows(screen["GUI/UIArea/5290_WIN_AreaAlly"], "Cade Lv:28"));
+        }
+    }
+
+    // Job 8: a PvE battle from the scenario map (both sides on the field, a skill on the bandit chief, the
+    // result), then an arena challenge whose battle the server fights out (its missing-commander warning
+    // first).
+    [Fact]
+    public void ScenarioTroopIsFoughtWithASkillAndArenaRivalIsChallenged()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud], "Button", 0, "To War"), "wait 1");
+            // The bandits of troop position 2 (TroopsPosition: 600, 360 less the sprite margin).
+            screen = s.Screen("click 600 324", "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/PVPUI/5292_WIN_GoToWarEnemyCorps"], "Button", 0, "Orders"), "wait 3");
+            Assert.Contains("game: PACKET_CG_WARMARRY_FROM_SENARIO owner=1001 17=100 18=2", s.Log());
+            Assert.True(Shows(screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleCmd90001"], "1,000 / 1,000"));
+            var enemy = screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleEnemy2002"];
+            Assert.True(Shows(enemy, "3,000 / 3,000"));
+
+            // The chief's icon shows the commander's skills; the first is used on him.
+            screen = s.Screen(GameSession.Click(enemy, "Group", 1), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleEnemy2002"], "Button", 0, "Skill"), "wait 1");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_USESKILL owner=1001 17=10011 18=2002", s.Log());
+            screen = s.Screen("wait 6");
+            Assert.Contains("game: SKILL_ANI_COMPLETE owner=1001 17=10011", s.Log());
+            var result = screen["GUI/CompulsoryGUI/PVPUI/5322_WIN_PVE_Result"];
+            Assert.True(Shows(result, "Silver : 80"));
+            Assert.DoesNotContain(screen.Keys, k => k.Contains("BattleUI/"));
+
+            // The arena: the rivals, a challenge, the warning for the formation not filled, the battle's result.
+            screen = s.Screen(GameSession.Click(result, "Button", 0, "Cancel"), GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5113_WIN_PVP"], "Button"), "wait 2");
+            var arena = screen["GUI/PVPUI/5325_WIN_Compete"];
+            Assert.True(Shows(arena, "Rank : 12"));
+            screen = s.Screen(GameSession.Click(arena, "Button", 0, "Challenge"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_COMPETE_CHALLENGE"], "Button", 0, "Select"), "wait 1");
+            var warning = screen["GUI/Utils/160_WIN_SelectNormalNSYS_WARNING_NOCMDSTATE"];
+            Assert.True(Shows(warning, "A commander is not ready. Go anyway?"));
+            screen = s.Screen(GameSession.Click(warning, "Button", 0, "Select"), "wait 5");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_COMPETITION_ATTACK owner=1001 17=2810 18=1", s.Log());
+            Assert.True(Shows(screen["GUI/PVPUI/5321_WIN_PVP_Result"], "Troops lost: 120"));
+        }
+    }
+
+    // Job 9: a private dungeon (the level warning, then entered and left) and a combi room made and started.
+    [Fact]
+    public void PrivateDungeonIsEnteredAndLeftAndCombiRoomIsMadeAndStarted()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            string combination = GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5135_WIN_CombiMission"], "Button", 0, "Combination");
+            screen = s.Screen(combination, "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIDungeon/5522_WIN_DungeonMode"], "Button", 0, "Private"), "wait 1");
+            Assert.Contains("game: CMSG_SSAPPR_SOLO_REQUEST owner=1001", s.Log());
+            var dungeons = screen["GUI/UIDungeon/5523_WIN_PrivateDungeon"];
+            screen = s.Screen(GameSession.Click(dungeons, "Label", 0, "Bandit Hideout"), GameSession.Click(dungeons, "Button", 0, "Start"), "wait 1");
+            // The hideout is for lords up to level 1: the game warns before entering.
+            var warning = screen["GUI/Utils/160_WIN_SelectNormalDSYS_DUNGEON_RECORD_WARNING"];
+            screen = s.Screen(GameSession.Click(warning, "Button", 0, "Select"), "wait 3");
+            Assert.Contains("game: CMSG_SSAPPR_SOLO_RESERVATION owner=1001 0=701", s.Log());
+            screen = s.Screen(GameSession.Click(screen["GUI/HUDDungeon/5531_WIN_Operation"], "Button", 0, "Out"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalDSYS_INDUNGEON_OUT"], "Button", 0, "Select"), "wait 3");
+            Assert.Contains("game: DunRewardExitReqReq_Res owner=1001", s.Log());
+            Assert.DoesNotContain("GUI/HUDDungeon/5531_WIN_Operation", screen.Keys);
+
+            // A combi room: the old mine chosen and the room named, made, entered and started.
+            screen = s.Screen(combination, "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIDungeon/5522_WIN_DungeonMode"], "Button", 0, "Normal"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIDungeon/5524_WIN_CombiWaitingRoom"], "Button", 0, "Create"), "wait 1");
+            var create = screen["GUI/UIDungeon/5525_WIN_CombiCreateRoom"];
+            screen = s.Screen(GameSession.Click(create, "Label", 0, "Old Mine"), GameSession.Click(create, "TextField", 1), "type s raid",
+                GameSession.Click(create, "Button", 0, "Create"), "wait 2");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIN_COMMANDER_DUNGEON 702 0 0 0 0 \"", s.Log());
+            var room = screen["GUI/UIDungeon/5526_WIN_CombiJoinRoom"];
+            Assert.True(Shows(room, "00800"));
+            screen = s.Screen(GameSession.Click(room, "Button", 0, "Start"), "wait 3");
+            Assert.Contains("game: CMD_START_DUN_VOTE owner=1001", s.Log());
+            Assert.Contains("GUI/HUDDungeon/5531_WIN_Operation", screen.Keys);
+        }
+    }
+}
