@@ -81,7 +81,7 @@ public static class GameStart
     static float lastClickAt = -1f;
     static Vector2 lastClickPoint;
 
-    public static void Click(float x, float y)
+    public static void Click(float x, float y, int button = 0)
     {
         // the pointer comes to the point first: a frame drawn under it tells the windows what it is over
         Input.mousePosition = new Vector3(x, Screen.height - y, 0);
@@ -92,8 +92,8 @@ public static class GameStart
         GameObject pressed = null;
         foreach (var type in new[] { EventType.MouseDown, EventType.MouseUp })
         {
-            Input.PostEvent(new Event(type) { button = 0, clickCount = count });
-            var under = UnderMouse();
+            Input.PostEvent(new Event(type) { button = button, clickCount = count });
+            var under = button == 0 ? UnderMouse() : null;   // objects take the left button's clicks
             if (type == EventType.MouseDown)
                 MouseMessage(pressed = under, "OnMouseDown");
             else
@@ -190,7 +190,7 @@ public static class GameStart
             case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); break;
             case "click":
                 var xy = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                Click(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
+                Click(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture), xy.Length > 2 && xy[2] == "right" ? 1 : 0);
                 break;
             default: output.WriteLine("unknown command: " + line); break;
         }

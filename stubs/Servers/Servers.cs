@@ -12,7 +12,8 @@
 //   "cmd PCCOMMAND_GC_LOAD", which moves the game on to the map scene.
 // replies.txt: for each later request, the packets sent back (format at the top of that file).
 // In every packet line {ID}, {AID} and {NAME} are the account's ID, AID and new lord's name; in replies also
-// {OWNER}, {P1}..{P5} (the request's owner and parameters in the order printed) and {TEXT} (its string).
+// {OWNER}, {P1}..{P5} (the request's owner and parameters in the order printed), {TEXT} (its string) and
+// {NOW+S} (the time S seconds from now, as the game's end-time vars hold it: ticks, 1600 years back).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -261,7 +262,9 @@ public sealed class StandInServers : IDisposable
             for (int i = 0; i < 5; i++)
                 line = line.Replace("{P" + (i + 1) + "}", i < pars.Count ? pars[i].ToString() : "0");
         }
-        return line;
+        // {NOW+S}: the time S seconds from now as the game stores an end time (ticks, 1600 years back).
+        return System.Text.RegularExpressions.Regex.Replace(line, @"\{NOW\+(\d+)\}",
+            m => DateTime.Now.AddSeconds(long.Parse(m.Groups[1].Value)).AddYears(-1600).Ticks.ToString());
     }
 
     // The packet lines replies.txt and the files of replies/ give under [COMMAND], and under [COMMAND ID] for the

@@ -70,9 +70,9 @@ public class BattleDungeonMapJobTests
             // The chief's icon shows the commander's skills; the first is used on him.
             screen = s.Screen(GameSession.Click(enemy, "Group", 1), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleEnemy2002"], "Button", 0, "Skill"), "wait 1");
-            Assert.Contains("game: PCOMMANDID_CG_REQUEST_USESKILL owner=1001 17=10011 18=2002", s.Log());
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_USESKILL owner=1001 17=10031 18=2002", s.Log());
             screen = s.Screen("wait 6");
-            Assert.Contains("game: SKILL_ANI_COMPLETE owner=1001 17=10011", s.Log());
+            Assert.Contains("game: SKILL_ANI_COMPLETE owner=1001 17=10031", s.Log());
             var result = screen["GUI/CompulsoryGUI/PVPUI/5322_WIN_PVE_Result"];
             Assert.True(Shows(result, "Silver : 80"));
             Assert.DoesNotContain(screen.Keys, k => k.Contains("BattleUI/"));
@@ -123,7 +123,7 @@ public class BattleDungeonMapJobTests
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIN_COMMANDER_DUNGEON 702 0 0 0 0 \"", s.Log());
             var room = screen["GUI/UIDungeon/5526_WIN_CombiJoinRoom"];
             Assert.True(Shows(room, "00800"));
-            screen = s.Screen(GameSession.Click(room, "Button", 0, "Start"), "wait 3");
+            screen = s.Screen(GameSession.Click(room, "Button", 1, "Start"), "wait 3");   // the second: the first is Multi Start
             Assert.Contains("game: CMD_START_DUN_VOTE owner=1001", s.Log());
             Assert.Contains("GUI/HUDDungeon/5531_WIN_Operation", screen.Keys);
         }

@@ -91,6 +91,56 @@ public class BuildingCommanderItemStoreJobTests
     }
 
     [Fact]
+    public void EquippingAndUnequippingGearFromTheBag()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            var reinforce = GameSession.Click(screen[Hud + "5118_WIN_Reinforce"], "Button", 0, "Reinforce");
+            var general = GameSession.Click(screen[Hud + "5115_WIN_General"], "Button", 0, "General");
+            screen = s.Screen(reinforce, "wait 1");
+            var sword = GameSession.Click(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], "Box", 0, "Item_4101") + " right";
+
+            // No commander window open: nothing to put the sword on.
+            screen = s.Screen(sword, "wait 1");
+            Assert.True(Shows(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_NOEQUIP_NOCMDWINDOW"], "Open the commander window to equip items."));
+            Assert.DoesNotContain("EQUIPITEM", s.Log());
+
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_NOEQUIP_NOCMDWINDOW"], "Button"), reinforce, general, "wait 1");
+            var troops = screen["GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops"];
+            var gearTab = GameSession.Click(troops, "Toggle", 0, "Gear");
+            screen = s.Screen(GameSession.Click(troops, "Label", 0, "Aren"), reinforce, "wait 1", sword, "wait 2", gearTab, "wait 1");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_EQUIPITEM owner=1001 17=90001 18=4101 19=1", s.Log());
+            Assert.DoesNotContain(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], i => i.EndsWith("Item_4101"));
+            var weapon = screen["GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops"].Single(i => i.EndsWith("] Item_4101"));
+
+            // A right click on the commander's weapon takes it off: back in the bag.
+            screen = s.Screen(GameSession.Click(new List<string> { weapon }, "Box") + " right", "wait 2");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_UNEQUIPITEM owner=1001 17=90001 18=4101 19=0", s.Log());
+            Assert.True(Shows(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], "Item_4101"));
+        }
+    }
+
+    [Fact]
+    public void StrengtheningTheSwordRaisesItsEnchantLevel()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud + "5121_WIN_CoolStrengthen"], "Toggle"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen[Hud + "5149_WIN_StrengtheningBtn"], "Button", 0, "Item"), "wait 1");
+            const string Gear = "GUI/StrengthenGearUI/5366_WIN_StrengthenGear";
+            screen = s.Screen(GameSession.Click(screen[Gear], "Toggle", 0, "Weapon"), "wait 1");
+            Assert.True(Shows(screen[Gear], "0"));                              // the sword's enchant level in the list
+            screen = s.Screen(GameSession.Click(screen[Gear], "Label", 0, "0") + " right", "wait 1");
+            Assert.True(Shows(screen[Gear], "Item_4101"));                      // picked for strengthening
+            screen = s.Screen(GameSession.Click(screen[Gear], "Button", 0, "Strengthen"), "wait 2");
+            Assert.Contains("game: CG_STRENGTH_ITEM_PAR2 owner=1001 17=4101 18=1", s.Log());
+            Assert.True(Shows(screen[Gear], "1") && screen[Gear].Any(i => i.Contains("(12") && i.Contains(" +2")));
+        }
+    }
+
+    [Fact]
     public void BuyingInTheStoreAndTheCashStoreLeftUnpaid()
     {
         using (var s = new GameSession())
