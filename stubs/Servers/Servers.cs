@@ -244,11 +244,17 @@ public sealed class StandInServers : IDisposable
         return b.ToString();
     }
 
-    // A payload as its ASCII text runs (4 or more printable characters), else as hex.
+    // A payload as its text runs (4 or more printable ASCII characters, or 2 or more UTF-16 ones at either byte
+    // alignment), else as hex.
     static string Bytes(byte[] p)
     {
-        var runs = System.Text.RegularExpressions.Regex.Matches(Encoding.ASCII.GetString(p.Select(x => x >= 32 && x < 127 ? x : (byte)0).ToArray()), "[^\\0]{4,}")
-            .Cast<System.Text.RegularExpressions.Match>().Select(m => "\"" + m.Value + "\"").ToList();
+        Func<string, IEnumerable<string>> found = t => System.Text.RegularExpressions.Regex.Matches(t, "[^\\0]{4,}")
+            .Cast<System.Text.RegularExpressions.Match>().Select(m => "\"" + m.Value + "\"");
+        Func<int, string> wide = at => new string(Encoding.Unicode.GetString(p, at, (p.Length - at) & ~1).Select(c => c >= 32 && c < 0xD800 ? c : '\0').ToArray());
+        var runs = found(Encoding.ASCII.GetString(p.Select(x => x >= 32 && x < 127 ? x : (byte)0).ToArray()))
+            .Concat(System.Text.RegularExpressions.Regex.Matches(wide(0) + "\0" + (p.Length > 1 ? wide(1) : ""), "[^\\0]{2,}")
+                .Cast<System.Text.RegularExpressions.Match>().Where(m => m.Value.Any(char.IsLetter) && m.Value.All(c => c < 0x2000 || c >= 0xAC00 && c < 0xD7A4)).Select(m => "u\"" + m.Value + "\""))
+            .Distinct().ToList();
         return p.Length + " bytes " + (runs.Count > 0 ? string.Join(" ", runs) : BitConverter.ToString(p.Take(64).ToArray()));
     }
 
