@@ -22,6 +22,7 @@ public class BuildingCommanderItemStoreJobTests
             screen = s.Screen(GameSession.Click(collect, "Button", 0, "Levy"), "wait 2");
             Assert.Contains("game: PCCOMMAND_CS_REQ_STIPEND_ASSESS", s.Log());
             Assert.True(Shows(screen["GUI/CompulsoryGUI/BuildingUI/5561_WIN_Collect"], "4 / 5"));
+            Assert.Contains(screen[Hud + "5120_WIN_CoolLevy"], i => i.Contains(") 00:09:5"));   // the levy's cool time counting down
 
             // The barracks: the most troops that can be called up, then the call-up; the HUD shows them.
             screen = s.Screen(GameSession.Click(collect, "Button", 0, "Close"), GameSession.Click(screen[Hud + "5133_WIN_MainDeco_Top"], "Button", 0, "History"), "wait 1");
