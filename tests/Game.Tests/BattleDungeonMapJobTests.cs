@@ -8,8 +8,6 @@ public class BattleDungeonMapJobTests
 {
     const string Hud = "GUI/CompulsoryGUI/HUDMainUI/5133_WIN_MainDeco_Top";
 
-    static bool Shows(List<string> items, string text) { return items.Any(i => i.EndsWith("] " + text)); }
-
     // Job 10: the world map's provinces, a province entered, its area page turned, the lord's city and his
     // greeting typed and sent back, another lord's city.
     [Fact]
@@ -24,7 +22,7 @@ public class BattleDungeonMapJobTests
             // Province 1 (WorldProvince: 260, 240): its window, then Admission to its area.
             screen = s.Screen("click 260 240", "wait 1");
             var city = screen["GUI/UIArea/5281_WIN_WorldCity"];
-            Assert.True(Shows(city, "Yui Heartland"));
+            Assert.True(GameSession.Shows(city, "Yui Heartland"));
             screen = s.Screen(GameSession.Click(city, "Button", 0, "Admission"), "wait 2");
             Assert.Contains("game: 88 owner=1001 17=1 18=1 19=0", s.Log());
             var move = screen["GUI/UIMovement/5294_WIN_AreaMovement"];
@@ -35,17 +33,17 @@ public class BattleDungeonMapJobTests
             // The lord's city (LocalEstate slot 0: 120, 200): his greeting typed, sent, and shown as it came back.
             screen = s.Screen("click 120 200", "wait 1");
             var castle = screen["GUI/UIArea/5289_WIN_AreaMyCastel"];
-            Assert.True(Shows(castle, "Aldric Lv:30"));
+            Assert.True(GameSession.Shows(castle, "Aldric Lv:30"));
             screen = s.Screen(GameSession.Click(castle, "Button", 0, "Notice"), "wait 1");
             var greeting = screen["GUI/UIArea/5296_WIN_AreaMyCastelGreeting"];
             screen = s.Screen(GameSession.Click(greeting, "TextField"), "type Hail, travellers", GameSession.Click(greeting, "Button", 0, "Confirm"), "wait 1");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_UPDATENOTICE 0 0 0 0 0 \"Hail, travellers\"", s.Log());
-            Assert.True(Shows(screen["GUI/UIArea/5289_WIN_AreaMyCastel"], "Hail, travellers"));
+            Assert.True(GameSession.Shows(screen["GUI/UIArea/5289_WIN_AreaMyCastel"], "Hail, travellers"));
 
             // Cade's city (slot 1: 210, 240): his data asked for, his window.
             screen = s.Screen(GameSession.Click(screen["GUI/UIArea/5289_WIN_AreaMyCastel"], "Button", 0, "End"), "click 210 240", "wait 1");
             Assert.Contains("game: REQ_OTHER_PLAYER_INFO owner=1001 17=2810", s.Log());
-            Assert.True(Shows(screen["GUI/UIArea/5290_WIN_AreaAlly"], "Cade Lv:28"));
+            Assert.True(GameSession.Shows(screen["GUI/UIArea/5290_WIN_AreaAlly"], "Cade Lv:28"));
         }
     }
 
@@ -63,9 +61,9 @@ public class BattleDungeonMapJobTests
             screen = s.Screen("click 600 324", "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/PVPUI/5292_WIN_GoToWarEnemyCorps"], "Button", 0, "Orders"), "wait 3");
             Assert.Contains("game: PACKET_CG_WARMARRY_FROM_SENARIO owner=1001 17=100 18=2", s.Log());
-            Assert.True(Shows(screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleCmd90001"], "1,000 / 1,000"));
+            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleCmd90001"], "1,000 / 1,000"));
             var enemy = screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleEnemy2002"];
-            Assert.True(Shows(enemy, "3,000 / 3,000"));
+            Assert.True(GameSession.Shows(enemy, "3,000 / 3,000"));
 
             // The chief's icon shows the commander's skills; the first is used on him.
             screen = s.Screen(GameSession.Click(enemy, "Group", 1), "wait 1");
@@ -74,20 +72,20 @@ public class BattleDungeonMapJobTests
             screen = s.Screen("wait 6");
             Assert.Contains("game: SKILL_ANI_COMPLETE owner=1001 17=10031", s.Log());
             var result = screen["GUI/CompulsoryGUI/PVPUI/5322_WIN_PVE_Result"];
-            Assert.True(Shows(result, "Silver : 80"));
+            Assert.True(GameSession.Shows(result, "Silver : 80"));
             Assert.DoesNotContain(screen.Keys, k => k.Contains("BattleUI/"));
 
             // The arena: the rivals, a challenge, the warning for the formation not filled, the battle's result.
             screen = s.Screen(GameSession.Click(result, "Button", 0, "Cancel"), GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5113_WIN_PVP"], "Button"), "wait 2");
             var arena = screen["GUI/PVPUI/5325_WIN_Compete"];
-            Assert.True(Shows(arena, "Rank : 12"));
+            Assert.True(GameSession.Shows(arena, "Rank : 12"));
             screen = s.Screen(GameSession.Click(arena, "Button", 0, "Challenge"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_COMPETE_CHALLENGE"], "Button", 0, "Select"), "wait 1");
             var warning = screen["GUI/Utils/160_WIN_SelectNormalNSYS_WARNING_NOCMDSTATE"];
-            Assert.True(Shows(warning, "A commander is not ready. Go anyway?"));
+            Assert.True(GameSession.Shows(warning, "A commander is not ready. Go anyway?"));
             screen = s.Screen(GameSession.Click(warning, "Button", 0, "Select"), "wait 5");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_COMPETITION_ATTACK owner=1001 17=2810 18=1", s.Log());
-            Assert.True(Shows(screen["GUI/PVPUI/5321_WIN_PVP_Result"], "Troops lost: 120"));
+            Assert.True(GameSession.Shows(screen["GUI/PVPUI/5321_WIN_PVP_Result"], "Troops lost: 120"));
         }
     }
 
@@ -122,7 +120,7 @@ public class BattleDungeonMapJobTests
                 GameSession.Click(create, "Button", 0, "Create"), "wait 2");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIN_COMMANDER_DUNGEON 702 0 0 0 0 \"", s.Log());
             var room = screen["GUI/UIDungeon/5526_WIN_CombiJoinRoom"];
-            Assert.True(Shows(room, "00800"));
+            Assert.True(GameSession.Shows(room, "00800"));
             screen = s.Screen(GameSession.Click(room, "Button", 1, "Start"), "wait 3");   // the second: the first is Multi Start
             Assert.Contains("game: CMD_START_DUN_VOTE owner=1001", s.Log());
             Assert.Contains("GUI/HUDDungeon/5531_WIN_Operation", screen.Keys);

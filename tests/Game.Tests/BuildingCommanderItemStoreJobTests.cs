@@ -8,8 +8,6 @@ public class BuildingCommanderItemStoreJobTests
 {
     const string Hud = "GUI/CompulsoryGUI/HUDMainUI/";
 
-    static bool Shows(List<string> items, string text) { return items.Any(i => i.EndsWith("] " + text)); }
-
     [Fact]
     public void CollectingTaxesAndCallingUpTroops()
     {
@@ -18,20 +16,20 @@ public class BuildingCommanderItemStoreJobTests
             var screen = s.Enter();
             screen = s.Screen(GameSession.Click(screen[Hud + "5120_WIN_CoolLevy"], "Button", 0, "Taxes"), "wait 1");
             var collect = screen["GUI/CompulsoryGUI/BuildingUI/5561_WIN_Collect"];
-            Assert.True(Shows(collect, "5 / 5"));                               // levies left of the day's
+            Assert.True(GameSession.Shows(collect, "5 / 5"));                               // levies left of the day's
             screen = s.Screen(GameSession.Click(collect, "Button", 0, "Levy"), "wait 2");
             Assert.Contains("game: PCCOMMAND_CS_REQ_STIPEND_ASSESS", s.Log());
-            Assert.True(Shows(screen["GUI/CompulsoryGUI/BuildingUI/5561_WIN_Collect"], "4 / 5"));
+            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/BuildingUI/5561_WIN_Collect"], "4 / 5"));
             Assert.Contains(screen[Hud + "5120_WIN_CoolLevy"], i => i.Contains(") 00:09:5"));   // the levy's cool time counting down
 
             // The barracks: the most troops that can be called up, then the call-up; the HUD shows them.
             screen = s.Screen(GameSession.Click(collect, "Button", 0, "Close"), GameSession.Click(screen[Hud + "5133_WIN_MainDeco_Top"], "Button", 0, "History"), "wait 1");
             var barracks = screen["GUI/BarracksUI/5390_WIN_Barracks"];
             screen = s.Screen(GameSession.Click(barracks, "Button", 0, "Max"), "wait 0.5");
-            Assert.True(Shows(screen["GUI/BarracksUI/5390_WIN_Barracks"], "10000/10000"));
+            Assert.True(GameSession.Shows(screen["GUI/BarracksUI/5390_WIN_Barracks"], "10000/10000"));
             screen = s.Screen(GameSession.Click(barracks, "Button", 0, "Confirm"), "wait 2");
             Assert.Contains("game: CG_CALLUP_CMD_REQ_PAR2 owner=1001 17=10000", s.Log());
-            Assert.True(Shows(screen[Hud + "5133_WIN_MainDeco_Top"], "12,000 / 12,000"));
+            Assert.True(GameSession.Shows(screen[Hud + "5133_WIN_MainDeco_Top"], "12,000 / 12,000"));
         }
     }
 
@@ -43,23 +41,23 @@ public class BuildingCommanderItemStoreJobTests
             var screen = s.Enter();
             screen = s.Screen(GameSession.Click(screen[Hud + "5138_WIN_Pub"], "Button", 0, "Pub"), "wait 1");
             var pub = screen["GUI/PubUI/5555_WIN_Pub"];
-            Assert.True(Shows(pub, "Cato") && Shows(pub, "4,000") && Shows(pub, "Fia") && Shows(pub, "15,000"));
+            Assert.True(GameSession.Shows(pub, "Cato") && GameSession.Shows(pub, "4,000") && GameSession.Shows(pub, "Fia") && GameSession.Shows(pub, "15,000"));
 
             // Fia costs more silver than the lord has: refused before anything is sent.
             screen = s.Screen(GameSession.Click(pub, "Button", 1, "Promote"), "wait 1");
             var refusal = screen.Single(w => w.Key.StartsWith("GUI/Utils/140_WIN_ConfirmNormalNSYS_NOMONEY_SILVER")).Value;
-            Assert.True(Shows(refusal, "Not enough silver."));
+            Assert.True(GameSession.Shows(refusal, "Not enough silver."));
             Assert.DoesNotContain("CSREQ_COMMADER_ELEVATE", s.Log());
 
             screen = s.Screen(GameSession.Click(refusal, "Button"), GameSession.Click(pub, "Button", 0, "Promote"), "wait 2");
             Assert.Contains("game: CSREQ_COMMADER_ELEVATE owner=1001 17=90101", s.Log());
             pub = screen["GUI/PubUI/5555_WIN_Pub"];
-            Assert.False(Shows(pub, "Cato"));
-            Assert.True(Shows(pub, "Evan"));                                    // the new recruit
+            Assert.False(GameSession.Shows(pub, "Cato"));
+            Assert.True(GameSession.Shows(pub, "Evan"));                                    // the new recruit
 
             screen = s.Screen(GameSession.Click(pub, "Button", 0, "Close"), GameSession.Click(screen[Hud + "5115_WIN_General"], "Button", 0, "General"), "wait 1");
             var troops = screen["GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops"];
-            Assert.True(Shows(troops, "Commanders(3/20)") && Shows(troops, "Aren") && Shows(troops, "Cato"));
+            Assert.True(GameSession.Shows(troops, "Commanders(3/20)") && GameSession.Shows(troops, "Aren") && GameSession.Shows(troops, "Cato"));
         }
     }
 
@@ -72,7 +70,7 @@ public class BuildingCommanderItemStoreJobTests
             screen = s.Screen(GameSession.Click(screen[Hud + "5118_WIN_Reinforce"], "Button", 0, "Reinforce"), "wait 1");
             var bag = screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"];
             var sword = bag.First(i => i.EndsWith("] Item_4101"));
-            Assert.True(Shows(bag, "Item_4201"));
+            Assert.True(GameSession.Shows(bag, "Item_4201"));
             var sort = GameSession.Click(bag, "Button", 0, "Sort");
 
             // While gear is being strengthened the bag cannot be sorted.
@@ -86,7 +84,7 @@ public class BuildingCommanderItemStoreJobTests
             screen = s.Screen(GameSession.Click(refusal, "Button"), GameSession.Click(strengthen, "Button", 0, "Close"), sort, "wait 2");
             Assert.Contains("game: CHANGEINDEX owner=1001 17=0", s.Log());
             bag = screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"];
-            Assert.True(Shows(bag, "Item_4101") && Shows(bag, "Item_4201"));
+            Assert.True(GameSession.Shows(bag, "Item_4101") && GameSession.Shows(bag, "Item_4201"));
             Assert.DoesNotContain(sword, bag);                                  // the sword moved to the first slot
         }
     }
@@ -104,7 +102,7 @@ public class BuildingCommanderItemStoreJobTests
 
             // No commander window open: nothing to put the sword on.
             screen = s.Screen(sword, "wait 1");
-            Assert.True(Shows(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_NOEQUIP_NOCMDWINDOW"], "Open the commander window to equip items."));
+            Assert.True(GameSession.Shows(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_NOEQUIP_NOCMDWINDOW"], "Open the commander window to equip items."));
             Assert.DoesNotContain("EQUIPITEM", s.Log());
 
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_NOEQUIP_NOCMDWINDOW"], "Button"), reinforce, general, "wait 1");
@@ -118,7 +116,7 @@ public class BuildingCommanderItemStoreJobTests
             // A right click on the commander's weapon takes it off: back in the bag.
             screen = s.Screen(GameSession.Click(new List<string> { weapon }, "Box") + " right", "wait 2");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_UNEQUIPITEM owner=1001 17=90001 18=4101 19=0", s.Log());
-            Assert.True(Shows(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], "Item_4101"));
+            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], "Item_4101"));
         }
     }
 
@@ -132,12 +130,12 @@ public class BuildingCommanderItemStoreJobTests
             screen = s.Screen(GameSession.Click(screen[Hud + "5149_WIN_StrengtheningBtn"], "Button", 0, "Item"), "wait 1");
             const string Gear = "GUI/StrengthenGearUI/5366_WIN_StrengthenGear";
             screen = s.Screen(GameSession.Click(screen[Gear], "Toggle", 0, "Weapon"), "wait 1");
-            Assert.True(Shows(screen[Gear], "0"));                              // the sword's enchant level in the list
+            Assert.True(GameSession.Shows(screen[Gear], "0"));                              // the sword's enchant level in the list
             screen = s.Screen(GameSession.Click(screen[Gear], "Label", 0, "0") + " right", "wait 1");
-            Assert.True(Shows(screen[Gear], "Item_4101"));                      // picked for strengthening
+            Assert.True(GameSession.Shows(screen[Gear], "Item_4101"));                      // picked for strengthening
             screen = s.Screen(GameSession.Click(screen[Gear], "Button", 0, "Strengthen"), "wait 2");
             Assert.Contains("game: CG_STRENGTH_ITEM_PAR2 owner=1001 17=4101 18=1", s.Log());
-            Assert.True(Shows(screen[Gear], "1") && screen[Gear].Any(i => i.Contains("(12") && i.Contains(" +2")));
+            Assert.True(GameSession.Shows(screen[Gear], "1") && screen[Gear].Any(i => i.Contains("(12") && i.Contains(" +2")));
         }
     }
 
@@ -149,25 +147,25 @@ public class BuildingCommanderItemStoreJobTests
             var screen = s.Enter();
             screen = s.Screen(GameSession.Click(screen[Hud + "5137_WIN_Store"], "Button", 0, "Store"), "wait 1");
             var store = screen["GUI/CompulsoryGUI/StoreUI/5367_WIN_Store"];
-            Assert.True(Shows(store, "12,000"));                               // the lord's silver
+            Assert.True(GameSession.Shows(store, "12,000"));                               // the lord's silver
             screen = s.Screen(GameSession.Click(store, "Button", 0, "Buy"), "wait 1");
             var purchase = screen["GUI/CompulsoryGUI/StoreUI/5404_WIN_Purchase"];
             Assert.Contains(purchase, i => i.Contains("Iron Sword"));
             screen = s.Screen(GameSession.Click(purchase, "Button", 0, "Buy"), "wait 2");
             Assert.Contains("game: CG_BUYSHOPITEM_REQ owner=1001 17=4101 18=1913 19=0 20=1", s.Log());
-            Assert.True(Shows(screen["GUI/CompulsoryGUI/StoreUI/5367_WIN_Store"], "11,500"));
+            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/StoreUI/5367_WIN_Store"], "11,500"));
 
             // The cash store lists the server's cash items; recharging gold goes to billing, which
             // makes no purchase: the gold stays as it was.
             screen = s.Screen(GameSession.Click(store, "Button", 0, "Close"), GameSession.Click(screen[Hud + "5145_WIN_Cash"], "Button", 0, "Cash"), "wait 2");
             Assert.Contains("game: PCCOMMAND_CG_REQ_CASHPOINTITEM_BIN", s.Log());
             var cash = screen["GUI/StoreUI/5375_WIN_CashStore"];
-            Assert.True(Shows(cash, "Starter Pack") && Shows(cash, "10 gold") && Shows(cash, "Dragon Spear"));
+            Assert.True(GameSession.Shows(cash, "Starter Pack") && GameSession.Shows(cash, "10 gold") && GameSession.Shows(cash, "Dragon Spear"));
             var log = s.Log();
             screen = s.Screen(GameSession.Click(cash, "Button", 0, "Cash"), "wait 2");
             Assert.Contains("OpenURL", s.Output);
             Assert.Equal(log, s.Log());                                         // nothing bought, nothing sent
-            Assert.True(Shows(screen[Hud + "5133_WIN_MainDeco_Top"], "500"));
+            Assert.True(GameSession.Shows(screen[Hud + "5133_WIN_MainDeco_Top"], "500"));
         }
     }
 }

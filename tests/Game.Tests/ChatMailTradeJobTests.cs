@@ -13,11 +13,6 @@ public class ChatMailTradeJobTests
     const string Message = "GUI/Utils/140_WIN_ConfirmNormal";
     const string Question = "GUI/Utils/160_WIN_SelectNormal";
 
-    static List<string> Window(Dictionary<string, List<string>> screen, string prefix)
-    {
-        return screen.Single(w => w.Key.StartsWith(prefix)).Value;
-    }
-
     [Fact]
     public void ChatGoesOutOnTheChosenChannelAWhisperIsAnsweredAndABannedLordIsListed()
     {
@@ -82,7 +77,7 @@ public class ChatMailTradeJobTests
             screen = s.Screen(GameSession.Click(box, "Button", 0, "Send Mail"), "wait 0.5");
             var send = screen["GUI/MailUI/5556_WIN_MailSend"];
             screen = s.Screen(GameSession.Click(send, "Button", 0, "Send"), "wait 0.5");
-            var refusal = Window(screen, Message + "MSYS_RECEIVE_WARNING");
+            var refusal = GameSession.Window(screen, Message + "MSYS_RECEIVE_WARNING");
             Assert.Contains(refusal, i => i.EndsWith("] Enter the name of the receiver."));
             screen = s.Screen(GameSession.Click(refusal, "Button"), GameSession.Click(send, "TextField", 0), "type Bran",
                 GameSession.Click(send, "TextField", 1), "type Trade offer", GameSession.Click(send, "TextArea"), "type Iron for grain?", "wait 0.2");
@@ -114,7 +109,7 @@ public class ChatMailTradeJobTests
             Assert.Contains(market, i => i.StartsWith("Box [") && i.EndsWith("] 1,200"));
 
             screen = s.Screen(GameSession.Click(market, "Button", 0, "Buy"), "wait 0.5");
-            screen = s.Screen(GameSession.Click(Window(screen, Question + "TRDSYS_TRADE_BUY_ITEM"), "Button", 0, "Select"), "wait 1");
+            screen = s.Screen(GameSession.Click(GameSession.Window(screen, Question + "TRDSYS_TRADE_BUY_ITEM"), "Button", 0, "Select"), "wait 1");
             Assert.Contains("game: TRADE_REQ_BUY owner=1001 1=7001", s.Log());
 
             // The lord's own goods: on sale, taken off the market.
@@ -123,7 +118,7 @@ public class ChatMailTradeJobTests
             Assert.Contains(goods, i => i.EndsWith("] Iron Sword"));
             Assert.Contains(goods, i => i.EndsWith("] Gear : 1/2"));
             screen = s.Screen(GameSession.Click(goods, "Button", 0, "Cancel"), "wait 0.5");
-            screen = s.Screen(GameSession.Click(Window(screen, Question + "TRDSYS_SELLINGITEM_CANCEL"), "Button", 0, "Select"), "wait 1");
+            screen = s.Screen(GameSession.Click(GameSession.Window(screen, Question + "TRDSYS_SELLINGITEM_CANCEL"), "Button", 0, "Select"), "wait 1");
             Assert.Contains("game: TRADE_REQ_CANCEL owner=1001 1=7101 2=0", s.Log());
 
             // Registering: the first item of the bag chosen (its cell, the window's fifth group), a price typed, confirmed.
@@ -131,7 +126,7 @@ public class ChatMailTradeJobTests
             var reg = screen["GUI/TradeUI/5577_WIN_TradeRegistration"];
             screen = s.Screen(GameSession.Click(reg, "Group", 4), "wait 0.3", GameSession.Click(reg, "Button", 0, "Select"), "wait 0.3",
                 GameSession.Click(reg, "TextField"), "type 400", GameSession.Click(reg, "Button", 0, "Registration"), "wait 0.5");
-            screen = s.Screen(GameSession.Click(Window(screen, Question + "TRDSYS_REGISTRATION_ITEM"), "Button", 0, "Select"), "wait 1");
+            screen = s.Screen(GameSession.Click(GameSession.Window(screen, Question + "TRDSYS_REGISTRATION_ITEM"), "Button", 0, "Select"), "wait 1");
             Assert.Matches("game: TRADE_REQ_ADD owner=1001 1=0 2=\\d+ 3=400 4=0", s.Log());
             screen = s.Screen(GameSession.Click(reg, "Button", 0, "Close"), "wait 0.5");
 
@@ -139,7 +134,7 @@ public class ChatMailTradeJobTests
             screen = s.Screen(GameSession.Click(market, "Toggle", 0, "Buy items"), "wait 1");
             string search = GameSession.Click(screen["GUI/TradeUI/5576_WIN_Trade"], "Button", 0, "Item Search");
             screen = s.Screen(Enumerable.Repeat(new[] { search, "wait 0.1" }, 5).SelectMany(c => c).ToArray());
-            Assert.Contains(Window(screen, Message + "TRDSYS_SEARCH_WARNING"), i => i.EndsWith("] Too many searches: within 3 seconds, at most 5."));
+            Assert.Contains(GameSession.Window(screen, Message + "TRDSYS_SEARCH_WARNING"), i => i.EndsWith("] Too many searches: within 3 seconds, at most 5."));
         }
     }
 }

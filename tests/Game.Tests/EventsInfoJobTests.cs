@@ -8,11 +8,6 @@ public class EventsInfoJobTests
 {
     const string Hud = "GUI/CompulsoryGUI/HUDMainUI/";
 
-    static List<string> Window(Dictionary<string, List<string>> screen, string path)
-    {
-        return screen.Single(w => w.Key.StartsWith(path)).Value;
-    }
-
     // Job 19: the HUD's coupon button asks for the coupons not yet used; the coupon window (5609) opens and names
     // them. An empty code sends nothing; the code typed goes to the server, whose reward (100 gold) shows on the
     // HUD. The event button asks for the event's presents; once today's is taken, it is off.
@@ -24,7 +19,7 @@ public class EventsInfoJobTests
             var screen = s.Enter();
             screen = s.Screen(GameSession.Click(screen[Hud + "5133_WIN_MainDeco_Top"], "Button", 0, "Coupon"), "wait 1");
             Assert.Contains("game: gc_COUPONINVENTORY", s.Log());
-            var unused = Window(screen, "GUI/Utils/140_WIN_ConfirmNormal");
+            var unused = GameSession.Window(screen, "GUI/Utils/140_WIN_ConfirmNormal");
             Assert.Contains(unused, i => i.StartsWith("Label [") && i.Contains("STANDIN00001"));
 
             screen = s.Screen(GameSession.Click(unused, "Button"), "wait 1");
@@ -126,10 +121,10 @@ public class EventsInfoJobTests
             var retype = new[] { GameSession.Click(name, "TextField") }.Concat(Enumerable.Repeat("key Backspace", 8))
                 .Concat(new[] { "type Cade", GameSession.Click(name, "Button", 0, "Confirm"), "wait 1" });
             screen = s.Screen(retype.ToArray());
-            screen = s.Screen(GameSession.Click(Window(screen, "GUI/Utils/160_WIN_SelectNormal"), "Button", 0), "wait 1");
+            screen = s.Screen(GameSession.Click(GameSession.Window(screen, "GUI/Utils/160_WIN_SelectNormal"), "Button", 0), "wait 1");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_COMMEND 0 0 0 0 0 \"Cade\"", s.Log());
 
-            var sent = Window(screen, "GUI/Utils/140_WIN_ConfirmNormal");
+            var sent = GameSession.Window(screen, "GUI/Utils/140_WIN_ConfirmNormal");
             Assert.Contains(sent, i => i.EndsWith("] The recommendation was sent."));
             screen = s.Screen(GameSession.Click(sent, "Button"), "wait 1");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_COMMAND_LIST", s.Log());

@@ -86,6 +86,15 @@ public sealed class GameSession : IDisposable
         return string.Format(CultureInfo.InvariantCulture, "click {0} {1}", f(1) + f(3) / 2, f(2) + f(4) / 2);
     }
 
+    // Whether an item of the window's shows exactly the text.
+    public static bool Shows(List<string> items, string text) { return items.Any(i => i.EndsWith("] " + text)); }
+
+    // The items of the one open window whose path starts so.
+    public static List<string> Window(Dictionary<string, List<string>> screen, string path)
+    {
+        return screen.Single(w => w.Key.StartsWith(path)).Value;
+    }
+
     // What the servers printed so far: one line for each request they received.
     public string Log()
     {
