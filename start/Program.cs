@@ -76,7 +76,8 @@ public static class GameStart
     // A mouse button pressed and released at a GUI point (from the top left). As the engine does,
     // the object whose collider is under the mouse (a ray from the main camera) gets OnMouseDown on
     // the press, and OnMouseUp (and OnMouseUpAsButton while still under the mouse) on the release:
-    // the map's sprites take their clicks so (CSCharacterObjectInfo).
+    // the map's sprites take their clicks so (CSCharacterObjectInfo). A window drawn under the
+    // pointer lies over the scene and takes the click itself: no object behind it gets one.
     // A second click at the same point soon after the first is a double click, as the device counts it.
     static float lastClickAt = -1f;
     static Vector2 lastClickPoint;
@@ -93,7 +94,7 @@ public static class GameStart
         foreach (var type in new[] { EventType.MouseDown, EventType.MouseUp })
         {
             Input.PostEvent(new Event(type) { button = button, clickCount = count });
-            var under = button == 0 ? UnderMouse() : null;   // objects take the left button's clicks
+            var under = button == 0 && !OverWindow(x, y) ? UnderMouse() : null;   // objects take the left button's clicks
             if (type == EventType.MouseDown)
                 MouseMessage(pressed = under, "OnMouseDown");
             else
@@ -104,6 +105,14 @@ public static class GameStart
             }
             Engine.Step(FrameTime);
         }
+    }
+
+    static bool OverWindow(float x, float y)
+    {
+        foreach (var item in GUI.LastFrameDrawn)
+            if (item.owner is BitForm && item.rect.Contains(new Vector2(x, y)))
+                return true;
+        return false;
     }
 
     static GameObject UnderMouse()
