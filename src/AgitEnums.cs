@@ -27,7 +27,7 @@ public static class BSCommon
     /// <summary>Job slot of an agit building: the upgrade runs in the base job slot (JOB_TYPE.JOB_BASE).</summary>
     public enum GAJobType
     {
-        Job_Upgrade = 0,
+        Job_Upgrade = 1,
     }
 
     /// <summary>Columns of a looped table row; the slot group is column 0.</summary>

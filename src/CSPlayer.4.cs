@@ -577,8 +577,9 @@ public partial class CSPlayer : UnityEngine.MonoBehaviour
 				// skip the quest check at the end.
 				return true;
 			}
-			if (itemType == LanvoTra.ItemType.SUPPORT)
-			{
+		}
+		if (itemType == LanvoTra.ItemType.SUPPORT)
+		{
 				if (itemID == GlobalVar.CONST_CHANGED_ITEMID)
 				{
 					MelbeTra.GUIManager.Instance.Add_5153_WIN_ChangedName(itemID, itemIndex);
@@ -595,7 +596,6 @@ public partial class CSPlayer : UnityEngine.MonoBehaviour
 					MelbeTra.GUIManager.Instance.Open_5579_WIN_WaitingGauge(itemID, itemIndex);
 					return false;
 				}
-			}
 		}
 		if (itemType == LanvoTra.ItemType.SUPPORT)
 		{

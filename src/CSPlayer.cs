@@ -701,6 +701,11 @@ public partial class CSPlayer : MonoBehaviour
 					long CharacterRotationSynchTime = myPlayerInfoManager.GetPlayerData(0, (long)DataVar.eD.PlayerVar.CharacterRotationSynchTime);
 					CSObserverProcess.Instance.ProcessRespons(info.Var, info.Value, CharacterRotationSynchTime);
 				}
+				else if (info.Var == (long)PLAYER.PLY_AUTOBAT_LEFTTURN)
+				{
+					// The auto battle's runs to go: the new and old count and its kind (21172).
+					CSObserverProcess.Instance.ProcessRespons(info.Var, info.Value, oldValues[i], myPlayerInfoManager.GetPlayerData(0, 21172));
+				}
 				else
 				{
 					// The player keys of the observer table (silver, fame, troops...) get the new and old value.

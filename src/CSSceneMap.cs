@@ -93,6 +93,8 @@ public class CSSceneMap : CSSceneBase
 		CSContentsLogManager.Instance.Init();
 		// pings the game server while the map scene lasts
 		gameObject.AddComponent<CSPingGameServer>();
+		// rebuilds the commander list when commanders come or go
+		gameObject.AddComponent<CommanderListUpdator>();
 		
 		if(CSUtils.IsDebug())
 		{

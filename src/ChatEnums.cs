@@ -2,16 +2,17 @@
 public enum ChatChannel
 {
     DEFAULT,
-    ALL,
-    NORMAL,
     WORLD,
     AREA,
     NATION,
     GUILD,
     DUNGEON,
     WHISPER,
-    PARTY,
     GM,
+    // The names the channel list (5550) gives its rows: the nation's, the area's and the party's (dungeon) channel.
+    ALL = NATION,
+    NORMAL = AREA,
+    PARTY = DUNGEON,
 }
 
 /// <summary>Chat tab. The tabs run from ALL up to, not including, DEFAULT; NULL (0) means no tab chosen yet.</summary>

@@ -9,8 +9,8 @@ public enum FIELD_VALUE
     ITEM_KEY,
     NATION_COMPETE_POINT,
     NATION_LAST_COMPETE_DATE,
-    NATION_MAX_AUTO_BP,
-    NATION_SELECT_COUNTRY,
+    NATION_MAX_AUTO_BP = 21169,     // the elite auto battle's most runs: the player var 5283 and its Max button read
+    NATION_SELECT_COUNTRY = 9,
     NATION_TRADE_SLOT_COUNT,
     TRD_AMOUNT,
 }

@@ -3,11 +3,13 @@ using UnityEngine;
 
 /// <summary>
 /// Draws a BitLabel's fancy text: the tags {F font}, {FS size}, {C RRGGBBAA} and {LINK n} set the
-/// style of the text after them, and the text scrolls inside the label's Position.
+/// style of the text after them, and the text scrolls inside the label's Position. The tags {AID a} (a
+/// chat line's sender), {ITM eid id}, {CMD eid id} and {LINK n} make the text after them, up to the next
+/// tag or line break, a link: a click on it asks for the linked data (RequestOtherDataInfo).
 /// </summary>
 public class FormattedLabel
 {
-    class Run { public string text; public GUIStyle style; public bool newLine; }
+    class Run { public string text; public GUIStyle style; public bool newLine; public int linkType = -1; public long linkAID, linkParam; }
 
     readonly BitLabel _label;
     readonly List<Run> _runs = new List<Run>();
@@ -35,26 +37,32 @@ public class FormattedLabel
         cur.wordWrap = false;
         int i = 0;
         bool nl = false;
+        Run link = new Run();   // the link of the text (linkType -1: none)
+        long aid = 0;           // the sender of the last {AID}: the owner of the links after it
         while (i < text.Length)
         {
             int open = text.IndexOf('{', i);
             int close = open < 0 ? -1 : text.IndexOf('}', open);
             string tag = close < 0 ? null : text.Substring(open + 1, close - open - 1);
-            if (tag != null && !ApplyTag(tag, ref cur)) tag = null;
+            GUIStyle next = cur;
+            Run nextLink = new Run();
+            if (tag != null && !ApplyTag(tag, ref next, nextLink, ref aid)) tag = null;
             int end = tag == null ? (open < 0 || close < 0 ? text.Length : open + 1) : open;
             // Plain text up to the next tag, split at line breaks.
             string[] lines = text.Substring(i, end - i).Split('\n');
             for (int l = 0; l < lines.Length; l++)
             {
-                if (l > 0) nl = true;
-                if (lines[l].Length > 0 || l > 0) { _runs.Add(new Run { text = lines[l], style = cur, newLine = nl }); nl = false; }
+                if (l > 0) { nl = true; link = new Run(); }
+                if (lines[l].Length > 0 || l > 0) { _runs.Add(new Run { text = lines[l], style = cur, newLine = nl, linkType = link.linkType, linkAID = link.linkAID, linkParam = link.linkParam }); nl = false; }
             }
+            // The tag's style and link hold for the text after it.
+            if (tag != null) { cur = next; link = nextLink; }
             i = tag == null ? end : close + 1;
         }
     }
 
-    /// <summary>A known tag starts a new style; anything else stays text.</summary>
-    bool ApplyTag(string tag, ref GUIStyle cur)
+    /// <summary>A known tag starts a new style (and link); anything else stays text.</summary>
+    bool ApplyTag(string tag, ref GUIStyle cur, Run link, ref long aid)
     {
         int sp = tag.IndexOf(' ');
         string key = sp < 0 ? tag : tag.Substring(0, sp), arg = sp < 0 ? string.Empty : tag.Substring(sp + 1).Trim();
@@ -76,6 +84,19 @@ public class FormattedLabel
                 break;
             case "LINK":
                 if (!int.TryParse(arg, out n)) return false;
+                link.linkType = (int)ChatReqeustType.TERMSOFUSE;
+                link.linkParam = n;
+                break;
+            case "AID":
+                if (!long.TryParse(arg, out aid)) return false;
+                link.linkType = (int)ChatReqeustType.USER;
+                link.linkAID = aid;
+                break;
+            case "ITM":
+            case "CMD":
+                if (!long.TryParse(arg.Split(' ')[0], out link.linkParam)) return false;
+                link.linkType = (int)(key == "ITM" ? ChatReqeustType.ITEM : ChatReqeustType.COMMANDER);
+                link.linkAID = aid;
                 break;
             default:
                 return false;
@@ -108,7 +129,9 @@ public class FormattedLabel
                 back.normal.textColor = Color.black;
                 GUI.Label(new Rect(x + 1f, y + 1f, size.x, size.y), content, back);
             }
-            GUI.Label(new Rect(x, y, size.x, size.y), content, r.style);
+            if (r.linkType < 0) GUI.Label(new Rect(x, y, size.x, size.y), content, r.style);
+            else if (GUI.Button(new Rect(x, y, size.x, size.y), content, r.style))
+                CSGameConnector.Instance.RequestOtherDataInfo(r.linkAID, r.linkParam, r.linkType);
             x += size.x;
             lineH = Mathf.Max(lineH, size.y);
         }

@@ -9,7 +9,7 @@ public static class InfoEnum
     public const long FIN_PC_MAX_ORDER = 21012; // as CBE_PC_MAX_ORDER
     public const long FIN_PC_MONEY_SILV = 6;
     public const long GB_PC_MONEY_S = 7;
-    public const long HSM_PC_BUILDING3 = 8;
+    public const long HSM_PC_BUILDING3 = 22504;   // read with GetPlayerData(131, ..): a free number of the building range
     public const long HSM_PC_MATCHING_STATE = 21061;  // read with GetPlayerData: free numbers of the player range
     public const long HSM_PC_READY_STATE = 21062;
     public const long HSM_REPU_ON_OFF = 11;
@@ -27,7 +27,7 @@ public static class InfoEnum
     public const long USER_PC_IRON = 21026;
     public const long USER_PC_KING_FAME = 24;
     public const long USER_PC_LEADER_COMMANDER = 25;
-    public const long USER_PC_LOCATEDCITY_LEVEL = 26;
+    public const long USER_PC_LOCATEDCITY_LEVEL = 21180;   // read with GetPlayerData: a free number of the player range
     public const long USER_PC_LOGIN_CMDID = 27;
     public const long USER_PC_SILVER = 21021;
     public const long USER_PC_SUB_BASIC_EXP_UP = 29;

@@ -3,14 +3,17 @@
 public enum PLAYER
 {
     PLY_HID = 1, PLY_SILVER = 21021, PLY_GOLD = 3, PLY_SILVER_CHK, PLY_VIRTUE, PLY_KEEPSAKE, PLY_COMPETE_MONEY, PLY_EVENT_MILEAGE,
-    PLY_EVENT_CASH_POINT, PLY_CURPROVINCEID, PLY_LAST_PLAY_SCENARIO_NATIONID, PLY_ORDER, PLY_ARENAATTACKPOWER,
-    PLY_ATTACK_POWER, PLY_AUTOBAT_LEFTTURN, PLY_BATTLESTATE, PLY_COMPE_CONWIN, PLY_CONWAR, PLY_COUNTRY = 21069, PLY_CWAR_STATE = 20,
+    PLY_EVENT_CASH_POINT, PLY_CURPROVINCEID, PLY_LAST_PLAY_SCENARIO_NATIONID = 21044, PLY_ORDER = 12, PLY_ARENAATTACKPOWER,
+    PLY_ATTACK_POWER, PLY_AUTOBAT_LEFTTURN = 21173, PLY_BATTLESTATE = 16, PLY_COMPE_CONWIN, PLY_CONWAR, PLY_COUNTRY = 21069, PLY_CWAR_STATE = 20,
     PLY_DISPOSVAL, PLY_DROPED_HID, PLY_DUNGEON_LEFT_COUNT, PLY_EVENT_ACC_PRESENT = 21091, PLY_EVENT_LEFT_PRESENT = 21090,
     PLY_EVENT_SERVERPVP_WAIT = 26, PLY_EXPAND_TRADESLOT, PLY_FAME = 21022, PLY_GUILDID = 21017, PLY_MAX_ITEMSLOT = 30, PLY_MULTI_DUNGEON_PROGRESS,
-    PLY_OPTION_ENTRUST, PLY_PDUNGEON_LEFT_COUNT, PLY_POSITIONID, PLY_PUBLICOFFICE, PLY_REQ_PVP, PLY_STIPEND_COUNT = 21032,
+    PLY_OPTION_ENTRUST, PLY_PDUNGEON_LEFT_COUNT, PLY_POSITIONID, PLY_PUBLICOFFICE = 21043, PLY_REQ_PVP = 21039, PLY_STIPEND_COUNT = 21032,
     PLY_TROOPS = 21024   // silver, fame, troops, country and guild id: the numbers the player data holds them under;
                          // the event's presents taken (21091) and left today (21090), the stipend received (21032):
-                         // the vars the event HUD and the stipend button read
+                         // the vars the event HUD and the stipend button read; the public office (21043) and the
+                         // free war joined (21039): the numbers the office window and the hall of fame read; the
+                         // auto battle's runs to go (21173): the number its window's count label reads; the scenario
+                         // nation in play (21044): the number the scenario map and its mode window read
 }
 
 public enum PlayerPlayerData
@@ -34,7 +37,8 @@ public enum PlayerField
 
 public enum PlayerDataType
 {
-    FIN_PC_COUNTRY = 1, FIN_PC_HONOR, FIN_PC_RECOMMAND_AID, ITEM_SLOTNUM, PDT_PLANET_LEVEL, PDT_WP_POSITION
+    // the lord's country (21069) and his city's province (21008): the numbers the world map reads them under
+    FIN_PC_COUNTRY = 21069, FIN_PC_HONOR = 2, FIN_PC_RECOMMAND_AID, ITEM_SLOTNUM, PDT_PLANET_LEVEL, PDT_WP_POSITION = 21008
 }
 
 public enum PLAYERDATA

@@ -2,7 +2,8 @@ namespace LanvoTra
 {
     // The player's special state (the server sends it as a number, CSPlayer.OnChangedSpecialState).
     // Names the code spells several ways for one state share its number: the normal state, the
-    // dungeon, the jewel dungeon, the battle and the guild agit. The code shows no numbers; the
+    // dungeon, the jewel dungeon, the battle and the guild agit (entered as GuildAgit, visited as
+    // VISIT_GUILD_AGIT). The code shows no numbers; the
     // others are plain distinct values.
     public enum SPECIALSTATE
     {
@@ -14,7 +15,7 @@ namespace LanvoTra
         GuildAgit = 4, AGIT = 4,
         MINIGAME = 6, LOADING, WAITING, TOWN, TRAIN, WAR, VIEW, VISIT, TUTORIAL, TUTORIAL_OPENUI,
         EVENT_SCENE, STANDBYPVP, PERSONAL_SPACE, SKIP_DUNGEON, SKILLFORMATIONING, SPE_ACTIVESKILL, PTYPE_SOUL,
-        PTYPE_INCARNATION, BRANCHES, BUWHAL, DEMONKEY, LIGOR, MYAGIT, INAGIT, VISIT_GUILD_AGIT, GUILD_HOUSE,
+        PTYPE_INCARNATION, BRANCHES, BUWHAL, DEMONKEY, LIGOR, MYAGIT, INAGIT, VISIT_GUILD_AGIT = 4, GUILD_HOUSE,
         SS_GuildHomeTown, GUILDWAR, GUILDWAR_BATTLE, GBATTLE_READY, GUILD_CAPTURE_THE_WALL_WAR, C_WAR_FINALBATTLE,
         DUNGEON_PLAY, DUNGEON_MATCH, DUNGEON_RAID, DUNGEON_REAVAL, DUNGEON_TRAINING, DUNGEON_BATTLE_SCROLL_VIEW,
         JEWEL_DUNGEON_NORMAL, SST_DUNGEON_GWAR, SPECIALSTATE_GWAR_PLAY, SPECIALSTATE_GWAR_STANDBY,

@@ -266,8 +266,8 @@ namespace MelbeTra
 			if (window == null)
 			{
 				this.AddGUIObject(GUIPath, 0L, 0L);
-				// The banner removes itself after 6 s through the reserved DeleteBattleTutorialUI.
-				SGTimer.ReserveFunctions(6f, "DeleteBattleTutorialUI", null);
+				// The banner removes itself after 6 s through the reserved EndDeleteBattleTutorialUI.
+				SGTimer.ReserveFunctions(6f, "EndDeleteBattleTutorialUI", null);
 			}
 		}
 
@@ -287,7 +287,7 @@ namespace MelbeTra
 			if (window == null)
 			{
 				this.AddGUIObject(GUIPath, 0L, 0L);
-				SGTimer.ReserveFunctions(6f, "DeleteBattleTutorialUI2", null);
+				SGTimer.ReserveFunctions(6f, "EndDeleteBattleTutorialUI2", null);
 			}
 		}
 

@@ -248,6 +248,8 @@ namespace MelbeTra
 
             m_userCommandToUI[GlobalVar.COMMAND_ID_GOTOWAR] = UIPathInfo.Instance.GetGUIPath("GUI/CompulsoryGUI/HUDMainUI/5122_WIN_CoolGoToWar");
             m_userCommandToUI[GlobalVar.COMMAND_ID_STRENGTHEN] = UIPathInfo.Instance.GetGUIPath("GUI/CompulsoryGUI/HUDMainUI/5121_WIN_CoolStrengthen");
+            m_userCommandToUI[GlobalVar.COMMAND_ID_BUILD_1] = UIPathInfo.Instance.GetGUIPath("GUI/CompulsoryGUI/HUDMainUI/5124_WIN_CoolBuild");
+            m_userCommandToUI[GlobalVar.COMMAND_ID_BUILD_2] = UIPathInfo.Instance.GetGUIPath("GUI/CompulsoryGUI/HUDMainUI/5125_WIN_CoolBuild_2");
         }
 
         public void ToggleConstructTimeLineUI(bool IsOpen)

@@ -7,13 +7,16 @@
 //   {NAME} replaced by the name typed, or by the account ID when the game asks for a random name);
 //   "event" for an event account: the game server answers its login with the reply section
 //   [PCOMMANDID_CG_REQUEST_LOGIN] (the list of its characters), then sends the data file of the
-//   account whose AID the player chooses (PCOMMANDID_CG_REQUEST_SELECT_AID).
+//   account whose AID the player chooses (PCOMMANDID_CG_REQUEST_SELECT_AID). DATAFILE may name further
+//   files joined by "+", whose lines are sent before the first one's last line.
 // players/*.txt: packet lines (Wire.cs), sent in order; the last one is normally
 //   "cmd PCCOMMAND_GC_LOAD", which moves the game on to the map scene.
-// replies.txt: for each later request, the packets sent back (format at the top of that file).
+// replies.txt: for each later request, the packets sent back (format at the top of that file); a reply line
+//   marked "keep" is stored for the account and sent again, before the data file's last line, when it enters.
 // In every packet line {ID}, {AID} and {NAME} are the account's ID, AID and new lord's name; in replies also
-// {OWNER}, {P1}..{P5} (the request's owner and parameters in the order printed), {TEXT} (its string) and
-// {NOW+S} (the time S seconds from now, as the game's end-time vars hold it: ticks, 1600 years back).
+// {OWNER}, {P1}..{P5} (the request's owner and parameters in the order printed; of a serialized request, its
+// data read as varints), {TEXT} (its string) and {NOW+S} (the time S seconds from now, as the game's end-time
+// vars hold it: ticks, 1600 years back).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,6 +38,9 @@ public sealed class StandInServers : IDisposable
     readonly List<TcpListener> listeners = new List<TcpListener>();
     readonly List<TcpClient> clients = new List<TcpClient>();
     int session;
+    // The reply lines marked "keep" that each account's requests were answered with, by request: what the
+    // server stores for the account and sends again when it enters the game (e.g. the options set).
+    readonly Dictionary<string, Dictionary<string, List<string>>> kept = new Dictionary<string, Dictionary<string, List<string>>>();
 
     public int LoginPort { get; private set; }
     public int GamePort { get; private set; }
@@ -189,7 +195,7 @@ public sealed class StandInServers : IDisposable
             if (r.Type == 1) { vars.AddRange(r.Vars); continue; }
             if (r.Type == 3) { texts.Add(r.Text); continue; }
 
-            var pars = r.Type == 2 ? vars.Select(v => v.Value).ToList() : r.Params;
+            var pars = r.Type == 2 ? vars.Select(v => v.Value).ToList() : r.Type == 10 ? Varints(r.Payload) : r.Params;
             string text = r.Type == 4 ? r.Text : string.Join(" ", texts);
             Log("game: " + Describe(r, vars, texts));
             vars.Clear(); texts.Clear();
@@ -204,7 +210,7 @@ public sealed class StandInServers : IDisposable
                 else if (!a.HasLord)
                     Send(s, new[] { Wire.Command(PacketCommandID.PCCOMMAND_GC_INSERT_NEWCHARRACTER_NAME, VarOwnerType.CommandOwnerType, 0) });
                 else
-                    Send(s, Packets(Lines(Path.Combine(dir, "players", a.DataFile)), l => Fill(l, a, null, null, null)));
+                    Send(s, Packets(Entering(a), l => Fill(l, a, null, null, null)));
                 continue;
             }
             if (a != null && a.Event && r.Command == PacketCommandID.PCOMMANDID_CG_REQUEST_SELECT_AID.ToString())
@@ -212,7 +218,7 @@ public sealed class StandInServers : IDisposable
                 // The character chosen (par3): the account of that AID and its data file.
                 var chosen = Accounts().FirstOrDefault(x => pars.Count > 2 && x.AID == pars[2]);
                 Send(s, chosen == null ? new[] { Wire.Command(PacketCommandID.PCCOMMAND_GC_DENY_LOGIN, VarOwnerType.CommandOwnerType, 0) }
-                    : Packets(Lines(Path.Combine(dir, "players", chosen.DataFile)), l => Fill(l, chosen, null, null, null)));
+                    : Packets(Entering(chosen), l => Fill(l, chosen, null, null, null)));
                 continue;
             }
             if (a != null && !a.HasLord && r.Command == PacketCommandID.PCOMMANDID_CG_SEND_NICKNAME.ToString())
@@ -220,11 +226,46 @@ public sealed class StandInServers : IDisposable
                 // par1 1 asks for a random name: the stand-in names the lord after the account.
                 a.Name = r.Params[0] == 1 ? a.ID : r.Text;
                 a.HasLord = true;
-                Send(s, Packets(Lines(Path.Combine(dir, "players", a.DataFile)), l => Fill(l, a, null, null, null)));
+                Send(s, Packets(Entering(a), l => Fill(l, a, null, null, null)));
                 continue;
             }
-            Send(s, Packets(Replies(r.Command, a?.ID), l => Fill(l, a, r, pars, text)));
+            var reply = Replies(r.Command, a?.ID, pars).Select(l => Fill(l, a, r, pars, text)).ToList();
+            var keep = reply.Where(l => l.StartsWith("keep ")).Select(l => l.Substring(5)).ToList();
+            if (a != null && keep.Count > 0)
+                lock (kept)
+                {
+                    if (!kept.ContainsKey(a.ID)) kept[a.ID] = new Dictionary<string, List<string>>();
+                    kept[a.ID][r.Command] = keep;
+                }
+            Send(s, Packets(reply.Select(l => l.StartsWith("keep ") ? l.Substring(5) : l), l => l));
         }
+    }
+
+    // The data file sent when the account enters the game, with the lines of its further files (DATAFILE
+    // "a.txt+b.txt") and the lines kept for it before its last line (the load command).
+    List<string> Entering(Account a)
+    {
+        var files = a.DataFile.Split('+');
+        var lines = Lines(Path.Combine(dir, "players", files[0])).ToList();
+        var more = files.Skip(1).SelectMany(f => Lines(Path.Combine(dir, "players", f))).ToList();
+        lock (kept)
+            if (kept.ContainsKey(a.ID))
+                more.AddRange(kept[a.ID].Values.SelectMany(l => l));
+        lines.InsertRange(Math.Max(lines.Count - 1, 0), more);
+        return lines;
+    }
+
+    // The parameters of a serialized request: its data read as varints (what the game writes first).
+    static List<long> Varints(byte[] p)
+    {
+        var r = new List<long>();
+        for (int i = 0; i < p.Length && r.Count < 5; )
+        {
+            long v = 0;
+            for (int sh = 0; i < p.Length; sh += 7) { byte x = p[i++]; v |= (long)(x & 0x7f) << sh; if ((x & 0x80) == 0 || sh >= 63) break; }
+            r.Add(v);
+        }
+        return r;
     }
 
     // The request as one line: its command, owner and parameters, strings decoded.
@@ -274,18 +315,30 @@ public sealed class StandInServers : IDisposable
     }
 
     // The packet lines replies.txt and the files of replies/ give under [COMMAND], and under [COMMAND ID] for the
-    // account of that ID alone; none when they have no such section.
-    List<string> Replies(string command, string account = null)
+    // account of that ID alone; none when they have no such section. A section [COMMAND Pn=V] is given instead of
+    // those when the request's parameter n is V (an empty one: no answer).
+    List<string> Replies(string command, string account = null, List<long> pars = null)
     {
         var r = new List<string>();
+        List<string> only = null;
         string cur = null;
+        bool mine = false;      // the section is a [COMMAND Pn=V] that the request matches
         var more = Directory.Exists(Path.Combine(dir, "replies")) ? Directory.GetFiles(Path.Combine(dir, "replies"), "*.txt").OrderBy(f => f) : Enumerable.Empty<string>();
-        foreach (var l in new[] { Path.Combine(dir, "replies.txt") }.Concat(more).SelectMany(f => { cur = null; return Lines(f); }))
+        foreach (var l in new[] { Path.Combine(dir, "replies.txt") }.Concat(more).SelectMany(f => { cur = null; mine = false; return Lines(f); }))
         {
-            if (l.StartsWith("[") && l.EndsWith("]")) cur = l.Substring(1, l.Length - 2).Trim();
+            if (l.StartsWith("[") && l.EndsWith("]"))
+            {
+                cur = l.Substring(1, l.Length - 2).Trim();
+                var m = System.Text.RegularExpressions.Regex.Match(cur, @"^(\S+) P([1-5])=(-?\d+)$");
+                int n = m.Success ? int.Parse(m.Groups[2].Value) : 0;
+                mine = m.Success && m.Groups[1].Value == command && pars != null && n <= pars.Count && pars[n - 1] == long.Parse(m.Groups[3].Value);
+                if (mine) only = only ?? new List<string>();
+                if (m.Success) cur = null;
+            }
+            else if (mine) only.Add(l);
             else if (cur == command || account != null && cur == command + " " + account) r.Add(l);
         }
-        return r;
+        return only ?? r;
     }
 
     // ---- web server: the files under web/ by their path ----

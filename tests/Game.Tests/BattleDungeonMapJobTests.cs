@@ -48,7 +48,7 @@ public class BattleDungeonMapJobTests
     }
 
     // Job 8: a PvE battle from the scenario map (both sides on the field, a skill on the bandit chief, the
-    // result), then an arena challenge whose battle the server fights out (its missing-commander warning
+    // result; the chief's battle buff), then an arena challenge whose battle the server fights out (its missing-commander warning
     // first).
     [Fact]
     public void ScenarioTroopIsFoughtWithASkillAndArenaRivalIsChallenged()
@@ -69,20 +69,23 @@ public class BattleDungeonMapJobTests
             screen = s.Screen(GameSession.Click(enemy, "Group", 1), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleEnemy2002"], "Button", 0, "Skill"), "wait 1");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_USESKILL owner=1001 17=10031 18=2002", s.Log());
+            // The chief's battle buff from the server (Bloodlust, a buff for foes routed) named as his sprite enters.
+            Assert.Contains(screen, w => w.Key.Contains("_Disposition") && GameSession.Shows(w.Value, "Bloodlust"));
             screen = s.Screen("wait 6");
             Assert.Contains("game: SKILL_ANI_COMPLETE owner=1001 17=10031", s.Log());
             var result = screen["GUI/CompulsoryGUI/PVPUI/5322_WIN_PVE_Result"];
             Assert.True(GameSession.Shows(result, "Silver : 80"));
             Assert.DoesNotContain(screen.Keys, k => k.Contains("BattleUI/"));
 
-            // The arena: the rivals, a challenge, the warning for the formation not filled, the battle's result.
+            // The arena: the rivals, a challenge, the warning for the training ground behind the castle, the battle's result.
             screen = s.Screen(GameSession.Click(result, "Button", 0, "Cancel"), GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5113_WIN_PVP"], "Button"), "wait 2");
             var arena = screen["GUI/PVPUI/5325_WIN_Compete"];
             Assert.True(GameSession.Shows(arena, "Rank : 12"));
             screen = s.Screen(GameSession.Click(arena, "Button", 0, "Challenge"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_COMPETE_CHALLENGE"], "Button", 0, "Select"), "wait 1");
-            var warning = screen["GUI/Utils/160_WIN_SelectNormalNSYS_WARNING_NOCMDSTATE"];
-            Assert.True(GameSession.Shows(warning, "A commander is not ready. Go anyway?"));
+            // The castle (level 11) allows more commanders a formation than the training ground: the game warns.
+            var warning = screen["GUI/Utils/160_WIN_SelectNormalNSYS_WARNING_NOCMDSTATE_LOWLEVEL"];
+            Assert.True(GameSession.Shows(warning, "A commander level is low. Go anyway?"));
             screen = s.Screen(GameSession.Click(warning, "Button", 0, "Select"), "wait 5");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_COMPETITION_ATTACK owner=1001 17=2810 18=1", s.Log());
             Assert.True(GameSession.Shows(screen["GUI/PVPUI/5321_WIN_PVP_Result"], "Troops lost: 120"));
@@ -124,6 +127,93 @@ public class BattleDungeonMapJobTests
             screen = s.Screen(GameSession.Click(room, "Button", 1, "Start"), "wait 3");   // the second: the first is Multi Start
             Assert.Contains("game: CMD_START_DUN_VOTE owner=1001", s.Log());
             Assert.Contains("GUI/HUDDungeon/5531_WIN_Operation", screen.Keys);
+        }
+    }
+
+    // Job 9: another's combi room: Cade's room chosen in the list and joined; his room opens with its name.
+    [Fact]
+    public void AnothersCombiRoomIsChosenAndJoined()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5135_WIN_CombiMission"], "Button", 0, "Combination"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIDungeon/5522_WIN_DungeonMode"], "Button", 0, "Normal"), "wait 1");
+            var rooms = screen["GUI/UIDungeon/5524_WIN_CombiWaitingRoom"];
+            Assert.True(GameSession.Shows(rooms, "Cade"));
+            screen = s.Screen(GameSession.Click(rooms, "Label", 0, "Old mine, all welcome"), "wait 1", GameSession.Click(rooms, "Button", 0, "Join"), "wait 2");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_JOIN_DUNGEON 801 0 0 0 0", s.Log());
+            var room = screen["GUI/UIDungeon/5526_WIN_CombiJoinRoom"];
+            Assert.True(GameSession.Shows(room, "00801") && GameSession.Shows(room, "Old mine, all welcome"));
+            Assert.DoesNotContain("GUI/UIDungeon/5524_WIN_CombiWaitingRoom", screen.Keys);
+        }
+    }
+
+    // Job 8: auto battle: the bandit hideout chosen in the private dungeons, its elite runs set to the most
+    // (Max: 3), asked for; the runs shown while it goes on; then stopped (confirmed) and its window closed.
+    [Fact]
+    public void AutoBattleIsSetForADungeonAndStopped()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5135_WIN_CombiMission"], "Button", 0, "Combination"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIDungeon/5522_WIN_DungeonMode"], "Button", 0, "Private"), "wait 1");
+            var dungeons = screen["GUI/UIDungeon/5523_WIN_PrivateDungeon"];
+            screen = s.Screen(GameSession.Click(dungeons, "Label", 0, "Bandit Hideout"), GameSession.Click(dungeons, "Button", 0, "Auto Battle"), "wait 1");
+            var auto = screen["GUI/PVPUI/5283_WIN_AutoBattle"];
+            screen = s.Screen(GameSession.Click(auto, "Button", 0, "Max"), "wait 1", GameSession.Click(auto, "Button", 0, "Confirm"), "wait 2");
+            Assert.Contains("game: REQ_GAME_AUTO_BATTLE owner=1001 17=2 18=3 19=701", s.Log());
+            var running = screen["GUI/PVPUI/5284_WIN_AutoBattleSimulation"];
+            Assert.True(GameSession.Shows(running, " : 3"));
+            screen = s.Screen(GameSession.Click(running, "Button", 0, "Close"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_AUTOBATTLE_STOP"], "Button", 0, "Select"), "wait 2");
+            Assert.Contains("game: REQ_GAME_AUTO_BATTLE_END owner=1001", s.Log());
+            Assert.DoesNotContain("GUI/PVPUI/5284_WIN_AutoBattleSimulation", screen.Keys);
+        }
+    }
+
+    // Job 9: the scenario mode: from the scenario map's mode button, the hero tab of nation 100 (nation 150)
+    // chosen; the server makes it the nation in play, the map is entered again and its button shows the hero mode.
+    [Fact]
+    public void ScenarioModeSwitchesToTheHeroNation()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud], "Button", 0, "To War"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5111_WIN_ScenarioMode"], "Button", 0, "Scenario Normal"), "wait 1");
+            var mode = screen["GUI/PVPUI/5297_WIN_ScenarioModeUI"];
+            Assert.Contains(mode, i => i.StartsWith("Toggle [") && i.EndsWith("] Normal [on]"));
+            screen = s.Screen(GameSession.Click(mode, "Toggle", 0, "Hero"), "wait 3");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_SELECT_NATION owner=1001 17=150", s.Log());
+            Assert.Contains(screen["GUI/CompulsoryGUI/HUDMainUI/5111_WIN_ScenarioMode"], i => i.StartsWith("Button [") && i.EndsWith("] Scenario Hero"));
+        }
+    }
+
+    // Job 10: the farms on the local map, open to a lord whose main building is at level 12 (the farmer
+    // account): the farm page of his province, his farm (LocalEstate_Farm slot 0: 120, 400) given up, then his
+    // troops sent to the free farm (the game first warns that the training ground lags the castle).
+    [Fact]
+    public void FarmIsGivenUpAndOccupiedAgain()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter("farmer", "frm123");
+            screen = s.Screen(GameSession.Click(screen[Hud], "Button", 0, "Farms"), "wait 2");
+            Assert.Contains("game: 88 owner=1017 17=5 18=2 19=1", s.Log());
+            Assert.Contains(screen["GUI/UIMovement/5295_WIN_ResourceMovement"], i => i.EndsWith("] Grain [on]"));
+            const string Farm = "GUI/NaturalResources/5220_WIN_NaturalResources";
+            screen = s.Screen("click 120 400", "wait 1");
+            Assert.True(GameSession.Shows(screen[Farm], "Aldric") && GameSession.Shows(screen[Farm], "30"));
+            screen = s.Screen(GameSession.Click(screen[Farm], "Button", 0, "Abandon"), "wait 2", "click 120 400", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_AGENT_RELEASE owner=1017 17=2 18=1", s.Log());
+            Assert.False(GameSession.Shows(screen[Farm], "Aldric"));
+            screen = s.Screen(GameSession.Click(screen[Farm], "Button", 0, "Occupy"), "wait 1");
+            var warning = screen["GUI/Utils/160_WIN_SelectNormalNSYS_WARNING_NOCMDSTATE_LOWLEVEL"];
+            screen = s.Screen(GameSession.Click(warning, "Button", 0, "Select"), "wait 2", "click 120 400", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_AGENT_ARRANGE owner=1017 17=2 18=1 19=0 20=5", s.Log());
+            Assert.True(GameSession.Shows(screen[Farm], "Aldric"));
         }
     }
 }

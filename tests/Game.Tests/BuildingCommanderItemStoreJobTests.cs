@@ -3,7 +3,8 @@ using System.Linq;
 using Xunit;
 
 // Jobs 4-7 as a player runs them from the start against the server stand-ins (GameSession): buildings
-// (collecting taxes, the barracks), commanders (the pub), items (the bag) and the store.
+// (collecting taxes, the barracks, upgrading, the vassal hall, auto build), commanders (the pub,
+// dismissing), items (the bag, gems, the halidom) and the store.
 public class BuildingCommanderItemStoreJobTests
 {
     const string Hud = "GUI/CompulsoryGUI/HUDMainUI/";
@@ -33,6 +34,32 @@ public class BuildingCommanderItemStoreJobTests
         }
     }
 
+    // The lord's city (HUD Castle): a building's sprite (BldBase: the tavern at 560, 440) opens its window;
+    // the upgrade is sent, the next level's costs show and the build slot's cool time counts down. The
+    // vassal hall (660, 560) lists the vassal and his tax; receiving his tribute opens a letter to him.
+    [Fact]
+    public void UpgradingTheTavernAndTheVassalHallsTribute()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud + "5133_WIN_MainDeco_Top"], "Button", 0, "Castle"), "wait 2", "click 560 440", "wait 1");
+            const string Building = "GUI/CompulsoryGUI/BuildingUI/5129_WIN_Building";
+            Assert.True(GameSession.Shows(screen[Building], "1,000") && GameSession.Shows(screen[Building], "7,500"));   // level 5's fame and silver
+            screen = s.Screen(GameSession.Click(screen[Building], "Button", 0, "Promotion"), "wait 2");
+            Assert.Contains("game: PCCOMMAND_CS_REQ_UPGRADE_BLD owner=1001 17=7 18=1", s.Log());
+            Assert.True(GameSession.Shows(screen[Building], "1,500") && GameSession.Shows(screen[Building], "10,800"));  // level 6's
+            Assert.Contains(screen[Hud + "5124_WIN_CoolBuild"], i => i.Contains("] 00:24:5"));              // its 1,500 seconds counting down
+
+            screen = s.Screen(GameSession.Click(screen[Building], "Button", 0, "Close"), "click 660 560", "wait 1");
+            screen = s.Screen(GameSession.Click(screen[Building], "Button", 0, "Vassals"), "wait 1");
+            var hall = screen["GUI/VassalHallUI/5420_WIN_VassalHall"];
+            Assert.True(GameSession.Shows(hall, "Vassals (1/2)") && GameSession.Shows(hall, "350"));
+            screen = s.Screen(GameSession.Click(hall, "Button", 0, "Receive tribute"), "wait 1");
+            Assert.Contains(screen["GUI/MailUI/5556_WIN_MailSend"], i => i.StartsWith("TextField [") && i.EndsWith("] Cade"));
+        }
+    }
+
     [Fact]
     public void HiringInThePubAddsTheCommanderToTheTroops()
     {
@@ -58,6 +85,32 @@ public class BuildingCommanderItemStoreJobTests
             screen = s.Screen(GameSession.Click(pub, "Button", 0, "Close"), GameSession.Click(screen[Hud + "5115_WIN_General"], "Button", 0, "General"), "wait 1");
             var troops = screen["GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops"];
             Assert.True(GameSession.Shows(troops, "Commanders(3/20)") && GameSession.Shows(troops, "Aren") && GameSession.Shows(troops, "Cato"));
+        }
+    }
+
+    // Dismissing a commander asks for the word typed (string 3900880): a wrong one is refused; typed
+    // right, the request goes out and he leaves the troops list.
+    [Fact]
+    public void DismissingACommanderWantsTheWordTyped()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud + "5115_WIN_General"], "Button", 0, "General"), "wait 1");
+            const string Troops = "GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops";
+            screen = s.Screen(GameSession.Click(screen[Troops], "Label", 0, "Bela"), "wait 1");
+            var dismiss = GameSession.Click(screen[Troops], "Button", 0, "Dismiss");
+            screen = s.Screen(dismiss, "wait 1");
+            const string Confirm = "GUI/CompulsoryGUI/CommanderUI/5590_WIN_ConfirmDismiss";
+            screen = s.Screen(GameSession.Click(screen[Confirm], "TextField"), "type fire him", GameSession.Click(screen[Confirm], "Button", 0, "Confirm"), "wait 1");
+            var refusal = screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_NODISMISS_DISCORD"];
+            Assert.True(GameSession.Shows(refusal, "The names do not match; the commander was not dismissed."));
+            Assert.DoesNotContain("FIRECOMMANDER", s.Log());
+
+            screen = s.Screen(GameSession.Click(refusal, "Button"), dismiss, "wait 1");
+            screen = s.Screen(GameSession.Click(screen[Confirm], "TextField"), "type dismiss", GameSession.Click(screen[Confirm], "Button", 0, "Confirm"), "wait 2");
+            Assert.Contains("game: CC_WANT_FIRECOMMANDER owner=1001 1=90002", s.Log());
+            Assert.True(GameSession.Shows(screen[Troops], "Commanders(1/20)") && !GameSession.Shows(screen[Troops], "Bela"));
         }
     }
 
@@ -136,6 +189,74 @@ public class BuildingCommanderItemStoreJobTests
             screen = s.Screen(GameSession.Click(screen[Gear], "Button", 0, "Strengthen"), "wait 2");
             Assert.Contains("game: CG_STRENGTH_ITEM_PAR2 owner=1001 17=4101 18=1", s.Log());
             Assert.True(GameSession.Shows(screen[Gear], "1") && screen[Gear].Any(i => i.Contains("(12") && i.Contains(" +2")));
+        }
+    }
+
+    // Auto build (allowed once the strengthening lesson, quest 90651, is done): one click strengthens again
+    // and again until the toggle is turned off.
+    [Fact]
+    public void AutoStrengtheningRepeatsUntilTurnedOff()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud + "5121_WIN_CoolStrengthen"], "Toggle"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen[Hud + "5149_WIN_StrengtheningBtn"], "Button", 0, "Item"), "wait 1");
+            const string Gear = "GUI/StrengthenGearUI/5366_WIN_StrengthenGear";
+            screen = s.Screen(GameSession.Click(screen[Gear], "Toggle", 0, "Weapon"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen[Gear], "Label", 0, "0") + " right", "wait 1");
+            var auto = GameSession.Click(screen[Gear], "Toggle", 0, "Auto build");
+            screen = s.Screen(auto, "wait 0.5");
+            Assert.Contains(screen[Gear], i => i.EndsWith("] Auto build [on]"));
+            screen = s.Screen(GameSession.Click(screen[Gear], "Button", 0, "Strengthen"), "wait 3", auto, "wait 0.5");
+            var sent = s.Log().Split('\n').Count(l => l.StartsWith("game: CG_STRENGTH_ITEM_PAR2 owner=1001 17=4101 18=1"));
+            Assert.True(sent >= 3, sent + " requests");
+            screen = s.Screen("wait 2");
+            Assert.Equal(sent, s.Log().Split('\n').Count(l => l.StartsWith("game: CG_STRENGTH_ITEM_PAR2")));   // off: no more
+        }
+    }
+
+    // Gems (HUD strengthening menu, castle level 11): the ruby picked with a right click needs three of the
+    // five gem dust; carved once, two are left and a second carving is refused.
+    [Fact]
+    public void CarvingTheRubyUsesUpItsGemDust()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud + "5121_WIN_CoolStrengthen"], "Toggle"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen[Hud + "5149_WIN_StrengtheningBtn"], "Button", 0, "Gem"), "wait 1");
+            const string Gem = "GUI/StrengthenGearUI/5362_WIN_StrengthenGem";
+            var ruby = GameSession.Click(screen[Gem], "Box", 0, "Item_4111") + " right";
+            var carve = GameSession.Click(screen[Gem], "Button", 0, "Manufacture");
+            screen = s.Screen(ruby, "wait 1");
+            Assert.True(GameSession.Shows(screen[Gem], "5/3") && GameSession.Shows(screen[Gem], "2,000"));
+            screen = s.Screen(carve, "wait 3", ruby, "wait 1");
+            Assert.Contains("game: C2S_REQ_PLYR_MYTH_ITEM_CARVING_R owner=1001 17=4111 18=7", s.Log());
+            Assert.True(GameSession.Shows(screen[Gem], "2/3"));
+
+            screen = s.Screen(carve, "wait 2");
+            Assert.True(GameSession.Shows(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_NOCARVE_MATERIAL"], "There is no material to carve."));
+            Assert.Single(s.Log().Split('\n'), l => l.Contains("CARVING"));
+        }
+    }
+
+    // The halidom (the castle's third menu): the lord holds all six shards of the relics' set; putting it
+    // together sends the set after its spin, and the server takes the shards.
+    [Fact]
+    public void PuttingTheHalidomSetTogether()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud + "5133_WIN_MainDeco_Top"], "Button", 0, "Castle"), "wait 2", "click 520 200", "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/BuildingUI/5129_WIN_Building"], "Button", 0, "Halidom"), "wait 1");
+            const string Halidom = "GUI/CollectUI/5421_WIN_Halidom";
+            screen = s.Screen(GameSession.Click(screen[Halidom], "Label", 0, "Relics of the Realm(6/6)"), "wait 1");
+            Assert.Equal(6, screen[Halidom].Count(i => i.StartsWith("Label [") && i.EndsWith("] 1")));   // a shard of each
+            screen = s.Screen(GameSession.Click(screen[Halidom], "Button", 0, "Gain"), "wait 5");
+            Assert.Contains("game: CMD_HALIDOM_COMPLETE owner=1001 2=10", s.Log());
+            Assert.True(GameSession.Shows(screen[Halidom], "Relics of the Realm(0/6)"));
         }
     }
 

@@ -28,6 +28,21 @@ public class ChatMailTradeJobTests
             Assert.Contains(screen[Output], i => i.EndsWith("[Aldric] for the nation"));
             Assert.Contains(screen[Output], i => i.EndsWith("[Bran] hello there"));
 
+            // Bran's line links his ring: a click asks its owner for it, and its tooltip shows it.
+            screen = s.Screen(GameSession.Click(screen[Output], "Button", 0, "[Jade Ring]"), "wait 1");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_SHOW_OTHERS_WEAPON_INFO owner=2002 17=2002 18=805", s.Log());
+            var tooltip = screen["GUI/CompulsoryGUI/TooltipUI/5371_TLT_EIDItemInfo2"];
+            Assert.Contains(tooltip, i => i.Contains("A ring of green jade."));
+
+            // The channel list names each channel; the area's is chosen and talked on.
+            screen = s.Screen(GameSession.Click(tooltip, "Button", 0, "Close"), chat, "wait 0.3");
+            screen = s.Screen(GameSession.Click(screen[Input], "Button"), "wait 0.3");
+            var channels = screen["GUI/CompulsoryGUI/ChattingUI/5550_WIN_ChatingChannel"];
+            Assert.True(GameSession.Shows(channels, "Nation") && GameSession.Shows(channels, "Dungeon"));
+            screen = s.Screen(GameSession.Click(channels, "Label", 0, "Area"), "wait 0.3", GameSession.Click(screen[Input], "TextField"),
+                "type near here", "key Return", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CH_CHATMSG 5 0 0 0 0 \"{AID 1001}[Aldric] near here\"", s.Log());
+
             // A whisper to Bran ("/w Bran "): echoed to the lord, and Bran's answer comes back.
             screen = s.Screen(chat, "type /w Bran see you", "key Return", "wait 1");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_CHAT_WHISPER_BINARY", s.Log());

@@ -3,7 +3,9 @@ using System.Linq;
 using Xunit;
 
 // Jobs 19-23 of the jobs table, each run from the start against the server stand-ins (GameSession): events and
-// coupons, the web view, options and sound, player info and buffs, and the recommend request's waiting window.
+// coupons, the event commander's card, support in a battle, the web view, options and sound kept across a restart,
+// player info, buffs and badges, the recommend request's waiting window, a silver box's waiting gauge and its
+// time-out, a reservation and an error report.
 public class EventsInfoJobTests
 {
     const string Hud = "GUI/CompulsoryGUI/HUDMainUI/";
@@ -53,9 +55,10 @@ public class EventsInfoJobTests
     }
 
     // Job 21: the options window shows the sound volumes the server keeps (80 and 60); the music set to 75 and
-    // the effects switched off are sent on Apply, and the window opened again shows what the server answered.
+    // the effects switched off are sent on Apply; the game quit and started again, the window shows what the
+    // server kept.
     [Fact]
-    public void OptionsSendTheSoundVolumesAndShowWhatTheServerKeeps()
+    public void OptionsSendTheSoundVolumesAndAreKeptAcrossARestart()
     {
         using (var s = new GameSession())
         {
@@ -69,7 +72,9 @@ public class EventsInfoJobTests
             screen = s.Screen("click 686 268", GameSession.Click(options, "Toggle", 1), GameSession.Click(options, "Button", 0, "Apply"), "wait 1");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_SET_PLAYER_AUDIO_LEVEL owner=1001 17=75 18=0", s.Log());
 
-            screen = s.Screen(GameSession.Click(options, "Button", 0, "Close"), "wait 1", option, "wait 1");
+            s.Restart();
+            screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud + "5133_WIN_MainDeco_Top"], "Button", 0, "Option"), "wait 1");
             options = screen[Hud + "5148_WIN_Option"];
             Assert.Contains("Slider [356 258 440 20] 75", options);
             Assert.Contains("Slider [356 334 440 20] 0", options);
@@ -77,7 +82,8 @@ public class EventsInfoJobTests
     }
 
     // Job 22: the profile's button opens the detailed info with the lord's level, fame and gold; the item buff
-    // shows its icon on the HUD and, in the buffs window, its name and time; the GM buff has its HUD icon.
+    // shows its icon on the HUD and, in the buffs window, its name and time; the GM buff has its HUD icon; the
+    // troops window opens the lord's detailed user info.
     [Fact]
     public void ProfileAndBuffsShowThePlayersData()
     {
@@ -90,13 +96,143 @@ public class EventsInfoJobTests
             screen = s.Screen(GameSession.Click(screen[Hud + "5107_WIN_Profile"], "Button"), "wait 1");
             var info = screen[Hud + "5108_WIN_DetailUserInfo"];
             Assert.Contains(info, i => i.EndsWith("] Level 30"));
-            Assert.Contains(info, i => i.EndsWith("] Fame 300"));
+            Assert.Contains(info, i => i.EndsWith("] Fame 3000"));
             Assert.Contains(info, i => i.EndsWith("] Gold 500"));
 
             screen = s.Screen(GameSession.Click(info, "Button"), GameSession.Click(screen[Hud + "5143_WIN_PlayerBuff"], "Button"), "wait 1");
             var buffs = screen["GUI/PlayerBuffUI/5565_WIN_PlayerBuff"];
             Assert.Contains(buffs, i => i.EndsWith("] War Drum"));
             Assert.Contains(buffs, i => i.EndsWith("] 1 h"));
+
+            // The troops window's own spy (its disposition tab) opens the lord's detailed info (5606) in its place.
+            screen = s.Screen(GameSession.Click(buffs, "Button", 0, "Close"), GameSession.Click(screen[Hud + "5115_WIN_General"], "Button", 0, "General"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops"], "Toggle", 0, "Disposition"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops"], "Button", 0, "Self Spy"), "wait 1");
+            Assert.DoesNotContain("GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops", screen.Keys);
+            Assert.True(GameSession.Shows(screen["GUI/UIArea/5606_WIN_UserInfo"], "Lv30  Aldric"));
+        }
+    }
+
+    // Job 19: a commander package used from the bag goes to the server, whose list of commanders gained shows each
+    // as a card (5575): its back first, then turned and flown off; the chat tells whom the package held.
+    [Fact]
+    public void ACommanderPackageShowsTheEventCommandersCard()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud + "5118_WIN_Reinforce"], "Button", 0, "Reinforce"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], "Box", 0, "Item_52401") + " right", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_EQUIPITEM owner=1001 17=-1 18=52401 19=6", s.Log());
+            Assert.Equal(3, screen["GUI/Utils/5575_WIN_GainEventCmd90004"].Count(i => i.StartsWith("Box [")));
+
+            screen = s.Screen("wait 2");
+            Assert.Contains(screen["GUI/Utils/5575_WIN_GainEventCmd90004"], i => i.StartsWith("Group [") && i.Contains(" 60 12]"));
+            screen = s.Screen("wait 2", GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5134_WIN_MainDeco_Bottom"], "Button", 0, "Chat"), "wait 0.3");
+            Assert.DoesNotContain("GUI/Utils/5575_WIN_GainEventCmd90004", screen.Keys);
+            var chat = screen["GUI/CompulsoryGUI/ChattingUI/5101_WIN_ChatingOutput"];
+            Assert.True(GameSession.Shows(chat, " [Dara]") && GameSession.Shows(chat, "from a commander package."));
+        }
+    }
+
+    // Job 22: the badge button is on the guild city's HUD only. The guild hideout in the city (its sprite at 21.4,
+    // 34.2) offers the guild area; the server's page of it moves the game to the guild city, whose badge button
+    // opens the badges with their ranges.
+    [Fact]
+    public void TheGuildCitysBadgeButtonOpensTheBadges()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            Assert.DoesNotContain("GUI/RankUI/6014_WIN_BadgeBtn", screen.Keys);
+            screen = s.Screen("click 653 237", "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5598_WIN_EnterGuild"], "Button", 0, "Guild Area"), "wait 3");
+            Assert.Contains("game: 426 owner=1001 17=0", s.Log());
+            screen = s.Screen(GameSession.Click(screen["GUI/RankUI/6014_WIN_BadgeBtn"], "Button", 0, "Badge"), "wait 1");
+            var badges = screen["GUI/RankUI/6015_WIN_Badge"];
+            Assert.True(GameSession.Shows(badges, "BadgeIconbadge_3") && GameSession.Shows(badges, "10,000"));
+        }
+    }
+
+    // Job 19: support in a battle. The bandits of the scenario map (troop 2) have a supporter at position 12: in
+    // the battle the right support window (5174) opens and lists him.
+    [Fact]
+    public void TheEnemysSupporterShowsInTheBattlesSupportWindow()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud + "5133_WIN_MainDeco_Top"], "Button", 0, "To War"), "wait 1");
+            screen = s.Screen("click 600 324", "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/PVPUI/5292_WIN_GoToWarEnemyCorps"], "Button", 0, "Orders"), "wait 3");
+            Assert.Contains("game: PACKET_CG_WARMARRY_FROM_SENARIO owner=1001 17=100 18=2", s.Log());
+            // six slots, the supporter's (the first on the right) drawn with its box
+            var support = screen["GUI/CompulsoryGUI/BattleUI/5174_WIN_RightSupport"];
+            Assert.Equal(8, support.Count(i => i.StartsWith("Group [")));
+            Assert.All(support.Where(i => i.StartsWith("Box [")), i => Assert.StartsWith("Box [95", i));
+            Assert.DoesNotContain("GUI/CompulsoryGUI/BattleUI/5173_WIN_LeftSupport", screen.Keys);
+        }
+    }
+
+    // Job 23: with the country war on (its window opened), a silver box used from the bag shows the waiting gauge
+    // and asks the server, which answers with the silver gained: the gauge closes and the box shows the amount.
+    // The large box goes unanswered: while the game waits (5 s) the bag takes no other use; after the time-out
+    // the box can be used again, and its request is sent again.
+    [Fact]
+    public void ASilverBoxWaitsWithItsGaugeAndTheWaitTimesOut()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud + "5142_WIN_CWar"], "Button", 0, "Country War"), "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/CWarUI/5564_WIN_CWar"], "Button", 0, "Close"),
+                GameSession.Click(screen[Hud + "5118_WIN_Reinforce"], "Button", 0, "Reinforce"), "wait 1");
+            var bag = screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"];
+            string box = GameSession.Click(bag, "Box", 0, "Item_52115") + " right", large = GameSession.Click(bag, "Box", 0, "Item_52116") + " right";
+
+            screen = s.Screen(box, "wait 0.5");
+            Assert.True(GameSession.Shows(screen["GUI/Utils/5579_WIN_WaitingGauge"], "Opening the silver box..."));
+            screen = s.Screen("wait 1.5");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_EQUIPITEM owner=1001 17=-1 18=52115 19=4", s.Log());
+            Assert.DoesNotContain("GUI/Utils/5579_WIN_WaitingGauge", screen.Keys);
+            Assert.True(GameSession.Shows(screen["GUI/Utils/5588_WIN_GainBoxItem"], "3,000"));
+
+            screen = s.Screen("wait 4", large, "wait 2", large, "wait 1");
+            Assert.Single(s.Log().Split('\n'), l => l.Contains("18=52116"));
+            Assert.Contains("GUI/Utils/5579_WIN_WaitingGauge", screen.Keys);
+            s.Screen("wait 3", large, "wait 2");
+            Assert.Equal(2, s.Log().Split('\n').Count(l => l.Contains("18=52116")));
+        }
+    }
+
+    // Job 23: a reservation runs at its time. The country war running, the auto join switched on in its window
+    // goes to the server, which keeps it; a second later the game's reservation joins the war by itself.
+    [Fact]
+    public void TheAutoJoinReservationJoinsTheCountryWarByItself()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud + "5142_WIN_CWar"], "Button", 0, "Country War"), "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/CWarUI/5564_WIN_CWar"], "Toggle", 0, "]  ["), "wait 3");
+            Assert.Contains("game: serialized 1353 1 bytes 01\ngame: CSREQ_CWAR_REQ_WAR owner=1001 17=1", s.Log().Replace("\r", ""));
+            Assert.True(GameSession.Shows(screen["GUI/CWarUI/5564_WIN_CWar"], "CWar Matching"));
+        }
+    }
+
+    // Job 23: error reports go to the game server as debug packets (serialized 1354, the game's version, platform,
+    // device and the report); a game master's /exception in the chat sends the test report at its full size.
+    [Fact]
+    public void AGameMastersTestErrorReportReachesTheServer()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter("gm", "gm123");
+            screen = s.Screen(GameSession.Click(screen[Hud + "5134_WIN_MainDeco_Bottom"], "Button", 0, "Chat"), "wait 0.3",
+                "type /exception", "key Return", "wait 1");
+            var report = s.Log().Split('\n').Single(l => l.StartsWith("game: serialized 1354 "));
+            Assert.Contains("|9|GM TEST /exception - max size payload. [0040]0123456789", report);
+            Assert.Contains("<<<END>>>\"", report);
         }
     }
 

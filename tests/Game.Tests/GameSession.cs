@@ -15,7 +15,7 @@ public sealed class GameSession : IDisposable
     readonly StringWriter log = new StringWriter();
     readonly StandInServers servers;
     readonly string dir = Path.Combine(Path.GetTempPath(), "gamesession_" + Guid.NewGuid().ToString("N"));
-    readonly Process game;
+    Process game;
 
     public GameSession()
     {
@@ -33,7 +33,13 @@ public sealed class GameSession : IDisposable
         File.WriteAllText(settings, File.ReadAllText(settings).Replace("17001", servers.LoginPort.ToString())
             .Replace("17003", servers.WebPort.ToString()));
 
-        game = Process.Start(new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet", "start.dll")
+        game = Run();
+    }
+
+    // The game in a process of its own, in the session's folder.
+    Process Run()
+    {
+        return Process.Start(new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet", "start.dll")
         {
             WorkingDirectory = dir,
             RedirectStandardInput = true,
@@ -41,6 +47,16 @@ public sealed class GameSession : IDisposable
             UseShellExecute = false,
             Environment = { ["XDG_DATA_HOME"] = dir },     // the session's own PlayerPrefs
         });
+    }
+
+    // The game quit and started again against the same servers, with the same PlayerPrefs.
+    public void Restart()
+    {
+        game.StandardInput.WriteLine("quit");
+        game.StandardInput.Close();
+        if (!game.WaitForExit(20000)) game.Kill();
+        game.Dispose();
+        game = Run();
     }
 
     public void Dispose()

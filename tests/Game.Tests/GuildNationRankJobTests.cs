@@ -3,7 +3,8 @@ using System.Linq;
 using Xunit;
 
 // Jobs 11, 12 and 16 as a player runs them from the start against the server stand-ins (GameSession): the
-// guild and the guild war, the country war, the rankings.
+// guild and the guild war, the hideout, the country war and the choice of a country, the rankings and the
+// hall of fame.
 public class GuildNationRankJobTests
 {
     const string Hud = "GUI/CompulsoryGUI/HUDMainUI/";
@@ -69,6 +70,13 @@ public class GuildNationRankJobTests
             cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
             Assert.True(GameSession.Shows(cwar, "CWar Matching") && GameSession.Shows(cwar, "CWar Out"));
             Assert.DoesNotContain(cwar, i => i.EndsWith("] CWar Start"));
+
+            // A lord in a guild cannot change country with the writ.
+            screen = s.Screen(GameSession.Click(cwar, "Button", 0, "Close"), GameSession.Click(screen[Hud + "5118_WIN_Reinforce"], "Button", 0, "Reinforce"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], "Box", 0, "Item_52704") + " right", "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/TitleUI/10001_WIN_ChangeCountry"], "Button", 0, "CHOK"), "wait 1");
+            Assert.True(GameSession.Shows(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_CANNT_CHANGECOUNTRY_GUILD"], "Leave your guild before changing country."));
+            Assert.DoesNotContain("serialized 1352", s.Log());
         }
     }
 
@@ -86,6 +94,125 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(rank, "Toggle", 0, "Guild"), "wait 1");
             rank = screen["GUI/RankUI/5500_WIN_MyRanking"];
             Assert.True(GameSession.Shows(rank, "Guild score") && GameSession.Shows(rank, "Ravens") && GameSession.Shows(rank, "2,100") && GameSession.Shows(rank, "1,800"));
+        }
+    }
+
+    // Job 16: the hall of fame from its sprite in the lord's city (the free war's first three, the lord
+    // joining it, an earlier round's record), and the free war's ranking of all servers in the rankings.
+    [Fact]
+    public void TheHallOfFameShowsTheFreeWarAndTheLordJoinsIt()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            // The hall (CSLocalMapViewController.AddHallofFameSprite: 118, 26 world units; its right edge
+            // outside the missions window).
+            screen = s.Screen("click 1060 266", "wait 2");
+            Assert.Contains("game: 515 owner=1001", s.Log());
+            var hall = screen["GUI/CompulsoryGUI/HallofFameUI/5800_WIN_HallofFame"];
+            Assert.True(GameSession.Shows(hall, "Bors") && GameSession.Shows(hall, "860") && GameSession.Shows(hall, "My points: 410 points"));
+            screen = s.Screen(GameSession.Click(hall, "Button", 0, "Join the free war"), "wait 2");
+            Assert.Contains("game: 512 owner=1001 17=1", s.Log());
+            hall = screen["GUI/CompulsoryGUI/HallofFameUI/5800_WIN_HallofFame"];
+            Assert.True(GameSession.Shows(hall, "You fight in the free war.") && GameSession.Shows(hall, "Leave the free war"));
+
+            // The record: the rounds; the earlier one asked for and shown.
+            screen = s.Screen(GameSession.Click(hall, "Toggle", 0, "Record"), "wait 1");
+            hall = screen["GUI/CompulsoryGUI/HallofFameUI/5800_WIN_HallofFame"];
+            screen = s.Screen(GameSession.Click(hall, "Label", 0, "12/05, 20:00"), "wait 2");
+            Assert.Contains("game: 516 owner=1001 17=2", s.Log());
+            hall = screen["GUI/CompulsoryGUI/HallofFameUI/5800_WIN_HallofFame"];
+            Assert.True(GameSession.Shows(hall, "Started : 2026/12/05, 20:00") && GameSession.Shows(hall, "910"));
+
+            // The rankings' free war tab: its serialized request answered with every server's lords.
+            screen = s.Screen(GameSession.Click(hall, "Button", 0, "Close"), GameSession.Click(screen[Hud + "5298_WIN_Rank"], "Button", 0, "Rank"), "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/RankUI/5500_WIN_MyRanking"], "Toggle", 0, "Share Freewar"), "wait 2");
+            Assert.Contains("game: serialized 1045", s.Log());
+            var rank = screen["GUI/RankUI/5500_WIN_MyRanking"];
+            Assert.True(GameSession.Shows(rank, "Gawain") && GameSession.Shows(rank, "Stand-in(Local)") && GameSession.Shows(rank, "720"));
+        }
+    }
+
+    // Job 11: the guild's skills (its buildings from 200 on); the hideout from the guild's gate keeper in
+    // the lord's city; its castle's window, the upgrade confirmed and counting down.
+    [Fact]
+    public void TheHideoutIsEnteredAndItsCastleUpgraded()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud + "5116_WIN_Guild"], "Button", 0, "Guild"), "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuild/5540_WIN_Guild"], "Toggle", 0, "Skills"), "wait 1");
+            var guild = screen["GUI/UIGuild/5540_WIN_Guild"];
+            Assert.True(GameSession.Shows(guild, "Guild Banner") && GameSession.Shows(guild, "War Chest"));
+            screen = s.Screen(GameSession.Click(guild, "Button", 0, "Close"), "wait 1");
+
+            // The gate keeper (AddEnterGuildSprite: 21.4, 34.2 world units).
+            screen = s.Screen("click 653 237", "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5598_WIN_EnterGuild"], "Button", 0, "Guild Agit"), "wait 3");
+            Assert.Contains("game: 428 owner=1001 17=9100 18=0", s.Log());
+            // The castle (GaBldgList 1: 300, 300).
+            screen = s.Screen("click 300 300", "wait 2");
+            Assert.Contains("game: 432 owner=1001 17=0 18=0", s.Log());
+            var castle = screen["GUI/UIGuildAgit/5511_WIN_AgitCastle"];
+            Assert.True(GameSession.Shows(castle, "Upgrade") && GameSession.Shows(castle, "Lv 1"));
+            screen = s.Screen(GameSession.Click(castle, "Button", 0, "Upgrade"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalGASYS_BUILD_GACASTLE"], "Button", 0, "Select"), "wait 2");
+            Assert.Contains("game: 430 owner=1001 17=1 18=0 19=0", s.Log());
+            castle = screen["GUI/UIGuildAgit/5511_WIN_AgitCastle"];
+            Assert.True(GameSession.Shows(castle, "Upgrade Skip"));
+            Assert.Contains(castle, i => i.EndsWith("] 00:59:59") || i.EndsWith("] 00:59:58") || i.EndsWith("] 00:59:57"));
+        }
+    }
+
+    // Job 11: chaos: the guild area from the gate keeper (the chaos war's ranks), the Lions' seat there,
+    // and their chaos field entered.
+    [Fact]
+    public void TheGuildAreaLeadsToTheChaosField()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen("click 653 237", "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5598_WIN_EnterGuild"], "Button", 0, "Guild Area"), "wait 3");
+            Assert.Contains("game: 9020 owner=1001", s.Log());
+            Assert.Contains("game: 426 owner=1001 17=0", s.Log());
+            var ranks = screen["GUI/UIGuildAgitWar/5917_WIN_HUD_GChaosRank"];
+            Assert.True(GameSession.Shows(ranks, "Lions") && GameSession.Shows(ranks, "Knights"));
+            // The Lions' seat (LocalEstate place 0: 120, 200).
+            screen = s.Screen("click 120 200", "wait 2");
+            var area = screen["GUI/UIGuildAgit/5599_WIN_GuildAreaInfo"];
+            Assert.Contains(area, i => i.Contains("] Lions"));
+            screen = s.Screen(GameSession.Click(area, "Button", 0, "Guild Chaos"), "wait 3");
+            Assert.Contains("game: 530 owner=1001 17=9100", s.Log());
+            Assert.Contains("GUI/UIGuildAgitWar/6012_WIN_ChaosWarMyInfo", screen.Keys);
+            Assert.DoesNotContain("GUI/UIGuildAgit/5599_WIN_GuildAreaInfo", screen.Keys);
+        }
+    }
+
+    // Job 12: a lord without a country is asked to choose one when the game has loaded (5560); he
+    // joins Yui, then changes to Choc with the writ from his bag; the HUD shows each.
+    [Fact]
+    public void ALordWithoutACountryChoosesOne()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter("nomad", "nmd123");
+            var nation = screen["GUI/NationUI/5560_WIN_Nation"];
+            screen = s.Screen(GameSession.Click(nation, "Button", 0, "Yui Select"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_CHOOSE_COUNTRY_CONFIRM"], "Button", 0, "Select"), "wait 2");
+            Assert.Contains("game: RandomSetNationCmd owner=1007 17=1", s.Log());
+            Assert.DoesNotContain(screen.Keys, k => k.StartsWith("GUI/NationUI/"));
+            Assert.True(GameSession.Shows(screen[Hud + "5133_WIN_MainDeco_Top"], "Yui"));
+
+            // The writ of a new country from the bag (right button): Choc, confirmed, sent and shown.
+            screen = s.Screen(GameSession.Click(screen[Hud + "5118_WIN_Reinforce"], "Button", 0, "Reinforce"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], "Box", 0, "Item_52704") + " right", "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/TitleUI/10001_WIN_ChangeCountry"], "Button", 0, "CHOK"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_CHANGE_COUNTRY"], "Button", 0, "Select"), "wait 2");
+            Assert.Contains("game: serialized 1352 1 bytes 02", s.Log());
+            Assert.DoesNotContain(screen.Keys, k => k.StartsWith("GUI/TitleUI/10001"));
+            Assert.True(GameSession.Shows(screen[Hud + "5133_WIN_MainDeco_Top"], "Choc"));
         }
     }
 }

@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-// Jobs 17 and 18 from the start: the missions and achievements of the lord "tester" (players/lord.txt), and the
-// tutorial a new lord ("newbie") meets on the first entry, with the tips window.
+// Jobs 17 and 18 from the start: the missions and achievements of the lord "tester" (players/lord.txt), the lottery
+// mission of "lotto" (players/lottery.txt), and the tutorial a new lord ("newbie") meets on the first entry: its
+// opening, its scenario battle, the tips window.
 public class QuestTutorialJobTests
 {
     const string Top = "GUI/CompulsoryGUI/HUDMainUI/5133_WIN_MainDeco_Top";
@@ -55,6 +56,26 @@ public class QuestTutorialJobTests
     }
 
     [Fact]
+    public void TheLotteryFigureOfACastleAboveLevel35OpensTheLotteryMissionAndADrawCountsIn()
+    {
+        using (var s = new GameSession())
+        {
+            // The lord "lotto" (players/lottery.txt): his figure stands left of the city's centre (-22.49, -0.9).
+            s.Enter("lotto", "lot123");
+            var screen = s.Screen("click 495 363", "wait 1");
+            Assert.Contains("game: serialized 1350", s.Log());
+            var lottery = screen["GUI/CompulsoryGUI/HUDMainUI/5801_WIN_LotteryMission"];
+            Assert.True(GameSession.Shows(lottery, " 2/10") && GameSession.Shows(lottery, " 2/5"));
+
+            // A free draw (two of five made today): one more rare mission, one more draw.
+            screen = s.Screen(GameSession.Click(lottery, "Button", 0, "Price"), "wait 1");
+            Assert.Contains("game: serialized 1405 1 bytes 00", s.Log());
+            lottery = screen["GUI/CompulsoryGUI/HUDMainUI/5801_WIN_LotteryMission"];
+            Assert.True(GameSession.Shows(lottery, " 3/10") && GameSession.Shows(lottery, " 3/5"));
+        }
+    }
+
+    [Fact]
     public void ANewLordsFirstEntryPlaysTheOpeningWhichIsSkippedThenTheTipsAreRead()
     {
         using (var s = new GameSession())
@@ -86,6 +107,45 @@ public class QuestTutorialJobTests
             tips = screen["GUI/CompulsoryGUI_Kor/TutorialUI/5147_WIN_TutorialTipUI"];
             Assert.Contains(tips, i => i.EndsWith("] Click an enemy troop on the map to attack it; win to take its place."));
             Assert.DoesNotContain(tips, i => i.EndsWith("] Upgrade the castle first: each level opens new buildings and menus."));
+        }
+    }
+
+    [Fact]
+    public void ANewLordWhoGoesToWarInsteadOfSkippingPlaysTheBattleTutorialAndItsVictory()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Title();
+            screen = s.Screen(GameSession.LogIn(screen, "newbie", "new123"));
+            screen = s.Screen(GameSession.ChooseServer(screen));
+            screen = s.Screen(GameSession.Click(screen["StartView/Prefabs/5151_WIN_NameGeneration"], "Button", 0, "Random name"), "wait 5");
+            string next = GameSession.Click(screen["GUI/CompulsoryGUI/TutorialUI/5461_WIN_TutorialScenarioSCSYS_Opening1"], "Button");
+            s.Screen(Enumerable.Repeat(new[] { next, "wait 0.5" }, 10).SelectMany(c => c).ToArray());
+
+            // The scenario's second bandits (600, 360 less the sprite margin) wait for the first to be beaten.
+            const string Corps = "GUI/CompulsoryGUI/PVPUI/5292_WIN_GoToWarEnemyCorps";
+            screen = s.Screen("click 600 324", "wait 1");
+            Assert.Contains(screen[Corps], i => i.Contains("] {C AA0000FF}Bandit Scouts{C D9C4A3FF} ") && i.EndsWith(" first."));
+            screen = s.Screen(GameSession.Click(screen[Corps], "Button", 0, "Close"), "click 300 384", "wait 1");
+            screen = s.Screen(GameSession.Click(screen[Corps], "Button", 0, "Orders"), "wait 6");
+            Assert.Contains("game: PACKET_CG_WARMARRY_FROM_SENARIO owner=1002 17=100 18=1", s.Log());
+
+            // The battle's tutorial: its message, the banner that leaves by itself, then the cursor showing where to click.
+            var message = screen["GUI/CompulsoryGUI/TutorialUI/5460_WIN_TutorialTSYS_Quest_10302_Ing1"];
+            Assert.True(GameSession.Shows(message, "Bandits block the road. Let us teach them a lesson, my lord."));
+            screen = s.Screen(GameSession.Click(message, "Button"), "wait 1");
+            Assert.Contains("GUI/GUI_Kor/SCN_Global/5471_WIN_TutorialBattle", screen.Keys);
+            screen = s.Screen("wait 7");
+            Assert.DoesNotContain("GUI/GUI_Kor/SCN_Global/5471_WIN_TutorialBattle", screen.Keys);
+            Assert.Contains("GUI/CompulsoryGUI/UtilityUI/5467_WIN_Cursor1", screen.Keys);
+
+            // The bandit chief struck with the first skill; the victory's tutorial phase follows the result.
+            const string Enemy = "GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleEnemy2002";
+            screen = s.Screen("wait 3", GameSession.Click(screen[Enemy], "Group", 1), "wait 1");
+            screen = s.Screen(GameSession.Click(screen[Enemy], "Button", 0, "Skill"), "wait 7");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_USESKILL owner=1002 17=10031 18=2002", s.Log());
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/PVPUI/5322_WIN_PVE_Result"], "Button", 0, "Cancel"), "wait 1");
+            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/TutorialUI/5460_WIN_TutorialTSYS_TPhase2_BattleWin1"], "Victory! The bandits flee."));
         }
     }
 

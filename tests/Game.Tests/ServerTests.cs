@@ -53,11 +53,11 @@ public class ServerTests : IDisposable
         Assert.Contains("game: PCOMMANDID_CG_REQUEST_LOGIN 1001 ", Log());
         Assert.Contains("web: GET /SGNotices/SGNotice.txt", Log());
         Assert.DoesNotContain("StartView/Prefabs/5150_WIN_GServer_List", screen.Keys);
-        // players/lord.txt: gold 500, food 5,000, fame 300, the year 3 and the server's name.
+        // players/lord.txt: gold 500, food 5,000, fame 3,000 (shown 3K), the year 3 and the server's name.
         var top = screen["GUI/CompulsoryGUI/HUDMainUI/5133_WIN_MainDeco_Top"];
         Assert.Contains("500", top.Select(i => i.Substring(i.IndexOf(']') + 1).Trim()));
         Assert.Contains(top, i => i.EndsWith("] 5,000 / 15,000"));
-        Assert.Contains(top, i => i.EndsWith("] 300/600"));
+        Assert.Contains(top, i => i.EndsWith("] 3K/600"));
         Assert.Contains(screen["GUI/CompulsoryGUI/HUDMainUI/5107_WIN_Profile"], i => i.StartsWith("Label [") && i.Contains("] 3"));
         Assert.Contains(screen["GUI/CompulsoryGUI/HUDMainUI/5155_WIN_CurServer"], i => i.Contains("Stand-in"));
         Assert.Contains("GUI/CompulsoryGUI/HUDMainUI/5134_WIN_MainDeco_Bottom", screen.Keys);

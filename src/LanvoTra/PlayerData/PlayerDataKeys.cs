@@ -33,7 +33,7 @@ namespace LanvoTra.PlayerData
     {
         public enum DataKeyP
         {
-            DATAKEY_P_SILVER = 1
+            DATAKEY_P_SILVER = 21021    // the player's silver, as PLAYER.PLY_SILVER
         }
     }
 

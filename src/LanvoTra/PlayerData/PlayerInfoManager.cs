@@ -12,12 +12,13 @@ namespace LanvoTra.PlayerData
 	{
 		// Player data keys read by the GUI. The code shows no numbers: plain, distinct values; the
 		// daily counts read with GetPlayerData(0, key) are in the player range (21001-21220): the
-		// lottery draws where the lottery button reads them (21214), the others free numbers.
+		// lottery draws where the lottery button reads them (21214), the others free numbers; the auto join option
+		// where the country war's reservation reads it (21217).
 		public enum PlayerInfoKey
 		{
 			CPI_NATION = 1, CPI_OFFENSE_POWER, CPI_DEFENCE_POWER, CPI_QUEST_RETURN_COUNT = 21214, CPI_QUEST_COMPLETE_COUNT = 21182,
 			CPI_MANTOMANCOUNT_AFTER_SCHEDULE, CPI_COMPETE_RETURN_COUNT, CPI_CHAOBATTLE_ATTACK_COUNT,
-			CPI_AUTO_JOIN_AT_GUILDWAR_OPTION = 9
+			CPI_AUTO_JOIN_AT_GUILDWAR_OPTION = 21217
 		}
 		/// <summary>
 		/// NormalData는 Player의 기본적인 속성값들을 갖는 집합이다.
