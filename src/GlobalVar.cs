@@ -490,6 +490,6 @@ using UnityEngine;
         }
         public static class FinePos
         {
-            public static class varkey { public const long FinePosUNIQV = 90731; }
+            public static class varkey { public const long FinePosUNIQV = 22403; }   // a position's formation, as Nation.GetDisposIDList reads it
         }
     }

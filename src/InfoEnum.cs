@@ -15,11 +15,11 @@ public static class InfoEnum
     public const long HSM_REPU_ON_OFF = 11;
     public const long PC_CMD_MOS_RESET_SLOT = 12;
     public const long PC_CMD_MOSTYPE = 13;
-    public const long USER_PC_ATTACK_FIRSTPOS = 14;
+    public const long USER_PC_ATTACK_FIRSTPOS = 21037;   // the attack formation's position, as the troops window reads it
     public const long USER_PC_AUTO_PLAY_FLAG = 15;
     public const long USER_PC_CMD_TAVERN_CULTURE_POINT = 16;
     public const long USER_PC_COUNTRY = 21069;
-    public const long USER_PC_DEFENSE_FIRSTPOS = 18;
+    public const long USER_PC_DEFENSE_FIRSTPOS = 21076;  // the defence formation's position, as the troops window reads it
     public const long USER_PC_FAME = 21022;
     public const long USER_PC_FOOD = 21027;
     public const long USER_PC_GM = 21;

@@ -205,8 +205,10 @@ namespace UnityEngine
         public static void Label(Rect position, GUIContent content, GUIStyle style) { Draw("Label", position, Text(content)); NextId(Tip(position, content)); }
         public static void Box(Rect position, string text) { Draw("Box", position, text); NextId(position); }
         public static void Box(Rect position, GUIContent content) { Draw("Box", position, Text(content)); NextId(Tip(position, content)); }
-        public static void Box(Rect position, string text, GUIStyle style) { Draw("Box", position, text); NextId(position); }
-        public static void Box(Rect position, GUIContent content, GUIStyle style) { Draw("Box", position, Text(content)); NextId(Tip(position, content)); }
+        public static void Box(Rect position, string text, GUIStyle style) { Draw("Box", position, string.IsNullOrEmpty(text) ? Back(style) : text); NextId(position); }
+        public static void Box(Rect position, GUIContent content, GUIStyle style) { Draw("Box", position, Text(content) != "" ? Text(content) : Back(style)); NextId(Tip(position, content)); }
+        // an empty box shows its style's background (an alarm box's blinking frames)
+        static string Back(GUIStyle style) { return style != null && style.normal.background != null ? style.normal.background.name : ""; }
         public static void DrawTexture(Rect position, Texture image) { Draw("Texture", position, image != null ? image.name : ""); }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { DrawTexture(position, image); }
         public static bool Button(Rect position, string text) { Draw("Button", position, text); return Click(position); }

@@ -216,4 +216,39 @@ public class BattleDungeonMapJobTests
             Assert.True(GameSession.Shows(screen[Farm], "Aldric"));
         }
     }
+
+    // Job 9: the guild's dungeon and raid from its hideout (the gate keeper, then Guild Agit): the dungeon
+    // building (GaBldgList 4: 680, 470) opens 5510 with the building's level and force, its ranking tab
+    // asks the server, repeated hunting is refused without the VIP buff; the raid altar
+    // (GaBldgList 10: 820, 500) asks for the raids and 5518 lists the one the lord called; the hideout
+    // HUD's Call Raid (6013) sends its request.
+    [Fact]
+    public void TheHideoutOpensTheGuildDungeonAndTheRaid()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen("click 653 237", "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5598_WIN_EnterGuild"], "Button", 0, "Guild Agit"), "wait 3");
+            screen = s.Screen("click 680 470", "wait 2");
+            Assert.Contains("game: 432 owner=1001 17=3 18=0", s.Log());
+            var dungeon = screen["GUI/UIGuildAgit/5510_WIN_GuildDungeon"];
+            Assert.True(GameSession.Shows(dungeon, "Lv 2") && GameSession.Shows(dungeon, "1,500"));
+            screen = s.Screen(GameSession.Click(dungeon, "Toggle", 0, "03"), "wait 1");
+            Assert.Contains("game: PKCMDID_GD_RANKLIST owner=1001", s.Log());
+            dungeon = screen["GUI/UIGuildAgit/5510_WIN_GuildDungeon"];
+            Assert.Contains(dungeon, i => i.EndsWith("] 03 [on]"));
+            // Repeated hunting (the first button) needs the VIP buff, which the lord lacks.
+            screen = s.Screen(GameSession.Click(dungeon, "Button", 0), "wait 1");
+            var refusal = screen.Single(w => w.Key.StartsWith("GUI/Utils/140_WIN_ConfirmNormalNSYS_RAID_CON_BATTLE_ERROR")).Value;
+            Assert.True(GameSession.Shows(refusal, "The raid battle could not continue."));
+            screen = s.Screen(GameSession.Click(refusal, "Button"), "wait 1");
+            screen = s.Screen(GameSession.Click(dungeon, "Button", 0, "End"), "click 820 500", "wait 2");
+            Assert.Contains("game: serialized 5000 1 bytes 0C", s.Log());
+            Assert.DoesNotContain("GUI/UIGuildAgit/5510_WIN_GuildDungeon", screen.Keys);
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5518_WIN_RaidRank"], "Aldric"));
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/6013_WIN_CallRaid"], "Button", 0, "Call Raid"), "wait 1");
+            Assert.Contains("game: serialized 1385 0 bytes", s.Log());
+        }
+    }
 }

@@ -114,6 +114,33 @@ public class BuildingCommanderItemStoreJobTests
         }
     }
 
+    // Formations (account captain, players/commander.txt): the disposition tab lists the attack and defence
+    // formations; one chosen opens the formation window. A formation with no commanders can't be the attack
+    // one; the square made the defence one is sent and comes back with the defence mark.
+    [Fact]
+    public void MakingTheSquareTheDefenceFormation()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter("captain", "cpt123");
+            screen = s.Screen(GameSession.Click(screen[Hud + "5115_WIN_General"], "Button", 0, "General"), "wait 1");
+            const string Troops = "GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops", Formation = "GUI/CompulsoryGUI/CommanderUI/5573_WIN_Formation";
+            screen = s.Screen(GameSession.Click(screen[Troops], "Toggle", 0, "Disposition"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen[Troops], "Label", 0, "Attack power"), "wait 1", GameSession.Click(screen[Troops], "Button", 0, "Formation"), "wait 1");
+            var formation = screen[Formation];
+            Assert.True(GameSession.Shows(formation, "2 men") && GameSession.Shows(formation, "0 men"));
+            screen = s.Screen(GameSession.Click(formation, "Label", 0, "Wedge"), "wait 1", GameSession.Click(formation, "Button", 0, "Offense"), "wait 1");
+            var refusal = screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_NOFORMATION_CMD_MINIMUM"];
+            Assert.True(GameSession.Shows(refusal, "At least one commander must stay in the formation."));
+            Assert.DoesNotContain("DESIRE_SKILL", s.Log());
+
+            screen = s.Screen(GameSession.Click(refusal, "Button"), GameSession.Click(formation, "Label", 0, "Square"), "wait 1", GameSession.Click(formation, "Button", 0, "Defense"), "wait 2");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_DEFENSE_DESIRE_SKILL owner=1018 17=10", s.Log());
+            formation = screen[Formation];
+            Assert.True(formation.FindIndex(i => i.EndsWith("] Icon_64_Defense_01")) < formation.FindIndex(i => i.EndsWith("] Square")));
+        }
+    }
+
     [Fact]
     public void SortingTheBagTakesTheServersOrder()
     {

@@ -48,6 +48,7 @@ public class ChatMailTradeJobTests
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_CHAT_WHISPER_BINARY", s.Log());
             Assert.Contains(screen[Output], i => i.EndsWith("[Bran] (to) see you"));
             Assert.Contains(screen[Output], i => i.EndsWith("[Bran] (from) got it"));
+            Assert.Contains(screen[Output], i => i.EndsWith("] Alarm_Whisper"));   // the whisper alarm blinks
 
             // No dungeon to talk in: the channel stays, and the game says why.
             screen = s.Screen(chat, "type /p x", "wait 0.3");

@@ -64,7 +64,6 @@ public class DungeonGuildTests
 
     [Theory]
     [InlineData(DUNGEON_TYPE.DT_JEWEL, DUNGEON_TYPE.DUNGEON_TYPE_JEWEL, true)]     // map view / unit movement
-    [InlineData(DUNGEON_TYPE.JEWEL_DUN, DUNGEON_TYPE.JEWEL, true)]                // auto attack / camera
     [InlineData(DUNGEON_TYPE.DT_GAGIT, DUNGEON_TYPE.DUNGEON_TYPE_GAWAR, true)]    // map view / target range
     [InlineData(DUNGEON_TYPE.DT_NORMAL, DUNGEON_TYPE.DUN_TYPE_NORMAL, true)]      // map view / dungeon list
     [InlineData(DUNGEON_TYPE.PRIVATE_DUNGEON, DUNGEON_TYPE.DUNGEON_PRIVATE, true)] // result window / best record

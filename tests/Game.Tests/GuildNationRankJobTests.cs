@@ -145,6 +145,10 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuild/5540_WIN_Guild"], "Toggle", 0, "Skills"), "wait 1");
             var guild = screen["GUI/UIGuild/5540_WIN_Guild"];
             Assert.True(GameSession.Shows(guild, "Guild Banner") && GameSession.Shows(guild, "War Chest"));
+            // The master's contribution (MemberPresentment) lets him use the banner: its buff for an hour.
+            screen = s.Screen(GameSession.Click(guild, "Button", 0, "Use"), "wait 2");
+            Assert.Contains("game: 9000 owner=1001 12=201", s.Log());
+            Assert.Contains(screen["GUI/UIGuild/5540_WIN_Guild"], i => i.Contains("] [Owned](59:"));
             screen = s.Screen(GameSession.Click(guild, "Button", 0, "Close"), "wait 1");
 
             // The gate keeper (AddEnterGuildSprite: 21.4, 34.2 world units).
@@ -190,6 +194,25 @@ public class GuildNationRankJobTests
         }
     }
 
+    // Job 12: the public office from the castle (520, 200) and its 5129 window: what the office held and the
+    // next one need (Stipend), met by the lord's castle level, fame and justice; promoted, the next office's.
+    [Fact]
+    public void ThePublicOfficeShowsWhatTheNextOfficeNeeds()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen("click 520 200", "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/BuildingUI/5129_WIN_Building"], "Button", 0, "Public office"), "wait 2");
+            var office = screen["GUI/CollectUI/5562_WIN_PublicOffice"];
+            Assert.True(GameSession.Shows(office, "Castle Lv 1") && GameSession.Shows(office, "Castle Lv 3") && GameSession.Shows(office, "Fame 500") && GameSession.Shows(office, "Justice 50"));
+            screen = s.Screen(GameSession.Click(office, "Button", 0, "Promotion"), "wait 2");
+            Assert.Contains("game: PCCOMMAND_CS_REQ_STIPEND_UPGRADE owner=1001", s.Log());
+            office = screen["GUI/CollectUI/5562_WIN_PublicOffice"];
+            Assert.True(GameSession.Shows(office, "Castle Lv 6") && GameSession.Shows(office, "Fame 3,000") && GameSession.Shows(office, "Justice 300"));
+        }
+    }
+
     // Job 12: a lord without a country is asked to choose one when the game has loaded (5560); he
     // joins Yui, then changes to Choc with the writ from his bag; the HUD shows each.
     [Fact]
@@ -216,3 +239,4 @@ public class GuildNationRankJobTests
         }
     }
 }
+
