@@ -7,7 +7,14 @@ using Xunit;
 // dismissing), items (the bag, gems, the halidom) and the store.
 public class BuildingCommanderItemStoreJobTests
 {
-    const string Hud = "GUI/CompulsoryGUI/HUDMainUI/";
+    const string Hud = "GUI/CompulsoryGUI/HUDMainUI/", Gear = "GUI/StrengthenGearUI/5366_WIN_StrengthenGear";
+
+    // The HUD's strengthening toggle, then its menu's button (Item: gear, Gem: gems).
+    static Dictionary<string, List<string>> Strengthening(GameSession s, Dictionary<string, List<string>> screen, string button)
+    {
+        screen = s.Screen(GameSession.Click(screen[Hud + "5121_WIN_CoolStrengthen"], "Toggle"), "wait 1");
+        return s.Screen(GameSession.Click(screen[Hud + "5149_WIN_StrengtheningBtn"], "Button", 0, button), "wait 1");
+    }
 
     [Fact]
     public void CollectingTaxesAndCallingUpTroops()
@@ -154,9 +161,8 @@ public class BuildingCommanderItemStoreJobTests
             var sort = GameSession.Click(bag, "Button", 0, "Sort");
 
             // While gear is being strengthened the bag cannot be sorted.
-            screen = s.Screen(GameSession.Click(screen[Hud + "5121_WIN_CoolStrengthen"], "Toggle"), "wait 1");
-            screen = s.Screen(GameSession.Click(screen[Hud + "5149_WIN_StrengtheningBtn"], "Button", 0, "Item"), "wait 1");
-            var strengthen = screen["GUI/StrengthenGearUI/5366_WIN_StrengthenGear"];
+            screen = Strengthening(s, screen, "Item");
+            var strengthen = screen[Gear];
             screen = s.Screen(sort, "wait 1");
             var refusal = screen.Single(w => w.Key.StartsWith("GUI/Utils/140_WIN_ConfirmNormalNSYS_ITEM_ARRAY_DISABLE")).Value;
             Assert.DoesNotContain("CHANGEINDEX", s.Log());
@@ -206,9 +212,7 @@ public class BuildingCommanderItemStoreJobTests
         using (var s = new GameSession())
         {
             var screen = s.Enter();
-            screen = s.Screen(GameSession.Click(screen[Hud + "5121_WIN_CoolStrengthen"], "Toggle"), "wait 1");
-            screen = s.Screen(GameSession.Click(screen[Hud + "5149_WIN_StrengtheningBtn"], "Button", 0, "Item"), "wait 1");
-            const string Gear = "GUI/StrengthenGearUI/5366_WIN_StrengthenGear";
+            screen = Strengthening(s, screen, "Item");
             screen = s.Screen(GameSession.Click(screen[Gear], "Toggle", 0, "Weapon"), "wait 1");
             Assert.True(GameSession.Shows(screen[Gear], "0"));                              // the sword's enchant level in the list
             screen = s.Screen(GameSession.Click(screen[Gear], "Label", 0, "0") + " right", "wait 1");
@@ -227,9 +231,7 @@ public class BuildingCommanderItemStoreJobTests
         using (var s = new GameSession())
         {
             var screen = s.Enter();
-            screen = s.Screen(GameSession.Click(screen[Hud + "5121_WIN_CoolStrengthen"], "Toggle"), "wait 1");
-            screen = s.Screen(GameSession.Click(screen[Hud + "5149_WIN_StrengtheningBtn"], "Button", 0, "Item"), "wait 1");
-            const string Gear = "GUI/StrengthenGearUI/5366_WIN_StrengthenGear";
+            screen = Strengthening(s, screen, "Item");
             screen = s.Screen(GameSession.Click(screen[Gear], "Toggle", 0, "Weapon"), "wait 1");
             screen = s.Screen(GameSession.Click(screen[Gear], "Label", 0, "0") + " right", "wait 1");
             var auto = GameSession.Click(screen[Gear], "Toggle", 0, "Auto build");
@@ -251,8 +253,7 @@ public class BuildingCommanderItemStoreJobTests
         using (var s = new GameSession())
         {
             var screen = s.Enter();
-            screen = s.Screen(GameSession.Click(screen[Hud + "5121_WIN_CoolStrengthen"], "Toggle"), "wait 1");
-            screen = s.Screen(GameSession.Click(screen[Hud + "5149_WIN_StrengtheningBtn"], "Button", 0, "Gem"), "wait 1");
+            screen = Strengthening(s, screen, "Gem");
             const string Gem = "GUI/StrengthenGearUI/5362_WIN_StrengthenGem";
             var ruby = GameSession.Click(screen[Gem], "Box", 0, "Item_4111") + " right";
             var carve = GameSession.Click(screen[Gem], "Button", 0, "Manufacture");
