@@ -1,7 +1,7 @@
 /// <summary>Agit menu a 5903 window shows (its KeyVar); the number is not shown by the code.</summary>
 public enum AgitMenu
 {
-    GuildChaosField = 1,
+    GuildChaosField = 5,   // the chaos field's HUD (GUIManager.HUDType._GChaos), the KeyVar its HUD opens 5903 with
 }
 
 /// <summary>Fields of an agit building record (GuildManager.GetAgitBldgDataInMyGuild); plain value.</summary>

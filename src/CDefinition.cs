@@ -22,9 +22,9 @@ public static class CDefinition
         CMD_STR = 22106,
         CMD_WIL = 22107,
         CMD_INT = 22108,
-        CMD_PSKID = 22193, // plain
+        CMD_PSKID = 22176,
         CENTAUR_INFO_CMD_MSTRY_GRD = 22173,
-        PSK_EXPIRE = 22194, // plain
+        PSK_EXPIRE = 22178,
         CMD_XT_LIMIT = 22183,
         CMD_EVOLUTION_KIND = 22184,
         CMD_UNIQUE_CHR = 22191, // plain

@@ -15,8 +15,8 @@ public partial class CSPlayer : MonoBehaviour
     public enum MouseState
     {
         None,
-        Default = None,
         Normal,
+        Default = Normal,
         Equip,
         Tranning,
         Disposition,

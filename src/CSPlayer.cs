@@ -46,7 +46,7 @@ public partial class CSPlayer : MonoBehaviour
 	private bool m_isNocmdState_LowlevelMSG;
 	public bool ShouldReopenWatchedLordWindow;
 	public bool IsRepeatChaosAttack;
-	private MouseState _curmousestate;
+	private MouseState _curmousestate = MouseState.Default;
 	private GameObject _sourceGO;
 	private BitControl _sourceContainer;
 	private int _sourcerow;

@@ -17,6 +17,6 @@ public static class CmdlVarType
     public const long IL_CMD_SKILL_2 = 22125;
     public const long IL_REVIVE = 22184;
     public const long IL_GRADE = 22185; // plain
-    public const long IL_STB_PASSIVE = 22193; // plain
-    public const long IL_STB_PASSIVE_TIME = 22194; // plain
+    public const long IL_STB_PASSIVE = 22176;
+    public const long IL_STB_PASSIVE_TIME = 22178;
 }

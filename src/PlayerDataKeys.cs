@@ -48,7 +48,8 @@ public enum PLAYERDATA
 
 public enum PlayerInfoTypes
 {
-    AID = 1, AUTO_BATTLE, CQEST_ID, IS_CX_CHINA, SCENARIO_LEVEL
+    // AUTO_BATTLE: the auto battle's runs to go (21173), above zero while it runs, as closing a window reads it
+    AID = 1, AUTO_BATTLE = 21173, CQEST_ID = 3, IS_CX_CHINA, SCENARIO_LEVEL
 }
 
 // Read with GetPlayerData, so in the player range: the exp is the fame the castle grades require

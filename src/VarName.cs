@@ -39,7 +39,7 @@ public enum UserPropAID { uPA_Power = 1, uPA_JoinApplicants }
 public enum ShopVarName_Int { SHOPINT_COMPENSATION_MAX = 1, SHOPINT_COMPENSATION_TOTAL }
 public enum StrKey_Int { STRKEY_INT_COMBINEDDUN_CREATEROOM = 1 }
 public enum SelectedBattleInfoVar { BATTLE_ATTACK = 1, BATTLE_ACCURATE, BATTLE_CMD_POINT }
-public enum TROOPSPOSITION_FIELD { TPOS_FD_USE_CNT = 1 }
+public enum TROOPSPOSITION_FIELD { TPOS_FD_USE_CNT = 22204 }   // a troop position's battles fought (22204, as the troops' lists read it)
 public enum TROOPSPOSVAR { ACTIVATION_USER = 1 }
 public enum UNIT { UNI_ID = 1 }
 public enum VAR_GLOBAL_SAVED_SLOT { STRENGTHENING_TUTORIAL_PRETROOPSID = 1 }
@@ -57,7 +57,7 @@ public static class UserInfoType
     public const long USER_SN = 1, CIVIL_POPULATION = 2, MAX_CIVIL_POPULATION = 3, RB_LEVEL_INFO_COUNT = 4,
         PVP_COOLTIME_DATE = 5, ASC_TROOPSPOS_NAT = 22203;   // a troop position's nation, beside its ID 22202
 }
-public static class _PLAYER { public const long AID_N = 1, GUILD_CHAOS_BUFF_CMD_COUNT = 2, GUILD_AGIT_BUFF_USE_COUNT = 3; }
+public static class _PLAYER { public const long AID_N = 1, GUILD_CHAOS_BUFF_CMD_COUNT = 21212, GUILD_AGIT_BUFF_USE_COUNT = 21213; }   // the counts: player data (PlayerDataRange.PlayerDR), as 5599 reads them
 // A dungeon troop object's variables.
 public static class UserData
 {

@@ -44,6 +44,8 @@ public static class GameStart
         fade.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
         fade.AddComponent<CS3DImage>();
         camera.AddComponent<mCam>();
+        // the scene's second camera, which the map's own objects are seen through (CSCameraManager.SetStaticCamera)
+        new GameObject("Static Camera").AddComponent<Camera>().orthographic = true;
     }
 
     // The map scene's own objects besides the camera: the NGUI root with the scrolling notice text.
@@ -107,6 +109,37 @@ public static class GameStart
         }
     }
 
+    // A left-button drag on the windows from one GUI point to another: the pointer comes to the first
+    // point (a frame drawn under it tells the windows what it is over), the button goes down there,
+    // the pointer moves to the second point in a few frames, each with a MouseDrag event, and the
+    // button comes up there (after a frame drawn under it).
+    public static void Drag(float x1, float y1, float x2, float y2)
+    {
+        const int steps = 5;
+        Input.mousePosition = new Vector3(x1, Screen.height - y1, 0);
+        Engine.Step(FrameTime);
+        lastClickAt = -1f;
+        Input.PostEvent(new Event(EventType.MouseDown) { button = 0, clickCount = 1 });
+        Engine.Step(FrameTime);
+        for (int i = 1; i <= steps; i++)
+        {
+            Input.mousePosition = new Vector3(x1 + (x2 - x1) * i / steps, Screen.height - (y1 + (y2 - y1) * i / steps), 0);
+            Input.PostEvent(new Event(EventType.MouseDrag) { button = 0, delta = new Vector2((x2 - x1) / steps, (y2 - y1) / steps) });
+            Engine.Step(FrameTime);
+        }
+        Input.PostEvent(new Event(EventType.MouseUp) { button = 0, clickCount = 1 });
+        Engine.Step(FrameTime);
+    }
+
+    // The pointer comes to a GUI point without a button: a frame drawn under it, as a hovering
+    // mouse, so the windows show what they show under the pointer (their tooltips).
+    public static void Move(float x, float y)
+    {
+        Input.mousePosition = new Vector3(x, Screen.height - y, 0);
+        Engine.Step(FrameTime);
+        Engine.Step(FrameTime);
+    }
+
     static bool OverWindow(float x, float y)
     {
         foreach (var item in GUI.LastFrameDrawn)
@@ -167,11 +200,11 @@ public static class GameStart
             sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "  {0} [{1} {2} {3} {4}] {5}",
                 item.kind, r.x, r.y, r.width, r.height, (item.text ?? "").Replace("\n", "\\n")));
         }
-        // texts the scene's objects show outside the GUI: NGUI labels and 3D texts
+        // texts the scene's objects show outside the GUI: NGUI labels, 3D texts and the text boards' texts
         any = false;
         foreach (var c in UnityEngine.Object.FindObjectsOfType<Component>())
         {
-            string text = c is UILabel ? ((UILabel)c).text : c is TextMesh ? ((TextMesh)c).text : null;
+            string text = c is UILabel ? ((UILabel)c).text : c is TextMesh ? ((TextMesh)c).text : c is CCText ? ((CCText)c).Text : null;
             if (string.IsNullOrEmpty(text))
                 continue;
             if (!any)
@@ -197,6 +230,15 @@ public static class GameStart
             case "screen": output.Write(ScreenText()); break;
             case "type": Type(arg); break;
             case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); break;
+            case "drag":
+                var p = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                Drag(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture),
+                    float.Parse(p[2], CultureInfo.InvariantCulture), float.Parse(p[3], CultureInfo.InvariantCulture));
+                break;
+            case "move":
+                var m = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                Move(float.Parse(m[0], CultureInfo.InvariantCulture), float.Parse(m[1], CultureInfo.InvariantCulture));
+                break;
             case "click":
                 var xy = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 Click(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture), xy.Length > 2 && xy[2] == "right" ? 1 : 0);

@@ -977,9 +977,9 @@ namespace MelbeTra
 
                 BitBox resultSlot = null;
                 GUITAB eTab = StrengthenCmdViewController.Instance.GetTab_Current(bitWindow);
-                // Tab 0 drops into the result box; other tabs use their own boxes, and an
+                // The first tab drops into the result box; other tabs use their own boxes, and an
                 // unmatched tab does nothing.
-                if (eTab == 0)
+                if (eTab == GUITAB._01)
                 {
                     resultSlot = bitWindow.GetControlByType<BitBox>("5361_BOX_ResultCmd");
                 }
@@ -1024,9 +1024,9 @@ namespace MelbeTra
             {
                 CSPlayer.Instance.SourceKeyValue = nTarget;
                 GUITAB eTab = StrengthenCmdViewController.Instance.GetTab_Current(bitWindow);
-                if (eTab == 0)
+                if (eTab == GUITAB._01)
                 {
-                    // On tab 0 the sacrifice goes into the first empty slot from 1 to 4; if all
+                    // On the first tab the sacrifice goes into the first empty slot from 1 to 4; if all
                     // four are full, nothing happens.
                     for (int i = 1; i <= 4; ++i)
                     {

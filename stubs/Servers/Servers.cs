@@ -260,11 +260,7 @@ public sealed class StandInServers : IDisposable
     {
         var r = new List<long>();
         for (int i = 0; i < p.Length && r.Count < 5; )
-        {
-            long v = 0;
-            for (int sh = 0; i < p.Length; sh += 7) { byte x = p[i++]; v |= (long)(x & 0x7f) << sh; if ((x & 0x80) == 0 || sh >= 63) break; }
-            r.Add(v);
-        }
+            r.Add((long)Wire.Varint(p, ref i));
         return r;
     }
 

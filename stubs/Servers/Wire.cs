@@ -94,7 +94,7 @@ public static class Wire
         return r;
     }
 
-    static ulong Varint(byte[] b, ref int i)
+    internal static ulong Varint(byte[] b, ref int i)
     {
         ulong v = 0;
         for (int sh = 0; sh < 64 && i < b.Length; sh += 7)

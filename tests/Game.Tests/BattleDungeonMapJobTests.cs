@@ -150,7 +150,8 @@ public class BattleDungeonMapJobTests
     }
 
     // Job 8: auto battle: the bandit hideout chosen in the private dungeons, its elite runs set to the most
-    // (Max: 3), asked for; the runs shown while it goes on; then stopped (confirmed) and its window closed.
+    // (Max: 3), asked for; the runs and the time left shown while it goes on; then stopped (confirmed) and
+    // its window closed.
     [Fact]
     public void AutoBattleIsSetForADungeonAndStopped()
     {
@@ -166,6 +167,8 @@ public class BattleDungeonMapJobTests
             Assert.Contains("game: REQ_GAME_AUTO_BATTLE owner=1001 17=2 18=3 19=701", s.Log());
             var running = screen["GUI/PVPUI/5284_WIN_AutoBattleSimulation"];
             Assert.True(GameSession.Shows(running, " : 3"));
+            // The time left counts down from the runs' five minutes each (3 runs: 00:15:00).
+            Assert.Contains(running, i => i.StartsWith("Label [") && i.Contains("] Time left : 00:14:"));
             screen = s.Screen(GameSession.Click(running, "Button", 0, "Close"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_AUTOBATTLE_STOP"], "Button", 0, "Select"), "wait 2");
             Assert.Contains("game: REQ_GAME_AUTO_BATTLE_END owner=1001", s.Log());
@@ -249,6 +252,67 @@ public class BattleDungeonMapJobTests
             Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5518_WIN_RaidRank"], "Aldric"));
             screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/6013_WIN_CallRaid"], "Button", 0, "Call Raid"), "wait 1");
             Assert.Contains("game: serialized 1385 0 bytes", s.Log());
+        }
+    }
+
+    // Job 9: a floor of the guild dungeon fought: the hideout's dungeon building opens 5510 on the lord's
+    // floor group (Ember Halls), the fourth floor is past his reach (what it needs is shown instead of its
+    // troop), the third (troop position 35003) is chosen and Battle fights it: both sides on the field, then
+    // the result.
+    [Fact]
+    public void GuildDungeonFloorIsChosenAndFought()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen("click 653 237", "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5598_WIN_EnterGuild"], "Button", 0, "Guild Agit"), "wait 3");
+            screen = s.Screen("click 680 470", "wait 2");
+            const string Dungeon = "GUI/UIGuildAgit/5510_WIN_GuildDungeon";
+            Assert.True(GameSession.Shows(screen[Dungeon], "Ember Halls") && GameSession.Shows(screen[Dungeon], "Ember Throne"));
+            // A floor's cell by its number (the labels of the floor list show the floors reached; the fourth is the cell after the third).
+            System.Func<string, int, string> floor = (n, after) => GameSession.Click(screen[Dungeon].Where(i => i.StartsWith("Label [")).SkipWhile(i => !i.EndsWith("] " + n)).Skip(after).Take(1).ToList(), "Label");
+            screen = s.Screen(floor("2", 0), "wait 1");
+            Assert.True(GameSession.Shows(screen[Dungeon], "Ember Hall"));
+            screen = s.Screen(floor("3", 1), "wait 1");
+            Assert.True(GameSession.Shows(screen[Dungeon], "(Unlock needs: Ember Throne Achieved)"));
+            Assert.DoesNotContain(screen[Dungeon], i => i.StartsWith("Button [") && i.EndsWith("] Battle"));
+            screen = s.Screen(floor("3", 0), "wait 1");
+            screen = s.Screen(GameSession.Click(screen[Dungeon], "Button", 0, "Battle"), "wait 1");
+            Assert.Contains("game: PACKET_CG_WARMARRY_FROM_SENARIO owner=1001 17=3002 18=35003", s.Log());
+            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleCmd90001"], "1,000 / 1,000"));
+            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleEnemy2002"], "3,000 / 3,000"));
+            screen = s.Screen("wait 6");
+            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/PVPUI/5322_WIN_PVE_Result"], "Silver : 80"));
+        }
+    }
+
+    // Job 9: a fight inside the private dungeon: in the bandit hideout (its troops drawn by the dungeon's
+    // refresh, a few seconds in), the hideout's guards (standing at 500, 400) clicked: 5538 shows them; Attack
+    // first walks the lord's troop (at 200, 400) to them, then asks for the attack; the battle with both
+    // sides, then the hideout again with the battle's result.
+    [Fact]
+    public void PrivateDungeonGuardsAreClickedAndAttacked()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5135_WIN_CombiMission"], "Button", 0, "Combination"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIDungeon/5522_WIN_DungeonMode"], "Button", 0, "Private"), "wait 1");
+            var dungeons = screen["GUI/UIDungeon/5523_WIN_PrivateDungeon"];
+            screen = s.Screen(GameSession.Click(dungeons, "Label", 0, "Bandit Hideout"), GameSession.Click(dungeons, "Button", 0, "Start"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalDSYS_DUNGEON_RECORD_WARNING"], "Button", 0, "Select"), "wait 6");
+            screen = s.Screen("click 500 400", "wait 1");
+            var guards = screen["GUI/HUDDungeon/5538_WIN_DunEnemyInfo"];
+            Assert.True(GameSession.Shows(guards, "Hideout Guards") && GameSession.Shows(guards, "Lv. 2") && GameSession.Shows(guards, "80 / 100"));
+            screen = s.Screen(GameSession.Click(guards, "Button", 0, "Attack"), "wait 2");
+            Assert.Contains("game: REQ_SERVER_PKT_CHARACTER_MOVE owner=1001 17=500 18=400", s.Log());
+            Assert.Contains("game: PACKETCOMMAND_TRYATTACK_REQ owner=1001 17=61 18=500 19=400 20=500 21=400", s.Log());
+            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleCmd90001"], "1,000 / 1,000"));
+            Assert.Contains(screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleEnemy2002"], i => i.EndsWith(" / 3,000"));
+            screen = s.Screen("wait 6");
+            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/PVPUI/5322_WIN_PVE_Result"], "Silver : 80"));
+            Assert.Contains("GUI/HUDDungeon/5531_WIN_Operation", screen.Keys);
         }
     }
 }

@@ -148,6 +148,112 @@ public class BuildingCommanderItemStoreJobTests
         }
     }
 
+    // A commander picked in the troops list: his details show his grade, strength, intellect and
+    // will from the player data, his troops' skills by name and the skill book he has (none).
+    [Fact]
+    public void ACommandersDetailsShowHisValues()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud + "5115_WIN_General"], "Button", 0, "General"), "wait 1");
+            const string Troops = "GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops";
+            screen = s.Screen(GameSession.Click(screen[Troops], "Label", 0, "Aren"), "wait 1");
+            var details = screen[Troops];
+            Assert.True(GameSession.Shows(details, "3 grade") && GameSession.Shows(details, "Strength : 42")
+                && GameSession.Shows(details, "Intellect : 28") && GameSession.Shows(details, "Will : 35"));
+            Assert.True(GameSession.Shows(details, "Volley") && GameSession.Shows(details, "Charge") && GameSession.Shows(details, "Skill book"));
+        }
+    }
+
+    // Skill books (account skiller, players/skiller.txt: main building 55, Dara at level 55): the
+    // strengthening menu's Book lists the commanders of level 51 and above and the books for the one
+    // picked. A book of the skill she knows is refused; Keen Eye is used and shows with its end.
+    [Fact]
+    public void UsingASkillBookOnACommanderOfLevel55()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter("skiller", "skl123");
+            screen = Strengthening(s, screen, "Book");
+            const string Books = "GUI/StrengthenGearUI/5402_WIN_SkillBookCmd";
+            screen = s.Screen(GameSession.Click(screen[Books], "Label", 0, "Dara"), "wait 1");
+            var use = GameSession.Click(screen[Books], "Button", 0, "Use book");
+            Assert.True(GameSession.Shows(screen[Books], "Flank Strike") && GameSession.Shows(screen[Books], "Swift Hooves") && GameSession.Shows(screen[Books], "Book of Keen Eye"));
+            screen = s.Screen(GameSession.Click(screen[Books], "Label", 0, "Book of Swift Hooves"), "wait 1", use, "wait 1");
+            var refusal = screen["GUI/Utils/140_WIN_ConfirmNormalSBSYS_SB_USE_EQUAL"];
+            Assert.True(GameSession.Shows(refusal, "The commander already knows that skill."));
+
+            screen = s.Screen(GameSession.Click(refusal, "Button"), GameSession.Click(screen[Books], "Label", 0, "Book of Keen Eye"), "wait 1", use, "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalSBSYS_SB_USE"], "Button", 0, "Select"), "wait 2");
+            Assert.Single(s.Log().Split('\n'), l => l.StartsWith("game: 507 "));
+            Assert.Contains("game: 507 owner=1061 17=90301 18=70201", s.Log());
+            var books = screen[Books];
+            Assert.True(GameSession.Shows(books, "Keen Eye") && !GameSession.Shows(books, "Book of Keen Eye"));
+            Assert.Contains(books, i => i.EndsWith(" until"));
+        }
+    }
+
+    // Strengthening a commander (account veteran, players/veteran.txt: main building 41): the menu's Cmd
+    // lists the commanders (Aren, Bela, Evan). Aren as the result shows his mastery points; Bela can't be
+    // a material; Evan's 40 points are sent and he leaves the list, Aren keeps 80.
+    [Fact]
+    public void StrengtheningArenWithEvan()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter("veteran", "vet123");
+            screen = Strengthening(s, screen, "Cmd");
+            const string Cmd = "GUI/StrengthenGearUI/5361_WIN_StrengthenCmd";
+            var win = screen[Cmd];
+            var material = GameSession.Click(win, "Button", 0, "Select material");
+            var rows = win.Where(i => i.EndsWith(" 16 16] Heart_Null")).Select(i => GameSession.Click(new List<string> { i }, "Box")).ToList();   // each row's mastery mark
+            screen = s.Screen(rows[0], "wait 0.5", GameSession.Click(win, "Button", 0, "Select result"), "wait 1");
+            Assert.True(GameSession.Shows(screen[Cmd], "To strengthen") && GameSession.Shows(screen[Cmd], "40/150") && GameSession.Shows(screen[Cmd], "Strength : 45"));
+            screen = s.Screen(rows[1], "wait 0.5", material, "wait 1");
+            var refusal = screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_CMDREINFORCE_DISABLE"];
+            Assert.True(GameSession.Shows(refusal, "This commander cannot be strengthened."));
+
+            screen = s.Screen(GameSession.Click(refusal, "Button"), rows[2], "wait 0.5", material, "wait 1");
+            Assert.True(GameSession.Shows(screen[Cmd], "80/150") && screen[Cmd].Count(i => i.EndsWith("] CMD_1005_MR")) == 2);   // Evan listed and in the slot
+            screen = s.Screen(GameSession.Click(win, "Button", 0, "Strengthen"), "wait 5");
+            Assert.Contains("game: 406 owner=1046 17=90001 18=90003 19=0 20=0 21=0", s.Log());
+            win = screen[Cmd];
+            Assert.Equal(2, win.Count(i => i.EndsWith(" 16 16] Heart_Null")));            // Evan gone from the list
+            Assert.True(GameSession.Shows(win, "80/150") && GameSession.Shows(win, "[Ready]"));
+        }
+    }
+
+    // The disposition (account veteran, with captain's formations): a commander is placed by dragging
+    // him from the list onto a cell of the formation. The square already holds as many as the training
+    // ground allows (2); Evan dropped on the wedge's first cell is sent and the list names his place.
+    [Fact]
+    public void PlacingEvanInTheWedgeByDrag()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter("veteran", "vet123");
+            screen = s.Screen(GameSession.Click(screen[Hud + "5115_WIN_General"], "Button", 0, "General"), "wait 1");
+            const string Troops = "GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops";
+            screen = s.Screen(GameSession.Click(screen[Troops], "Toggle", 0, "Disposition"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen[Troops], "Label", 0, "Attack power"), "wait 1");
+            var troops = screen[Troops];
+            var evan = GameSession.Click(troops, "Label", 0, "Evan").Substring(6);
+            var cells = troops.SkipWhile(i => !i.EndsWith("] Back")).Where(i => i.StartsWith("Group [")).Skip(1)
+                .Select(i => GameSession.Click(new List<string> { i }, "Group").Substring(6)).ToList();   // the formation's nine cells
+            screen = s.Screen("drag " + evan + " " + cells[2], "wait 1");
+            var refusal = screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_COMMANDER_MAXDISPOSITION"];
+            Assert.True(GameSession.Shows(refusal, "The formation is full."));
+            Assert.DoesNotContain("REASIGN_POS", s.Log());
+
+            screen = s.Screen(GameSession.Click(refusal, "Button"), GameSession.Click(troops, "Label", 1, "Attack power"), "wait 1", "drag " + evan + " " + cells[0], "wait 2");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_CONFIRM_REASIGN_POS owner=1046 17=1 18=90003 19=20", s.Log());
+            troops = screen[Troops];
+            Assert.EndsWith("] Wedge", troops[troops.FindIndex(i => i.EndsWith("] Evan")) + 1]);
+            Assert.Contains(troops, i => i.EndsWith("] CMD_1005_MR"));                      // his portrait in the cell
+        }
+    }
+
     [Fact]
     public void SortingTheBagTakesTheServersOrder()
     {

@@ -3,7 +3,8 @@ using System.Linq;
 using Xunit;
 
 // Jobs 13-15 from the start: chat, mail and trade of the lord "tester" (players/lord.txt), answered by
-// stubs/Servers/replies/jobs1315.txt (another lord, Bran, chats, writes and sells there).
+// stubs/Servers/replies/jobs1315.txt (another lord, Bran, chats, writes and sells there), and the guild chat of
+// "guilder" (players/guilder.txt).
 public class ChatMailTradeJobTests
 {
     const string Top = "GUI/CompulsoryGUI/HUDMainUI/5133_WIN_MainDeco_Top";
@@ -64,6 +65,49 @@ public class ChatMailTradeJobTests
             var bans = screen["GUI/CompulsoryGUI/ChattingUI/5102_WIN_ChatingBanUser"];
             Assert.Contains(bans, i => i.EndsWith("] ban (1 / 10)"));
             Assert.Contains(bans, i => i.StartsWith("Button [") && i.EndsWith("] unban"));
+            Assert.True(GameSession.Shows(bans, "Bran"));
+        }
+    }
+
+    [Fact]
+    public void AGuildLineRaisesTheGuildAlarmAndTheGuildsChatGoesOutOnTheGuildsChannel()
+    {
+        using (var s = new GameSession())
+        {
+            // The lord "guilder" (players/guilder.txt) masters the guild 1000001; Gawain calls on its channel
+            // while the lord reads all channels: the guild's alarm blinks, and its tab shows the line.
+            var screen = s.Enter("guilder", "gld123");
+            string chat = GameSession.Click(screen[Bottom], "Button", 0, "Chat");
+            screen = s.Screen(chat, "wait 0.3", "type hi all", "key Return", "wait 1");
+            Assert.Contains(screen[Output], i => i.EndsWith("] Alarm_Guild"));
+            screen = s.Screen(GameSession.Click(screen[Output], "Toggle", 0, "Guild"), "wait 0.5");
+            Assert.Contains(screen[Output], i => i.EndsWith("] [Gawain] to the gate, all"));
+            Assert.DoesNotContain(screen[Output], i => i.EndsWith("] Alarm_Guild"));
+
+            // "/g " talks on the guild's channel; the line and Gawain's answer come back on its tab.
+            screen = s.Screen(chat, "wait 0.3", "type /g to the guild", "key Return", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CH_CHATMSG 1000001 0 0 0 0 \"{AID 1020}[Aldric] to the guild\"", s.Log());
+            Assert.Contains(screen[Output], i => i.EndsWith("] [Aldric] to the guild"));
+            Assert.Contains(screen[Output], i => i.EndsWith("] [Gawain] on my way"));
+        }
+    }
+
+    [Fact]
+    public void ACommanderLinkedFromTheTroopsWindowGoesOutInTheLineAndItsLinkOpensTheCommandersTooltip()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5115_WIN_General"], "Button"), "wait 1");
+            const string Troops = "GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops";
+            screen = s.Screen(GameSession.Click(screen[Troops], "Label", 0, "Aren"), "wait 0.5");
+            screen = s.Screen(GameSession.Click(screen[Troops], "Button", 0, "Link"), "wait 0.5", "type meet my captain", "key Return", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] {CMD 90001 1001}[Aren]{C F05A1EFF}meet my captain\"", s.Log());
+
+            screen = s.Screen(GameSession.Click(screen[Troops], "Button", 0, "Close"), "wait 0.5");
+            screen = s.Screen(GameSession.Click(screen[Output], "Button", 0, "[Aren]"), "wait 1");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_SHOW_OTHERS_COMMANDER_INFO owner=1001 17=1001 18=90001", s.Log());
+            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/TooltipUI/5374_TLT_EIDCmdInfo2"], "Lv. 20"));
         }
     }
 

@@ -40,6 +40,47 @@ public class EventsInfoJobTests
         }
     }
 
+    // Job 19: the stipend. The helper's lord holds the second public office (the first draws none): the collecting
+    // window shows his stipend (the Stipend row of his level) and its Receive asks for it once; the server's silver
+    // is told in the chat, and the button is off for the day: a second click sends nothing.
+    [Fact]
+    public void TodaysStipendIsReceivedOnce()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter("helper", "hlp123");
+            screen = s.Screen(GameSession.Click(screen[Hud + "5120_WIN_CoolLevy"], "Button", 0, "Taxes"), "wait 1");
+            var collect = screen["GUI/CompulsoryGUI/BuildingUI/5561_WIN_Collect"];
+            Assert.True(GameSession.Shows(collect, "5,500"));
+            string receive = GameSession.Click(collect, "Button", 0, "Receive");
+            screen = s.Screen(receive, "wait 1", receive, "wait 1", GameSession.Click(screen[Hud + "5134_WIN_MainDeco_Bottom"], "Button", 0, "Chat"), "wait 0.3");
+            Assert.Single(s.Log().Split('\n'), l => l.StartsWith("game: PCCOMMAND_CS_REQ_STIPEND_ASSESS_RETURN owner=1051"));
+            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/ChattingUI/5101_WIN_ChatingOutput"], "Gained 5500 silver."));
+        }
+    }
+
+    // Job 19: advice. A battle's result in (the lord's castle between levels 6 and 59), the advice window slides in
+    // a few seconds later; its Store button opens the store.
+    [Fact]
+    public void AdviceAfterABattleLeadsToTheStore()
+    {
+        using (var s = new GameSession())
+        {
+            const string enemy = "GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleEnemy2002";
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud + "5133_WIN_MainDeco_Top"], "Button", 0, "To War"), "wait 1");
+            screen = s.Screen("click 600 324", "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/PVPUI/5292_WIN_GoToWarEnemyCorps"], "Button", 0, "Orders"), "wait 3");
+            screen = s.Screen(GameSession.Click(screen[enemy], "Group", 1), "wait 1");
+            screen = s.Screen(GameSession.Click(screen[enemy], "Button", 0, "Skill"), "wait 6", "wait 7");
+            var advice = screen["GUI/CompulsoryGUI/PVPUI/5326_WIN_Advice"];
+            Assert.True(GameSession.Shows(advice, "Automatic casting in 30 minutes."));
+            screen = s.Screen(GameSession.Click(advice, "Button", 0, "Store"), "wait 1");
+            Assert.DoesNotContain("GUI/CompulsoryGUI/PVPUI/5326_WIN_Advice", screen.Keys);
+            Assert.Contains("GUI/CompulsoryGUI/StoreUI/5367_WIN_Store", screen.Keys);
+        }
+    }
+
     // Job 20: on the server list, "Change account" opens the web view's login page (a PC client has no web view
     // behind it: the panel logs the page it is asked for).
     [Fact]
@@ -81,7 +122,8 @@ public class EventsInfoJobTests
         }
     }
 
-    // Job 22: the profile's button opens the detailed info with the lord's level, fame and gold; the item buff
+    // Jobs 20 and 22: on the map the web stand-in's notice rolls by; the profile's button opens the detailed info
+    // with the lord's level, fame and gold; the item buff
     // shows its icon on the HUD and, in the buffs window, its name and time; the GM buff has its HUD icon; the
     // troops window opens the lord's detailed user info.
     [Fact]
@@ -101,6 +143,7 @@ public class EventsInfoJobTests
 
             screen = s.Screen(GameSession.Click(info, "Button"), GameSession.Click(screen[Hud + "5143_WIN_PlayerBuff"], "Button"), "wait 1");
             var buffs = screen["GUI/PlayerBuffUI/5565_WIN_PlayerBuff"];
+            Assert.Contains("UILabel (ScrollText) Welcome to the stand-in server.", screen["texts in the scene"]);
             Assert.Contains(buffs, i => i.EndsWith("] War Drum"));
             Assert.Contains(buffs, i => i.EndsWith("] 1 h"));
 
@@ -169,8 +212,33 @@ public class EventsInfoJobTests
             // six slots, the supporter's (the first on the right) drawn with its box
             var support = screen["GUI/CompulsoryGUI/BattleUI/5174_WIN_RightSupport"];
             Assert.Equal(8, support.Count(i => i.StartsWith("Group [")));
-            Assert.All(support.Where(i => i.StartsWith("Box [")), i => Assert.StartsWith("Box [95", i));
+            Assert.All(support.Where(i => i.StartsWith("Box [")), i => Assert.StartsWith("Box [64", i));
             Assert.DoesNotContain("GUI/CompulsoryGUI/BattleUI/5173_WIN_LeftSupport", screen.Keys);
+        }
+    }
+
+    // Job 19: support of the lord's own group. The helper's lord (level 55, above 50) leads the left group: the
+    // left support window (5173) opens with his supporter Dara (90003, position 10). The enemy's supporter tapped
+    // sends nothing (not the lord's); his own tapped goes to the server (553, the position), whose answer moves
+    // her to the field: she leaves the support window and her icon comes on the field.
+    [Fact]
+    public void TheGroupLeadersSupporterJoinsTheBattleFromTheLeftSupportWindow()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter("helper", "hlp123");
+            screen = s.Screen(GameSession.Click(screen[Hud + "5133_WIN_MainDeco_Top"], "Button", 0, "To War"), "wait 1");
+            screen = s.Screen("click 600 324", "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/PVPUI/5292_WIN_GoToWarEnemyCorps"], "Button", 0, "Orders"), "wait 3");
+            var left = screen["GUI/CompulsoryGUI/BattleUI/5173_WIN_LeftSupport"];
+            Assert.Equal(2, left.Count(i => i.StartsWith("Box [12")));
+
+            s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/BattleUI/5174_WIN_RightSupport"], "Box"), "wait 1");
+            Assert.DoesNotContain("game: 553", s.Log());
+            screen = s.Screen(GameSession.Click(left, "Box"), "wait 2");
+            Assert.Contains("game: 553 owner=1051 17=10", s.Log());
+            Assert.DoesNotContain(screen["GUI/CompulsoryGUI/BattleUI/5173_WIN_LeftSupport"], i => i.StartsWith("Box ["));
+            Assert.Contains("GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleCmd90003", screen.Keys);
         }
     }
 
@@ -202,6 +270,20 @@ public class EventsInfoJobTests
             Assert.Contains("GUI/Utils/5579_WIN_WaitingGauge", screen.Keys);
             s.Screen("wait 3", large, "wait 2");
             Assert.Equal(2, s.Log().Split('\n').Count(l => l.Contains("18=52116")));
+        }
+    }
+
+    // Job 23: the connection lost. The game server goes down (its connection closed): the game tells the player
+    // (CSGameConnector.OnDisconnected), as it does when its pings go unanswered (CSPingGameServer, after 25 minutes).
+    [Fact]
+    public void TheGameServerGoingDownShowsTheConnectionLost()
+    {
+        using (var s = new GameSession())
+        {
+            s.Enter();
+            s.StopServers();
+            var screen = s.Screen("wait 1");
+            Assert.True(GameSession.Shows(GameSession.Window(screen, "GUI/Utils/140_WIN_ConfirmNormal"), "The connection to the server was lost."));
         }
     }
 

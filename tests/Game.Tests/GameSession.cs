@@ -59,6 +59,9 @@ public sealed class GameSession : IDisposable
         game = Run();
     }
 
+    // The server stand-ins stopped, their connections closed: the game server goes down under the game.
+    public void StopServers() { servers.Dispose(); }
+
     public void Dispose()
     {
         try { game.StandardInput.WriteLine("quit"); game.StandardInput.Close(); } catch (IOException) { }

@@ -170,7 +170,7 @@ public class GuildNationRankJobTests
     }
 
     // Job 11: chaos: the guild area from the gate keeper (the chaos war's ranks), the Lions' seat there,
-    // and their chaos field entered.
+    // and their chaos field entered, its HUD naming the field's guild; a member there clicked.
     [Fact]
     public void TheGuildAreaLeadsToTheChaosField()
     {
@@ -190,7 +190,49 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(area, "Button", 0, "Guild Chaos"), "wait 3");
             Assert.Contains("game: 530 owner=1001 17=9100", s.Log());
             Assert.Contains("GUI/UIGuildAgitWar/6012_WIN_ChaosWarMyInfo", screen.Keys);
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgitWar/5903_WIN_AWarGuildInfo"], "Lions"));
             Assert.DoesNotContain("GUI/UIGuildAgit/5599_WIN_GuildAreaInfo", screen.Keys);
+            // A member of the field clicked (Gawain at the east gate, GuildChaosPos row 2: 612, 196): his info
+            // asked for and shown in 5601.
+            screen = s.Screen("click 612 196", "wait 2");
+            Assert.Contains("game: REQ_OTHER_PLAYER_INFO owner=1001 17=2003", s.Log());
+            var member = screen["GUI/UIGuildAgit/5601_WIN_GuildChaosUserInfo"];
+            Assert.True(GameSession.Shows(member, "Chaos points : 120") && GameSession.Shows(member, "Gawain guards the east gate."));
+        }
+    }
+
+    // Job 11: the hideout war: the raider (accounts.txt) in the guild area clicks the Knights' seat (LocalEstate
+    // place 1: 210, 240), enters their hideout for the charge asked, and its war HUD shows the Knights and his
+    // swag; he leaves it. His entry for the day used, the Ravens' hideout is refused.
+    [Fact]
+    public void AnotherGuildsHideoutIsRaidedOnceADay()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter("raider", "rdr123");
+            screen = s.Screen("click 653 237", "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5598_WIN_EnterGuild"], "Button", 0, "Guild Area"), "wait 3", "click 210 240", "wait 2");
+            var area = screen["GUI/UIGuildAgit/5599_WIN_GuildAreaInfo"];
+            Assert.True(GameSession.Shows(area, "Knights  Lv5") && GameSession.Shows(area, "1,200"));
+            screen = s.Screen(GameSession.Click(area, "Button", 0, "Guild Agit"), "wait 2");
+            var charge = screen["GUI/Utils/160_WIN_SelectNormalGAWSYS_ATTACK_RECHARGE"];
+            Assert.True(GameSession.Shows(charge, "Recharge attacks for 10 guild points?"));
+            screen = s.Screen(GameSession.Click(charge, "Button", 0, "Select"), "wait 3");
+            Assert.Contains("game: 428 owner=1818 17=9078 18=1", s.Log());
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgitWar/5903_WIN_AWarGuildInfo"], "Knights"));
+            var swag = screen["GUI/UIGuildAgitWar/5904_WIN_AWarSwagInfo"];
+            Assert.True(GameSession.Shows(swag, "40") && GameSession.Shows(swag, "120") && GameSession.Shows(swag, "300") && GameSession.Shows(swag, "500"));
+
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgitWar/5902_WIN_AWarOut"], "Button", 0, "Out"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalGAWSYS_GA_OUT"], "Button", 0, "Select"), "wait 3");
+            Assert.Contains("game: 429 owner=1818", s.Log());
+            Assert.DoesNotContain(screen.Keys, k => k.StartsWith("GUI/UIGuildAgitWar/"));
+
+            screen = s.Screen("click 653 237", "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5598_WIN_EnterGuild"], "Button", 0, "Guild Area"), "wait 3", "click 300 280", "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5599_WIN_GuildAreaInfo"], "Button", 0, "Guild Agit"), "wait 2");
+            Assert.True(GameSession.Shows(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_ALREADY_OVER_CHANCE"], "No chances are left."));
+            Assert.DoesNotContain("game: 428 owner=1818 17=9079", s.Log());
         }
     }
 

@@ -2,9 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-// Jobs 17 and 18 from the start: the missions and achievements of the lord "tester" (players/lord.txt), the lottery
+// Jobs 17 and 18 from the start: the missions and achievements of the lord "tester" (players/lord.txt), a main
+// mission that cannot be given up ("quester", players/quester.txt), the lottery
 // mission of "lotto" (players/lottery.txt), and the tutorial a new lord ("newbie") meets on the first entry: its
-// opening, its scenario battle, the tips window.
+// opening, its scenario battle, the tips window; the guide (6003) of "tester".
 public class QuestTutorialJobTests
 {
     const string Top = "GUI/CompulsoryGUI/HUDMainUI/5133_WIN_MainDeco_Top";
@@ -52,6 +53,22 @@ public class QuestTutorialJobTests
             screen = s.Screen(GameSession.Click(achievements, "Button", 0, "Take reward"), "wait 1");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_FINISH_QUEST owner=1001 17=153", s.Log());
             Assert.Contains("Received", Texts(screen["GUI/CompulsoryGUI/QuestUI/5592_WIN_AchieveCompenUI"], "Armourer"));
+        }
+    }
+
+    [Fact]
+    public void AMainMissionCannotBeGivenUp()
+    {
+        using (var s = new GameSession())
+        {
+            // The lord "quester" (players/quester.txt): his castle at level 1 keeps the main mission 1 in progress.
+            var screen = s.Enter("quester", "qst123");
+            screen = s.Screen(GameSession.Click(screen[Top], "Button", 0, "Missions"), "wait 1");
+            var list = screen["GUI/CompulsoryGUI/QuestUI/5521_WIN_MissionLeft"];
+            Assert.Contains("[Main]", Texts(list, "A Stronger Castle"));
+            screen = s.Screen(GameSession.Click(list, "Label", 0, "A Stronger Castle"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/QuestUI/5520_WIN_MissionRight"], "Button", 0, "Give Up"), "wait 1");
+            Assert.True(GameSession.Shows(screen["GUI/Utils/140_WIN_ConfirmNormalQSYS_QUESTING_DELETE_WARNING"], "A main mission cannot be given up."));
         }
     }
 
@@ -146,6 +163,28 @@ public class QuestTutorialJobTests
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_USESKILL owner=1002 17=10031 18=2002", s.Log());
             screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/PVPUI/5322_WIN_PVE_Result"], "Button", 0, "Cancel"), "wait 1");
             Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/TutorialUI/5460_WIN_TutorialTSYS_TPhase2_BattleWin1"], "Victory! The bandits flee."));
+        }
+    }
+
+    [Fact]
+    public void TheGuideCountsTodaysContentsAndKeepsItsRewardUntilTheDailyQuestsAreDone()
+    {
+        using (var s = new GameSession())
+        {
+            // The day's counts of players/lord.txt: duels left (one of eight made), dungeon clears left, contests, chaos attacks.
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/6004_WIN_GuideOpen"], "Button", 0, "Guide"), "wait 1");
+            var guide = screen["GUI/Utils/6003_WIN_Guide"];
+            Assert.True(GameSession.Shows(guide, "7/8") && GameSession.Shows(guide, "3/5") && GameSession.Shows(guide, "3/12"));
+
+            // The daily reward (quest 280, the button after the four "Goto") before the daily quests are done.
+            screen = s.Screen(GameSession.Click(guide, "Button", 4), "wait 1");
+            var message = screen["GUI/Utils/140_WIN_ConfirmNormalSYS_DailyContents_NotYet"];
+            Assert.True(GameSession.Shows(message, "Finish all daily quests first."));
+
+            // A row's "Goto" leads to its contents: the dungeons' waiting room.
+            screen = s.Screen(GameSession.Click(message, "Button"), GameSession.Click(guide, "Button", 0, "Dungeon Goto"), "wait 1");
+            Assert.Contains("GUI/UIDungeon/5524_WIN_CombiWaitingRoom", screen.Keys);
         }
     }
 
