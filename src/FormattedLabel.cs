@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Draws a BitLabel's fancy text: the tags {F font}, {FS size}, {C RRGGBBAA} and {LINK n} set the
-/// style of the text after them, and the text scrolls inside the label's Position. The tags {AID a} (a
+/// style of the text after them, {N} breaks the line, and the text scrolls inside the label's Position. The tags {AID a} (a
 /// chat line's sender), {ITM eid id}, {CMD eid id} and {LINK n} make the text after them, up to the next
 /// tag or line break, a link: a click on it asks for the linked data (RequestOtherDataInfo).
 /// </summary>
@@ -28,7 +28,7 @@ public class FormattedLabel
         _label = label;
         _effect = effect;
         _scroll = scrollPosition;
-        Parse(text ?? string.Empty);
+        Parse((text ?? string.Empty).Replace("{N}", "\n"));
     }
 
     void Parse(string text)

@@ -38,7 +38,8 @@ public enum PlayerField
 public enum PlayerDataType
 {
     // the lord's country (21069) and his city's province (21008): the numbers the world map reads them under
-    FIN_PC_COUNTRY = 21069, FIN_PC_HONOR = 2, FIN_PC_RECOMMAND_AID, ITEM_SLOTNUM, PDT_PLANET_LEVEL, PDT_WP_POSITION = 21008
+    // the planet level: a player-range number (PlayerDataRange.PlayerDR) used nowhere else, as the world city window reads it
+    FIN_PC_COUNTRY = 21069, FIN_PC_HONOR = 2, FIN_PC_RECOMMAND_AID, ITEM_SLOTNUM, PDT_PLANET_LEVEL = 21215, PDT_WP_POSITION = 21008
 }
 
 public enum PLAYERDATA

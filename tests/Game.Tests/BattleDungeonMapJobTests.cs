@@ -142,10 +142,15 @@ public class BattleDungeonMapJobTests
             var rooms = screen["GUI/UIDungeon/5524_WIN_CombiWaitingRoom"];
             Assert.True(GameSession.Shows(rooms, "Cade"));
             screen = s.Screen(GameSession.Click(rooms, "Label", 0, "Old mine, all welcome"), "wait 1", GameSession.Click(rooms, "Button", 0, "Join"), "wait 2");
-            Assert.Contains("game: PCOMMANDID_CG_REQUEST_JOIN_DUNGEON 801 0 0 0 0", s.Log());
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_JOIN_DUNGEON 10801 0 0 0 0", s.Log());
             var room = screen["GUI/UIDungeon/5526_WIN_CombiJoinRoom"];
             Assert.True(GameSession.Shows(room, "00801") && GameSession.Shows(room, "Old mine, all welcome"));
             Assert.DoesNotContain("GUI/UIDungeon/5524_WIN_CombiWaitingRoom", screen.Keys);
+            // "/p " in the room: the line goes out on the room's dungeon channel and comes back on the chat.
+            string chat = GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5134_WIN_MainDeco_Bottom"], "Button", 0, "Chat");
+            screen = s.Screen(chat, "wait 0.3", "type /p in the mine", "key Return", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CH_CHATMSG 10801 0 0 0 0 \"{AID 1001}[Aldric] in the mine\"", s.Log());
+            Assert.Contains(screen["GUI/CompulsoryGUI/ChattingUI/5101_WIN_ChatingOutput"], i => i.EndsWith("] [Aldric] in the mine"));
         }
     }
 
@@ -313,6 +318,28 @@ public class BattleDungeonMapJobTests
             screen = s.Screen("wait 6");
             Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/PVPUI/5322_WIN_PVE_Result"], "Silver : 80"));
             Assert.Contains("GUI/HUDDungeon/5531_WIN_Operation", screen.Keys);
+        }
+    }
+
+    // Job 10: the lord's city moved on the world map (planet level 25, within province 1's level band, past
+    // 20); province 1, now the city's province, then offers no move: pressed again, nothing is sent.
+    [Fact]
+    public void LordsCityIsMovedToAProvinceOfHisLevelBand()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter("mover", "mov123");
+            screen = s.Screen(GameSession.Click(screen[Hud], "Button", 0, "World"), "wait 1", "click 260 240", "wait 1");
+            var city = screen["GUI/UIArea/5281_WIN_WorldCity"];
+            Assert.True(GameSession.Shows(city, "1 Lv"));
+            Assert.Contains(city, i => i.StartsWith("Box ["));      // the offered move, highlighted
+            screen = s.Screen(GameSession.Click(city, "Button", 0, "Move City"), "wait 1");
+            Assert.DoesNotContain("GUI/UIArea/5281_WIN_WorldCity", screen.Keys);
+            screen = s.Screen("click 260 240", "wait 1");
+            city = screen["GUI/UIArea/5281_WIN_WorldCity"];
+            Assert.DoesNotContain(city, i => i.StartsWith("Box ["));
+            s.Screen(GameSession.Click(city, "Button", 0, "Move City"), "wait 1");
+            Assert.Single(s.Log().Split('\n'), l => l.Contains("game: PCOMMANDID_CG_REQUEST_CAPITALTELEPORT owner=1081 17=1"));
         }
     }
 }

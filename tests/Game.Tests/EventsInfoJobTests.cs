@@ -12,7 +12,8 @@ public class EventsInfoJobTests
 
     // Job 19: the HUD's coupon button asks for the coupons not yet used; the coupon window (5609) opens and names
     // them. An empty code sends nothing; the code typed goes to the server, whose reward (100 gold) shows on the
-    // HUD. The event button asks for the event's presents; once today's is taken, it is off.
+    // HUD. The event button asks for the event's presents; once today's is taken, it is off. The pointer over it
+    // shows its tooltip (5335): the seven days' presents, the four days attended checked.
     [Fact]
     public void ACouponTypedInTheCouponWindowIsSentAndItsRewardShows()
     {
@@ -37,12 +38,16 @@ public class EventsInfoJobTests
             var eventButton = GameSession.Click(screen[Hud + "5106_WIN_Event"], "Button");
             s.Screen(eventButton, "wait 1", eventButton, "wait 1");
             Assert.Single(s.Log().Split('\n'), l => l.StartsWith("game: PACKET_CG_EVENT_INFO owner=1001"));
+            var tip = s.Screen("move 400 500", eventButton.Replace("click", "move"))["GUI/CompulsoryGUI/TooltipUI/5335_TLT_EventInfo"];
+            Assert.True(GameSession.Shows(tip, "Days attended: 4 day(s)") && GameSession.Shows(tip, "7 day(s)"));
+            Assert.Equal(4, tip.Count(i => i.EndsWith("] check_on_2")));
         }
     }
 
     // Job 19: the stipend. The helper's lord holds the second public office (the first draws none): the collecting
     // window shows his stipend (the Stipend row of his level) and its Receive asks for it once; the server's silver
-    // is told in the chat, and the button is off for the day: a second click sends nothing.
+    // is told on the text board over the scene and in the chat, and the button is off for the day: a second click
+    // sends nothing.
     [Fact]
     public void TodaysStipendIsReceivedOnce()
     {
@@ -53,7 +58,10 @@ public class EventsInfoJobTests
             var collect = screen["GUI/CompulsoryGUI/BuildingUI/5561_WIN_Collect"];
             Assert.True(GameSession.Shows(collect, "5,500"));
             string receive = GameSession.Click(collect, "Button", 0, "Receive");
-            screen = s.Screen(receive, "wait 1", receive, "wait 1", GameSession.Click(screen[Hud + "5134_WIN_MainDeco_Bottom"], "Button", 0, "Chat"), "wait 0.3");
+            string chat = GameSession.Click(screen[Hud + "5134_WIN_MainDeco_Bottom"], "Button", 0, "Chat");
+            screen = s.Screen(receive, "wait 1");
+            Assert.Contains("CCText (NormalDescBoard) Gained 5500 silver.", screen["texts in the scene"]);
+            screen = s.Screen(receive, "wait 1", chat, "wait 0.3");
             Assert.Single(s.Log().Split('\n'), l => l.StartsWith("game: PCCOMMAND_CS_REQ_STIPEND_ASSESS_RETURN owner=1051"));
             Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/ChattingUI/5101_WIN_ChatingOutput"], "Gained 5500 silver."));
         }
@@ -198,7 +206,8 @@ public class EventsInfoJobTests
     }
 
     // Job 19: support in a battle. The bandits of the scenario map (troop 2) have a supporter at position 12: in
-    // the battle the right support window (5174) opens and lists him.
+    // the battle the right support window (5174) opens and lists him; the pointer over his cell shows his details
+    // (5374: his level and skills).
     [Fact]
     public void TheEnemysSupporterShowsInTheBattlesSupportWindow()
     {
@@ -214,6 +223,8 @@ public class EventsInfoJobTests
             Assert.Equal(8, support.Count(i => i.StartsWith("Group [")));
             Assert.All(support.Where(i => i.StartsWith("Box [")), i => Assert.StartsWith("Box [64", i));
             Assert.DoesNotContain("GUI/CompulsoryGUI/BattleUI/5173_WIN_LeftSupport", screen.Keys);
+            var tip = s.Screen("move 400 500", GameSession.Click(support, "Box").Replace("click", "move"))["GUI/CompulsoryGUI/TooltipUI/5374_TLT_EIDCmdInfo"];
+            Assert.True(GameSession.Shows(tip, "Lv. 5") && GameSession.Shows(tip, "Iron Will") && GameSession.Shows(tip, "Charge"));
         }
     }
 

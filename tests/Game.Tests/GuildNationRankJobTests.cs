@@ -203,7 +203,9 @@ public class GuildNationRankJobTests
 
     // Job 11: the hideout war: the raider (accounts.txt) in the guild area clicks the Knights' seat (LocalEstate
     // place 1: 210, 240), enters their hideout for the charge asked, and its war HUD shows the Knights and his
-    // swag; he leaves it. His entry for the day used, the Ravens' hideout is refused.
+    // swag; his troop (drawn there) walks to their town hall (300, 300), whose 5907 Plunder takes silver into
+    // his swag once (a second click sends nothing), and to their mine (5908: their iron and the silver left),
+    // whence their forge (5909: battle souls) and dungeon (5910) are in reach; he leaves it. His entry for the day used, the Ravens' hideout is refused.
     [Fact]
     public void AnotherGuildsHideoutIsRaidedOnceADay()
     {
@@ -222,6 +224,22 @@ public class GuildNationRankJobTests
             Assert.True(GameSession.Shows(screen["GUI/UIGuildAgitWar/5903_WIN_AWarGuildInfo"], "Knights"));
             var swag = screen["GUI/UIGuildAgitWar/5904_WIN_AWarSwagInfo"];
             Assert.True(GameSession.Shows(swag, "40") && GameSession.Shows(swag, "120") && GameSession.Shows(swag, "300") && GameSession.Shows(swag, "500"));
+
+            screen = s.Screen("click 340 330 right", "wait 4", "click 300 300", "wait 1");
+            Assert.Contains("game: REQ_SERVER_PKT_CHARACTER_MOVE owner=1818", s.Log());
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgitWar/5907_WIN_AWarCastle"], "Button", 0, "Plunder"), "wait 6");
+            Assert.Contains("game: 9004 owner=1818 15=0", s.Log());
+            Assert.Contains("game: 9003 owner=1818 15=0 14=0", s.Log());
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgitWar/5904_WIN_AWarSwagInfo"], "700"));
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgitWar/5907_WIN_AWarCastle"], "Button", 0, "Plunder"), "wait 1");
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(s.Log(), "game: 9004 "));
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgitWar/5907_WIN_AWarCastle"], "Button", 0, "End"), "wait 1", "click 586 269 right", "wait 4", "click 550 250", "wait 1");
+            var mine = screen["GUI/UIGuildAgitWar/5908_WIN_AWarMine"];
+            Assert.True(GameSession.Shows(mine, "1,500") && GameSession.Shows(mine, "1,800"));
+            screen = s.Screen(GameSession.Click(mine, "Button", 0, "End"), "wait 1", "click 610 300 right", "wait 4", "click 760 300", "wait 1");
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgitWar/5909_WIN_AWarWorkshop"], "300"));
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgitWar/5909_WIN_AWarWorkshop"], "Button", 0, "End"), "wait 1", "click 640 460", "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgitWar/5910_WIN_AWarDungeon"], "Button", 0, "End"), "wait 1");
 
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgitWar/5902_WIN_AWarOut"], "Button", 0, "Out"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalGAWSYS_GA_OUT"], "Button", 0, "Select"), "wait 3");

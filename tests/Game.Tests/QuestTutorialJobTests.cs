@@ -177,6 +177,14 @@ public class QuestTutorialJobTests
             var guide = screen["GUI/Utils/6003_WIN_Guide"];
             Assert.True(GameSession.Shows(guide, "7/8") && GameSession.Shows(guide, "3/5") && GameSession.Shows(guide, "3/12"));
 
+            // The Rotation Week tab: the week's period (sent on entering) and the player's order, asked for and answered.
+            screen = s.Screen(GameSession.Click(guide, "Toggle", 0, "Rotation Week"), "wait 1");
+            var week = screen["GUI/Utils/6003_WIN_Guide"];
+            Assert.Contains("game: CMT_GD_RANKALARM_ORDER", s.Log());
+            Assert.True(GameSession.Shows(week, "12th") && week.Any(i => i.StartsWith("Label") && i.Contains(" ~ ")));
+            screen = s.Screen(GameSession.Click(week, "Toggle", 0, "Daily"), "wait 1");
+            guide = screen["GUI/Utils/6003_WIN_Guide"];
+
             // The daily reward (quest 280, the button after the four "Goto") before the daily quests are done.
             screen = s.Screen(GameSession.Click(guide, "Button", 4), "wait 1");
             var message = screen["GUI/Utils/140_WIN_ConfirmNormalSYS_DailyContents_NotYet"];
