@@ -215,6 +215,16 @@ public static class GameStart
         return sb.ToString();
     }
 
+    // The first count words of a command's argument as numbers (its screen points).
+    static float[] Numbers(string arg, int count)
+    {
+        var words = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        var numbers = new float[count];
+        for (int i = 0; i < count; i++)
+            numbers[i] = float.Parse(words[i], CultureInfo.InvariantCulture);
+        return numbers;
+    }
+
     // One typed command; false when it asks to quit.
     public static bool Command(string line, TextWriter output)
     {
@@ -231,17 +241,16 @@ public static class GameStart
             case "type": Type(arg); break;
             case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); break;
             case "drag":
-                var p = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                Drag(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture),
-                    float.Parse(p[2], CultureInfo.InvariantCulture), float.Parse(p[3], CultureInfo.InvariantCulture));
+                var p = Numbers(arg, 4);
+                Drag(p[0], p[1], p[2], p[3]);
                 break;
             case "move":
-                var m = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                Move(float.Parse(m[0], CultureInfo.InvariantCulture), float.Parse(m[1], CultureInfo.InvariantCulture));
+                var m = Numbers(arg, 2);
+                Move(m[0], m[1]);
                 break;
             case "click":
-                var xy = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                Click(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture), xy.Length > 2 && xy[2] == "right" ? 1 : 0);
+                var xy = Numbers(arg, 2);
+                Click(xy[0], xy[1], arg.EndsWith(" right") ? 1 : 0);
                 break;
             default: output.WriteLine("unknown command: " + line); break;
         }

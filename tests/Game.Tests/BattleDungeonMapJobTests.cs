@@ -8,6 +8,13 @@ public class BattleDungeonMapJobTests
 {
     const string Hud = "GUI/CompulsoryGUI/HUDMainUI/5133_WIN_MainDeco_Top";
 
+    // The HUD's combi mission button, then the dungeon mode window's Private: the private dungeons' list (5523).
+    static Dictionary<string, List<string>> PrivateDungeons(GameSession s, Dictionary<string, List<string>> screen)
+    {
+        screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5135_WIN_CombiMission"], "Button", 0, "Combination"), "wait 1");
+        return s.Screen(GameSession.Click(screen["GUI/UIDungeon/5522_WIN_DungeonMode"], "Button", 0, "Private"), "wait 1");
+    }
+
     // Job 10: the world map's provinces, a province entered, its area page turned, the lord's city and his
     // greeting typed and sent back, another lord's city.
     [Fact]
@@ -163,8 +170,7 @@ public class BattleDungeonMapJobTests
         using (var s = new GameSession())
         {
             var screen = s.Enter();
-            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5135_WIN_CombiMission"], "Button", 0, "Combination"), "wait 1");
-            screen = s.Screen(GameSession.Click(screen["GUI/UIDungeon/5522_WIN_DungeonMode"], "Button", 0, "Private"), "wait 1");
+            screen = PrivateDungeons(s, screen);
             var dungeons = screen["GUI/UIDungeon/5523_WIN_PrivateDungeon"];
             screen = s.Screen(GameSession.Click(dungeons, "Label", 0, "Bandit Hideout"), GameSession.Click(dungeons, "Button", 0, "Auto Battle"), "wait 1");
             var auto = screen["GUI/PVPUI/5283_WIN_AutoBattle"];
@@ -302,8 +308,7 @@ public class BattleDungeonMapJobTests
         using (var s = new GameSession())
         {
             var screen = s.Enter();
-            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5135_WIN_CombiMission"], "Button", 0, "Combination"), "wait 1");
-            screen = s.Screen(GameSession.Click(screen["GUI/UIDungeon/5522_WIN_DungeonMode"], "Button", 0, "Private"), "wait 1");
+            screen = PrivateDungeons(s, screen);
             var dungeons = screen["GUI/UIDungeon/5523_WIN_PrivateDungeon"];
             screen = s.Screen(GameSession.Click(dungeons, "Label", 0, "Bandit Hideout"), GameSession.Click(dungeons, "Button", 0, "Start"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalDSYS_DUNGEON_RECORD_WARNING"], "Button", 0, "Select"), "wait 6");

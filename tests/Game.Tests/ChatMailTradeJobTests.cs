@@ -29,6 +29,12 @@ public class ChatMailTradeJobTests
             Assert.Contains(screen[Output], i => i.EndsWith("[Aldric] for the nation"));
             Assert.Contains(screen[Output], i => i.EndsWith("[Bran] hello there"));
 
+            // "/g " talks on the channel of his guild, the Lions (1009100), and turns to its tab.
+            screen = s.Screen(chat, "wait 0.3", "type /g for the lions", "key Return", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CH_CHATMSG 1009100 0 0 0 0 \"{AID 1001}[Aldric] for the lions\"", s.Log());
+            Assert.Contains(screen[Output], i => i.EndsWith("] Guild [on]"));
+            screen = s.Screen(GameSession.Click(screen[Output], "Toggle", 0, "All"), "wait 0.3");
+
             // Bran's line links his ring: a click asks its owner for it, and its tooltip shows it.
             screen = s.Screen(GameSession.Click(screen[Output], "Button", 0, "[Jade Ring]"), "wait 1");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_SHOW_OTHERS_WEAPON_INFO owner=2002 17=2002 18=805", s.Log());

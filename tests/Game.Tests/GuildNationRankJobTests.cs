@@ -9,6 +9,13 @@ public class GuildNationRankJobTests
 {
     const string Hud = "GUI/CompulsoryGUI/HUDMainUI/";
 
+    // The gate keeper, his Guild Area, and a guild's seat there clicked (seat: its click): the seat's window (5599).
+    static Dictionary<string, List<string>> GuildSeat(GameSession s, string seat)
+    {
+        var screen = s.Screen("click 653 237", "wait 2");
+        return s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5598_WIN_EnterGuild"], "Button", 0, "Guild Area"), "wait 3", seat, "wait 2");
+    }
+
     [Fact]
     public void TheGuildIsListedManagedAndSignedUpForTheGuildWar()
     {
@@ -154,7 +161,7 @@ public class GuildNationRankJobTests
             // The gate keeper (AddEnterGuildSprite: 21.4, 34.2 world units).
             screen = s.Screen("click 653 237", "wait 2");
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5598_WIN_EnterGuild"], "Button", 0, "Guild Agit"), "wait 3");
-            Assert.Contains("game: 428 owner=1001 17=9100 18=0", s.Log());
+            Assert.Contains("game: 428 owner=1001 17=1009100 18=0", s.Log());
             // The castle (GaBldgList 1: 300, 300).
             screen = s.Screen("click 300 300", "wait 2");
             Assert.Contains("game: 432 owner=1001 17=0 18=0", s.Log());
@@ -188,7 +195,7 @@ public class GuildNationRankJobTests
             var area = screen["GUI/UIGuildAgit/5599_WIN_GuildAreaInfo"];
             Assert.Contains(area, i => i.Contains("] Lions"));
             screen = s.Screen(GameSession.Click(area, "Button", 0, "Guild Chaos"), "wait 3");
-            Assert.Contains("game: 530 owner=1001 17=9100", s.Log());
+            Assert.Contains("game: 530 owner=1001 17=1009100", s.Log());
             Assert.Contains("GUI/UIGuildAgitWar/6012_WIN_ChaosWarMyInfo", screen.Keys);
             Assert.True(GameSession.Shows(screen["GUI/UIGuildAgitWar/5903_WIN_AWarGuildInfo"], "Lions"));
             Assert.DoesNotContain("GUI/UIGuildAgit/5599_WIN_GuildAreaInfo", screen.Keys);
@@ -212,15 +219,14 @@ public class GuildNationRankJobTests
         using (var s = new GameSession())
         {
             var screen = s.Enter("raider", "rdr123");
-            screen = s.Screen("click 653 237", "wait 2");
-            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5598_WIN_EnterGuild"], "Button", 0, "Guild Area"), "wait 3", "click 210 240", "wait 2");
+            screen = GuildSeat(s, "click 210 240");
             var area = screen["GUI/UIGuildAgit/5599_WIN_GuildAreaInfo"];
             Assert.True(GameSession.Shows(area, "Knights  Lv5") && GameSession.Shows(area, "1,200"));
             screen = s.Screen(GameSession.Click(area, "Button", 0, "Guild Agit"), "wait 2");
             var charge = screen["GUI/Utils/160_WIN_SelectNormalGAWSYS_ATTACK_RECHARGE"];
             Assert.True(GameSession.Shows(charge, "Recharge attacks for 10 guild points?"));
             screen = s.Screen(GameSession.Click(charge, "Button", 0, "Select"), "wait 3");
-            Assert.Contains("game: 428 owner=1818 17=9078 18=1", s.Log());
+            Assert.Contains("game: 428 owner=1818 17=1009078 18=1", s.Log());
             Assert.True(GameSession.Shows(screen["GUI/UIGuildAgitWar/5903_WIN_AWarGuildInfo"], "Knights"));
             var swag = screen["GUI/UIGuildAgitWar/5904_WIN_AWarSwagInfo"];
             Assert.True(GameSession.Shows(swag, "40") && GameSession.Shows(swag, "120") && GameSession.Shows(swag, "300") && GameSession.Shows(swag, "500"));
@@ -246,11 +252,10 @@ public class GuildNationRankJobTests
             Assert.Contains("game: 429 owner=1818", s.Log());
             Assert.DoesNotContain(screen.Keys, k => k.StartsWith("GUI/UIGuildAgitWar/"));
 
-            screen = s.Screen("click 653 237", "wait 2");
-            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5598_WIN_EnterGuild"], "Button", 0, "Guild Area"), "wait 3", "click 300 280", "wait 2");
+            screen = GuildSeat(s, "click 300 280");
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5599_WIN_GuildAreaInfo"], "Button", 0, "Guild Agit"), "wait 2");
             Assert.True(GameSession.Shows(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_ALREADY_OVER_CHANCE"], "No chances are left."));
-            Assert.DoesNotContain("game: 428 owner=1818 17=9079", s.Log());
+            Assert.DoesNotContain("game: 428 owner=1818 17=1009079", s.Log());
         }
     }
 
