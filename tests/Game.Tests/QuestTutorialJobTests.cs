@@ -142,7 +142,7 @@ public class QuestTutorialJobTests
             // The scenario's second bandits (600, 360 less the sprite margin) wait for the first to be beaten.
             const string Corps = "GUI/CompulsoryGUI/PVPUI/5292_WIN_GoToWarEnemyCorps";
             screen = s.Screen("click 600 324", "wait 1");
-            Assert.Contains(screen[Corps], i => i.Contains("] {C AA0000FF}Bandit Scouts{C D9C4A3FF} ") && i.EndsWith(" first."));
+            Assert.True(GameSession.Shows(screen[Corps], "Bandit Scouts") && screen[Corps].Any(i => i.EndsWith(" first.") && !i.Contains("{C ")));
             screen = s.Screen(GameSession.Click(screen[Corps], "Button", 0, "Close"), "click 300 384", "wait 1");
             screen = s.Screen(GameSession.Click(screen[Corps], "Button", 0, "Orders"), "wait 6");
             Assert.Contains("game: PACKET_CG_WARMARRY_FROM_SENARIO owner=1002 17=100 18=1", s.Log());
