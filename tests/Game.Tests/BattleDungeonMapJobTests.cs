@@ -177,7 +177,7 @@ public class BattleDungeonMapJobTests
             screen = s.Screen(GameSession.Click(auto, "Button", 0, "Max"), "wait 1", GameSession.Click(auto, "Button", 0, "Confirm"), "wait 2");
             Assert.Contains("game: REQ_GAME_AUTO_BATTLE owner=1001 17=2 18=3 19=701", s.Log());
             var running = screen["GUI/PVPUI/5284_WIN_AutoBattleSimulation"];
-            Assert.True(GameSession.Shows(running, " : 3"));
+            Assert.True(GameSession.Shows(running, "Runs left : 3"));
             // The time left counts down from the runs' five minutes each (3 runs: 00:15:00).
             Assert.Contains(running, i => i.StartsWith("Label [") && i.Contains("] Time left : 00:14:"));
             screen = s.Screen(GameSession.Click(running, "Button", 0, "Close"), "wait 1");
