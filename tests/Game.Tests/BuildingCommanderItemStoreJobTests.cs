@@ -191,6 +191,10 @@ public class BuildingCommanderItemStoreJobTests
             var books = screen[Books];
             Assert.True(GameSession.Shows(books, "Keen Eye") && !GameSession.Shows(books, "Book of Keen Eye"));
             Assert.Contains(books, i => i.EndsWith(" until"));
+
+            // The window's question box: the help window's skill book page (the box passes page 1).
+            screen = s.Screen("move 918 46", "wait 1");
+            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/TooltipUI/5403_TLT_SkillBookCmd"], "Skill books"));
         }
     }
 
