@@ -477,7 +477,7 @@ using UnityEngine;
         {
             public const long OccupyResourceinCapital = 1, OccupyCourtyard = 2, OccupyPrdSite = 3, OccupyFarm = 4;
         }
-        public static class TimeLineValue { public const long LevyCool = 90661; }
+        public static class TimeLineValue { public const long LevyCool = 10; }     // the levy's timeline (GainTax_TimeLine_UNIQUEID): its user command 11 on
         public static class GLOBALVAR_ID
         {
             public const long BATTLE_CMD_BTL_SKILL = 90701, BATTLE_CMD_CUR_BACT_VP = 90702, BATTLE_CMD_CUR_KIND_VP = 90703,

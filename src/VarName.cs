@@ -51,10 +51,11 @@ public enum WorldAssetProperty
 // Apart from WorldAssetProperty's: one local resource table holds both, told apart by WCAP_DegUpdTime.
 public enum WorldCityAssetProperty { WCAP_DegUpdTime = 8, WCAP_OwnerAID, WCAP_LocationInLayer, WCAP_AssetAID }
 
-// Read without a cast as long keys.
+// Read without a cast as long keys. The population and its most (the levy's HUD label reads them with
+// GetPlayerData): player-range numbers (PlayerDataRange.PlayerDR) used nowhere else.
 public static class UserInfoType
 {
-    public const long USER_SN = 1, CIVIL_POPULATION = 2, MAX_CIVIL_POPULATION = 3, RB_LEVEL_INFO_COUNT = 4,
+    public const long USER_SN = 1, CIVIL_POPULATION = 21002, MAX_CIVIL_POPULATION = 21003, RB_LEVEL_INFO_COUNT = 4,
         PVP_COOLTIME_DATE = 5, ASC_TROOPSPOS_NAT = 22203;   // a troop position's nation, beside its ID 22202
 }
 public static class _PLAYER { public const long AID_N = 1, GUILD_CHAOS_BUFF_CMD_COUNT = 21212, GUILD_AGIT_BUFF_USE_COUNT = 21213; }   // the counts: player data (PlayerDataRange.PlayerDR), as 5599 reads them

@@ -312,7 +312,7 @@ public sealed class StandInServers : IDisposable
 
     // The packet lines replies.txt and the files of replies/ give under [COMMAND], and under [COMMAND ID] for the
     // account of that ID alone; none when they have no such section. A section [COMMAND Pn=V] is given instead of
-    // those when the request's parameter n is V (an empty one: no answer).
+    // those when the request's parameter n is V (an empty one: no answer); [COMMAND Pn=V Pm=W] when both are.
     List<string> Replies(string command, string account = null, List<long> pars = null)
     {
         var r = new List<string>();
@@ -325,9 +325,9 @@ public sealed class StandInServers : IDisposable
             if (l.StartsWith("[") && l.EndsWith("]"))
             {
                 cur = l.Substring(1, l.Length - 2).Trim();
-                var m = System.Text.RegularExpressions.Regex.Match(cur, @"^(\S+) P([1-5])=(-?\d+)$");
-                int n = m.Success ? int.Parse(m.Groups[2].Value) : 0;
-                mine = m.Success && m.Groups[1].Value == command && pars != null && n <= pars.Count && pars[n - 1] == long.Parse(m.Groups[3].Value);
+                var m = System.Text.RegularExpressions.Regex.Match(cur, @"^(\S+)(?: P([1-5])=(-?\d+))+$");
+                mine = m.Success && m.Groups[1].Value == command && pars != null && Enumerable.Range(0, m.Groups[2].Captures.Count).All(k =>
+                    int.Parse(m.Groups[2].Captures[k].Value) <= pars.Count && pars[int.Parse(m.Groups[2].Captures[k].Value) - 1] == long.Parse(m.Groups[3].Captures[k].Value));
                 if (mine) only = only ?? new List<string>();
                 if (m.Success) cur = null;
             }

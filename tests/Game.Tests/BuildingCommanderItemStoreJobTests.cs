@@ -22,6 +22,7 @@ public class BuildingCommanderItemStoreJobTests
         using (var s = new GameSession())
         {
             var screen = s.Enter();
+            Assert.True(GameSession.Shows(screen[Hud + "5120_WIN_CoolLevy"], "(260/300)"));   // the population of its most
             screen = s.Screen(GameSession.Click(screen[Hud + "5120_WIN_CoolLevy"], "Button", 0, "Taxes"), "wait 1");
             var collect = screen["GUI/CompulsoryGUI/BuildingUI/5561_WIN_Collect"];
             Assert.True(GameSession.Shows(collect, "5 / 5"));                               // levies left of the day's
@@ -29,6 +30,8 @@ public class BuildingCommanderItemStoreJobTests
             Assert.Contains("game: PCCOMMAND_CS_REQ_STIPEND_ASSESS", s.Log());
             Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/BuildingUI/5561_WIN_Collect"], "4 / 5"));
             Assert.Contains(screen[Hud + "5120_WIN_CoolLevy"], i => i.Contains(") 00:09:5"));   // the levy's cool time counting down
+            s.Screen(GameSession.Click(collect, "Button", 0, "Levy"), "wait 1");
+            Assert.Single(s.Log().Split('\n'), l => l.StartsWith("game: PCCOMMAND_CS_REQ_STIPEND_ASSESS"));   // none during it
 
             // The barracks: the most troops that can be called up, then the call-up; the HUD shows them.
             screen = s.Screen(GameSession.Click(collect, "Button", 0, "Close"), GameSession.Click(screen[Hud + "5133_WIN_MainDeco_Top"], "Button", 0, "History"), "wait 1");
