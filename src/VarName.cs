@@ -10,7 +10,7 @@ public static class VarName
     public const long LoginState = 1, ITEM_INDEX = 22304, ITEM_MYTH_ITEM_INDEX = 3, ECL_Data_Value_1 = 17,
         ECL_Data_Value_2 = 18, ECL_Data_Value_3 = 19, PLYR_COMMANDER_EXP = 7, PLYR_COMMANDER_JEWELSLOTCOUNT = 8,
         PLYR_COMMANDER_WEAPON_ID = 9, DR_Player_CurrentTacticsDefault = 21201, DR_Commander_Exp_CumIncreased = 100000,
-        DR_Commander_FORC = 12, DR_Commander_Gen = 13, DR_Commander_MELE_ATK = 14, DR_Commander_MOS_ID = 22119,
+        DR_Commander_FORC = 12, DR_Commander_Gen = 22105, DR_Commander_MELE_ATK = 14, DR_Commander_MOS_ID = 22119,
         DR_Commander_TACT = 16, DR_Commander_PartSkill_for_Set_ID = 17, DR_Commander_PartSkill_for_Set_ExpD = 18,
         DR_Commander_Skill_ID_For_Pos0 = 22120, DR_Commander_Skill_ID_For_Pos1 = 22121,
         DR_Commander_Skill_ID_For_Pos2 = 22122, DR_Commander_Skill_ID_For_Pos3 = 22123,
