@@ -359,6 +359,8 @@ public class EventsInfoJobTests
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_COMMAND_LIST", s.Log());
             Assert.DoesNotContain("GUI/Utils/5578_WIN_BlockingState", screen.Keys);
             Assert.Contains(screen["GUI/CompulsoryGUI/UtilityUI/5593_WIN_Recommend"], i => i.EndsWith("] 1men"));
+            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/UtilityUI/5593_WIN_Recommend"], "Cade")
+                && GameSession.Shows(screen["GUI/CompulsoryGUI/UtilityUI/5593_WIN_Recommend"], "28"));
         }
     }
 }
