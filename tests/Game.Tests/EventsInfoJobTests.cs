@@ -326,6 +326,10 @@ public class EventsInfoJobTests
             var report = s.Log().Split('\n').Single(l => l.StartsWith("game: serialized 1354 "));
             Assert.Contains("|9|GM TEST /exception - max size payload. [0040]0123456789", report);
             Assert.Contains("<<<END>>>\"", report);
+
+            // The GM's panel names the control under the pointer: the GM buffs' icon.
+            screen = s.Screen("move 930 132");
+            Assert.True(GameSession.Shows(screen["GUI/SCN_Map/WIN_PhaseEx"], "5299_BOX_Buff: GM buffs"));
         }
     }
 
