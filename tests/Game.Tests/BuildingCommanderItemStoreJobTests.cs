@@ -425,6 +425,11 @@ public class BuildingCommanderItemStoreJobTests
             Assert.Contains("OpenURL", s.Output);
             Assert.Equal(log, s.Log());                                         // nothing bought, nothing sent
             Assert.True(GameSession.Shows(screen[Hud + "5133_WIN_MainDeco_Top"], "500"));
+
+            // The special sale lists the server's featured item at its gold price.
+            screen = s.Screen(GameSession.Click(cash, "Button", 0, "Special Buy"), "wait 1");
+            var featured = screen["GUI/CompulsoryGUI/StoreUI/5607_WIN_StoreFeatured"];
+            Assert.True(GameSession.Shows(featured, "Dragon Spear") && GameSession.Shows(featured, "50"));
         }
     }
 }
