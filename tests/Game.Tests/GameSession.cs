@@ -129,11 +129,13 @@ public sealed class GameSession : IDisposable
             .Concat(clear).Concat(new[] { "type " + password, Click(login, "Button"), "wait 2" }).ToArray();
     }
 
-    // The stand-in game server in the server list, then the list's first button (enter).
+    // The stand-in game server, which the server list selects itself (its first row; a click on that row would
+    // deselect it), then the list's first button (enter).
     public static string[] ChooseServer(Dictionary<string, List<string>> screen)
     {
         var list = screen["StartView/Prefabs/5150_WIN_GServer_List"];
-        return new[] { Click(list, "Label", 0, "Stand-in"), Click(list, "Button"), "wait 3" };
+        Assert.Contains(list, i => i.EndsWith("] Stand-in"));
+        return new[] { Click(list, "Button"), "wait 3" };
     }
 
     // The title up to the login window: the desktop client first offers its login choices (5157), whose

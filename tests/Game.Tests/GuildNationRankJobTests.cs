@@ -128,6 +128,7 @@ public class GuildNationRankJobTests
             hall = screen["GUI/CompulsoryGUI/HallofFameUI/5800_WIN_HallofFame"];
             screen = s.Screen(GameSession.Click(hall, "Label", 0, "12/05, 20:00"), "wait 2");
             Assert.Contains("game: 516 owner=1001 17=2", s.Log());
+            Assert.Single(s.Log().Split('\n'), l => l.StartsWith("game: 516 "));     // one click, one request
             hall = screen["GUI/CompulsoryGUI/HallofFameUI/5800_WIN_HallofFame"];
             Assert.True(GameSession.Shows(hall, "Started : 2026/12/05, 20:00") && GameSession.Shows(hall, "910"));
 
