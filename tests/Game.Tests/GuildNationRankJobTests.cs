@@ -163,6 +163,10 @@ public class GuildNationRankJobTests
             screen = s.Screen("click 653 237", "wait 2");
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5598_WIN_EnterGuild"], "Button", 0, "Guild Agit"), "wait 3");
             Assert.Contains("game: 428 owner=1001 17=1009100 18=0", s.Log());
+            // The mine (GaBldgList 2: 550, 250): its four mining slots.
+            screen = s.Screen("click 550 250", "wait 2");
+            Assert.Contains("game: 432 owner=1001 17=1 18=0", s.Log());
+            Assert.Equal(4, screen["GUI/UIGuildAgit/5512_WIN_AgitMine"].Count(i => i.EndsWith("] Mininig")));
             // The castle (GaBldgList 1: 300, 300).
             screen = s.Screen("click 300 300", "wait 2");
             Assert.Contains("game: 432 owner=1001 17=0 18=0", s.Log());
