@@ -195,10 +195,14 @@ public class GuildNationRankJobTests
             Assert.Contains("game: 426 owner=1001 17=0", s.Log());
             var ranks = screen["GUI/UIGuildAgitWar/5917_WIN_HUD_GChaosRank"];
             Assert.True(GameSession.Shows(ranks, "Lions") && GameSession.Shows(ranks, "Knights"));
-            // The Lions' seat (LocalEstate place 0: 120, 200).
+            // The ranks' window (5602) from the HUD's Rank.
+            screen = s.Screen(GameSession.Click(ranks, "Button", 0, "Rank"), "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5602_WIN_GuildChaosRank"], "Button", 0, "End"), "wait 1");
+            // The Lions' seat (LocalEstate place 0: 120, 200), with the lord's uses of the guild buffs.
             screen = s.Screen("click 120 200", "wait 2");
             var area = screen["GUI/UIGuildAgit/5599_WIN_GuildAreaInfo"];
             Assert.Contains(area, i => i.Contains("] Lions"));
+            Assert.True(GameSession.Shows(area, "Attack: 3/12") && GameSession.Shows(area, "Attack: 4/5"));
             screen = s.Screen(GameSession.Click(area, "Button", 0, "Guild Chaos"), "wait 3");
             Assert.Contains("game: 530 owner=1001 17=1009100", s.Log());
             Assert.Contains("GUI/UIGuildAgitWar/6012_WIN_ChaosWarMyInfo", screen.Keys);
