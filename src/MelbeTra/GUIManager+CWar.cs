@@ -1159,7 +1159,7 @@ namespace MelbeTra
                 // state.
                 window.SetHidableControl<BitGroup>("5564_GRP_Troops", true);
 
-                if (qCwaringSatae == CWaringState.CWaringState_None)
+                if (qCwaringSatae == CWaringState.CWaringState_Matching)
                 {
                     window.SetHidableControl<BitGroup>("5564_GRP_StateProgress", true);
                     window.SetHidableControl<BitGroup>("5564_GRP_Matching", false);

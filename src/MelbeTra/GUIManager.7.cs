@@ -989,7 +989,7 @@ namespace MelbeTra
         {
             long aid = CSPlayer.Instance.GetAID();
             CWaringState State = CSPlayer.Instance.GetCWaringState();
-            if (State == 0)
+            if (State == CWaringState.CWaringState_Matching)
             {
                 CSGameConnector.Instance.SendVarOne(17L, 0L, VarOwnerType.DataVarValueList, aid);
                 CSGameConnector.Instance.SendCommandOne(PacketCommandID.CSREQ_CWAR_REQ_PLAYER, VarOwnerType.CommandOwnerType, aid);

@@ -725,6 +725,29 @@ namespace MelbeTra
             return CSUtils.Instance.GetString_Currency(guild.GetGuildCwarPsum());
         }
 
+        // A country's heroes (the Hero Rank tab's lists, keyed by the lord): his name and points of the month.
+        string Onxxx_5564_LST_HeroYuiRankList0(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
+        {
+            resultType = ScriptNameType.StringName;
+            long point = 0;
+            CSCWarUserInfo info = CSCWarManager.Instance.FindCWarUserInfo(keyValue);
+            if (info != null)
+            {
+                info.GetData((ushort)LanvoTra.PlayerData.CWarUserVar.CWAR_INFO_TOTAL_MONTH_POINT, out point);
+            }
+            return CSUsersInfo.Instance.GetPlayerName(keyValue) + "  " + CSUtils.Instance.GetString_Currency(point);
+        }
+
+        string Onxxx_5564_LST_HeroChocRankList0(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
+        {
+            return Onxxx_5564_LST_HeroYuiRankList0(c, KeyVar, keyValue, out resultType, row);
+        }
+
+        string Onxxx_5564_LST_HeroORankList0(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
+        {
+            return Onxxx_5564_LST_HeroYuiRankList0(c, KeyVar, keyValue, out resultType, row);
+        }
+
         string Onxxx_5564_BOX_MyGuildFlag(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
         {
             resultType = ScriptNameType.ImageName;

@@ -77,6 +77,18 @@ public class GuildNationRankJobTests
             cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
             Assert.True(GameSession.Shows(cwar, "CWar Matching") && GameSession.Shows(cwar, "CWar Out"));
             Assert.DoesNotContain(cwar, i => i.EndsWith("] CWar Start"));
+            // Seeking a match, the lord can pause it; the week's ranking lists the week's records, the heroes' the
+            // countries' lords.
+            screen = s.Screen(GameSession.Click(cwar, "Button", 0, "CWar Matching"), "wait 2");
+            Assert.Contains("game: CSREQ_CWAR_REQ_PLAYER owner=1001 17=1", s.Log());
+            cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
+            Assert.True(GameSession.Shows(cwar, "CWar Pause"));
+            screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "Week Rank"), "wait 1");
+            cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
+            Assert.True(GameSession.Shows(cwar, "Morgan") && GameSession.Shows(cwar, "57.1%"));
+            screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "Hero Rank"), "wait 1");
+            cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
+            Assert.True(GameSession.Shows(cwar, "Bors  420") && GameSession.Shows(cwar, "Morgan  380"));
 
             // A lord in a guild cannot change country with the writ.
             screen = s.Screen(GameSession.Click(cwar, "Button", 0, "Close"), GameSession.Click(screen[Hud + "5118_WIN_Reinforce"], "Button", 0, "Reinforce"), "wait 1");
