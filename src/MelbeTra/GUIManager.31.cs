@@ -1017,9 +1017,10 @@ namespace MelbeTra
                 else if (rankType == CSRank.RankType._ShareFreewar)
                 {
                     tilteIdx = 3900557;
+                    tilteString = LanvoTra.StringManager.Instance.GetString_KR(tilteIdx);
 
-                    // The share-freewar title is set directly here. tilteString then stays empty,
-                    // so the my-rank label below has no title text.
+                    // The share-freewar title is set directly here; the my-rank label below names
+                    // the free war (tilteIdx).
                     tilteLabel.Text = LanvoTra.StringManager.Instance.GetString_KR(3950001);
 
                     long userID = CSFreeWar.Instance.GetLatestShareFreeWarBasicNumber();

@@ -113,6 +113,18 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(rank, "Toggle", 0, "Guild"), "wait 1");
             rank = screen["GUI/RankUI/5500_WIN_MyRanking"];
             Assert.True(GameSession.Shows(rank, "Guild score") && GameSession.Shows(rank, "Ravens") && GameSession.Shows(rank, "2,100") && GameSession.Shows(rank, "1,800"));
+            screen = s.Screen(GameSession.Click(rank, "Toggle", 0, "Power"), "wait 1");
+            Assert.True(GameSession.Shows(screen["GUI/RankUI/5500_WIN_MyRanking"], "Power"));
+
+            // The guide's rotation week: its ranking opens the short ranking (6019); the HUD's Rank then the rankings.
+            screen = s.Screen(GameSession.Click(screen["GUI/RankUI/5500_WIN_MyRanking"], "Button", 0, "Close"), GameSession.Click(screen[Hud + "6004_WIN_GuideOpen"], "Button", 0, "Guide"), "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/6003_WIN_Guide"], "Toggle", 0, "Rotation Week"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/6003_WIN_Guide"], "Button", 0, "Ranking"), "wait 2");
+            Assert.Contains("game: CMT_COMMON_GET_RANKLIST owner=1001", s.Log());
+            screen = s.Screen(GameSession.Click(screen["GUI/RankUI/6019_WIN_ShortRank"], "Button", 0, "Close"), GameSession.Click(screen["GUI/Utils/6003_WIN_Guide"], "Button", 0, "Close"), "wait 1",
+                GameSession.Click(screen[Hud + "5298_WIN_Rank"], "Button", 0, "Rank"), "wait 2");
+            Assert.Contains("GUI/RankUI/5500_WIN_MyRanking", screen.Keys);
+            Assert.DoesNotContain("GUI/RankUI/6019_WIN_ShortRank", screen.Keys);
         }
     }
 
@@ -150,6 +162,7 @@ public class GuildNationRankJobTests
             Assert.Contains("game: serialized 1045", s.Log());
             var rank = screen["GUI/RankUI/5500_WIN_MyRanking"];
             Assert.True(GameSession.Shows(rank, "Gawain") && GameSession.Shows(rank, "Stand-in(Local)") && GameSession.Shows(rank, "720"));
+            Assert.Contains(rank, i => i.EndsWith("] My rank in Free war :"));
         }
     }
 
