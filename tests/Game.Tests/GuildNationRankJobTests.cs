@@ -77,6 +77,18 @@ public class GuildNationRankJobTests
             cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
             Assert.True(GameSession.Shows(cwar, "CWar Matching") && GameSession.Shows(cwar, "CWar Out"));
             Assert.DoesNotContain(cwar, i => i.EndsWith("] CWar Start"));
+            // Seeking a match, the lord can pause it; the week's ranking lists the week's records, the heroes' the
+            // countries' lords.
+            screen = s.Screen(GameSession.Click(cwar, "Button", 0, "CWar Matching"), "wait 2");
+            Assert.Contains("game: CSREQ_CWAR_REQ_PLAYER owner=1001 17=1", s.Log());
+            cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
+            Assert.True(GameSession.Shows(cwar, "CWar Pause"));
+            screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "Week Rank"), "wait 1");
+            cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
+            Assert.True(GameSession.Shows(cwar, "Morgan") && GameSession.Shows(cwar, "57.1%"));
+            screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "Hero Rank"), "wait 1");
+            cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
+            Assert.True(GameSession.Shows(cwar, "Bors  420") && GameSession.Shows(cwar, "Morgan  380"));
 
             // A lord in a guild cannot change country with the writ.
             screen = s.Screen(GameSession.Click(cwar, "Button", 0, "Close"), GameSession.Click(screen[Hud + "5118_WIN_Reinforce"], "Button", 0, "Reinforce"), "wait 1");
@@ -101,6 +113,18 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(rank, "Toggle", 0, "Guild"), "wait 1");
             rank = screen["GUI/RankUI/5500_WIN_MyRanking"];
             Assert.True(GameSession.Shows(rank, "Guild score") && GameSession.Shows(rank, "Ravens") && GameSession.Shows(rank, "2,100") && GameSession.Shows(rank, "1,800"));
+            screen = s.Screen(GameSession.Click(rank, "Toggle", 0, "Power"), "wait 1");
+            Assert.True(GameSession.Shows(screen["GUI/RankUI/5500_WIN_MyRanking"], "Power"));
+
+            // The guide's rotation week: its ranking opens the short ranking (6019); the HUD's Rank then the rankings.
+            screen = s.Screen(GameSession.Click(screen["GUI/RankUI/5500_WIN_MyRanking"], "Button", 0, "Close"), GameSession.Click(screen[Hud + "6004_WIN_GuideOpen"], "Button", 0, "Guide"), "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/6003_WIN_Guide"], "Toggle", 0, "Rotation Week"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/6003_WIN_Guide"], "Button", 0, "Ranking"), "wait 2");
+            Assert.Contains("game: CMT_COMMON_GET_RANKLIST owner=1001", s.Log());
+            screen = s.Screen(GameSession.Click(screen["GUI/RankUI/6019_WIN_ShortRank"], "Button", 0, "Close"), GameSession.Click(screen["GUI/Utils/6003_WIN_Guide"], "Button", 0, "Close"), "wait 1",
+                GameSession.Click(screen[Hud + "5298_WIN_Rank"], "Button", 0, "Rank"), "wait 2");
+            Assert.Contains("GUI/RankUI/5500_WIN_MyRanking", screen.Keys);
+            Assert.DoesNotContain("GUI/RankUI/6019_WIN_ShortRank", screen.Keys);
         }
     }
 
@@ -128,6 +152,7 @@ public class GuildNationRankJobTests
             hall = screen["GUI/CompulsoryGUI/HallofFameUI/5800_WIN_HallofFame"];
             screen = s.Screen(GameSession.Click(hall, "Label", 0, "12/05, 20:00"), "wait 2");
             Assert.Contains("game: 516 owner=1001 17=2", s.Log());
+            Assert.Single(s.Log().Split('\n'), l => l.StartsWith("game: 516 "));     // one click, one request
             hall = screen["GUI/CompulsoryGUI/HallofFameUI/5800_WIN_HallofFame"];
             Assert.True(GameSession.Shows(hall, "Started : 2026/12/05, 20:00") && GameSession.Shows(hall, "910"));
 
@@ -137,6 +162,7 @@ public class GuildNationRankJobTests
             Assert.Contains("game: serialized 1045", s.Log());
             var rank = screen["GUI/RankUI/5500_WIN_MyRanking"];
             Assert.True(GameSession.Shows(rank, "Gawain") && GameSession.Shows(rank, "Stand-in(Local)") && GameSession.Shows(rank, "720"));
+            Assert.Contains(rank, i => i.EndsWith("] My rank in Free war :"));
         }
     }
 
@@ -162,6 +188,10 @@ public class GuildNationRankJobTests
             screen = s.Screen("click 653 237", "wait 2");
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5598_WIN_EnterGuild"], "Button", 0, "Guild Agit"), "wait 3");
             Assert.Contains("game: 428 owner=1001 17=1009100 18=0", s.Log());
+            // The mine (GaBldgList 2: 550, 250): its four mining slots.
+            screen = s.Screen("click 550 250", "wait 2");
+            Assert.Contains("game: 432 owner=1001 17=1 18=0", s.Log());
+            Assert.Equal(4, screen["GUI/UIGuildAgit/5512_WIN_AgitMine"].Count(i => i.EndsWith("] Mininig")));
             // The castle (GaBldgList 1: 300, 300).
             screen = s.Screen("click 300 300", "wait 2");
             Assert.Contains("game: 432 owner=1001 17=0 18=0", s.Log());
@@ -190,10 +220,14 @@ public class GuildNationRankJobTests
             Assert.Contains("game: 426 owner=1001 17=0", s.Log());
             var ranks = screen["GUI/UIGuildAgitWar/5917_WIN_HUD_GChaosRank"];
             Assert.True(GameSession.Shows(ranks, "Lions") && GameSession.Shows(ranks, "Knights"));
-            // The Lions' seat (LocalEstate place 0: 120, 200).
+            // The ranks' window (5602) from the HUD's Rank.
+            screen = s.Screen(GameSession.Click(ranks, "Button", 0, "Rank"), "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5602_WIN_GuildChaosRank"], "Button", 0, "End"), "wait 1");
+            // The Lions' seat (LocalEstate place 0: 120, 200), with the lord's uses of the guild buffs.
             screen = s.Screen("click 120 200", "wait 2");
             var area = screen["GUI/UIGuildAgit/5599_WIN_GuildAreaInfo"];
             Assert.Contains(area, i => i.Contains("] Lions"));
+            Assert.True(GameSession.Shows(area, "Attack: 3/12") && GameSession.Shows(area, "Attack: 4/5"));
             screen = s.Screen(GameSession.Click(area, "Button", 0, "Guild Chaos"), "wait 3");
             Assert.Contains("game: 530 owner=1001 17=1009100", s.Log());
             Assert.Contains("GUI/UIGuildAgitWar/6012_WIN_ChaosWarMyInfo", screen.Keys);
