@@ -238,13 +238,7 @@ public class CSCurLocalMapInfo
             win.SetToggleValue(toggle3, false);
             //mapstate  如果两次在同一类型的切换 第二次是不触发的  不 不会给后台发送切换类型消息的
             //所以也就不会收到同一类型切换的相应的数据  那么我们在点击同一类型的时候 触发数据请求 即可解决问题
-            if (LastReqResourceType == (int)LanvoTra.WorldAssetType.WAT_Grain)
-            {
-                CSBackGroundViewController.Instance.RequestLocalInfo(LastRequestProID, (int)LanvoTra.WorldAssetType.WAT_Grain, 0);
-            }
-            // Grain returns early. Unlike Iron and Silver, it does not fall through to the request
-            // below.
-            return;
+            // Grain, as Iron and Silver, goes on to the request below.
         }
         else if (toggleName == toggle2)
         {

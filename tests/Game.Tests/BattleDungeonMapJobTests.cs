@@ -228,6 +228,10 @@ public class BattleDungeonMapJobTests
             screen = s.Screen(GameSession.Click(warning, "Button", 0, "Select"), "wait 2", "click 120 400", "wait 1");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_AGENT_ARRANGE owner=1017 17=2 18=1 19=0 20=5", s.Log());
             Assert.True(GameSession.Shows(screen[Farm], "Aldric"));
+            // The Iron tab, then Grain again: the province's grain page is asked for anew.
+            var tabs = screen["GUI/UIMovement/5295_WIN_ResourceMovement"];
+            s.Screen(GameSession.Click(tabs, "Toggle", 0, "Iron"), "wait 2", GameSession.Click(tabs, "Toggle", 0, "Grain"), "wait 2");
+            Assert.Contains("game: 88 owner=1017 17=5 18=2 19=0", s.Log());
         }
     }
 
