@@ -55,7 +55,7 @@ public enum WorldCityAssetProperty { WCAP_DegUpdTime = 8, WCAP_OwnerAID, WCAP_Lo
 public static class UserInfoType
 {
     public const long USER_SN = 1, CIVIL_POPULATION = 2, MAX_CIVIL_POPULATION = 3, RB_LEVEL_INFO_COUNT = 4,
-        PVP_COOLTIME_DATE = 5, ASC_TROOPSPOS_NAT = 22203;   // a troop position's nation, beside its ID 22202
+        PVP_COOLTIME_DATE = 5, ASC_TROOPSPOS_NAT = 22206;   // a troop position's nation (22203 holds its battles left)
 }
 public static class _PLAYER { public const long AID_N = 1, GUILD_CHAOS_BUFF_CMD_COUNT = 21212, GUILD_AGIT_BUFF_USE_COUNT = 21213; }   // the counts: player data (PlayerDataRange.PlayerDR), as 5599 reads them
 // A dungeon troop object's variables.
