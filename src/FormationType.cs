@@ -1,7 +1,7 @@
-// Plain values: the code shows no numbers.
+// Each member is the player data that holds its formation position (the code reads (int)type as that data).
 public enum FormationType
 {
-    DEFAULT,
-    DEFENSE,
-    OFFENSE,
+    DEFAULT = (int)VarName.DR_Player_CurrentTacticsDefault,
+    DEFENSE = (int)InfoEnum.USER_PC_DEFENSE_FIRSTPOS,
+    OFFENSE = (int)InfoEnum.USER_PC_ATTACK_FIRSTPOS,
 }

@@ -51,6 +51,11 @@ public class BattleDungeonMapJobTests
             screen = s.Screen(GameSession.Click(screen["GUI/UIArea/5289_WIN_AreaMyCastel"], "Button", 0, "End"), "click 210 240", "wait 1");
             Assert.Contains("game: REQ_OTHER_PLAYER_INFO owner=1001 17=2810", s.Log());
             Assert.True(GameSession.Shows(screen["GUI/UIArea/5290_WIN_AreaAlly"], "Cade Lv:28"));
+            // His Spy: 5606 shows his country and his defence formation by name.
+            screen = s.Screen(GameSession.Click(screen["GUI/UIArea/5290_WIN_AreaAlly"], "Button", 0, "Spy"), "wait 1");
+            Assert.Contains("game: PURPOSE_LOOKUP_PLAYER_INFO_REQ owner=1001 17=2810", s.Log());
+            var spy = screen["GUI/UIArea/5606_WIN_UserInfo"];
+            Assert.True(GameSession.Shows(spy, "Nation : <color=#b40000ff>Yui</color>") && GameSession.Shows(spy, "<color=#3296ffff>Square</color>"));
         }
     }
 
