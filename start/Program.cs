@@ -37,7 +37,10 @@ public static class GameStart
     public static void Camera()
     {
         var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-        camera.AddComponent<Camera>().orthographic = true;
+        // its near plane behind it: the dungeon's 3D raid boss stands 3 units behind the camera (z -13, the camera at -10)
+        var main = camera.AddComponent<Camera>();
+        main.orthographic = true;
+        main.nearClipPlane = -20;
         var fade = new GameObject("FadeImage");
         fade.transform.parent = camera.transform;
         // its renderer has a material, as in the scene: the images copied from it (mCam.DuplicateCS3DImageObject) draw with it
