@@ -51,6 +51,11 @@ public class BattleDungeonMapJobTests
             screen = s.Screen(GameSession.Click(screen["GUI/UIArea/5289_WIN_AreaMyCastel"], "Button", 0, "End"), "click 210 240", "wait 1");
             Assert.Contains("game: REQ_OTHER_PLAYER_INFO owner=1001 17=2810", s.Log());
             Assert.True(GameSession.Shows(screen["GUI/UIArea/5290_WIN_AreaAlly"], "Cade Lv:28"));
+            // His Spy: 5606 shows his country and his defence formation by name.
+            screen = s.Screen(GameSession.Click(screen["GUI/UIArea/5290_WIN_AreaAlly"], "Button", 0, "Spy"), "wait 1");
+            Assert.Contains("game: PURPOSE_LOOKUP_PLAYER_INFO_REQ owner=1001 17=2810", s.Log());
+            var spy = screen["GUI/UIArea/5606_WIN_UserInfo"];
+            Assert.True(GameSession.Shows(spy, "Nation : <color=#b40000ff>Yui</color>") && GameSession.Shows(spy, "<color=#3296ffff>Square</color>"));
         }
     }
 
@@ -228,6 +233,10 @@ public class BattleDungeonMapJobTests
             screen = s.Screen(GameSession.Click(warning, "Button", 0, "Select"), "wait 2", "click 120 400", "wait 1");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_AGENT_ARRANGE owner=1017 17=2 18=1 19=0 20=5", s.Log());
             Assert.True(GameSession.Shows(screen[Farm], "Aldric"));
+            // The Iron tab, then Grain again: the province's grain page is asked for anew.
+            var tabs = screen["GUI/UIMovement/5295_WIN_ResourceMovement"];
+            s.Screen(GameSession.Click(tabs, "Toggle", 0, "Iron"), "wait 2", GameSession.Click(tabs, "Toggle", 0, "Grain"), "wait 2");
+            Assert.Contains("game: 88 owner=1017 17=5 18=2 19=0", s.Log());
         }
     }
 
@@ -289,6 +298,7 @@ public class BattleDungeonMapJobTests
             Assert.True(GameSession.Shows(screen[Dungeon], "(Unlock needs: Ember Throne Achieved)"));
             Assert.DoesNotContain(screen[Dungeon], i => i.StartsWith("Button [") && i.EndsWith("] Battle"));
             screen = s.Screen(floor("3", 0), "wait 1");
+            Assert.True(GameSession.Shows(screen[Dungeon], "Attempts : 1/0"));      // its battles left (22203), not its nation
             screen = s.Screen(GameSession.Click(screen[Dungeon], "Button", 0, "Battle"), "wait 1");
             Assert.Contains("game: PACKET_CG_WARMARRY_FROM_SENARIO owner=1001 17=3002 18=35003", s.Log());
             Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleCmd90001"], "1,000 / 1,000"));
