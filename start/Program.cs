@@ -75,6 +75,56 @@ public static class GameStart
         }
     }
 
+    // Frames, paced as Wait's, while the game's traffic with the servers is under way: a connection with bytes left
+    // to send, or arrived that the game has not read or handled yet, or a web fetch not ended; then one frame more
+    // for what came last. At most that much game time; the number of frames run.
+    public static int Settle(float seconds)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        int i = 0, n = Mathf.RoundToInt(seconds / FrameTime);
+        while (i < n && Busy())
+        {
+            Engine.Step(FrameTime);
+            int ahead = (int)(++i * FrameTime * 1000 - clock.ElapsedMilliseconds);
+            if (ahead > 0)
+                System.Threading.Thread.Sleep(ahead);
+        }
+        if (i > 0)
+            Engine.Step(FrameTime);
+        return i;
+    }
+
+    static bool Busy()
+    {
+        if (WWW.Fetching > 0)
+            return true;
+        const System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        // the connectors the game pumps (the login one outside the map scene), as made so far (Instance would make one)
+        var pumped = CSPlayer.Instance != null && CSPlayer.Instance.IsTitleScene == SceneName.SCN_Map
+            ? new[] { typeof(CSGameConnector) } : new[] { typeof(CSGameConnector), typeof(CSLoginConnector) };
+        foreach (var type in pumped)
+        {
+            var c = (DralaTec.CSConnector2)type.GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            if (c == null)
+                continue;
+            var t = typeof(DralaTec.CSConnector2);
+            if ((bool)t.GetField("m_closeCalled", own).GetValue(c))
+                return true;
+            if (!c.IsConnected())
+                continue;
+            var sendQueue = (DralaTec.PacketQueue2)t.GetField("m_sendQueue", own).GetValue(c);
+            var recvQueue = (DralaTec.PacketQueue2)t.GetField("m_recvQueue", own).GetValue(c);
+            var socket = (System.Net.Sockets.Socket)t.GetField("m_socket", own).GetValue(c);
+            try
+            {
+                if (sendQueue.GetLength() > 0 || recvQueue.GetLength() > 0 || socket != null && socket.Available > 0)
+                    return true;
+            }
+            catch (ObjectDisposedException) { }
+        }
+        return false;
+    }
+
     // A mouse button pressed and released at a GUI point (from the top left). As the engine does,
     // the object whose collider is under the mouse (a ray from the main camera) gets OnMouseDown on
     // the press, and OnMouseUp (and OnMouseUpAsButton while still under the mouse) on the release:
@@ -238,6 +288,7 @@ public static class GameStart
             case "quit": return false;
             case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
             case "screen": output.Write(ScreenText()); break;
+            case "settle": output.WriteLine("settled " + Settle(float.Parse(arg, CultureInfo.InvariantCulture))); break;
             case "type": Type(arg); break;
             case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); break;
             case "drag":

@@ -75,7 +75,7 @@ public sealed class StandInServers : IDisposable
                     try { serve(c); }
                     catch (Exception e) when (e is IOException || e is SocketException || e is ObjectDisposedException) { }
                     catch (Exception e) { Log("error: " + e.Message); }    // a data file the server cannot read: the connection ends
-                    finally { c.Close(); }
+                    finally { c.Close(); Done(); }
                 }) { IsBackground = true }.Start();
             }
         }) { IsBackground = true }.Start();
@@ -87,6 +87,50 @@ public sealed class StandInServers : IDisposable
         foreach (var l in listeners) l.Stop();
         lock (clients) foreach (var c in clients) c.Close();
     }
+
+    // Requests being answered (read and not yet followed by the next read), and bytes sent: whether the servers are
+    // idle, and what they have sent, for a session that waits for their answers.
+    int answering;
+    long sent;
+    [ThreadStatic] static bool reading;
+
+    // The next request of a connection; the one before it is answered.
+    byte[] Read(Stream s)
+    {
+        Done();
+        var p = Wire.Read(s);
+        if (p != null)
+        {
+            reading = true;
+            Interlocked.Increment(ref answering);
+        }
+        return p;
+    }
+
+    void Done()
+    {
+        if (reading)
+            Interlocked.Decrement(ref answering);
+        reading = false;
+    }
+
+    // Whether no request is being answered or waits unread on a connection.
+    public bool Idle
+    {
+        get
+        {
+            if (Volatile.Read(ref answering) > 0)
+                return false;
+            lock (clients)
+                foreach (var c in clients)
+                    try { if (c.Connected && c.Available > 0) return false; }
+                    catch (ObjectDisposedException) { }
+            return true;
+        }
+    }
+
+    // The bytes the login and game servers have sent so far.
+    public long Sent { get { return Interlocked.Read(ref sent); } }
 
     void Log(string line)
     {
@@ -107,11 +151,11 @@ public sealed class StandInServers : IDisposable
         return File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#"));
     }
 
-    static void Send(Stream s, IEnumerable<byte[]> packets)
+    void Send(Stream s, IEnumerable<byte[]> packets)
     {
         lock (s)
         {
-            foreach (var p in packets) s.Write(p, 0, p.Length);
+            foreach (var p in packets) { s.Write(p, 0, p.Length); Interlocked.Add(ref sent, p.Length); }
             s.Flush();
         }
     }
@@ -128,7 +172,7 @@ public sealed class StandInServers : IDisposable
         var s = c.GetStream();
         string id = null, pw = null;
         byte[] p;
-        while ((p = Wire.Read(s)) != null)
+        while ((p = Read(s)) != null)
         {
             var r = Wire.Decode(p);
             if (r.Type == 3 && r.VarType == (int)DataVarValueListType.ID) id = r.Text;
@@ -188,7 +232,7 @@ public sealed class StandInServers : IDisposable
         var vars = new List<KeyValuePair<long, long>>();
         var texts = new List<string>();
         byte[] p;
-        while ((p = Wire.Read(s)) != null)
+        while ((p = Read(s)) != null)
         {
             var r = Wire.Decode(p);
             // Data and strings are the parameters of the command that follows them.

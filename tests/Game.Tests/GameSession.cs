@@ -54,7 +54,7 @@ public sealed class GameSession : IDisposable
     {
         game.StandardInput.WriteLine("quit");
         game.StandardInput.Close();
-        if (!game.WaitForExit(20000)) game.Kill();
+        if (!game.WaitForExit(Bound)) game.Kill();
         game.Dispose();
         game = Run();
     }
@@ -65,7 +65,7 @@ public sealed class GameSession : IDisposable
     public void Dispose()
     {
         try { game.StandardInput.WriteLine("quit"); game.StandardInput.Close(); } catch (IOException) { }
-        if (!game.WaitForExit(20000)) game.Kill();
+        if (!game.WaitForExit(Bound)) game.Kill();
         game.Dispose();
         servers.Dispose();
         try { Directory.Delete(dir, true); } catch (IOException) { }
@@ -75,14 +75,19 @@ public sealed class GameSession : IDisposable
     public string Output { get; private set; } = "";
 
     // The screen after the commands: each window's heading with its drawn items ("Kind [x y w h] text").
+    // After each wait the servers' answers to what the game sent are waited for, and the game's handling of them.
     public Dictionary<string, List<string>> Screen(params string[] commands)
     {
-        foreach (var c in commands) game.StandardInput.WriteLine(c);
+        var output = new System.Text.StringBuilder();
+        foreach (var c in commands)
+        {
+            game.StandardInput.WriteLine(c);
+            if (c.StartsWith("wait ")) Settle(output);
+        }
         game.StandardInput.WriteLine("screen");
         game.StandardInput.WriteLine("end-of-screen");     // answered with "unknown command": the end of the screen
         game.StandardInput.Flush();
         var windows = new Dictionary<string, List<string>>();
-        var output = new System.Text.StringBuilder();
         List<string> cur = null;
         string line;
         while ((line = game.StandardOutput.ReadLine()) != null && !line.Contains("end-of-screen"))
@@ -94,6 +99,46 @@ public sealed class GameSession : IDisposable
         }
         Output = output.ToString();
         return windows;
+    }
+
+    // The longest a session waits for the servers' answers, or the game to quit (ms).
+    const int Bound = 120000;
+
+    // Until the servers have answered all that the game sent them and the game has read and handled the answers:
+    // the servers idle, then the game's settle command run (frames while its traffic is under way), until it needed
+    // no frame and the servers sent nothing meanwhile. The game's output meanwhile is kept.
+    void Settle(System.Text.StringBuilder output)
+    {
+        var clock = Stopwatch.StartNew();
+        for (;;)
+        {
+            long sent = Quiet(clock);
+            game.StandardInput.WriteLine("settle " + Bound / 1000);
+            game.StandardInput.WriteLine("end-of-settle");
+            game.StandardInput.Flush();
+            int frames = -1;
+            string line;
+            while ((line = game.StandardOutput.ReadLine()) != null && !line.Contains("end-of-settle"))
+            {
+                Assert.DoesNotContain("Exception", line);
+                if (line.StartsWith("settled ")) frames = int.Parse(line.Substring(8));
+                else output.AppendLine(line);
+            }
+            Assert.NotNull(line);
+            if (frames == 0 && Quiet(clock) == sent) return;
+            Assert.True(clock.ElapsedMilliseconds < Bound, "the game and the servers still busy after " + Bound + " ms");
+        }
+    }
+
+    // The bytes the servers sent, once they are idle.
+    long Quiet(Stopwatch clock)
+    {
+        while (!servers.Idle)
+        {
+            Assert.True(clock.ElapsedMilliseconds < Bound, "the servers still busy after " + Bound + " ms");
+            System.Threading.Thread.Sleep(2);
+        }
+        return servers.Sent;
     }
 
     // The command that clicks the centre of the n-th item of the kind (and holding the text) in the window's items.

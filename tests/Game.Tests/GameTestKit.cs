@@ -79,12 +79,14 @@ internal sealed class GameFeed : CSGameConnector
 
 // The game connector joined to a loopback socket; what it sends is read back through VarParser's
 // own packet readers, as "data V=v", "cmd ID", "str CMD P1 P2 P3 TEXT", "bin CMD P1 LEN" and
-// "ser CMD PAYLOAD" lines.
+// "ser CMD PAYLOAD" lines. A read ends at an end mark sent through the connector after the action
+// (its sends go out in order), or when the game closes the connection; it waits up to Bound for it.
 internal sealed class GameWire : IDisposable
 {
+    const int Bound = 60000;
+    static readonly byte[] Mark = { 0xEE, 7, 0, 0x7E, 0x57, 0xE7, 0x0D };
     readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
     readonly TcpClient peer;
-    readonly List<byte> got = new List<byte>();
 
     // A connection kept open across several requests; read it with Sent().
     public GameWire()
@@ -93,18 +95,14 @@ internal sealed class GameWire : IDisposable
         Exception ex;
         Assert.True(CSGameConnector.Instance.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, out ex));
         peer = listener.AcceptTcpClient();
-        peer.ReceiveTimeout = 300;
+        peer.ReceiveTimeout = Bound;
     }
 
     // Packets sent since the last call.
     public List<string> Sent()
     {
-        var buf = new byte[65536];
-        try { int n; while ((n = peer.GetStream().Read(buf, 0, buf.Length)) > 0) got.AddRange(new ArraySegment<byte>(buf, 0, n)); }
-        catch (System.IO.IOException) { }
-        var all = got.ToArray();
-        got.Clear();
-        return Decode(all);
+        bool marked = CSGameConnector.Instance.Send(Mark.Length, (byte[])Mark.Clone());
+        return Decode(ReadToMark(peer.GetStream(), marked));
     }
 
     public void Dispose()
@@ -119,32 +117,45 @@ internal sealed class GameWire : IDisposable
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
-        var got = new List<byte>();
-        bool acted = false;
-        var reader = new Thread(() =>
-        {
-            using (var s = listener.AcceptTcpClient())
-            {
-                var st = s.GetStream();
-                st.ReadTimeout = 400;
-                var buf = new byte[4096];
-                // reads until the connection ends, or goes quiet once the action is over (a slow action is waited for)
-                for (;;)
-                {
-                    try { int n = st.Read(buf, 0, buf.Length); if (n <= 0) break; lock (got) got.AddRange(buf.Take(n)); }
-                    catch (Exception) { if (Volatile.Read(ref acted)) break; }
-                }
-            }
-        });
-        reader.Start();
         var c = CSGameConnector.Instance;
-        Exception ex;
-        Assert.True(c.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, out ex));
-        try { act(); Volatile.Write(ref acted, true); reader.Join(5000); }
+        try
+        {
+            var accepted = listener.AcceptTcpClientAsync();
+            Exception ex;
+            Assert.True(c.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, out ex));
+            Assert.True(accepted.Wait(Bound));
+            using (var s = accepted.Result)
+            {
+                s.ReceiveTimeout = Bound;
+                act();
+                // the game may have closed the connection itself; else the mark follows what it sent
+                bool marked = c.IsConnected() && c.Send(Mark.Length, (byte[])Mark.Clone());
+                return Decode(ReadToMark(s.GetStream(), marked));
+            }
+        }
         finally { c.Close(); listener.Stop(); }
-        byte[] all;
-        lock (got) all = got.ToArray();
-        return Decode(all);
+    }
+
+    // The bytes read up to the end mark (when one was sent), else up to the end of the connection.
+    static byte[] ReadToMark(System.IO.Stream s, bool marked)
+    {
+        var got = new List<byte>();
+        var buf = new byte[65536];
+        for (;;)
+        {
+            if (marked)
+                for (int o = 0, len; o + 7 <= got.Count; o += len)
+                {
+                    if (got.Skip(o).Take(Mark.Length).SequenceEqual(Mark))
+                        return got.Take(o).ToArray();
+                    if ((len = got[o + 1] | got[o + 2] << 8) < 7)
+                        break;
+                }
+            int n = s.Read(buf, 0, buf.Length);     // waits up to Bound for more (an IOException past it)
+            if (n <= 0)
+                return got.ToArray();
+            got.AddRange(new ArraySegment<byte>(buf, 0, n));
+        }
     }
 
     // Whole packets (each at least the 7-byte basic header) read one after another.
