@@ -93,7 +93,7 @@ internal sealed class GameWire : IDisposable
     {
         listener.Start();
         Exception ex;
-        Assert.True(CSGameConnector.Instance.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, out ex));
+        Assert.True(Fresh().Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, out ex));
         peer = listener.AcceptTcpClient();
         peer.ReceiveTimeout = Bound;
     }
@@ -117,7 +117,7 @@ internal sealed class GameWire : IDisposable
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
-        var c = CSGameConnector.Instance;
+        var c = Fresh();
         try
         {
             var accepted = listener.AcceptTcpClientAsync();
@@ -134,6 +134,16 @@ internal sealed class GameWire : IDisposable
             }
         }
         finally { c.Close(); listener.Stop(); }
+    }
+
+    // A connector of its own for each connection, made the game's: the socket callbacks of the one before, which
+    // may still be on their way on a busy machine, find their own connector closed.
+    static CSGameConnector Fresh()
+    {
+        var field = typeof(CSGameConnector).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+        var c = new CSGameConnector { DisableAlert = CSGameConnector.Instance.DisableAlert };
+        field.SetValue(null, c);
+        return c;
     }
 
     // The bytes read up to the end mark (when one was sent), else up to the end of the connection.

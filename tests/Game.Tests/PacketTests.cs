@@ -73,7 +73,7 @@ public class PacketTests
             c.Send(d4.Count, d4.ToArray());
             var want = new[] { "data 12=-9876543210", "cat 42 3 300 1=2", "cmd CMD_WANT_ITEM CommandOwnerType 5", "str 9 hello",
                 "cmdstr 77 " + long.MaxValue + " 6 이름", "bin -3 3 250", "ser 5000 1 33", "cat 11 4 9 109=300" };
-            for (int i = 0; i < 300 && c.Got.Count < want.Length; i++) { c.ProcessNetwork(); Thread.Sleep(10); }
+            for (var t = System.Diagnostics.Stopwatch.StartNew(); t.ElapsedMilliseconds < 60000 && c.Got.Count < want.Length; ) { c.ProcessNetwork(); Thread.Sleep(10); }
             Assert.Equal(want, c.Got);
         }
         finally

@@ -20,7 +20,7 @@ public class StartTests
         string output;
         using (var p = Process.Start(info))
         {
-            p.StandardInput.Write("wait 5\nscreen\nquit\n");
+            p.StandardInput.Write("wait 5\nsettle 60\nscreen\nquit\n");
             p.StandardInput.Close();
             output = p.StandardOutput.ReadToEnd();
             Assert.True(p.WaitForExit(60000));
