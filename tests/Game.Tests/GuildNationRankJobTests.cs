@@ -222,6 +222,7 @@ public class GuildNationRankJobTests
             Assert.True(GameSession.Shows(ranks, "Lions") && GameSession.Shows(ranks, "Knights"));
             // The ranks' window (5602) from the HUD's Rank.
             screen = s.Screen(GameSession.Click(ranks, "Button", 0, "Rank"), "wait 2");
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5602_WIN_GuildChaosRank"], "Knights"));
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5602_WIN_GuildChaosRank"], "Button", 0, "End"), "wait 1");
             // The Lions' seat (LocalEstate place 0: 120, 200), with the lord's uses of the guild buffs.
             screen = s.Screen("click 120 200", "wait 2");
