@@ -179,7 +179,7 @@ public sealed class GameSession : IDisposable
     public static string[] ChooseServer(Dictionary<string, List<string>> screen)
     {
         var list = screen["StartView/Prefabs/5150_WIN_GServer_List"];
-        Assert.Contains(list, i => i.EndsWith("] Stand-in"));
+        Assert.True(Shows(list, "Stand-in"));
         return new[] { Click(list, "Button"), "wait 3" };
     }
 

@@ -162,7 +162,7 @@ public class GuildNationRankJobTests
             Assert.Contains("game: serialized 1045", s.Log());
             var rank = screen["GUI/RankUI/5500_WIN_MyRanking"];
             Assert.True(GameSession.Shows(rank, "Gawain") && GameSession.Shows(rank, "Stand-in(Local)") && GameSession.Shows(rank, "720"));
-            Assert.Contains(rank, i => i.EndsWith("] My rank in Free war :"));
+            Assert.True(GameSession.Shows(rank, "My rank in Free war :"));
         }
     }
 

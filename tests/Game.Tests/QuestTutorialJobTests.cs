@@ -50,7 +50,7 @@ public class QuestTutorialJobTests
             screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5156_WIN_AchieveCompen"], "Button"), "wait 1");
             var achievements = screen["GUI/CompulsoryGUI/QuestUI/5592_WIN_AchieveCompenUI"];
             Assert.Contains("Ready", Texts(achievements, "Armourer"));
-            Assert.True(GameSession.Shows(achievements, "Swordsmith") && achievements.Any(i => i.Contains("] Achievements V [off]")));
+            Assert.True(GameSession.Shows(achievements, "Swordsmith") && GameSession.Shows(achievements, "Achievements V [off]"));
             screen = s.Screen(GameSession.Click(achievements, "Button", 0, "Take reward"), "wait 1");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_FINISH_QUEST owner=1001 17=153", s.Log());
             Assert.Contains("Received", Texts(screen["GUI/CompulsoryGUI/QuestUI/5592_WIN_AchieveCompenUI"], "Armourer"));
