@@ -12,11 +12,13 @@
 // players/*.txt: packet lines (Wire.cs), sent in order; the last one is normally
 //   "cmd PCCOMMAND_GC_LOAD", which moves the game on to the map scene.
 // replies.txt: for each later request, the packets sent back (format at the top of that file); a reply line
-//   marked "keep" is stored for the account and sent again, before the data file's last line, when it enters.
+//   marked "keep" is stored for the account and sent again, before the data file's last line, when it enters;
+//   "mark KEY" and "unmark KEY" lines, not sent, set and clear a key for the account until it enters again,
+//   which leaves out the reply lines "unless KEY" (e.g. an item that left the bag, in the bag's sort).
 // In every packet line {ID}, {AID} and {NAME} are the account's ID, AID and new lord's name; in replies also
 // {OWNER}, {P1}..{P5} (the request's owner and parameters in the order printed; of a serialized request, its
-// data read as varints), {TEXT} (its string) and {NOW+S} (the time S seconds from now, as the game's end-time
-// vars hold it: ticks, 1600 years back).
+// data read as varints), {TEXT} (its string), {NOW+S} (the time S seconds from now, as the game's end-time
+// vars hold it: ticks, 1600 years back) and {SLOT} (the number of the reply's lines sent with {SLOT} before it).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -273,7 +275,7 @@ public sealed class StandInServers : IDisposable
                 Send(s, Packets(Entering(a), l => Fill(l, a, null, null, null)));
                 continue;
             }
-            var reply = Replies(r.Command, a?.ID, pars).Select(l => Fill(l, a, r, pars, text)).ToList();
+            var reply = Marked(a, Replies(r.Command, a?.ID, pars).Select(l => Fill(l, a, r, pars, text)));
             var keep = reply.Where(l => l.StartsWith("keep ")).Select(l => l.Substring(5)).ToList();
             if (a != null && keep.Count > 0)
                 lock (kept)
@@ -285,6 +287,34 @@ public sealed class StandInServers : IDisposable
         }
     }
 
+    // The marks that reply lines "mark KEY" set and "unmark KEY" clear for each account, until it next enters the
+    // game: what its requests changed since its data file was sent (e.g. an item worn), read by "unless KEY LINE".
+    readonly Dictionary<string, HashSet<string>> marks = new Dictionary<string, HashSet<string>>();
+
+    // A reply's lines to send: without its mark lines and the lines of keys marked, {SLOT} in those sent numbered from 0.
+    List<string> Marked(Account a, IEnumerable<string> reply)
+    {
+        var sent = new List<string>();
+        int slot = 0;
+        lock (marks)
+        {
+            if (!marks.ContainsKey(a?.ID ?? "")) marks[a?.ID ?? ""] = new HashSet<string>();
+            var mine = marks[a?.ID ?? ""];
+            foreach (var l in reply)
+            {
+                var f = l.Split(new[] { ' ' }, 3);
+                if (f[0] == "mark") mine.Add(f[1]);
+                else if (f[0] == "unmark") mine.Remove(f[1]);
+                else if (f[0] != "unless" || !mine.Contains(f[1]))
+                {
+                    var line = f[0] == "unless" ? f[2] : l;
+                    sent.Add(line.Contains("{SLOT}") ? line.Replace("{SLOT}", (slot++).ToString()) : line);
+                }
+            }
+        }
+        return sent;
+    }
+
     // The data file sent when the account enters the game, with the lines of its further files (DATAFILE
     // "a.txt+b.txt") and the lines kept for it before its last line (the load command).
     List<string> Entering(Account a)
@@ -292,6 +322,7 @@ public sealed class StandInServers : IDisposable
         var files = a.DataFile.Split('+');
         var lines = Lines(Path.Combine(dir, "players", files[0])).ToList();
         var more = files.Skip(1).SelectMany(f => Lines(Path.Combine(dir, "players", f))).ToList();
+        lock (marks) marks.Remove(a.ID);
         lock (kept)
             if (kept.ContainsKey(a.ID))
                 more.AddRange(kept[a.ID].Values.SelectMany(l => l));
