@@ -298,8 +298,8 @@ public sealed class StandInServers : IDisposable
         int slot = 0;
         lock (marks)
         {
-            if (!marks.ContainsKey(a?.ID ?? "")) marks[a?.ID ?? ""] = new HashSet<string>();
-            var mine = marks[a?.ID ?? ""];
+            HashSet<string> mine;
+            if (!marks.TryGetValue(a?.ID ?? "", out mine)) marks[a?.ID ?? ""] = mine = new HashSet<string>();
             foreach (var l in reply)
             {
                 var f = l.Split(new[] { ' ' }, 3);
