@@ -16,9 +16,9 @@ public static class Enums
     }
     public enum PDItem
     {
-        CWarGuildOrder,
-        CWarGuildPoint,
-        FlagwarMemberContribute,
+        CWarGuildOrder = 24115,     // the guild's country war order, as the guild list brings it
+        CWarGuildPoint = 24116,     // and its country war points (1 is GLD_EXP's key)
+        FlagwarMemberContribute = 2,
         GuildAccumGExp,
         GuildAccumScore = 24114,    // the score the guild list brings
         GuildFlagImgName1 = 5,

@@ -725,6 +725,34 @@ namespace MelbeTra
             return CSUtils.Instance.GetString_Currency(guild.GetGuildCwarPsum());
         }
 
+        // A country's guilds (the Guild Rank tab's lists, keyed by the guild): its name, then its points as above.
+        string Onxxx_5564_LST_GuildYuiRankList0(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
+        {
+            resultType = ScriptNameType.StringName;
+            LanvoTra.PlayerData.Guild guild = LanvoTra.PlayerData.GuildManager.Instance.FindGuild(keyValue);
+            return guild != null ? guild.GuildName : string.Empty;
+        }
+
+        string Onxxx_5564_LST_GuildChocRankList0(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
+        {
+            return Onxxx_5564_LST_GuildYuiRankList0(c, KeyVar, keyValue, out resultType, row);
+        }
+
+        string Onxxx_5564_LST_GuildChocRankList1(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
+        {
+            return Onxxx_5564_LST_GuildYuiRankList1(c, KeyVar, keyValue, out resultType, row);
+        }
+
+        string Onxxx_5564_LST_GuildORankList0(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
+        {
+            return Onxxx_5564_LST_GuildYuiRankList0(c, KeyVar, keyValue, out resultType, row);
+        }
+
+        string Onxxx_5564_LST_GuildORankList1(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
+        {
+            return Onxxx_5564_LST_GuildYuiRankList1(c, KeyVar, keyValue, out resultType, row);
+        }
+
         // A country's heroes (the Hero Rank tab's lists, keyed by the lord): his name and points of the month.
         string Onxxx_5564_LST_HeroYuiRankList0(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
         {

@@ -89,6 +89,10 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "Hero Rank"), "wait 1");
             cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
             Assert.True(GameSession.Shows(cwar, "Bors  420") && GameSession.Shows(cwar, "Morgan  380"));
+            // The guilds' tab: the Lions' order (24115) and points (24116) as the war's reply brings them, the Knights in Yui.
+            screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "Guild Rank"), "wait 1");
+            cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
+            Assert.True(GameSession.Shows(cwar, "3") && GameSession.Shows(cwar, "450") && GameSession.Shows(cwar, "Knights") && GameSession.Shows(cwar, "900"));
 
             // A lord in a guild cannot change country with the writ.
             screen = s.Screen(GameSession.Click(cwar, "Button", 0, "Close"), GameSession.Click(screen[Hud + "5118_WIN_Reinforce"], "Button", 0, "Reinforce"), "wait 1");
