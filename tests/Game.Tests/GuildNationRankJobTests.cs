@@ -124,7 +124,8 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(screen["GUI/RankUI/5500_WIN_MyRanking"], "Button", 0, "Close"), GameSession.Click(screen[Hud + "6004_WIN_GuideOpen"], "Button", 0, "Guide"), "wait 2");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/6003_WIN_Guide"], "Toggle", 0, "Rotation Week"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/6003_WIN_Guide"], "Button", 0, "Ranking"), "wait 2");
-            Assert.Contains("game: CMT_COMMON_GET_RANKLIST owner=1001", s.Log());
+            Assert.Contains("game: 9020 owner=1001", s.Log());
+            Assert.True(GameSession.Shows(screen["GUI/RankUI/6019_WIN_ShortRank"], "Guild Chaos"));
             screen = s.Screen(GameSession.Click(screen["GUI/RankUI/6019_WIN_ShortRank"], "Button", 0, "Close"), GameSession.Click(screen["GUI/Utils/6003_WIN_Guide"], "Button", 0, "Close"), "wait 1",
                 GameSession.Click(screen[Hud + "5298_WIN_Rank"], "Button", 0, "Rank"), "wait 2");
             Assert.Contains("GUI/RankUI/5500_WIN_MyRanking", screen.Keys);
