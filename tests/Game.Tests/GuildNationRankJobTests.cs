@@ -97,7 +97,7 @@ public class GuildNationRankJobTests
             // A lord in a guild cannot change country with the writ.
             screen = s.Screen(GameSession.Click(cwar, "Button", 0, "Close"), GameSession.Click(screen[Hud + "5118_WIN_Reinforce"], "Button", 0, "Reinforce"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], "Box", 0, "Item_52704") + " right", "wait 1");
-            screen = s.Screen(GameSession.Click(screen["GUI/TitleUI/10001_WIN_ChangeCountry"], "Button", 0, "CHOK"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/TitleUI/10001_WIN_ChangeCountry"], "Button", 0, "Choc"), "wait 1");
             Assert.True(GameSession.Shows(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_CANNT_CHANGECOUNTRY_GUILD"], "Leave your guild before changing country."));
             Assert.DoesNotContain("serialized 1352", s.Log());
         }
@@ -336,7 +336,7 @@ public class GuildNationRankJobTests
             // The writ of a new country from the bag (right button): Choc, confirmed, sent and shown.
             screen = s.Screen(GameSession.Click(screen[Hud + "5118_WIN_Reinforce"], "Button", 0, "Reinforce"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], "Box", 0, "Item_52704") + " right", "wait 1");
-            screen = s.Screen(GameSession.Click(screen["GUI/TitleUI/10001_WIN_ChangeCountry"], "Button", 0, "CHOK"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/TitleUI/10001_WIN_ChangeCountry"], "Button", 0, "Choc"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_CHANGE_COUNTRY"], "Button", 0, "Select"), "wait 2");
             Assert.Contains("game: serialized 1352 1 bytes 02", s.Log());
             Assert.DoesNotContain(screen.Keys, k => k.StartsWith("GUI/TitleUI/10001"));
