@@ -89,11 +89,15 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "Hero Rank"), "wait 1");
             cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
             Assert.True(GameSession.Shows(cwar, "Bors  420") && GameSession.Shows(cwar, "Morgan  380"));
+            // The guilds' tab: the Lions' order (24115) and points (24116) as the war's reply brings them, the Knights in Yui.
+            screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "Guild Rank"), "wait 1");
+            cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
+            Assert.True(GameSession.Shows(cwar, "3") && GameSession.Shows(cwar, "450") && GameSession.Shows(cwar, "Knights") && GameSession.Shows(cwar, "900"));
 
             // A lord in a guild cannot change country with the writ.
             screen = s.Screen(GameSession.Click(cwar, "Button", 0, "Close"), GameSession.Click(screen[Hud + "5118_WIN_Reinforce"], "Button", 0, "Reinforce"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], "Box", 0, "Item_52704") + " right", "wait 1");
-            screen = s.Screen(GameSession.Click(screen["GUI/TitleUI/10001_WIN_ChangeCountry"], "Button", 0, "CHOK"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/TitleUI/10001_WIN_ChangeCountry"], "Button", 0, "Choc"), "wait 1");
             Assert.True(GameSession.Shows(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_CANNT_CHANGECOUNTRY_GUILD"], "Leave your guild before changing country."));
             Assert.DoesNotContain("serialized 1352", s.Log());
         }
@@ -120,7 +124,8 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(screen["GUI/RankUI/5500_WIN_MyRanking"], "Button", 0, "Close"), GameSession.Click(screen[Hud + "6004_WIN_GuideOpen"], "Button", 0, "Guide"), "wait 2");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/6003_WIN_Guide"], "Toggle", 0, "Rotation Week"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/6003_WIN_Guide"], "Button", 0, "Ranking"), "wait 2");
-            Assert.Contains("game: CMT_COMMON_GET_RANKLIST owner=1001", s.Log());
+            Assert.Contains("game: 9020 owner=1001", s.Log());
+            Assert.True(GameSession.Shows(screen["GUI/RankUI/6019_WIN_ShortRank"], "Guild Chaos"));
             screen = s.Screen(GameSession.Click(screen["GUI/RankUI/6019_WIN_ShortRank"], "Button", 0, "Close"), GameSession.Click(screen["GUI/Utils/6003_WIN_Guide"], "Button", 0, "Close"), "wait 1",
                 GameSession.Click(screen[Hud + "5298_WIN_Rank"], "Button", 0, "Rank"), "wait 2");
             Assert.Contains("GUI/RankUI/5500_WIN_MyRanking", screen.Keys);
@@ -331,7 +336,7 @@ public class GuildNationRankJobTests
             // The writ of a new country from the bag (right button): Choc, confirmed, sent and shown.
             screen = s.Screen(GameSession.Click(screen[Hud + "5118_WIN_Reinforce"], "Button", 0, "Reinforce"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], "Box", 0, "Item_52704") + " right", "wait 1");
-            screen = s.Screen(GameSession.Click(screen["GUI/TitleUI/10001_WIN_ChangeCountry"], "Button", 0, "CHOK"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/TitleUI/10001_WIN_ChangeCountry"], "Button", 0, "Choc"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_CHANGE_COUNTRY"], "Button", 0, "Select"), "wait 2");
             Assert.Contains("game: serialized 1352 1 bytes 02", s.Log());
             Assert.DoesNotContain(screen.Keys, k => k.StartsWith("GUI/TitleUI/10001"));
