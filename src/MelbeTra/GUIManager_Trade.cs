@@ -487,6 +487,7 @@ namespace MelbeTra
 					}
 				}
 				controlByType.SetImage(ImgFactory.LoadImage("Img/" + path));
+				this.UpdateContentsControl(bitWindow.GetControlByType<BitLabel>("5577_LBL_OptionDesc"), null, controlByType.VarKeyName, sourceKeyValue);
 			}
 			this.Update5577_GRP_RegistrationLable();
 		}
