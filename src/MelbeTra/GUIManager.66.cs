@@ -263,6 +263,10 @@ namespace MelbeTra
 			// The private dungeons' list names its dungeons as the combi rooms' dungeon list does.
 			if (!SpecialControlHandler.ContainsKey("5523_LST_DungeonList$0"))
 				SpecialControlHandler.Add("5523_LST_DungeonList$0", SpecialControlHandler["5525_LST_DungeonList$0"]);
+			// The mine's time left (5512_LBL_MiningTime, in each slot's row, refreshed each second by
+			// Update_GldAgitTXTInRemainTime) is a hideout slot's time left.
+			if (!SpecialControlHandler.ContainsKey("5512_LBL_MiningTime"))
+				SpecialControlHandler.Add("5512_LBL_MiningTime", SpecialControlHandler["ABldInSlotState_LBL_RemainTime"]);
 		}
 		#endregion
 
