@@ -17,8 +17,9 @@
 //   which leaves out the reply lines "unless KEY" (e.g. an item that left the bag, in the bag's sort).
 // In every packet line {ID}, {AID} and {NAME} are the account's ID, AID and new lord's name; in replies also
 // {OWNER}, {P1}..{P5} (the request's owner and parameters in the order printed; of a serialized request, its
-// data read as varints), {TEXT} (its string), {NOW+S} (the time S seconds from now, as the game's end-time
-// vars hold it: ticks, 1600 years back) and {SLOT} (the number of the reply's lines sent with {SLOT} before it).
+// data read as varints), {TEXT} (its string; {TEXT[0]} its first letter, {TEXT[1..]} the rest), {NOW+S} (the
+// time S seconds from now, as the game's end-time vars hold it: ticks, 1600 years back) and {SLOT} (the number
+// of the reply's lines sent with {SLOT} before it).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -376,7 +377,9 @@ public sealed class StandInServers : IDisposable
             line = line.Replace("{ID}", a.ID).Replace("{AID}", a.AID.ToString()).Replace("{NAME}", a.Name ?? a.ID);
         if (r != null)
         {
-            line = line.Replace("{OWNER}", r.Owner.ToString()).Replace("{TEXT}", text);
+            string t = text ?? "";
+            line = line.Replace("{OWNER}", r.Owner.ToString()).Replace("{TEXT[0]}", t.Substring(0, Math.Min(1, t.Length)))
+                .Replace("{TEXT[1..]}", t.Substring(Math.Min(1, t.Length))).Replace("{TEXT}", text);
             for (int i = 0; i < 5; i++)
                 line = line.Replace("{P" + (i + 1) + "}", i < pars.Count ? pars[i].ToString() : "0");
         }
