@@ -192,6 +192,10 @@ public class GuildNationRankJobTests
             screen = s.Screen("click 550 250", "wait 2");
             Assert.Contains("game: 432 owner=1001 17=1 18=0", s.Log());
             Assert.Equal(4, screen["GUI/UIGuildAgit/5512_WIN_AgitMine"].Count(i => i.EndsWith("] Mininig")));
+            // Mining the first slot: its row shows the time left (5512_LBL_MiningTime).
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5512_WIN_AgitMine"], "Button", 0, "Mininig"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalGASYS_MINE_GAMINE_FORSILVER"], "Button", 0, "Select"), "wait 3");
+            Assert.Contains(screen["GUI/UIGuildAgit/5512_WIN_AgitMine"], i => i.Contains("] Time left 00:59:5"));
             // The castle (GaBldgList 1: 300, 300).
             screen = s.Screen("click 300 300", "wait 2");
             Assert.Contains("game: 432 owner=1001 17=0 18=0", s.Log());
