@@ -298,7 +298,7 @@ public class BattleDungeonMapJobTests
             Assert.True(GameSession.Shows(screen[Dungeon], "(Unlock needs: Ember Throne Achieved)"));
             Assert.DoesNotContain(screen[Dungeon], i => i.StartsWith("Button [") && i.EndsWith("] Battle"));
             screen = s.Screen(floor("3", 0), "wait 1");
-            Assert.True(GameSession.Shows(screen[Dungeon], "Attempts : 1/0"));      // its battles left (22203), not its nation
+            Assert.True(GameSession.Shows(screen[Dungeon], "Attempts : 1/1"));      // its battles left (22203), not its nation, of its most (TPOS_MAX_BATTLE)
             screen = s.Screen(GameSession.Click(screen[Dungeon], "Button", 0, "Battle"), "wait 1");
             Assert.Contains("game: PACKET_CG_WARMARRY_FROM_SENARIO owner=1001 17=3002 18=35003", s.Log());
             Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleCmd90001"], "1,000 / 1,000"));
