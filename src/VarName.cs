@@ -62,5 +62,5 @@ public static class _PLAYER { public const long AID_N = 1, GUILD_CHAOS_BUFF_CMD_
 // A dungeon troop object's variables.
 public static class UserData
 {
-    public const long TROOPOBJ_GENERAL_AID = 1, TROOPOBJ_BLDG_LEVEL = 2, TROOPOBJ_BATTLESTATE = 3, TROOPOBJ_UI_STATE = 4;
+    public const long TROOPOBJ_GENERAL_AID = 1, TROOPOBJ_BLDG_LEVEL = 2, TROOPOBJ_BATTLESTATE = 23660, TROOPOBJ_UI_STATE = 4;   // the battle state: the troop object's state (23660), as the map reads it
 }

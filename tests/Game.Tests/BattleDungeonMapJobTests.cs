@@ -336,6 +336,20 @@ public class BattleDungeonMapJobTests
         }
     }
 
+    // Job 8: the guild war's field (warrior): the other guild's base guards (standing at 800, 220) clicked open
+    // 5162, whose Attack, open to foes not in a battle (their troop object's state), walks the lord up and attacks.
+    [Fact]
+    public void GuildWarGuardsAreAttacked()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter("warrior", "war123");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5117_WIN_GuildWar"], "Button", 0, "G War"), "wait 6", "click 800 215", "wait 1");
+            s.Screen(GameSession.Click(screen["GUI/HUDGWar/5162_WIN_SelectInfo"], "Button", 0, "Attack"), "wait 3");
+            Assert.Contains("game: PACKETCOMMAND_TRYATTACK_REQ owner=1082 17=63", s.Log());
+        }
+    }
+
     // Job 10: the lord's city moved on the world map (planet level 25, within province 1's level band, past
     // 20); province 1, now the city's province, then offers no move: pressed again, nothing is sent.
     [Fact]
