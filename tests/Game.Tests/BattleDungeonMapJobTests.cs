@@ -298,7 +298,7 @@ public class BattleDungeonMapJobTests
             Assert.True(GameSession.Shows(screen[Dungeon], "(Unlock needs: Ember Throne Achieved)"));
             Assert.DoesNotContain(screen[Dungeon], i => i.StartsWith("Button [") && i.EndsWith("] Battle"));
             screen = s.Screen(floor("3", 0), "wait 1");
-            Assert.True(GameSession.Shows(screen[Dungeon], "Attempts : 1/0"));      // its battles left (22203), not its nation
+            Assert.True(GameSession.Shows(screen[Dungeon], "Attempts : 1/1"));      // its battles left (22203), not its nation, of its most (TPOS_MAX_BATTLE)
             screen = s.Screen(GameSession.Click(screen[Dungeon], "Button", 0, "Battle"), "wait 1");
             Assert.Contains("game: PACKET_CG_WARMARRY_FROM_SENARIO owner=1001 17=3002 18=35003", s.Log());
             Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleCmd90001"], "1,000 / 1,000"));
@@ -333,6 +333,20 @@ public class BattleDungeonMapJobTests
             screen = s.Screen("wait 6");
             Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/PVPUI/5322_WIN_PVE_Result"], "Silver : 80"));
             Assert.Contains("GUI/HUDDungeon/5531_WIN_Operation", screen.Keys);
+        }
+    }
+
+    // Job 8: the guild war's field (warrior): the other guild's base guards (standing at 800, 220) clicked open
+    // 5162, whose Attack, open to foes not in a battle (their troop object's state), walks the lord up and attacks.
+    [Fact]
+    public void GuildWarGuardsAreAttacked()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter("warrior", "war123");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5117_WIN_GuildWar"], "Button", 0, "G War"), "wait 6", "click 800 215", "wait 1");
+            s.Screen(GameSession.Click(screen["GUI/HUDGWar/5162_WIN_SelectInfo"], "Button", 0, "Attack"), "wait 3");
+            Assert.Contains("game: PACKETCOMMAND_TRYATTACK_REQ owner=1082 17=63", s.Log());
         }
     }
 
