@@ -183,7 +183,6 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         // Each behaviour's OnGUI numbers its controls in a range of its own, so that two windows' controls never share an id.
         static int guiOwners;
-        static bool leftPressHeld;
         internal static readonly List<AsyncOperation> operations = new List<AsyncOperation>();
         internal static readonly List<KeyValuePair<Object, float>> pending = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
@@ -254,16 +253,10 @@ namespace UnityEngine
             foreach (var b in all) if (b.isActiveAndEnabled) Call(b, "LateUpdate");
             foreach (var e in Input.Events())
             {
-                // A left press that no control takes (a window's row or box, the map) is held as IMGUI holds it: its release
-                // comes used, unless the pointer dragged between them. A control that takes the press takes its release itself.
-                if (e.type == EventType.MouseDrag && e.button == 0) leftPressHeld = false;
-                if (e.type == EventType.MouseUp && e.button == 0 && leftPressHeld) { leftPressHeld = false; e.Use(); }
-                bool leftPress = e.type == EventType.MouseDown && e.button == 0;
                 Event.current = e;
                 // GUI.depth as a behaviour last set it: the lowest is painted last, on top; input goes in the reverse of painting, the top first.
                 foreach (var b in (e.type == EventType.Repaint ? Live().OrderBy(b => -b.guiDepth) : Live().OrderBy(b => -b.guiDepth).Reverse()).ToArray())
                     if (b.isActiveAndEnabled && b.started) { GUI.Begin(b.guiIds != 0 ? b.guiIds : (b.guiIds = (++guiOwners % 500000 + 1) << 12)); GUI.depth = b.guiDepth; GUI.owner = b; Call(b, "OnGUI"); b.guiDepth = GUI.depth; }
-                if (leftPress) leftPressHeld = e.type == EventType.MouseDown;
             }
             Event.current = null; GUI.owner = null; GUI.EndRepaint();
             foreach (var b in Live().ToArray()) foreach (var c in b.routines.ToArray()) c.Step(true);

@@ -152,7 +152,11 @@ namespace UnityEngine
         public static string tooltip = "";
         public static Matrix4x4 matrix = Matrix4x4.identity;
 
-        internal static void Begin(int firstId = 0) { tooltip = ""; groups.Clear(); controlId = firstId; matrix = Matrix4x4.identity; GUILayoutUtility.Begin(); }
+        internal static void Begin(int firstId = 0)
+        {
+            if (pressIgnored && Event.current?.type == EventType.Ignore) Event.current.type = EventType.MouseDown;   // the next behaviour's
+            pressIgnored = false; tooltip = ""; groups.Clear(); controlId = firstId; matrix = Matrix4x4.identity; GUILayoutUtility.Begin();
+        }
         internal static int NextId(Rect r)
         {
             int id = ++controlId;
@@ -280,12 +284,24 @@ namespace UnityEngine
         public static void FocusControl(string name) { focused = name; GUIUtility.keyboardControl = GUIUtility.names.FirstOrDefault(p => p.Value == name).Key; }
         public static void BringWindowToFront(int windowID) { }
         public static void BringWindowToBack(int windowID) { }
-        public static void BeginGroup(Rect position) { groups.Add(Offset + position.position); }
+        // A behaviour's outermost group is the window it draws (each of the game's forms draws its window so). As with IMGUI's
+        // GUI.Window, the code around the window (its form's own mouse check) sees a left press inside it that none of its
+        // controls used as EventType.Ignore; the next behaviour gets the press as it came (Begin). The release comes to
+        // all as it is, unless the control that took the press uses it.
+        static Rect window;
+        static bool pressIgnored;
+        public static void BeginGroup(Rect position) { if (groups.Count == 0) window = position; groups.Add(Offset + position.position); }
         public static void BeginGroup(Rect position, string text) { Draw("Group", position, text); BeginGroup(position); }
         public static void BeginGroup(Rect position, GUIContent content) { Draw("Group", position, Text(content)); BeginGroup(Tip(position, content)); }
         public static void BeginGroup(Rect position, GUIStyle style) { BeginGroup(position); }
         public static void BeginGroup(Rect position, GUIContent content, GUIStyle style) { BeginGroup(position, content); }
-        public static void EndGroup() { if (groups.Count > 0) groups.RemoveAt(groups.Count - 1); }
+        public static void EndGroup()
+        {
+            if (groups.Count == 0) return;
+            groups.RemoveAt(groups.Count - 1);
+            var e = Event.current;
+            if (groups.Count == 0 && e != null && e.type == EventType.MouseDown && e.button == 0 && window.Contains(Mouse(e))) { e.type = EventType.Ignore; pressIgnored = true; }
+        }
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return BeginScrollView(position, scrollPosition, viewRect, false, false); }
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
         {

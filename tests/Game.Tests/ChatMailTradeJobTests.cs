@@ -114,6 +114,13 @@ public class ChatMailTradeJobTests
             screen = s.Screen(GameSession.Click(screen[Output], "Button", 0, "[Aren]"), "wait 1");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_SHOW_OTHERS_COMMANDER_INFO owner=1001 17=1001 18=90001", s.Log());
             Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/TooltipUI/5374_TLT_EIDCmdInfo2"], "Lv. 20"));
+
+            // The bag's Link: an item chosen by one click on its cell.
+            const string Bag = "GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear";
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5118_WIN_Reinforce"], "Button", 0, "Reinforce"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen[Bag], "Box", 0, "Item_4201"), "wait 0.3", GameSession.Click(screen[Bag], "Button", 0, "Link"),
+                "wait 0.5", "type my ring", "key Return", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] {ITM 70002 4201}[Jade Ring]{C F05A1EFF}my ring\"", s.Log());
         }
     }
 
