@@ -267,6 +267,10 @@ namespace MelbeTra
 			// Update_GldAgitTXTInRemainTime) is a hideout slot's time left.
 			if (!SpecialControlHandler.ContainsKey("5512_LBL_MiningTime"))
 				SpecialControlHandler.Add("5512_LBL_MiningTime", SpecialControlHandler["ABldInSlotState_LBL_RemainTime"]);
+			// The item chosen for registration in 5577 (its EID, set when an item is chosen) is named as an item EID's
+			// name label names it.
+			if (!SpecialControlHandler.ContainsKey("5577_LBL_OptionDesc"))
+				SpecialControlHandler.Add("5577_LBL_OptionDesc", SpecialControlHandler["ItemEID_LBL_ItemName"]);
 		}
 		#endregion
 

@@ -399,19 +399,6 @@ public partial class GUIManager {
 
     return StringManager.Instance.GetString_KR(3900619) + " " + commissionBuyPercent.ToString() + "%"; // 중개수수료
   }
-  // The name of the item chosen for registration (key 22302, its EID), in its grade's colour; empty until an
-  // item is chosen.
-  private string Onxxx_5577_LBL_OptionDesc(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row) {
-
-    resultType = ScriptNameType.StringName;
-    ItemComponent item = (KeyVar == 22302L) ? CSPlayer.Instance.GetItemByEID(keyValue) : null;
-    if (item == null)
-      return string.Empty;
-    long itemID;
-    item.GetData(22303L, out itemID);
-    c.Style.normal.textColor = CSItemBasicInfo.Instance.GetItemColor(itemID);
-    return CSVDataParser.Instance.GetKoreanName("Item", "ITEM_NAME", itemID);
-  }
   private string Onxxx_5579_GAU_WaitingGauge(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row) {
     // The control must be a BitGauge, or the cast throws. The gauge is reset to 0 out of 100 on
     // each refresh, so this call never shows progress.
