@@ -523,7 +523,8 @@ namespace MelbeTra
 					}
 				}
 			}
-			return null;
+			// The button keeps its caption (the view's "+ 1").
+			return c.BitControlText;
 		}
 
 		private string Onxxx_5201_BTN_PlusMax( BitControl c, long KeyVar, long KeyValue, out ScriptNameType resultType, int par1 = -1 )
