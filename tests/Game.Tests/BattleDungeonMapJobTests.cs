@@ -56,12 +56,13 @@ public class BattleDungeonMapJobTests
             Assert.Contains("game: PURPOSE_LOOKUP_PLAYER_INFO_REQ owner=1001 17=2810", s.Log());
             var spy = screen["GUI/UIArea/5606_WIN_UserInfo"];
             Assert.True(GameSession.Shows(spy, "Nation : <color=#b40000ff>Yui</color>") && GameSession.Shows(spy, "<color=#3296ffff>Square</color>"));
+            Assert.True(GameSession.Shows(spy, "<color=#3296ffff>Defense power : 4,200</color>"));
         }
     }
 
     // Job 8: a PvE battle from the scenario map (both sides on the field, a skill on the bandit chief, the
     // result; the chief's battle buff), then an arena challenge whose battle the server fights out (its missing-commander warning
-    // first).
+    // first), the rival still beaten when the arena is reopened and the win streak's spoils taken.
     [Fact]
     public void ScenarioTroopIsFoughtWithASkillAndArenaRivalIsChallenged()
     {
@@ -101,6 +102,15 @@ public class BattleDungeonMapJobTests
             screen = s.Screen(GameSession.Click(warning, "Button", 0, "Select"), "wait 5");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_COMPETITION_ATTACK owner=1001 17=2810 18=1", s.Log());
             Assert.True(GameSession.Shows(screen["GUI/PVPUI/5321_WIN_PVP_Result"], "Troops lost: 120"));
+
+            // Reopened, the arena keeps Cade beaten, one challenge used and the streak, whose Spoils are taken.
+            screen = s.Screen(GameSession.Click(screen["GUI/PVPUI/5321_WIN_PVP_Result"], "Button", 0, "Close"), "wait 2",
+                GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5113_WIN_PVP"], "Button"), "wait 2");
+            arena = screen["GUI/PVPUI/5325_WIN_Compete"];
+            Assert.True(GameSession.Shows(arena, "4/10") && GameSession.Shows(arena, "Win"));
+            screen = s.Screen(GameSession.Click(arena, "Button", 0, "Spoils"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_COMPETE_GAIN"], "Button", 0, "Select"), "wait 1");
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_COMPETITION_RESULT owner=1001", s.Log());
         }
     }
 
