@@ -87,6 +87,8 @@ public class HallofFameViewController
 			window.SetHidableControl<BitGroup>("5800_GRP_FreeWarInfo", true);   // 명예의 전당 정보
 
 			GUIManager.Instance.Update_5800_GRP_FreeWarInfo(window, killCount);
+			// The guild total war's rounds and their first three (5800_GRP_NumberList, 5800_GRP_Content) stand on this tab.
+			GUIManager.Instance.Update_5800_GRP_ServerConsolidation(window);
 
 			titleLabel.Text = LanvoTra.StringManager.Instance.GetString_KR(3900957);
 			window.SetHidableControl<BitLabel>("5800_LBL_OptionDesc", true);
