@@ -365,14 +365,14 @@ namespace MelbeTra
         {
             resultType = ScriptNameType.StringName;
 
-            return null;
+            return StringManager.Instance.GetString_KR(3900529);
         }
         
         private string Onxxx_5602_BTN_InWatchedLord_See(BitControl c, long keyVar, long keyValue, out ScriptNameType resultType, int row)
         {
             resultType = ScriptNameType.StringName;
 
-            return null;
+            return StringManager.Instance.GetString_KR(3900820);
         }
         
         private string Onxxx_5602_BTN_InWatchedLord_Remove(BitControl c, long keyVar, long keyValue, out ScriptNameType resultType, int row)
@@ -380,7 +380,7 @@ namespace MelbeTra
             resultType = ScriptNameType.StringName;
 
             // 관전 삭제
-            return null;
+            return StringManager.Instance.GetString_KR(3941051);
         }
         
         private string Onxxx_5602_TGL_InWatchedLord_Option_4(BitControl c, long keyVar, long keyValue, out ScriptNameType resultType, int row)
@@ -401,7 +401,7 @@ namespace MelbeTra
                 toggle.Enabled = true;
             }
             
-            return string.Empty;
+            return StringManager.Instance.GetString_KR(3941055);
         }
         
         private string Onxxx_5602_BTN_InWatchedLord_AutoAttack(BitControl c, long keyVar, long keyValue, out ScriptNameType resultType, int row)
@@ -431,7 +431,7 @@ namespace MelbeTra
                 c.Visible = true;
             
             resultType = ScriptNameType.StringName;
-            return null;
+            return StringManager.Instance.GetString_KR(3900820);
         }
         
         private string Onxxx_5602_BTN_InLogBtn(BitControl c, long keyVar, long keyValue, out ScriptNameType resultType, int row)
@@ -443,7 +443,7 @@ namespace MelbeTra
                 c.Visible = false;
             
             resultType = ScriptNameType.StringName;
-            return null;
+            return StringManager.Instance.GetString_KR(3900820);
         }
         
         
