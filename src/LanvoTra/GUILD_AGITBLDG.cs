@@ -2,7 +2,8 @@ namespace LanvoTra
 {
     // Zero-based agit buildings; the four war windows 5907..5910 are 0..3 (GAB_GRUTTO + 1 is the dungeon): their
     // plunder buttons pass GA_BLDG_*/GUILD_AGITBLDG_* and the rob counters switch over AGITBLDG_*, so each window's
-    // names share its number. Other values are plain.
+    // names share its number. GA_BLD_MINE and GA_BLD_FORGE are the mine and forge buildings (BSCommon.GAAgitBldgType).
+    // Other values are plain.
     public enum GUILD_AGITBLDG
     {
         AGITBLDG_NONE = 23,
