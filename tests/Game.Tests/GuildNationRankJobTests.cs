@@ -147,6 +147,8 @@ public class GuildNationRankJobTests
             Assert.Contains("game: 515 owner=1001", s.Log());
             var hall = screen["GUI/CompulsoryGUI/HallofFameUI/5800_WIN_HallofFame"];
             Assert.True(GameSession.Shows(hall, "Bors") && GameSession.Shows(hall, "860") && GameSession.Shows(hall, "My points: 410 points"));
+            // The guild total war's last round, its three cards (GuildTotalWar round 1, ranks 1 to 3).
+            Assert.True(GameSession.Shows(hall, "Iron Banner") && GameSession.Shows(hall, "Corin") && GameSession.Shows(hall, "Grey Hawks"));
             screen = s.Screen(GameSession.Click(hall, "Button", 0, "Join the free war"), "wait 2");
             Assert.Contains("game: 512 owner=1001 17=1", s.Log());
             hall = screen["GUI/CompulsoryGUI/HallofFameUI/5800_WIN_HallofFame"];
