@@ -350,6 +350,30 @@ public class BattleDungeonMapJobTests
         }
     }
 
+    // Jobs 8-9: the clocks of the dungeons' HUDs count: the private dungeon's time (5441) up from the run's
+    // start, the guild war's time left (5160) down from the war's state (30:00 at its start).
+    [Fact]
+    public void DungeonClocksCount()
+    {
+        System.Func<Dictionary<string, List<string>>, string, string> clock = (screen, window) => screen[window].First(i => i.StartsWith("Label [")).Split("] ")[1];
+        using (var s = new GameSession())
+        {
+            var screen = PrivateDungeons(s, s.Enter());
+            var dungeons = screen["GUI/UIDungeon/5523_WIN_PrivateDungeon"];
+            screen = s.Screen(GameSession.Click(dungeons, "Label", 0, "Bandit Hideout"), GameSession.Click(dungeons, "Button", 0, "Start"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalDSYS_DUNGEON_RECORD_WARNING"], "Button", 0, "Select"), "wait 2");
+            string first = clock(screen, "GUI/HUDDungeon/5441_WIN_DunTime"), next = clock(s.Screen("wait 2"), "GUI/HUDDungeon/5441_WIN_DunTime");
+            Assert.True(string.CompareOrdinal(first, "00:00.00") > 0 && string.CompareOrdinal(first, "01:00.00") < 0 && string.CompareOrdinal(next, first) > 0, first + " then " + next);
+        }
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter("warrior", "war123");
+            screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5117_WIN_GuildWar"], "Button", 0, "G War"), "wait 2");
+            string first = clock(screen, "GUI/HUDGWar/5160_WIN_GWarMainInfo"), next = clock(s.Screen("wait 2"), "GUI/HUDGWar/5160_WIN_GWarMainInfo");
+            Assert.True(string.CompareOrdinal(first, "29:00") > 0 && string.CompareOrdinal(first, "30:00") <= 0 && string.CompareOrdinal(next, first) < 0, first + " then " + next);
+        }
+    }
+
     // Job 10: the lord's city moved on the world map (planet level 25, within province 1's level band, past
     // 20); province 1, now the city's province, then offers no move: pressed again, nothing is sent.
     [Fact]
