@@ -10,9 +10,9 @@ public enum TRADE_TYPE
 // A trade's state (its Trade.TRADE_OPTION variable).
 public enum TRADE_OPTION { TRADE_WAIT, TRADE_TIME, TRADE_HOLD, TRADE_END, TRADE_CANCEL }
 
-// Variable IDs: of a trade, of its commander and of its item (commander EID 22102, item vars 22302/22303 as the packets fill them).
+// Variable IDs: of a trade, of its commander and of its item (commander vars 22102/22103, item vars 22302/22303 as the packets fill them).
 public enum VAR_TRADE { VAR_TRADE_ID = 1 }
-public enum VAR_COMMANDER { VAR_COMMANDER_EID = 22102, VAR_COMMANDER_CMDID = 2 }
+public enum VAR_COMMANDER { VAR_COMMANDER_EID = 22102, VAR_COMMANDER_CMDID = 22103 }
 public enum VAR_ItemComponent { VAR_ITEM_EID = 22302, VAR_ITEM_ITEMID = 22303 }
 
 // Variable IDs of the trade requests (TradeManager sends them before the command).
