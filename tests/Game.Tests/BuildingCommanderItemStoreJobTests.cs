@@ -307,7 +307,7 @@ public class BuildingCommanderItemStoreJobTests
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_NOEQUIP_NOCMDWINDOW"], "Button"), reinforce, general, "wait 1");
             var troops = screen["GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops"];
             var gearTab = GameSession.Click(troops, "Toggle", 0, "Gear");
-            screen = s.Screen(GameSession.Click(troops, "Label", 0, "Aren"), reinforce, "wait 1", sword, "wait 2", gearTab, "wait 1");
+            screen = s.Screen(GameSession.Click(troops, "Label", 0, "Aren"), gearTab, reinforce, "wait 1", sword, "wait 2");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_EQUIPITEM owner=1001 17=90001 18=4101 19=1", s.Log());
             Assert.DoesNotContain(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], i => i.EndsWith("Item_4101"));
             var weapon = screen["GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops"].Single(i => i.EndsWith("] Item_4101"));
@@ -316,6 +316,26 @@ public class BuildingCommanderItemStoreJobTests
             screen = s.Screen(GameSession.Click(new List<string> { weapon }, "Box") + " right", "wait 2");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_UNEQUIPITEM owner=1001 17=90001 18=4101 19=0", s.Log());
             Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], "Item_4101"));
+        }
+    }
+
+    // One click chooses one cell (the bag's Toggle mode): the sword clicked first is not sold with the Jade Ring.
+    [Fact]
+    public void SellingTheItemClickedLast()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = s.Screen(GameSession.Click(screen[Hud + "5118_WIN_Reinforce"], "Button", 0, "Reinforce"), "wait 1");
+            var bag = screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"];
+            screen = s.Screen(GameSession.Click(bag, "Box", 0, "Item_4101"), GameSession.Click(bag, "Box", 0, "Item_4201"), GameSession.Click(bag, "Button", 0, "Sell"), "wait 1");
+            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], "120"));    // its sale price
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_CONFIRM_SELLBLOCK"], "Button", 0, "Select"), "wait 2");
+            Assert.Single(s.Log().Split('\n'), l => l.StartsWith("game: CONFIRM_MULTISELLITEMS"));
+            Assert.Contains("game: CONFIRM_MULTISELLITEMS owner=1001 17=4201 18=2", s.Log());
+            Assert.False(GameSession.Shows(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], "Item_4201"));
+            screen = s.Screen(GameSession.Click(screen[Hud + "5107_WIN_Profile"], "Button"), "wait 1");
+            Assert.True(GameSession.Shows(screen[Hud + "5108_WIN_DetailUserInfo"], "Silver 12120"));
         }
     }
 
@@ -379,6 +399,22 @@ public class BuildingCommanderItemStoreJobTests
             screen = s.Screen(carve, "wait 2");
             Assert.True(GameSession.Shows(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_NOCARVE_MATERIAL"], "There is no material to carve."));
             Assert.Single(s.Log().Split('\n'), l => l.Contains("CARVING"));
+        }
+    }
+
+    // The ruby chosen with one click and Select leads where its right click does.
+    [Fact]
+    public void ChoosingTheRubyWithOneClickAndSelect()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            screen = Strengthening(s, screen, "Gem");
+            const string Gem = "GUI/StrengthenGearUI/5362_WIN_StrengthenGem";
+            screen = s.Screen(GameSession.Click(screen[Gem], "Box", 0, "Item_4111"), GameSession.Click(screen[Gem], "Button", 0, "Select"), "wait 1");
+            Assert.True(GameSession.Shows(screen[Gem], "5/3") && GameSession.Shows(screen[Gem], "2,000"));
+            s.Screen(GameSession.Click(screen[Gem], "Button", 0, "Manufacture"), "wait 2");
+            Assert.Contains("game: C2S_REQ_PLYR_MYTH_ITEM_CARVING_R owner=1001 17=4111 18=7", s.Log());
         }
     }
 
