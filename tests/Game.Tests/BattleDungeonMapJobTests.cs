@@ -269,7 +269,7 @@ public class BattleDungeonMapJobTests
             screen = s.Screen(GameSession.Click(dungeon, "Button", 0, "End"), "click 820 500", "wait 2");
             Assert.Contains("game: serialized 5000 1 bytes 0C", s.Log());
             Assert.DoesNotContain("GUI/UIGuildAgit/5510_WIN_GuildDungeon", screen.Keys);
-            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5518_WIN_RaidRank"], "Aldric"));
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5518_WIN_RaidRank"], "Called by: Aldric"));
             screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/6013_WIN_CallRaid"], "Button", 0, "Call Raid"), "wait 1");
             Assert.Contains("game: serialized 1385 0 bytes", s.Log());
         }
