@@ -191,9 +191,10 @@ public class BitLabel : BitControl
             if (IsUsingFancy && this._formattedLabelText != null )
             {
                 // The rebuilt FormattedLabel keeps the old scroll position and whether the view
-                // was at the bottom, so a label pinned to the bottom stays pinned as text changes.
+                // was at the bottom (or is still to be scrolled there, when the text changes again
+                // before a draw), so a label pinned to the bottom stays pinned as text changes.
                 bool isScrollBottom = false;
-                isScrollBottom = _formattedLabelText.IsScrollBottom;
+                isScrollBottom = _formattedLabelText.IsScrollBottom || _formattedLabelText.SetScrollBottom;
                 this._formattedLabelText = new FormattedLabel(this, labelFont + Text, _textEffect, _formattedLabelText.ScrollPosition);
                 if (isScrollBottom)
                 {

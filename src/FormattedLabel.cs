@@ -113,30 +113,37 @@ public class FormattedLabel
     {
         Rect area = _label.Position;
         _scroll = scrollPosition;
+        _height = Layout(area.width - 16f, false);
         if (scrollBottom || SetScrollBottom) _scroll.y = Mathf.Max(0f, _height - area.height);
         SetScrollBottom = false;
         _scroll = GUI.BeginScrollView(area, _scroll, new Rect(0, 0, area.width - 16f, Mathf.Max(_height, area.height)));
+        Layout(area.width - 16f, true);
+        GUI.EndScrollView();
+        IsScrollBottom = _scroll.y >= _height - area.height - 1f;
+    }
+
+    /// <summary>Lays the text out in the width (drawing it when draw is set) and returns its height.</summary>
+    float Layout(float width, bool draw)
+    {
         float x = 0f, y = 0f, lineH = 0f;
         foreach (Run r in _runs)
         {
             if (r.newLine) { x = 0f; y += lineH; lineH = 0f; }
             GUIContent content = new GUIContent(r.text);
             Vector2 size = r.style.CalcSize(content);
-            if (x > 0f && x + size.x > area.width - 16f) { x = 0f; y += lineH; lineH = 0f; }
-            if (_effect == BitLabel.TextEffect.Shadow || _effect == BitLabel.TextEffect.Border)
+            if (x > 0f && x + size.x > width) { x = 0f; y += lineH; lineH = 0f; }
+            if (draw && (_effect == BitLabel.TextEffect.Shadow || _effect == BitLabel.TextEffect.Border))
             {
                 GUIStyle back = new GUIStyle(r.style);
                 back.normal.textColor = Color.black;
                 GUI.Label(new Rect(x + 1f, y + 1f, size.x, size.y), content, back);
             }
-            if (r.linkType < 0) GUI.Label(new Rect(x, y, size.x, size.y), content, r.style);
-            else if (GUI.Button(new Rect(x, y, size.x, size.y), content, r.style))
+            if (draw && r.linkType < 0) GUI.Label(new Rect(x, y, size.x, size.y), content, r.style);
+            else if (draw && GUI.Button(new Rect(x, y, size.x, size.y), content, r.style))
                 CSGameConnector.Instance.RequestOtherDataInfo(r.linkAID, r.linkParam, r.linkType);
             x += size.x;
             lineH = Mathf.Max(lineH, size.y);
         }
-        GUI.EndScrollView();
-        _height = y + lineH;
-        IsScrollBottom = _scroll.y >= _height - area.height - 1f;
+        return y + lineH;
     }
 }
