@@ -271,6 +271,9 @@ namespace MelbeTra
 			// name label names it.
 			if (!SpecialControlHandler.ContainsKey("5577_LBL_OptionDesc"))
 				SpecialControlHandler.Add("5577_LBL_OptionDesc", SpecialControlHandler["ItemEID_LBL_ItemName"]);
+			// 5577's grid of the lord's items (keyed by their EIDs) shows each as an item EID's icon.
+			if (!SpecialControlHandler.ContainsKey("5577_PIC_Item"))
+				SpecialControlHandler.Add("5577_PIC_Item", SpecialControlHandler["ItemEID_BOX_ItemIconImg"]);
 		}
 		#endregion
 
