@@ -137,13 +137,13 @@ public class ChatMailTradeJobTests
             Assert.Contains(box, i => i.EndsWith("] Supply crate"));
             Assert.Contains(box, i => i.EndsWith("] 1/1 - (Now 3 pcs)"));
 
-            // A mail read from the list: its contents, and its attached item chosen (the first cell of the items'
-            // table, the window's fifth box) and taken (the buttons go with it).
+            // A mail read from the list: its contents, and its attached item chosen (its icon in the items' table)
+            // and taken (the buttons go with it).
             screen = s.Screen(GameSession.Click(box, "Label", 0, "[GM]"), "wait 1");          // the row of "Supply crate"
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIL_DETAIL_INFO owner=1001 17=2", s.Log());
             var mail = screen["GUI/MailUI/5261_WIN_MailReceive"];
             Assert.Contains(mail, i => i.EndsWith("] Supplies for your city."));
-            screen = s.Screen(GameSession.Click(mail, "Box", 4), "wait 0.3", GameSession.Click(mail, "Button", 0, "Get"), "wait 1");
+            screen = s.Screen(GameSession.Click(mail, "Box", 0, "Item_4102"), "wait 0.3", GameSession.Click(mail, "Button", 0, "Get"), "wait 1");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIL_MOVE_DATA_TO_COLUMN owner=1001 17=2 18=4 19=801 20=0", s.Log());
             Assert.DoesNotContain(screen["GUI/MailUI/5261_WIN_MailReceive"], i => i.EndsWith("] Get All"));
 
