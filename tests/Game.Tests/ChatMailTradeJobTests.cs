@@ -99,6 +99,24 @@ public class ChatMailTradeJobTests
     }
 
     [Fact]
+    public void TheChatOutputEndsAtItsNewestLineAndTheInputTakesALongLine()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            string chat = GameSession.Click(screen[Bottom], "Button", 0, "Chat");
+            // Each line comes back with Bran's two: three lines overflow the output's area (y 466-616), which
+            // scrolls to the newest.
+            screen = s.Screen(chat, "wait 0.3", "type who wants this jade ring, fair price", "key Return", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] who wants this jade ring, fair price\"", s.Log());
+            screen = s.Screen(chat, "wait 0.3", "type line 2", "key Return", "wait 1", chat, "wait 0.3", "type line 3", "key Return", "wait 1");
+            string last = screen[Output].Last(i => i.EndsWith("] [Aldric] line 3"));
+            float y = float.Parse(last.Split('[', ']')[1].Split(' ')[1], System.Globalization.CultureInfo.InvariantCulture);
+            Assert.InRange(y, 466f, 616f - 17f * 3 + 0.5f);
+        }
+    }
+
+    [Fact]
     public void ACommanderLinkedFromTheTroopsWindowGoesOutInTheLineAndItsLinkOpensTheCommandersTooltip()
     {
         using (var s = new GameSession())
