@@ -99,6 +99,24 @@ public class ChatMailTradeJobTests
     }
 
     [Fact]
+    public void TheChatOutputEndsAtItsNewestLineAndTheInputTakesALongLine()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter();
+            string chat = GameSession.Click(screen[Bottom], "Button", 0, "Chat");
+            // Each line comes back with Bran's two: three lines overflow the output's area (y 466-616), which
+            // scrolls to the newest.
+            screen = s.Screen(chat, "wait 0.3", "type who wants this jade ring, fair price", "key Return", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] who wants this jade ring, fair price\"", s.Log());
+            screen = s.Screen(chat, "wait 0.3", "type line 2", "key Return", "wait 1", chat, "wait 0.3", "type line 3", "key Return", "wait 1");
+            string last = screen[Output].Last(i => i.EndsWith("] [Aldric] line 3"));
+            float y = float.Parse(last.Split('[', ']')[1].Split(' ')[1], System.Globalization.CultureInfo.InvariantCulture);
+            Assert.InRange(y, 466f, 616f - 17f * 3 + 0.5f);
+        }
+    }
+
+    [Fact]
     public void ACommanderLinkedFromTheTroopsWindowGoesOutInTheLineAndItsLinkOpensTheCommandersTooltip()
     {
         using (var s = new GameSession())
@@ -137,13 +155,13 @@ public class ChatMailTradeJobTests
             Assert.Contains(box, i => i.EndsWith("] Supply crate"));
             Assert.Contains(box, i => i.EndsWith("] 1/1 - (Now 3 pcs)"));
 
-            // A mail read from the list: its contents, and its attached item chosen (the first cell of the items'
-            // table, the window's fifth box) and taken (the buttons go with it).
+            // A mail read from the list: its contents, and its attached item chosen (its icon in the items' table)
+            // and taken (the buttons go with it).
             screen = s.Screen(GameSession.Click(box, "Label", 0, "[GM]"), "wait 1");          // the row of "Supply crate"
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIL_DETAIL_INFO owner=1001 17=2", s.Log());
             var mail = screen["GUI/MailUI/5261_WIN_MailReceive"];
             Assert.Contains(mail, i => i.EndsWith("] Supplies for your city."));
-            screen = s.Screen(GameSession.Click(mail, "Box", 4), "wait 0.3", GameSession.Click(mail, "Button", 0, "Get"), "wait 1");
+            screen = s.Screen(GameSession.Click(mail, "Box", 0, "Item_4102"), "wait 0.3", GameSession.Click(mail, "Button", 0, "Get"), "wait 1");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIL_MOVE_DATA_TO_COLUMN owner=1001 17=2 18=4 19=801 20=0", s.Log());
             Assert.DoesNotContain(screen["GUI/MailUI/5261_WIN_MailReceive"], i => i.EndsWith("] Get All"));
 
