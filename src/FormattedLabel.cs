@@ -15,7 +15,7 @@ public class FormattedLabel
     readonly List<Run> _runs = new List<Run>();
     readonly BitLabel.TextEffect _effect;
     Vector2 _scroll;
-    float _height;
+    float _height, _layoutWidth = -1f;    // the text's height when laid out in _layoutWidth
 
     public bool IsScrollBottom;
     /// <summary>When set, the next draw scrolls to the end of the text.</summary>
@@ -113,11 +113,12 @@ public class FormattedLabel
     {
         Rect area = _label.Position;
         _scroll = scrollPosition;
-        _height = Layout(area.width - 16f, false);
+        float width = area.width - 16f;
+        if (width != _layoutWidth) { _height = Layout(width, false); _layoutWidth = width; }     // the runs are fixed: measured once a width
         if (scrollBottom || SetScrollBottom) _scroll.y = Mathf.Max(0f, _height - area.height);
         SetScrollBottom = false;
-        _scroll = GUI.BeginScrollView(area, _scroll, new Rect(0, 0, area.width - 16f, Mathf.Max(_height, area.height)));
-        Layout(area.width - 16f, true);
+        _scroll = GUI.BeginScrollView(area, _scroll, new Rect(0, 0, width, Mathf.Max(_height, area.height)));
+        Layout(width, true);
         GUI.EndScrollView();
         IsScrollBottom = _scroll.y >= _height - area.height - 1f;
     }
