@@ -1,5 +1,4 @@
 using UnityEngine;
-using MelbeTra;
 
 public class BitPasswordField : BitControl
 {
@@ -19,9 +18,6 @@ public class BitPasswordField : BitControl
         set { Content.text = value; }
     }
 
-    /// <summary>
-    /// Releasing Return or KeypadEnter submits the field, as a text field does.
-    /// </summary>
     public override void DoDraw()
     {
         if (Style != null)
@@ -31,11 +27,6 @@ public class BitPasswordField : BitControl
         else
         {
             Text = GUI.PasswordField(Position, Text, _maskChar, _maxLenght);
-        }
-        Event e = Event.current;
-        if (e.type == EventType.KeyUp && (e.keyCode == KeyCode.Return || e.keyCode == KeyCode.KeypadEnter))
-        {
-            GUIManager.Instance.OnClicked_Enter(this, Text);
         }
     }
 }
