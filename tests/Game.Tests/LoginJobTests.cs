@@ -11,7 +11,10 @@ public class LoginJobTests
         using (var s = new GameSession())
         {
             var screen = s.Title();
-            screen = s.Screen(GameSession.LogIn(screen, "newbie", "new123"));
+            // Return logs in once: no second connect refused with "The server is closed.".
+            string button = GameSession.Click(screen["StartView/Prefabs/5152_WIN_Login"], "Button");
+            screen = s.Screen(GameSession.LogIn(screen, "newbie", "new123").Select(c => c == button ? "key Return" : c).ToArray());
+            Assert.DoesNotContain(screen.Keys, k => k.StartsWith("GUI/Utils/140_WIN_ConfirmNormal"));
             screen = s.Screen(GameSession.ChooseServer(screen));
             var naming = screen["StartView/Prefabs/5151_WIN_NameGeneration"];
             string field = GameSession.Click(naming, "TextField"), create = GameSession.Click(naming, "Button", 0, "Create");
