@@ -430,7 +430,8 @@ using UnityEngine;
         // Keys and function name read by ReserveFunctions' ReserveBtnHighLight.
         public const string ConstReserveBtnHighLight = "ReserveBtnHighLight", ConstGUIName = "GUIName",
             ConstBtnName = "BtnName", ConstQuestID = "QuestID";
-        public const int CONST_CHAT_USERNAME_SIZE = 64, CONST_CHAT_WHISPER_MAX_STRING_NUM = 100;
+        // A whisper's message is sent in 256 bytes (SendWhisper), 128 characters, the ban filter's CONST_CHATBUILDER_MAXLENGTH.
+        public const int CONST_CHAT_USERNAME_SIZE = 64, CONST_CHAT_WHISPER_MAX_STRING_NUM = 128;
         // Chat folders and channel ranges as CSPlayer.SetCheckChatChannel and CSChatManager number them:
         // area below CONST_CHATFOLDER_ALLY, whisper 999, world 1000 and nations 1001-1003, dungeons from 10000.
         public const long CONST_CHATFOLDER_ALLY = 1000, CONST_CHATFOLDER_KINGDOM = 1001, CONST_CHATFOLDER_WHISPER = 999,

@@ -538,8 +538,8 @@ namespace DralaTec
 			int outlength;
 			// Encoding.Unicode is UTF-16, two bytes per character, so a 10-character string
 			// becomes 20 bytes.
-			byte[] tmpBuf = new byte[VarParser.PACKETSIZE_256];
-			Array.Clear(tmpBuf, 0, VarParser.PACKETSIZE_256);
+			byte[] tmpBuf = new byte[VarParser.MAX_PACKETSIZE];
+			Array.Clear(tmpBuf, 0, VarParser.MAX_PACKETSIZE);
 			byte[] byteStr = new byte[VarParser.PACKETSIZE_256];
 			Array.Clear(byteStr, 0, VarParser.PACKETSIZE_256);
 			byteStr = Encoding.Unicode.GetBytes(str);

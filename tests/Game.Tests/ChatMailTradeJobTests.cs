@@ -139,6 +139,12 @@ public class ChatMailTradeJobTests
             screen = s.Screen(GameSession.Click(screen[Bag], "Box", 0, "Item_4201"), "wait 0.3", GameSession.Click(screen[Bag], "Button", 0, "Link"),
                 "wait 0.5", "type my ring", "key Return", "wait 1");
             Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] {ITM 70002 4201}[Jade Ring]{C F05A1EFF}my ring\"", s.Log());
+
+            // Two links and words go out whole.
+            screen = s.Screen(GameSession.Click(screen[Bag], "Box", 0, "Item_4101"), "wait 0.3", GameSession.Click(screen[Bag], "Button", 0, "Link"), "wait 0.5",
+                GameSession.Click(screen[Bag], "Box", 0, "Item_4201"), "wait 0.3", GameSession.Click(screen[Bag], "Button", 0, "Link"), "wait 0.5",
+                "type both cheap", "key Return", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] {ITM 70001 4101}[Iron Sword]{C F05A1EFF}{ITM 70002 4201}[Jade Ring]{C F05A1EFF}both cheap\"", s.Log());
         }
     }
 
