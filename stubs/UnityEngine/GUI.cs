@@ -93,6 +93,14 @@ namespace UnityEngine
         {
             return fixedHeight > 0 ? fixedHeight : Lines(content?.text, width - padding.horizontal).Length * lineHeight + padding.vertical;
         }
+        // The character boundary of a field's text nearest to a point of its rectangle (where a click puts the caret).
+        internal int CursorIndex(Rect r, string text, Vector2 p, bool multiline)
+        {
+            var lines = multiline ? text.Split('\n') : new[] { text };
+            int line = Mathf.Clamp((int)((p.y - r.y - padding.top) / lineHeight), 0, lines.Length - 1), at = 0;
+            for (int i = 0; i < line; i++) at += lines[i].Length + 1;
+            return at + Mathf.Clamp((int)Math.Round((p.x - r.x - padding.left) / CharWidth), 0, lines[line].Length);
+        }
     }
 
     public class GUIContent
@@ -234,15 +242,24 @@ namespace UnityEngine
         public static bool Toggle(Rect position, bool value, GUIContent content) { return Toggle(position, value, content, null); }
         public static bool Toggle(Rect position, bool value, string text, GUIStyle style) { return Toggle(position, value, text); }
         public static bool Toggle(Rect position, bool value, GUIContent content, GUIStyle style) { Draw("Toggle", position, Text(content) + (value ? " [on]" : " [off]")); return Click(Tip(position, content)) ? !value : value; }
-        internal static string Edit(Rect r, string text, int maxLength, bool multiline)
+        // As IMGUI's text fields: the text is cut to maxLength, a press puts the caret where it was made, and the caret
+        // stays with the focused field when its id changes with the window's layout.
+        internal static string Edit(Rect r, string text, int maxLength, bool multiline, GUIStyle style)
         {
             int id = NextId(r);
             string name = GUIUtility.names.TryGetValue(id, out var n) ? n : null;
-            if (Hit(r, EventType.MouseDown)) { GUIUtility.keyboardControl = GUIUtility.hotControl = id; focused = name; Event.current.Use(); }
-            else if (GUIUtility.hotControl == id && Event.current?.type == EventType.MouseUp) { GUIUtility.hotControl = 0; Event.current.Use(); } // the field pressed takes its release too
-            if (name != null && name == focused) GUIUtility.keyboardControl = id;
-            var e = Event.current;
             text = text ?? "";
+            if (maxLength > 0 && text.Length > maxLength) text = text.Substring(0, maxLength);
+            if (Hit(r, EventType.MouseDown))
+            {
+                GUIUtility.keyboardControl = GUIUtility.hotControl = id; focused = name;
+                var t = (TextEditor)GUIUtility.GetStateObject(typeof(TextEditor), id);
+                t.cursorIndex = t.selectIndex = (style ?? skin.textField).CursorIndex(r, text, Mouse(Event.current), multiline);
+                Event.current.Use();
+            }
+            else if (GUIUtility.hotControl == id && Event.current?.type == EventType.MouseUp) { GUIUtility.hotControl = 0; Event.current.Use(); } // the field pressed takes its release too
+            if (name != null && name == focused && GUIUtility.keyboardControl != id) { GUIUtility.MoveState(typeof(TextEditor), GUIUtility.keyboardControl, id); GUIUtility.keyboardControl = id; }
+            var e = Event.current;
             if (GUIUtility.keyboardControl != id || e == null || e.type != EventType.KeyDown) return text;
             var te = (TextEditor)GUIUtility.GetStateObject(typeof(TextEditor), id);
             int at = Math.Max(0, Math.Min(te.cursorIndex, text.Length));
@@ -255,18 +272,18 @@ namespace UnityEngine
             te.cursorIndex = te.selectIndex = at; te.text = text; changed = true; e.Use();
             return text;
         }
-        public static string TextField(Rect position, string text) { Draw("TextField", position, text); return Edit(position, text, -1, false); }
-        public static string TextField(Rect position, string text, int maxLength) { Draw("TextField", position, text); return Edit(position, text, maxLength, false); }
-        public static string TextField(Rect position, string text, GUIStyle style) { Draw("TextField", position, text); return Edit(position, text, -1, false); }
-        public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { Draw("TextField", position, text); return Edit(position, text, maxLength, false); }
-        public static string PasswordField(Rect position, string password, char maskChar) { Draw("PasswordField", position, new string(maskChar, (password ?? "").Length)); return Edit(position, password, -1, false); }
-        public static string PasswordField(Rect position, string password, char maskChar, int maxLength) { Draw("PasswordField", position, new string(maskChar, (password ?? "").Length)); return Edit(position, password, maxLength, false); }
-        public static string PasswordField(Rect position, string password, char maskChar, GUIStyle style) { Draw("PasswordField", position, new string(maskChar, (password ?? "").Length)); return Edit(position, password, -1, false); }
-        public static string PasswordField(Rect position, string password, char maskChar, int maxLength, GUIStyle style) { Draw("PasswordField", position, new string(maskChar, (password ?? "").Length)); return Edit(position, password, maxLength, false); }
-        public static string TextArea(Rect position, string text) { Draw("TextArea", position, text); return Edit(position, text, -1, true); }
-        public static string TextArea(Rect position, string text, int maxLength) { Draw("TextArea", position, text); return Edit(position, text, maxLength, true); }
-        public static string TextArea(Rect position, string text, GUIStyle style) { Draw("TextArea", position, text); return Edit(position, text, -1, true); }
-        public static string TextArea(Rect position, string text, int maxLength, GUIStyle style) { Draw("TextArea", position, text); return Edit(position, text, maxLength, true); }
+        public static string TextField(Rect position, string text) { Draw("TextField", position, text); return Edit(position, text, -1, false, null); }
+        public static string TextField(Rect position, string text, int maxLength) { Draw("TextField", position, text); return Edit(position, text, maxLength, false, null); }
+        public static string TextField(Rect position, string text, GUIStyle style) { Draw("TextField", position, text); return Edit(position, text, -1, false, style); }
+        public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { Draw("TextField", position, text); return Edit(position, text, maxLength, false, style); }
+        public static string PasswordField(Rect position, string password, char maskChar) { Draw("PasswordField", position, new string(maskChar, (password ?? "").Length)); return Edit(position, password, -1, false, null); }
+        public static string PasswordField(Rect position, string password, char maskChar, int maxLength) { Draw("PasswordField", position, new string(maskChar, (password ?? "").Length)); return Edit(position, password, maxLength, false, null); }
+        public static string PasswordField(Rect position, string password, char maskChar, GUIStyle style) { Draw("PasswordField", position, new string(maskChar, (password ?? "").Length)); return Edit(position, password, -1, false, style); }
+        public static string PasswordField(Rect position, string password, char maskChar, int maxLength, GUIStyle style) { Draw("PasswordField", position, new string(maskChar, (password ?? "").Length)); return Edit(position, password, maxLength, false, style); }
+        public static string TextArea(Rect position, string text) { Draw("TextArea", position, text); return Edit(position, text, -1, true, null); }
+        public static string TextArea(Rect position, string text, int maxLength) { Draw("TextArea", position, text); return Edit(position, text, maxLength, true, null); }
+        public static string TextArea(Rect position, string text, GUIStyle style) { Draw("TextArea", position, text); return Edit(position, text, -1, true, style); }
+        public static string TextArea(Rect position, string text, int maxLength, GUIStyle style) { Draw("TextArea", position, text); return Edit(position, text, maxLength, true, style); }
         public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { Draw("Slider", position, value.ToString(CultureInfo.InvariantCulture)); return Slide(position, value, leftValue, rightValue); }
         public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue, GUIStyle slider, GUIStyle thumb) { Draw("Slider", position, value.ToString(CultureInfo.InvariantCulture)); return Slide(position, value, leftValue, rightValue); }
         static float Slide(Rect r, float value, float a, float b)
@@ -394,6 +411,10 @@ namespace UnityEngine
         internal static readonly Dictionary<int, string> names = new Dictionary<int, string>();
         static readonly Dictionary<KeyValuePair<Type, int>, object> states = new Dictionary<KeyValuePair<Type, int>, object>();
         public static int hotControl, keyboardControl;
+        internal static void MoveState(Type t, int from, int to)
+        {
+            if (states.TryGetValue(new KeyValuePair<Type, int>(t, from), out var o)) { states.Remove(new KeyValuePair<Type, int>(t, from)); states[new KeyValuePair<Type, int>(t, to)] = o; }
+        }
         public static object GetStateObject(Type t, int controlID)
         {
             var key = new KeyValuePair<Type, int>(t, controlID);

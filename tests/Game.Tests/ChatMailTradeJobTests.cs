@@ -224,9 +224,11 @@ public class ChatMailTradeJobTests
             var reg = screen["GUI/TradeUI/5577_WIN_TradeRegistration"];
             screen = s.Screen(GameSession.Click(reg, "Group", 4), "wait 0.3", GameSession.Click(reg, "Button", 0, "Select"), "wait 0.3");
             Assert.True(GameSession.Shows(screen["GUI/TradeUI/5577_WIN_TradeRegistration"], "Skill Book: Volley"));   // the chosen item named
-            screen = s.Screen(GameSession.Click(reg, "TextField"), "type 400", GameSession.Click(reg, "Button", 0, "Registration"), "wait 0.5");
+            // The price edited after the tabs changed the window's layout: a click in the field puts the caret after "400".
+            screen = s.Screen(GameSession.Click(reg, "TextField"), "type 400", GameSession.Click(reg, "Toggle", 0, "Commanders"), "wait 0.5",
+                GameSession.Click(reg, "Toggle", 0, "Items"), "wait 0.5", GameSession.Click(reg, "TextField"), "type 0", GameSession.Click(reg, "Button", 0, "Registration"), "wait 0.5");
             screen = s.Screen(GameSession.Click(GameSession.Window(screen, Question + "TRDSYS_REGISTRATION_ITEM"), "Button", 0, "Select"), "wait 1");
-            Assert.Matches("game: TRADE_REQ_ADD owner=1001 1=0 2=\\d+ 3=400 4=0", s.Log());
+            Assert.Matches("game: TRADE_REQ_ADD owner=1001 1=0 2=\\d+ 3=4000 4=0", s.Log());
             screen = s.Screen(GameSession.Click(reg, "Button", 0, "Close"), "wait 0.5");
 
             // Searching more often than the market allows (5 in 3 seconds) is refused with a message.

@@ -31,6 +31,12 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(guild, "Toggle", 0, "Information"), "wait 1");
             guild = screen["GUI/UIGuild/5540_WIN_Guild"];
             Assert.True(GameSession.Shows(guild, "Hunt on Saturday at the river.") && GameSession.Shows(guild, "2,500"));
+            // The notice's editor takes the whole notice; a click at the field's right end puts the caret after it.
+            screen = s.Screen(GameSession.Click(guild, "Button", 0, "Edit notice"), "wait 1");
+            var notice = screen["GUI/UIGuild/5548_WIN_GuildAnnounce"];
+            Assert.True(GameSession.Shows(notice, "Hunt on Saturday at the river."));
+            s.Screen("click 780 323", "key Backspace", "type , bring spears.", GameSession.Click(notice, "Button", 0, "Confirm"), "wait 1");
+            Assert.Contains("game: 9014 0 0 0 0 0 \"Hunt on Saturday at the river, bring spears.\"", s.Log());
             screen = s.Screen(GameSession.Click(guild, "Button", 0, "Donate silver"), "wait 1");
             var donate = screen["GUI/UIGuild/5553_WIN_SilverContribute"];
             screen = s.Screen(GameSession.Click(donate, "TextField"), "type 50", GameSession.Click(donate, "Button", 0, "Confirm"), "wait 1");
