@@ -130,21 +130,45 @@ public class FormattedLabel
         foreach (Run r in _runs)
         {
             if (r.newLine) { x = 0f; y += lineH; lineH = 0f; }
-            GUIContent content = new GUIContent(r.text);
-            Vector2 size = r.style.CalcSize(content);
-            if (x > 0f && x + size.x > width) { x = 0f; y += lineH; lineH = 0f; }
-            if (draw && (_effect == BitLabel.TextEffect.Shadow || _effect == BitLabel.TextEffect.Border))
+            // A run that doesn't fit goes to a new line; one wider than a line is broken there, and its rest goes on.
+            for (string rest = r.text; ; x = 0f, y += lineH, lineH = 0f)
             {
-                GUIStyle back = new GUIStyle(r.style);
-                back.normal.textColor = Color.black;
-                GUI.Label(new Rect(x + 1f, y + 1f, size.x, size.y), content, back);
+                GUIContent content = new GUIContent(rest);
+                Vector2 size = r.style.CalcSize(content);
+                if (x > 0f && x + size.x > width) { x = 0f; y += lineH; lineH = 0f; }
+                if (size.x > width)
+                {
+                    content = new GUIContent(rest.Substring(0, Fit(rest, r.style, width)));
+                    size = r.style.CalcSize(content);
+                }
+                if (draw && (_effect == BitLabel.TextEffect.Shadow || _effect == BitLabel.TextEffect.Border))
+                {
+                    GUIStyle back = new GUIStyle(r.style);
+                    back.normal.textColor = Color.black;
+                    GUI.Label(new Rect(x + 1f, y + 1f, size.x, size.y), content, back);
+                }
+                if (draw && r.linkType < 0) GUI.Label(new Rect(x, y, size.x, size.y), content, r.style);
+                else if (draw && GUI.Button(new Rect(x, y, size.x, size.y), content, r.style))
+                    CSGameConnector.Instance.RequestOtherDataInfo(r.linkAID, r.linkParam, r.linkType);
+                x += size.x;
+                lineH = Mathf.Max(lineH, size.y);
+                rest = rest.Substring(content.text.Length);
+                if (rest.Length == 0) break;
             }
-            if (draw && r.linkType < 0) GUI.Label(new Rect(x, y, size.x, size.y), content, r.style);
-            else if (draw && GUI.Button(new Rect(x, y, size.x, size.y), content, r.style))
-                CSGameConnector.Instance.RequestOtherDataInfo(r.linkAID, r.linkParam, r.linkType);
-            x += size.x;
-            lineH = Mathf.Max(lineH, size.y);
         }
         return y + lineH;
+    }
+
+    /// <summary>How much of the text's start fits in a line of the width: up to its last space that fits, else the characters that fit (at least one).</summary>
+    static int Fit(string text, GUIStyle style, float width)
+    {
+        int lo = 1, hi = text.Length;
+        while (lo < hi)
+        {
+            int m = (lo + hi + 1) / 2;
+            if (style.CalcSize(new GUIContent(text.Substring(0, m))).x <= width) lo = m; else hi = m - 1;
+        }
+        int space = text.LastIndexOf(' ', lo - 1);
+        return space > 0 ? space + 1 : lo;
     }
 }

@@ -113,6 +113,15 @@ public class ChatMailTradeJobTests
             string last = screen[Output].Last(i => i.EndsWith("] [Aldric] line 3"));
             float y = float.Parse(last.Split('[', ']')[1].Split(' ')[1], System.Globalization.CultureInfo.InvariantCulture);
             Assert.InRange(y, 466f, 616f - 17f * 3 + 0.5f);
+
+            // The input takes 46 characters, and a line longer than the output wraps inside it (right edge x 430).
+            screen = s.Screen(chat, "wait 0.3", "type the caravan leaves at noon from the east gate, bring water", "key Return", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] the caravan leaves at noon from the east gate,\"", s.Log());
+            foreach (var i in screen[Output].Where(i => i.StartsWith("Label [") || i.StartsWith("Button [")))
+            {
+                var r = i.Split('[', ']')[1].Split(' ').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                Assert.True(r[0] + r[2] <= 430f, i);
+            }
         }
     }
 
