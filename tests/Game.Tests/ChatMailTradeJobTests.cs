@@ -113,6 +113,15 @@ public class ChatMailTradeJobTests
             string last = screen[Output].Last(i => i.EndsWith("] [Aldric] line 3"));
             float y = float.Parse(last.Split('[', ']')[1].Split(' ')[1], System.Globalization.CultureInfo.InvariantCulture);
             Assert.InRange(y, 466f, 616f - 17f * 3 + 0.5f);
+
+            // The input takes 46 characters, and a line longer than the output wraps inside it (right edge x 430).
+            screen = s.Screen(chat, "wait 0.3", "type the caravan leaves at noon from the east gate, bring water", "key Return", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] the caravan leaves at noon from the east gate,\"", s.Log());
+            foreach (var i in screen[Output].Where(i => i.StartsWith("Label [") || i.StartsWith("Button [")))
+            {
+                var r = i.Split('[', ']')[1].Split(' ').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                Assert.True(r[0] + r[2] <= 430f, i);
+            }
         }
     }
 
@@ -139,6 +148,12 @@ public class ChatMailTradeJobTests
             screen = s.Screen(GameSession.Click(screen[Bag], "Box", 0, "Item_4201"), "wait 0.3", GameSession.Click(screen[Bag], "Button", 0, "Link"),
                 "wait 0.5", "type my ring", "key Return", "wait 1");
             Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] {ITM 70002 4201}[Jade Ring]{C F05A1EFF}my ring\"", s.Log());
+
+            // Two links and words go out whole.
+            screen = s.Screen(GameSession.Click(screen[Bag], "Box", 0, "Item_4101"), "wait 0.3", GameSession.Click(screen[Bag], "Button", 0, "Link"), "wait 0.5",
+                GameSession.Click(screen[Bag], "Box", 0, "Item_4201"), "wait 0.3", GameSession.Click(screen[Bag], "Button", 0, "Link"), "wait 0.5",
+                "type both cheap", "key Return", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] {ITM 70001 4101}[Iron Sword]{C F05A1EFF}{ITM 70002 4201}[Jade Ring]{C F05A1EFF}both cheap\"", s.Log());
         }
     }
 
@@ -218,9 +233,11 @@ public class ChatMailTradeJobTests
             var reg = screen["GUI/TradeUI/5577_WIN_TradeRegistration"];
             screen = s.Screen(GameSession.Click(reg, "Group", 4), "wait 0.3", GameSession.Click(reg, "Button", 0, "Select"), "wait 0.3");
             Assert.True(GameSession.Shows(screen["GUI/TradeUI/5577_WIN_TradeRegistration"], "Skill Book: Volley"));   // the chosen item named
-            screen = s.Screen(GameSession.Click(reg, "TextField"), "type 400", GameSession.Click(reg, "Button", 0, "Registration"), "wait 0.5");
+            // The price edited after the tabs changed the window's layout: a click in the field puts the caret after "400".
+            screen = s.Screen(GameSession.Click(reg, "TextField"), "type 400", GameSession.Click(reg, "Toggle", 0, "Commanders"), "wait 0.5",
+                GameSession.Click(reg, "Toggle", 0, "Items"), "wait 0.5", GameSession.Click(reg, "TextField"), "type 0", GameSession.Click(reg, "Button", 0, "Registration"), "wait 0.5");
             screen = s.Screen(GameSession.Click(GameSession.Window(screen, Question + "TRDSYS_REGISTRATION_ITEM"), "Button", 0, "Select"), "wait 1");
-            Assert.Matches("game: TRADE_REQ_ADD owner=1001 1=0 2=\\d+ 3=400 4=0", s.Log());
+            Assert.Matches("game: TRADE_REQ_ADD owner=1001 1=0 2=\\d+ 3=4000 4=0", s.Log());
             screen = s.Screen(GameSession.Click(reg, "Button", 0, "Close"), "wait 0.5");
 
             // Searching more often than the market allows (5 in 3 seconds) is refused with a message.
