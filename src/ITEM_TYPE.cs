@@ -1,4 +1,5 @@
-// Item CSV ITEM_TYPE codes: box 1, equipment 10..60 as LanvoTra.ItemType numbers its slots; the scrolls have plain distinct values.
+// Item CSV ITEM_TYPE codes: box 1, equipment 10..60 as LanvoTra.ItemType numbers its slots, materials 70; "All" (String 3900545) is the
+// 500 that the type lists ask for (GetTradeItemTypeList); the other scrolls have plain distinct values.
 public enum ITEM_TYPE
 {
     ITEM_ACCESSORY = 20,
@@ -11,8 +12,8 @@ public enum ITEM_TYPE
     ITEM_FIELDWARCLEARSCROLL = 204,
     ITEM_FOR_SKILLPOINTCHANGE = 205,
     ITEM_HELMET = 60,
-    ITEM_MULTIFUNCTIONALSCROLL = 206,
-    ITEM_QUICKREVIVESCROLL = 207,
+    ITEM_MULTIFUNCTIONALSCROLL = 70,
+    ITEM_QUICKREVIVESCROLL = 500,
     ITEM_SHIELD = 30,
     ITEM_WEAPON = 10,
     TYPE_COMMON = 1,
