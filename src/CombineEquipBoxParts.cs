@@ -1,6 +1,6 @@
-/// <summary>Data keys of a combine slot in the equip box: index of the item and its count; plain values.</summary>
+/// <summary>Item data keys read for the equip box: the item's index 22304 and its count 22310.</summary>
 public enum CombineEquipBoxParts
 {
-    INDEX = 1,
-    COUNT,
+    INDEX = 22304,
+    COUNT = 22310,
 }

@@ -1,5 +1,5 @@
-// Plain values: the code shows no numbers.
+// An item's count: item data 22310, as the other item readers read it.
 public static class DATA_VARNAME
 {
-    public const long ITEMCOMPONENT_ITEM_COUNT = 0;
+    public const long ITEMCOMPONENT_ITEM_COUNT = 22310;
 }

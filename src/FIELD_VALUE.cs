@@ -6,8 +6,8 @@ public enum FIELD_VALUE
     CMD_GRADE,
     CMD_ID,
     CMD_ITEM_ETC,
-    ITEM_KEY,
-    NATION_COMPETE_POINT,
+    ITEM_KEY = 22303,   // an item's ID (item data)
+    NATION_COMPETE_POINT = 6,
     NATION_LAST_COMPETE_DATE,
     NATION_MAX_AUTO_BP = 21169,     // the elite auto battle's most runs: the player var 5283 and its Max button read
     NATION_SELECT_COUNTRY = 9,

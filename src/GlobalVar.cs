@@ -440,7 +440,7 @@ using UnityEngine;
         public const long CONST_STRENGTHEN_FILTER_ALL = -1;
         public const long CSC_THE_KING_MONSTER_ATTACK = 90001;
         // Data keys: item EID 22302 and ID 22303, commander EID 22102, origin commander 22103 and level 22105 (the vars the packets fill); the rest plain.
-        public const long FIN_INV_ID = 22303, FIN_INV_EID = 22302, FIN_INV_EQUIP_WEAPON = 90102;
+        public const long FIN_INV_ID = 22303, FIN_INV_EID = 22302, FIN_INV_EQUIP_WEAPON = 22312;
         public const long FIN_CMD_ID = 22102, FIN_CMD_ID2 = 22103, FIN_CMD_LV = 22105, FIN_CMD_REINFORCE_LV = 90204,
             FIN_CMD_USE_STAT = 90205, FIN_CMD_EVOL_STAT = 90206, FIN_CMD_EQUIP_WEAPON = 90207, FIN_CMD_PASSIVE_SKILL_ID = 90208,
             FIN_CMD_SP_COR_END = 90209;
@@ -486,7 +486,7 @@ using UnityEngine;
         }
         public static class ItemComp
         {
-            public static class varkey { public const long ItemENumVarkey = 22303, ItemCountVarkey = 22310, EquipLevelVarkey = 90721; }
+            public static class varkey { public const long ItemENumVarkey = 22303, ItemCountVarkey = 22310, EquipLevelVarkey = 22314; }
         }
         public static class FinePos
         {

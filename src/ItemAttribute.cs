@@ -1,6 +1,6 @@
-// Plain values: the code shows no numbers.
+// Item data keys: the count 22310 and the EID 22302 (the EID item tooltip's key), as the other item readers read them.
 public enum ItemAttribute
 {
-    Count,
-    ItemType_XID,
+    Count = 22310,
+    ItemType_XID = 22302,
 }

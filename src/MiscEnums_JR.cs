@@ -70,7 +70,7 @@ public static class PLCE
 {
     public enum ITEM_PCD
     {
-        C_Count = 1
+        C_Count = 22310   // an item's count (item data)
     }
 }
 

@@ -47,12 +47,13 @@ public enum MainTableName
     Commander, Commander2
 }
 
-// Data keys read straight as longs. The code shows no numbers: plain, distinct values.
+// Data keys read straight as longs. The code shows no numbers: plain, distinct values; ITEM_GRADEUP_RET is the
+// item's transcend step 22313 (1: no further step but the revive, as the 5366 transcend button reads it).
 public static class MTA
 {
     public static class INFO
     {
-        public const long UNITINFO_GRADE = 1, ITEM_GRADEUP_RET = 2, NPOS_CMD = 3, CMDMSTR_RET_ARG1 = 4,
+        public const long UNITINFO_GRADE = 1, ITEM_GRADEUP_RET = 22313, NPOS_CMD = 3, CMDMSTR_RET_ARG1 = 4,
             CMD_MASTERY_DMG_B_POW_GRADE = 5, CMD_UNIT_KIND = 6;
     }
 }

@@ -1,13 +1,13 @@
 // Variable IDs: the keys under which players, commanders, troops, assets and requests keep their
 // values (GetData, GetVarValue, GetPlayerData, SendVarOne). The code shows none of these numbers;
 // they are plain distinct values within each set, except the vars that other readers show (item
-// index 22304, commander MOS 22119 and skill slots 22120..22125: GUIManager_5554, CSBattleObjectMgr)
+// ID 22303 and index 22304, commander MOS 22119 and skill slots 22120..22125: GUIManager_5554, CSBattleObjectMgr)
 // and the client-only var (100000 and up, PlayerInfoManager); ECL_Data_Value_1..3 are the request slots 17..19
 // that the other requests send as literals. VarName and the classes at the end are also read as plain
 // long keys, so they hold constants.
 public static class VarName
 {
-    public const long LoginState = 1, ITEM_INDEX = 22304, ITEM_MYTH_ITEM_INDEX = 3, ECL_Data_Value_1 = 17,
+    public const long LoginState = 1, ITEM_INDEX = 22304, ITEM_MYTH_ITEM_INDEX = 22303, ECL_Data_Value_1 = 17,
         ECL_Data_Value_2 = 18, ECL_Data_Value_3 = 19, PLYR_COMMANDER_EXP = 7, PLYR_COMMANDER_JEWELSLOTCOUNT = 8,
         PLYR_COMMANDER_WEAPON_ID = 9, DR_Player_CurrentTacticsDefault = 21201, DR_Commander_Exp_CumIncreased = 100000,
         DR_Commander_FORC = 12, DR_Commander_Gen = 22105, DR_Commander_MELE_ATK = 14, DR_Commander_MOS_ID = 22119,

@@ -5,6 +5,6 @@ namespace RENNOTIA
     {
         ePC_SMELT,
         PD_C_LV,
-        PD_I_ID,
+        PD_I_ID = 22303,   // an item's ID (item data)
     }
 }

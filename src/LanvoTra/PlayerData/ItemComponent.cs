@@ -5,7 +5,7 @@ namespace LanvoTra.PlayerData
 {
     public class ItemComponent : InventoryBase
     {
-        // Item data keys: the item vars (22301..22323) that the item packets fill; REVIVE is not shown: a plain value.
+        // Item data keys: the item vars (22301..22323) that the item packets fill; REVIVE is the transcend step (2 revived).
         public static class KEY
         {
             public const long ITEM_ID = 22303, ITEM_COUNT = 22310;
@@ -13,7 +13,7 @@ namespace LanvoTra.PlayerData
         public enum DataKeyIC
         {
             DATAKEY_IC_ITEMID = 22303, DATAKEY_IC_COUNT = 22310, DATAKEY_IC_ITEMINDEX = 22304, DATAKEY_IC_ENCHANT = 22305,
-            DATAKEY_IC_TRANSCEND = 22313, DATAKEY_IC_REVIVE = 6, DATAKEY_IC_EFX_ID_PLUS1 = 22306, DATAKEY_IC_EFX_ID_PLUS2 = 22308,
+            DATAKEY_IC_TRANSCEND = 22313, DATAKEY_IC_REVIVE = 22313, DATAKEY_IC_EFX_ID_PLUS1 = 22306, DATAKEY_IC_EFX_ID_PLUS2 = 22308,
             DATAKEY_IC_PLUS_VAL1 = 22307, DATAKEY_IC_PLUS_VAL2 = 22309
         }
         // 아이템 착용에 필요한 총합 레벨 정보
