@@ -186,6 +186,7 @@ public class BuildingCommanderItemStoreJobTests
             screen = s.Screen(GameSession.Click(screen[Books], "Label", 0, "Book of Swift Hooves"), "wait 1", use, "wait 1");
             var refusal = screen["GUI/Utils/140_WIN_ConfirmNormalSBSYS_SB_USE_EQUAL"];
             Assert.True(GameSession.Shows(refusal, "The commander already knows that skill."));
+            Assert.True(GameSession.Shows(screen[Books], "[Quality]"));                   // the book's grade
 
             screen = s.Screen(GameSession.Click(refusal, "Button"), GameSession.Click(screen[Books], "Label", 0, "Book of Keen Eye"), "wait 1", use, "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalSBSYS_SB_USE"], "Button", 0, "Select"), "wait 2");
@@ -446,6 +447,7 @@ public class BuildingCommanderItemStoreJobTests
             screen = s.Screen(GameSession.Click(screen[Hud + "5137_WIN_Store"], "Button", 0, "Store"), "wait 1");
             var store = screen["GUI/CompulsoryGUI/StoreUI/5367_WIN_Store"];
             Assert.True(GameSession.Shows(store, "12,000"));                               // the lord's silver
+            Assert.True(GameSession.Shows(store, "[General]") && GameSession.Shows(store, "[Quality]"));   // the rows' grades
             screen = s.Screen(GameSession.Click(store, "Button", 0, "Buy"), "wait 1");
             var purchase = screen["GUI/CompulsoryGUI/StoreUI/5404_WIN_Purchase"];
             Assert.Contains(purchase, i => i.Contains("Iron Sword"));

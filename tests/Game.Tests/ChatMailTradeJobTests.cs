@@ -40,6 +40,8 @@ public class ChatMailTradeJobTests
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_SHOW_OTHERS_WEAPON_INFO owner=2002 17=2002 18=805", s.Log());
             var tooltip = screen["GUI/CompulsoryGUI/TooltipUI/5371_TLT_EIDItemInfo2"];
             Assert.Contains(tooltip, i => i.Contains("A ring of green jade."));
+            Assert.True(GameSession.Shows(tooltip, "Jade Ring") && GameSession.Shows(tooltip, "Ring[General]") && GameSession.Shows(tooltip, "Required level:  1"));
+            Assert.True(GameSession.Shows(tooltip, "Item_4201"));
 
             // The channel list names each channel; the area's is chosen and talked on.
             screen = s.Screen(GameSession.Click(tooltip, "Button", 0, "Close"), chat, "wait 0.3");
@@ -198,6 +200,7 @@ public class ChatMailTradeJobTests
             var market = screen["GUI/TradeUI/5576_WIN_Trade"];
             Assert.Contains(market, i => i.EndsWith("] Dragon Spear"));
             Assert.Contains(market, i => i.EndsWith("] Bran"));
+            Assert.True(GameSession.Shows(market, "All") && GameSession.Shows(market, "Material"));   // the type list's first and last rows
             Assert.Contains(market, i => i.StartsWith("Box [") && i.EndsWith("] 1,200"));
 
             screen = s.Screen(GameSession.Click(market, "Button", 0, "Buy"), "wait 0.5");
