@@ -1,5 +1,5 @@
-// Plain values: the code shows no numbers.
+// String-table IDs (the item package window's title). The code shows no numbers; plain values apart from StringDefine's.
 public enum GoodsTranslateTable
 {
-    GTT_StreamingPackage,
+    GTT_StreamingPackage = 9,
 }

@@ -1,5 +1,5 @@
-// String-table IDs of fixed messages. The code shows no numbers; plain distinct values.
-public enum SGStringBoard { GSID_INPUT_FAIL_FOR_SPACE_TEXTFIELD = 1, GSID_GUILD_BASIC_APPLY_STR_1st }
+// String-table IDs of fixed messages. The code shows no numbers; plain values apart from StringDefine's.
+public enum SGStringBoard { GSID_INPUT_FAIL_FOR_SPACE_TEXTFIELD = 7, GSID_GUILD_BASIC_APPLY_STR_1st }
 
 // A packet command sent by its own number (Reservation casts it to PacketCommandID). The number
 // is not shown by the code; 900 is clear of PacketCommandID's members.
