@@ -51,11 +51,12 @@ public class BattleDungeonMapJobTests
             screen = s.Screen(GameSession.Click(screen["GUI/UIArea/5289_WIN_AreaMyCastel"], "Button", 0, "End"), "click 210 240", "wait 1");
             Assert.Contains("game: REQ_OTHER_PLAYER_INFO owner=1001 17=2810", s.Log());
             Assert.True(GameSession.Shows(screen["GUI/UIArea/5290_WIN_AreaAlly"], "Cade Lv:28"));
-            // His Spy: 5606 shows his country and his defence formation by name.
+            // His Spy: 5606 shows his country and his defence formation by name, and its commander's portrait in the formation's rows.
             screen = s.Screen(GameSession.Click(screen["GUI/UIArea/5290_WIN_AreaAlly"], "Button", 0, "Spy"), "wait 1");
             Assert.Contains("game: PURPOSE_LOOKUP_PLAYER_INFO_REQ owner=1001 17=2810", s.Log());
             var spy = screen["GUI/UIArea/5606_WIN_UserInfo"];
             Assert.True(GameSession.Shows(spy, "Nation : <color=#b40000ff>Yui</color>") && GameSession.Shows(spy, "<color=#3296ffff>Square</color>"));
+            Assert.True(GameSession.Shows(spy, "CMD_1002_MR"));
             Assert.True(GameSession.Shows(spy, "<color=#3296ffff>Defense power : 4,200</color>"));
         }
     }
