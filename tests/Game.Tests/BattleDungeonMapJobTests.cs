@@ -268,10 +268,15 @@ public class BattleDungeonMapJobTests
             Assert.Contains("game: 432 owner=1001 17=3 18=0", s.Log());
             var dungeon = screen["GUI/UIGuildAgit/5510_WIN_GuildDungeon"];
             Assert.True(GameSession.Shows(dungeon, "Lv 2") && GameSession.Shows(dungeon, "1,500"));
+            // Tab 02 lists the members by their floor, tab 03 the ranking's lords and the lord's own rank.
+            screen = s.Screen(GameSession.Click(dungeon, "Toggle", 0, "02"), "wait 1");
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5510_WIN_GuildDungeon"], "Gawain") && GameSession.Shows(screen["GUI/UIGuildAgit/5510_WIN_GuildDungeon"], "3,100"));
+            Assert.DoesNotContain("LOOK_AROUND", s.Log());
             screen = s.Screen(GameSession.Click(dungeon, "Toggle", 0, "03"), "wait 1");
             Assert.Contains("game: PKCMDID_GD_RANKLIST owner=1001", s.Log());
             dungeon = screen["GUI/UIGuildAgit/5510_WIN_GuildDungeon"];
             Assert.Contains(dungeon, i => i.EndsWith("] 03 [on]"));
+            Assert.True(GameSession.Shows(dungeon, "Bors") && GameSession.Shows(dungeon, "My rank: 2"));
             // Repeated hunting (the first button) needs the VIP buff, which the lord lacks.
             screen = s.Screen(GameSession.Click(dungeon, "Button", 0), "wait 1");
             var refusal = screen.Single(w => w.Key.StartsWith("GUI/Utils/140_WIN_ConfirmNormalNSYS_RAID_CON_BATTLE_ERROR")).Value;
@@ -281,6 +286,7 @@ public class BattleDungeonMapJobTests
             Assert.Contains("game: serialized 5000 1 bytes 0C", s.Log());
             Assert.DoesNotContain("GUI/UIGuildAgit/5510_WIN_GuildDungeon", screen.Keys);
             Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5518_WIN_RaidRank"], "Called by: Aldric"));
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5518_WIN_RaidRank"], "13,000"));     // Gawain's damage on the raid
             screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/6013_WIN_CallRaid"], "Button", 0, "Call Raid"), "wait 1");
             Assert.Contains("game: serialized 1385 0 bytes", s.Log());
         }
