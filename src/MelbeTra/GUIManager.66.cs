@@ -267,13 +267,20 @@ namespace MelbeTra
 			// Update_GldAgitTXTInRemainTime) is a hideout slot's time left.
 			if (!SpecialControlHandler.ContainsKey("5512_LBL_MiningTime"))
 				SpecialControlHandler.Add("5512_LBL_MiningTime", SpecialControlHandler["ABldInSlotState_LBL_RemainTime"]);
-			// The item chosen for registration in 5577 (its EID, set when an item is chosen) is named as an item EID's
-			// name label names it.
+			// The goods chosen for registration in 5577 (key 22302 an item's EID, 22102 a commander's ID, set when
+			// they are chosen) are named as an item EID's or a commander's name label names them.
 			if (!SpecialControlHandler.ContainsKey("5577_LBL_OptionDesc"))
-				SpecialControlHandler.Add("5577_LBL_OptionDesc", SpecialControlHandler["ItemEID_LBL_ItemName"]);
-			// 5577's grid of the lord's items (keyed by their EIDs) shows each as an item EID's icon.
+			{
+				ProcessSpecialControlName itemName = SpecialControlHandler["ItemEID_LBL_ItemName"], cmdName = SpecialControlHandler["CmdID_LBL_CmdName"];
+				SpecialControlHandler.Add("5577_LBL_OptionDesc", (BitControl c, long keyVar, long keyValue, out ScriptNameType resultType, int row) =>
+					(keyVar == 22102L ? cmdName : itemName)(c, keyVar, keyValue, out resultType, row));
+			}
+			// 5577's grids of the lord's items (keyed by their EIDs) and commanders (by their IDs) show each as an
+			// item EID's icon and a commander's portrait.
 			if (!SpecialControlHandler.ContainsKey("5577_PIC_Item"))
 				SpecialControlHandler.Add("5577_PIC_Item", SpecialControlHandler["ItemEID_BOX_ItemIconImg"]);
+			if (!SpecialControlHandler.ContainsKey("5577_PIC_Cmd"))
+				SpecialControlHandler.Add("5577_PIC_Cmd", SpecialControlHandler["CmdID_BOX_CmdImgMR"]);
 		}
 		#endregion
 
