@@ -14,7 +14,7 @@
 // replies.txt: for each later request, the packets sent back (format at the top of that file); a reply line
 //   marked "keep" is stored for the account and sent again, before the data file's last line, when it enters;
 //   "mark KEY" and "unmark KEY" lines, not sent, set and clear a key for the account until it enters again,
-//   which leaves out the reply lines "unless KEY" (e.g. an item that left the bag, in the bag's sort).
+//   which leaves out the reply lines "unless KEY" (e.g. an item that left the bag, in the bag's sort) and lets "if KEY" ones be sent.
 // In every packet line {ID}, {AID} and {NAME} are the account's ID, AID and new lord's name; in replies also
 // {OWNER}, {P1}..{P5} (the request's owner and parameters in the order printed; of a serialized request, its
 // data read as varints), {TEXT} (its string; {TEXT[0]} its first letter, {TEXT[1..]} the rest), {NOW+S} (the
@@ -292,7 +292,8 @@ public sealed class StandInServers : IDisposable
     // game: what its requests changed since its data file was sent (e.g. an item worn), read by "unless KEY LINE".
     readonly Dictionary<string, HashSet<string>> marks = new Dictionary<string, HashSet<string>>();
 
-    // A reply's lines to send: without its mark lines and the lines of keys marked, {SLOT} in those sent numbered from 0.
+    // A reply's lines to send: without its mark lines, the "unless" lines of keys marked and the "if" lines of keys not
+    // marked, {SLOT} in those sent numbered from 0.
     List<string> Marked(Account a, IEnumerable<string> reply)
     {
         var sent = new List<string>();
@@ -306,9 +307,9 @@ public sealed class StandInServers : IDisposable
                 var f = l.Split(new[] { ' ' }, 3);
                 if (f[0] == "mark") mine.Add(f[1]);
                 else if (f[0] == "unmark") mine.Remove(f[1]);
-                else if (f[0] != "unless" || !mine.Contains(f[1]))
+                else if (f[0] != "unless" && f[0] != "if" || mine.Contains(f[1]) == (f[0] == "if"))
                 {
-                    var line = f[0] == "unless" ? f[2] : l;
+                    var line = f[0] == "unless" || f[0] == "if" ? f[2] : l;
                     sent.Add(line.Contains("{SLOT}") ? line.Replace("{SLOT}", (slot++).ToString()) : line);
                 }
             }
