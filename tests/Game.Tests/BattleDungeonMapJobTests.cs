@@ -350,6 +350,7 @@ public class BattleDungeonMapJobTests
 
     // Job 8: the guild war's field (warrior): the other guild's base guards (standing at 800, 220) clicked open
     // 5162, whose Attack, open to foes not in a battle (their troop object's state), walks the lord up and attacks.
+    // Its Apply orders the same: both given, the lord fights one battle, and the field's HUD is there after it.
     [Fact]
     public void GuildWarGuardsAreAttacked()
     {
@@ -357,8 +358,11 @@ public class BattleDungeonMapJobTests
         {
             var screen = s.Enter("warrior", "war123");
             screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5117_WIN_GuildWar"], "Button", 0, "G War"), "wait 6", "click 800 215", "wait 1");
-            s.Screen(GameSession.Click(screen["GUI/HUDGWar/5162_WIN_SelectInfo"], "Button", 0, "Attack"), "wait 3");
+            var select = screen["GUI/HUDGWar/5162_WIN_SelectInfo"];
+            screen = s.Screen(GameSession.Click(select, "Button", 0, "Apply"), "wait 2", GameSession.Click(select, "Button", 0, "Attack"), "wait 10");
             Assert.Contains("game: PACKETCOMMAND_TRYATTACK_REQ owner=1082 17=63", s.Log());
+            Assert.Single(s.Log().Split('\n'), l => l.StartsWith("game: SKILL_ANI_COMPLETE"));
+            Assert.Contains("GUI/HUDGWar/5160_WIN_GWarMainInfo", screen.Keys);
         }
     }
 
