@@ -78,7 +78,8 @@ public class BattleDungeonMapJobTests
             var enemy = screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleGroup_InBattleEnemy2002"];
             Assert.True(GameSession.Shows(enemy, "3,000 / 3,000"));
             // The turn order (558): the icons name the units in the order they act, and 5487 the battle's turns left.
-            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleTurnInfoCmd90001"], "Aren") && GameSession.Shows(screen["GUI/CompulsoryGUI/BattleUI/5487_WIN_BattleNumber"], "30"));
+            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/BattleUI/WIN_TBattleTurnInfoCmd90001"], "Aren"));
+            Assert.Contains(screen["GUI/CompulsoryGUI/BattleUI/5487_WIN_BattleNumber"], i => i.StartsWith("Label [") && i.EndsWith(" 30"));
 
             // The chief's icon shows the commander's skills; the first is used on him.
             screen = s.Screen(GameSession.Click(enemy, "Group", 1), "wait 1");

@@ -33,6 +33,16 @@ public class BuildingCommanderItemStoreJobTests
             s.Screen(GameSession.Click(collect, "Button", 0, "Levy"), "wait 1");
             Assert.Single(s.Log().Split('\n'), l => l.StartsWith("game: PCCOMMAND_CS_REQ_STIPEND_ASSESS"));   // none during it
 
+            // A forced levy, paid in gold (its "1 times", the first click warns of the gold): the gold after it, one
+            // forced levy more. The keys refilled with gold: 10 more.
+            var forced = GameSession.Click(collect, "Button", 0, "times");
+            screen = s.Screen(forced, "wait 1", forced, "wait 2");
+            Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/BuildingUI/5561_WIN_Collect"], "2   times") && GameSession.Shows(screen[Hud + "5133_WIN_MainDeco_Top"], "499"));
+            screen = s.Screen(GameSession.Click(screen[Hud + "5122_WIN_CoolGoToWar"], "Button", 0, "Keys"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_REFILL_MILITARY"], "Button", 0, "Select"), "wait 2");
+            Assert.Contains("game: MilitaryOrderAddReq owner=1001 17=10", s.Log());
+            Assert.True(GameSession.Shows(screen[Hud + "5122_WIN_CoolGoToWar"], "(22/25)"));
+
             // The barracks: the most troops that can be called up, then the call-up; the HUD shows them.
             screen = s.Screen(GameSession.Click(collect, "Button", 0, "Close"), GameSession.Click(screen[Hud + "5133_WIN_MainDeco_Top"], "Button", 0, "History"), "wait 1");
             var barracks = screen["GUI/BarracksUI/5390_WIN_Barracks"];
@@ -61,7 +71,11 @@ public class BuildingCommanderItemStoreJobTests
             Assert.True(GameSession.Shows(screen[Building], "1,500") && GameSession.Shows(screen[Building], "10,800"));  // level 6's
             Assert.Contains(screen[Hud + "5124_WIN_CoolBuild"], i => i.Contains("] 00:24:5"));              // its 1,500 seconds counting down
 
+            // The vassal hall's upgrade, while the tavern's holds the first build slot, counts in the second.
             screen = s.Screen(GameSession.Click(screen[Building], "Button", 0, "Close"), "click 660 560", "wait 1");
+            screen = s.Screen(GameSession.Click(screen[Building], "Button", 0, "Promotion"), "wait 2");
+            Assert.Contains(screen[Hud + "5124_WIN_CoolBuild"], i => i.Contains("] 00:24:5"));
+            Assert.Contains(screen[Hud + "5125_WIN_CoolBuild_2"], i => i.Contains("] 00:03:5"));
             screen = s.Screen(GameSession.Click(screen[Building], "Button", 0, "Vassals"), "wait 1");
             var hall = screen["GUI/VassalHallUI/5420_WIN_VassalHall"];
             Assert.True(GameSession.Shows(hall, "Vassals (1/2)") && GameSession.Shows(hall, "350"));
@@ -459,6 +473,14 @@ public class BuildingCommanderItemStoreJobTests
             Assert.Contains("game: PCCOMMAND_CG_REQ_CASHPOINTITEM_BIN", s.Log());
             var cash = screen["GUI/StoreUI/5375_WIN_CashStore"];
             Assert.True(GameSession.Shows(cash, "Starter Pack") && GameSession.Shows(cash, "10 gold") && GameSession.Shows(cash, "Dragon Spear"));
+            // The Dragon Spear, then the Starter Pack (its cell's right end, clear of the castle's speech bubble) bought
+            // with cash gold: each lands in a bag cell of its own.
+            foreach (var item in new[] { GameSession.Click(cash, "Label", 0, "Dragon Spear"), "click 530 265" })
+            {
+                screen = s.Screen(item, "wait 0.5", GameSession.Click(cash, "Button", 0, "Buy"), "wait 1");
+                screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/StoreUI/5404_WIN_Purchase"], "Button", 0, "Buy"), "wait 2");
+            }
+            Assert.Contains("game: CG_BUYSHOPITEM_REQ owner=1001 17=5001 18=1912", s.Log());
             var log = s.Log();
             screen = s.Screen(GameSession.Click(cash, "Button", 0, "Cash"), "wait 2");
             Assert.Contains("OpenURL", s.Output);
@@ -469,6 +491,10 @@ public class BuildingCommanderItemStoreJobTests
             screen = s.Screen(GameSession.Click(cash, "Button", 0, "Special Buy"), "wait 1");
             var featured = screen["GUI/CompulsoryGUI/StoreUI/5607_WIN_StoreFeatured"];
             Assert.True(GameSession.Shows(featured, "Dragon Spear") && GameSession.Shows(featured, "50"));
+            screen = s.Screen(GameSession.Click(featured, "Button", 0, "Close"), "wait 1", GameSession.Click(cash, "Button", 0, "Close"), "wait 1",
+                GameSession.Click(screen[Hud + "5118_WIN_Reinforce"], "Button", 0, "Reinforce"), "wait 1");
+            var bag = screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"];
+            Assert.True(GameSession.Shows(bag, "Item_4103") && GameSession.Shows(bag, "Item_5001"));
         }
     }
 }
