@@ -4,10 +4,10 @@ public enum AgitMenu
     GuildChaosField = 5,   // the chaos field's HUD (GUIManager.HUDType._GChaos), the KeyVar its HUD opens 5903 with
 }
 
-/// <summary>Fields of an agit building record (GuildManager.GetAgitBldgDataInMyGuild); plain value.</summary>
+/// <summary>Fields of an agit building record (GuildManager.GetAgitBldgDataInMyGuild): a free number of its range (24301-24350).</summary>
 public enum agitBldgFiled
 {
-    GAB_FD_GA_BLD_INDEX,
+    GAB_FD_GA_BLD_INDEX = 24306,
 }
 
 public static class BSCommon

@@ -27,8 +27,8 @@ public static class CDefinition
         PSK_EXPIRE = 22178,
         CMD_XT_LIMIT = 22183,
         CMD_EVOLUTION_KIND = 22184,
-        CMD_UNIQUE_CHR = 22191, // plain
-        CMD_LAST_DEF_MOS = 22192, // plain
+        CMD_UNIQUE_CHR = 22127, // plain
+        CMD_LAST_DEF_MOS = 22128, // plain
     }
 
     public enum AccountVar

@@ -16,7 +16,7 @@ public static class CmdlVarType
     public const long IL_STASK_BS = 22124;
     public const long IL_CMD_SKILL_2 = 22125;
     public const long IL_REVIVE = 22184;
-    public const long IL_GRADE = 22185; // plain
+    public const long IL_GRADE = 22157;
     public const long IL_STB_PASSIVE = 22176;
     public const long IL_STB_PASSIVE_TIME = 22178;
 }

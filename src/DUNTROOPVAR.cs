@@ -1,5 +1,5 @@
-// Plain values: the code shows no numbers.
+// A dungeon troop object's chief: its owner's account (23654), as the dungeon units hold it.
 public enum DUNTROOPVAR
 {
-    ChiefAID,
+    ChiefAID = 23654,
 }

@@ -1,7 +1,8 @@
 public static class DataVar
 {
     // Player var IDs: Level is 21028 (PLAYEROBJ_LEV_21028); the code shows no other number, so the
-    // rest are plain, distinct values in the player range (21001-21220) that nothing else uses.
+    // rest are plain, distinct values in the player range (21001-21220) that nothing else uses; eD.PlayerVar
+    // names the same vars, the world's (GlobalInfoEn) are in the global range (free war's state 20016).
     public enum ePlayerVar
     {
         Art_cmd_uid = 21110,
@@ -50,13 +51,13 @@ public static class DataVar
     {
         public enum PlayerVar
         {
-            CharacterRotationSynchTime,
-            CheckNationPrestige_Tax,
-            Class,
-            Level_Up_N_Tutorial,
-            MailBox,
-            Mileage_Current_Month,
-            Race,
+            CharacterRotationSynchTime = 21210,
+            CheckNationPrestige_Tax = 21118,
+            Class = 21120,
+            Level_Up_N_Tutorial = 21133,
+            MailBox = 21216,
+            Mileage_Current_Month = 21134,
+            Race = 21146,
         }
         public enum CmdNormalVar
         {
@@ -66,8 +67,8 @@ public static class DataVar
     }
     public enum GlobalInfoEn
     {
-        App_Title,
-        Freewar_State,
+        App_Title = 20419,
+        Freewar_State = 20016,
     }
     public enum ePlayerCommonVar
     {

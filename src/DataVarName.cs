@@ -1,5 +1,5 @@
-// Plain values: the code shows no numbers.
+// A user command's ID: the head var of its record (22601).
 public static class DataVarName
 {
-    public const long MapOpenTableID = 0;
+    public const long MapOpenTableID = 22601;
 }

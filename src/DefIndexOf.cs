@@ -9,7 +9,7 @@ public static class DefIndexOf
     public enum PlayerIndex
     {
         BID,
-        COUNTRY_ID,
-        SID_CompendumMember,
+        COUNTRY_ID = 21069,
+        SID_CompendumMember = 21175,
     }
 }

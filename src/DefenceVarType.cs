@@ -1,5 +1,5 @@
-// Plain values: the code shows no numbers.
+// A world (global) data key: a free number of the global range (20001-20020, 20401-20435).
 public static class DefenceVarType
 {
-    public const long OpenKingdomRaidWar = 0;
+    public const long OpenKingdomRaidWar = 20422;
 }

@@ -1,6 +1,6 @@
-// Plain values: the code shows no numbers.
+// CASH_PAID: a free number of the player range (GetPlayerData reads it with CASH as the key value).
 public enum EPLAYER_PROPERTY
 {
     CASH,
-    CASH_PAID,
+    CASH_PAID = 21161,
 }

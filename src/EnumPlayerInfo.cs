@@ -1,6 +1,6 @@
-// Plain values: the code shows no numbers.
+// A commander's soldiers now and at most (22117, 22118), as the battle gauges read them.
 public static class EnumPlayerInfo
 {
-    public const long CUR_FORCE = 0;
-    public const long MAX_FORCE = 1;
+    public const long CUR_FORCE = 22117;
+    public const long MAX_FORCE = 22118;
 }

@@ -2,36 +2,36 @@ public static class Enums
 {
     public enum PDGuild
     {
-        AccumCont,
-        CwarSequence,
+        AccumCont = 24157,
+        CwarSequence = 24181,
         CwarState,
-        DgeonMaxFloor,
-        GuildFlagPoint,
-        GwarClass,
+        DgeonMaxFloor = 24310,
+        GuildFlagPoint = 24309,
+        GwarClass = 24183,
         GWarParticipation,
-        GWarPoint,
-        GwarResultRank,
+        GWarPoint = 24180,
+        GwarResultRank = 24185,
         RegtTime,
         UserAID = 24153,    // the member's duty (1 applicant, 2 master, 3 vice master), as GuildManager reads it
     }
     public enum PDItem
     {
         CWarGuildOrder = 24115,     // the guild's country war order, as the guild list brings it
-        CWarGuildPoint = 24116,     // and its country war points (1 is GLD_EXP's key)
-        FlagwarMemberContribute = 2,
-        GuildAccumGExp,
+        CWarGuildPoint = 24116,     // and its country war points
+        FlagwarMemberContribute = 24308,
+        GuildAccumGExp = 24108,
         GuildAccumScore = 24114,    // the score the guild list brings
-        GuildFlagImgName1 = 5,
+        GuildFlagImgName1 = 24110,
         GuildID = 24102,            // the id and the level as the guild list brings them
         GuildLevel = 24103,
     }
     public enum PDOnlyState
     {
-        UserConnectStatus,
+        UserConnectStatus = 21152,
     }
     public enum PDPlayerCalc
     {
-        CalcData,
+        CalcData = 21186,
     }
     public static class ePlayerCalc_Data
     {
@@ -39,10 +39,10 @@ public static class Enums
     }
     public enum PDCWar
     {
-        ArenaRank,
+        ArenaRank = 20607,
     }
     public enum PDGWar
     {
-        WarState,
+        WarState = 20015,
     }
 }

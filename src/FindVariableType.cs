@@ -1,6 +1,6 @@
-// Plain values: the code shows no numbers.
+// A nation cleared (nation var 22003) and a country's adjustment (a free number of the country range, 20451-20500).
 public enum FindVariableType
 {
-    FIN_COUNTRY_ADJUST,
-    FIN_COUNTRY_CLEAR,
+    FIN_COUNTRY_ADJUST = 20454,
+    FIN_COUNTRY_CLEAR = 22003,
 }

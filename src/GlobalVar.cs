@@ -439,19 +439,21 @@ using UnityEngine;
         public const long CONST_CSVPBuff_PBUFF_TYPE_STIPEND = 4, CONST_CSVPBuff_PBUFF_TYPE_DEPENDS_ON_STATE = 5;
         public const long CONST_STRENGTHEN_FILTER_ALL = -1;
         public const long CSC_THE_KING_MONSTER_ATTACK = 90001;
-        // Data keys: item EID 22302 and ID 22303, commander EID 22102, origin commander 22103 and level 22105 (the vars the packets fill); the rest plain.
+        // Data keys: item EID 22302 and ID 22303, commander EID 22102, origin commander 22103, level 22105 and passive
+        // skill 22120 (the vars the packets fill); the other commander and world keys free numbers of the commander
+        // (22101-22188) and global (20001-20020, 20401-20435) ranges, the shared server flag 20433; the item's plain.
         public const long FIN_INV_ID = 22303, FIN_INV_EID = 22302, FIN_INV_EQUIP_WEAPON = 90102;
-        public const long FIN_CMD_ID = 22102, FIN_CMD_ID2 = 22103, FIN_CMD_LV = 22105, FIN_CMD_REINFORCE_LV = 90204,
-            FIN_CMD_USE_STAT = 90205, FIN_CMD_EVOL_STAT = 90206, FIN_CMD_EQUIP_WEAPON = 90207, FIN_CMD_PASSIVE_SKILL_ID = 90208,
-            FIN_CMD_SP_COR_END = 90209;
-        public const long FIN_GLOVAR_TURN = 90301, FIN_GLOVAR_CONS_INFO = 90302, FIN_GLOVAR_COMPE_ENDTIME = 90303,
-            FIN_GLOVAR_CONT_AGANST_INVADER = 90304, FIN_GLOVAR_CONT_COOLTIME = 90305, FIN_GLOVAR_ECON_WAR_CONSTR = 90306,
-            FIN_GLOVAR_ENTER_GUILD_ID = 90307, FIN_GLOVAR_FLAGWAR_ENDTIME = 90308, FIN_GLOVAR_GUILD_WAR = 90309,
-            FIN_GLOVAR_GUILDRAID_ENDTIME = 90310, FIN_GLOVAR_NCASH_INCOME = 90311, FIN_GLOVAR_ORDER_COOLTIME = 90312,
-            FIN_GLOVAR_SHARE_SERVER_CONSTR = 90313, FIN_GLOVAR_TAX_COOLTIME = 90314,
-            FIN_GLOVAR_GM_BUF_10 = 90410, FIN_GLOVAR_GM_BUF_11 = 90411, FIN_GLOVAR_GM_BUF_12 = 90412, FIN_GLOVAR_GM_BUF_13 = 90413,
-            FIN_GLOVAR_GM_BUF_17 = 90417, FIN_GLOVAR_GM_BUF_18 = 90418, FIN_GLOVAR_GM_BUF_19 = 90419, FIN_GLOVAR_GM_BUF_20 = 90420,
-            FIN_GLOVAR_GM_BUF_21 = 90421, FIN_GLOVAR_GM_BUF_22 = 90422, FIN_GLOVAR_GM_BUF_30 = 90430, FIN_GLOVAR_GM_BUF_38 = 90438;
+        public const long FIN_CMD_ID = 22102, FIN_CMD_ID2 = 22103, FIN_CMD_LV = 22105, FIN_CMD_REINFORCE_LV = 22149,
+            FIN_CMD_USE_STAT = 22150, FIN_CMD_EVOL_STAT = 22151, FIN_CMD_EQUIP_WEAPON = 22152, FIN_CMD_PASSIVE_SKILL_ID = 22120,
+            FIN_CMD_SP_COR_END = 22153;
+        public const long FIN_GLOVAR_TURN = 20004, FIN_GLOVAR_CONS_INFO = 20006, FIN_GLOVAR_COMPE_ENDTIME = 20007,
+            FIN_GLOVAR_CONT_AGANST_INVADER = 20008, FIN_GLOVAR_CONT_COOLTIME = 20009, FIN_GLOVAR_ECON_WAR_CONSTR = 20010,
+            FIN_GLOVAR_ENTER_GUILD_ID = 20011, FIN_GLOVAR_FLAGWAR_ENDTIME = 20012, FIN_GLOVAR_GUILD_WAR = 20019,
+            FIN_GLOVAR_GUILDRAID_ENDTIME = 20020, FIN_GLOVAR_NCASH_INCOME = 20401, FIN_GLOVAR_ORDER_COOLTIME = 20402,
+            FIN_GLOVAR_SHARE_SERVER_CONSTR = 20433, FIN_GLOVAR_TAX_COOLTIME = 20403,
+            FIN_GLOVAR_GM_BUF_10 = 20404, FIN_GLOVAR_GM_BUF_11 = 20405, FIN_GLOVAR_GM_BUF_12 = 20406, FIN_GLOVAR_GM_BUF_13 = 20407,
+            FIN_GLOVAR_GM_BUF_17 = 20408, FIN_GLOVAR_GM_BUF_18 = 20409, FIN_GLOVAR_GM_BUF_19 = 20410, FIN_GLOVAR_GM_BUF_20 = 20411,
+            FIN_GLOVAR_GM_BUF_21 = 20412, FIN_GLOVAR_GM_BUF_22 = 20413, FIN_GLOVAR_GM_BUF_30 = 20414, FIN_GLOVAR_GM_BUF_38 = 20415;
         public const long Fin_Have_Halidom_State = 90501;
         public static readonly LanvoTra.ItemType ITEM_TYPE_ENCHANT_WEAPON = (LanvoTra.ItemType)80;
 
@@ -459,7 +461,7 @@ using UnityEngine;
         // A battle unit's ID and position are vars 23153 and 23152 (CSBattleObject), the weather 23013 (ShowRainEffect).
         public enum BOCol { battle_cmd_id = 23153, btl_bo_position = 23152 }
         public enum CommanderCol { nation_id = 22104 }   // the nation the commander serves, read as its owner (DataVar.eD.CmdNormalVar.CMD_OWNER_AID)
-        public enum CSBattle { btl_deck_position = 90621, btl_weather = 23013, IsDebug = 90623 }
+        public enum CSBattle { btl_deck_position = 23011, btl_weather = 23013, IsDebug = 23012 }   // free battle vars beside the weather
         public enum CSBuffCol { fin_btl_bo_ae_id = 90631 }
         public enum SkillAEColumn { cae_value_01 = 90641, cae_value_01_name, cae_value_02, cae_value_02_name }
         public enum CAE_SHOW_ICON { STATE_OFF, STATE_ON }
@@ -478,11 +480,13 @@ using UnityEngine;
             public const long OccupyResourceinCapital = 1, OccupyCourtyard = 2, OccupyPrdSite = 3, OccupyFarm = 4;
         }
         public static class TimeLineValue { public const long LevyCool = 10; }     // the levy's timeline (GainTax_TimeLine_UNIQUEID): its user command 11 on
+        // Battle (23001-23019), battle object (23151-23165), commander, player and global keys: the sides' players
+        // 23004/23005, a unit's action points 23157 and the season state 20018 as the code reads them, else free numbers.
         public static class GLOBALVAR_ID
         {
-            public const long BATTLE_CMD_BTL_SKILL = 90701, BATTLE_CMD_CUR_BACT_VP = 90702, BATTLE_CMD_CUR_KIND_VP = 90703,
-                BATTLE_CMD_FOCUS_ON = 90704, BATTLE_LEFTGR_MASTER = 90705, BATTLE_RIGHTGR_MASTER = 90706, BATTLE_NPCID = 90707,
-                CMD_REBEL_PSKID = 90708, CMD_SP_TICKTIME = 90709, PLAYER_OPTION_BATTLE_AUTO_SOLDIER = 90710, SEASON_STATE = 90711;
+            public const long BATTLE_CMD_BTL_SKILL = 23158, BATTLE_CMD_CUR_BACT_VP = 23157, BATTLE_CMD_CUR_KIND_VP = 23154,
+                BATTLE_CMD_FOCUS_ON = 90704, BATTLE_LEFTGR_MASTER = 23004, BATTLE_RIGHTGR_MASTER = 23005, BATTLE_NPCID = 23009,
+                CMD_REBEL_PSKID = 22154, CMD_SP_TICKTIME = 22155, PLAYER_OPTION_BATTLE_AUTO_SOLDIER = 21206, SEASON_STATE = 20018;
         }
         public static class ItemComp
         {

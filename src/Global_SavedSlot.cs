@@ -1,5 +1,5 @@
-// Plain values: the code shows no numbers.
+// The season, global var 20002.
 public enum Global_SavedSlot
 {
-    SEASON_TYPE,
+    SEASON_TYPE = 20002,
 }

@@ -1,4 +1,5 @@
-// Plain values: the code shows no numbers.
+// Plain values; the commander keys are the ones the code reads: troop type 22119, the skill book's skill 22176
+// and its end 22178.
 public enum GrowthMappedSkillEnum
 {
     GROWTH_ACTIVE,
@@ -8,11 +9,11 @@ public enum GrowthMappedSkillEnum
     GROWTH_COMBAT3,
     GROWTH_COMMAND_PASSIVE_SKILLID_1,
     GROWTH_COMMAND_PASSIVE_SKILLID_2,
-    GROWTH_MOS,
-    GROWTH_PCSFLAG_PASSIVE_DUR,
-    GROWTH_PCSFLAG_PASSIVE_SKILLID,
-    GROWTH_QUEST_PASSIVE_SKILLID,
-    GROWTH_SOLDIER_PASSIVE_SKILLID_1,
+    GROWTH_MOS = 22119,
+    GROWTH_PCSFLAG_PASSIVE_DUR = 22178,
+    GROWTH_PCSFLAG_PASSIVE_SKILLID = 9,
+    GROWTH_QUEST_PASSIVE_SKILLID = 22176,
+    GROWTH_SOLDIER_PASSIVE_SKILLID_1 = 11,
     GROWTH_SOLDIER_PASSIVE_SKILLID_2,
     GROWTH_SOLDIER_PASSIVE_SKILLID_3,
     GROWTH_ULTIMATE,

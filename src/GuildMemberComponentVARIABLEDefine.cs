@@ -1,5 +1,5 @@
-// Plain values: the code shows no numbers.
+// A guild member's contribution: 24157, the contribution store's currency.
 public enum GuildMemberComponentVARIABLEDefine
 {
-    GM_CONTRIBUTION,
+    GM_CONTRIBUTION = 24157,
 }

@@ -1,5 +1,5 @@
-// Plain values: the code shows no numbers.
+// A guild member's data key: a free number of the member range (24151-24200).
 public enum GuildMemberKeyType
 {
-    GDMem_GwarPoint,
+    GDMem_GwarPoint = 24180,
 }

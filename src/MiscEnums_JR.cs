@@ -61,9 +61,10 @@ public static class MsgListDefineString
     public const string USERLOG_GaRoulette_GetLog = "USERLOG_GaRoulette_GetLog";
 }
 
+// A global data key: a free number of the global range.
 public static class MultiVarKey
 {
-    public const long GVKTI_EVENT_MAX_COUNT_G = 1;
+    public const long GVKTI_EVENT_MAX_COUNT_G = 20423;
 }
 
 public static class PLCE

@@ -18,12 +18,12 @@ public enum MosSkillTicketType
     Gold = 1
 }
 
-// Player and global data keys read by the gold store. The code shows no numbers: plain values.
+// Player and global data keys read by the gold store: fame 21022, the others free numbers of their ranges.
 public static class Mos5200100
 {
     public enum KEY_CAST
     {
-        FAME = 1, KEY_GOLDSHOP_BUY_CNT
+        FAME = 21022, KEY_GOLDSHOP_BUY_CNT = 21191
     }
 }
 
@@ -31,7 +31,7 @@ public static class Mos98100
 {
     public enum KEY_CAST
     {
-        DONT_SHOW_GOLDSTORE_EVENT = 1
+        DONT_SHOW_GOLDSTORE_EVENT = 20424
     }
 }
 
@@ -47,12 +47,13 @@ public enum MainTableName
     Commander, Commander2
 }
 
-// Data keys read straight as longs. The code shows no numbers: plain, distinct values.
+// Data keys read straight as longs: the commander's grade 22157, free numbers of the commander range for the
+// others it is read for; the item and troop position keys plain.
 public static class MTA
 {
     public static class INFO
     {
-        public const long UNITINFO_GRADE = 1, ITEM_GRADEUP_RET = 2, NPOS_CMD = 3, CMDMSTR_RET_ARG1 = 4,
-            CMD_MASTERY_DMG_B_POW_GRADE = 5, CMD_UNIT_KIND = 6;
+        public const long UNITINFO_GRADE = 22157, ITEM_GRADEUP_RET = 2, NPOS_CMD = 3, CMDMSTR_RET_ARG1 = 22137,
+            CMD_MASTERY_DMG_B_POW_GRADE = 22138, CMD_UNIT_KIND = 22139;
     }
 }

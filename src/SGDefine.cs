@@ -22,7 +22,7 @@ public static class SGDefine
     // A buff's variables: its two effect IDs and their values.
     public enum EN_BUFF_REF_ATTR_TYPE { RBT_AE_ID1 = 1, RBT_AE_ID1_VALUE, RBT_AE_ID2, RBT_AE_ID2_VALUE }
 
-    // Variable IDs of a reputation and of a battle force (read with GetVarValue).
-    public static class ECSREPUTATIONVAR { public const long ACC = 1; }
-    public static class ECSFORCESVAR { public const long CUR_HP = 1; }
+    // Variable IDs of a reputation (the reputation shown, 21608) and of a battle force (its HP, 23658).
+    public static class ECSREPUTATIONVAR { public const long ACC = 21608; }
+    public static class ECSFORCESVAR { public const long CUR_HP = 23658; }
 }

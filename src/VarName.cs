@@ -1,27 +1,29 @@
 // Variable IDs: the keys under which players, commanders, troops, assets and requests keep their
-// values (GetData, GetVarValue, GetPlayerData, SendVarOne). The code shows none of these numbers;
-// they are plain distinct values within each set, except the vars that other readers show (item
-// index 22304, commander MOS 22119 and skill slots 22120..22125: GUIManager_5554, CSBattleObjectMgr)
-// and the client-only var (100000 and up, PlayerInfoManager); ECL_Data_Value_1..3 are the request slots 17..19
+// values (GetData, GetVarValue, GetPlayerData, SendVarOne). A key of a data store is in that store's range
+// (PlayerInfoManager.IsVarRange; the guild's 24101-24150, its members' 24151-24200, a dungeon troop object's
+// 23651-23700), at the number the other readers show for the same data (item index 22304, commander MOS 22119
+// and skill slots 22120..22125, a position's formation 22403, ...) or else a free one; the troop position keys
+// stay plain (22201-22206 are all taken), as do binary 85's record fields (WorldAssetProperty), the
+// client-only var (100000 and up, PlayerInfoManager); ECL_Data_Value_1..3 are the request slots 17..19
 // that the other requests send as literals. VarName and the classes at the end are also read as plain
 // long keys, so they hold constants.
 public static class VarName
 {
-    public const long LoginState = 1, ITEM_INDEX = 22304, ITEM_MYTH_ITEM_INDEX = 3, ECL_Data_Value_1 = 17,
-        ECL_Data_Value_2 = 18, ECL_Data_Value_3 = 19, PLYR_COMMANDER_EXP = 7, PLYR_COMMANDER_JEWELSLOTCOUNT = 8,
-        PLYR_COMMANDER_WEAPON_ID = 9, DR_Player_CurrentTacticsDefault = 21201, DR_Commander_Exp_CumIncreased = 100000,
-        DR_Commander_FORC = 12, DR_Commander_Gen = 22105, DR_Commander_MELE_ATK = 14, DR_Commander_MOS_ID = 22119,
-        DR_Commander_TACT = 16, DR_Commander_PartSkill_for_Set_ID = 17, DR_Commander_PartSkill_for_Set_ExpD = 18,
+    public const long LoginState = 21200, ITEM_INDEX = 22304, ITEM_MYTH_ITEM_INDEX = 3, ECL_Data_Value_1 = 17,
+        ECL_Data_Value_2 = 18, ECL_Data_Value_3 = 19, PLYR_COMMANDER_EXP = 22142, PLYR_COMMANDER_JEWELSLOTCOUNT = 22143,
+        PLYR_COMMANDER_WEAPON_ID = 22102, DR_Player_CurrentTacticsDefault = 21201, DR_Commander_Exp_CumIncreased = 100000,
+        DR_Commander_FORC = 22144, DR_Commander_Gen = 22105, DR_Commander_MELE_ATK = 22145, DR_Commander_MOS_ID = 22119,
+        DR_Commander_TACT = 22146, DR_Commander_PartSkill_for_Set_ID = 22147, DR_Commander_PartSkill_for_Set_ExpD = 22148,
         DR_Commander_Skill_ID_For_Pos0 = 22120, DR_Commander_Skill_ID_For_Pos1 = 22121,
         DR_Commander_Skill_ID_For_Pos2 = 22122, DR_Commander_Skill_ID_For_Pos3 = 22123,
         DR_Commander_Skill_ID_For_Pos4 = 22124, DR_Commander_Skill_ID_For_Pos5 = 22125, DR_TroopsPos_ClearType = 25,
-        DR_TroopsPos_Kind = 26, DR_TroopsPos_MOSorMMT = 27, DR_UserQuestCom_Count = 28, DR_UserQuestIng_ENDTime = 29;
+        DR_TroopsPos_Kind = 26, DR_TroopsPos_MOSorMMT = 27, DR_UserQuestCom_Count = 22853, DR_UserQuestIng_ENDTime = 22802;
 }
 
 public enum VarID
 {
-    PC_UNIQUNUMBER = 1, PC_MIXCOMMANDER, PC_POS_FINNO, PC_POS_FIN_CMD_UNIQID, PC_DISPOSITION_CUR_INDEX,
-    PLAYER_COMMANDTROOPERS, UC_COMMANDERID, CMD_ACCU_LEVEL, CMD_CURRENT_RECOMMAND_LEVEL, CMD_LEVEL_FT
+    PC_UNIQUNUMBER = 22102, PC_MIXCOMMANDER = 2, PC_POS_FINNO = 22403, PC_POS_FIN_CMD_UNIQID = 4, PC_DISPOSITION_CUR_INDEX = 21198,
+    PLAYER_COMMANDTROOPERS, UC_COMMANDERID = 22604, CMD_ACCU_LEVEL = 22140, CMD_CURRENT_RECOMMAND_LEVEL = 20425, CMD_LEVEL_FT = 22157
 }
 
 public enum UsedVarName { GoldCntRes = 1, SilverCntRes, AddAtkRightCntRes, GmChatBlockedReq, GmChatFreeReq }
@@ -34,15 +36,15 @@ public enum VarEnumPacket
 }
 
 public enum VarDefineType { VT_RANK_UPDATE_INDEX = 1 }
-public enum UserVariableType { FIN_LEVEL = 1, PUVT_MIX_SERCH_HALIDOM_SET }
-public enum UserPropAID { uPA_Power = 1, uPA_JoinApplicants }
-public enum ShopVarName_Int { SHOPINT_COMPENSATION_MAX = 1, SHOPINT_COMPENSATION_TOTAL }
+public enum UserVariableType { FIN_LEVEL = 21028, PUVT_MIX_SERCH_HALIDOM_SET = 2 }
+public enum UserPropAID { uPA_Power = 21186, uPA_JoinApplicants }
+public enum ShopVarName_Int { SHOPINT_COMPENSATION_MAX = 21177, SHOPINT_COMPENSATION_TOTAL = 21181 }
 public enum StrKey_Int { STRKEY_INT_COMBINEDDUN_CREATEROOM = 1 }
-public enum SelectedBattleInfoVar { BATTLE_ATTACK = 1, BATTLE_ACCURATE, BATTLE_CMD_POINT }
+public enum SelectedBattleInfoVar { BATTLE_ATTACK = 23159, BATTLE_ACCURATE = 23161, BATTLE_CMD_POINT = 22156 }
 public enum TROOPSPOSITION_FIELD { TPOS_FD_USE_CNT = 22204 }   // a troop position's battles fought (22204, as the troops' lists read it)
 public enum TROOPSPOSVAR { ACTIVATION_USER = 1 }
 public enum UNIT { UNI_ID = 1 }
-public enum VAR_GLOBAL_SAVED_SLOT { STRENGTHENING_TUTORIAL_PRETROOPSID = 1 }
+public enum VAR_GLOBAL_SAVED_SLOT { STRENGTHENING_TUTORIAL_PRETROOPSID = 23017 }
 public enum VIP_TYPE { VT_EXTRA_TRADECOUNT = 1 }
 public enum WorldAssetProperty
 {
@@ -55,12 +57,12 @@ public enum WorldCityAssetProperty { WCAP_DegUpdTime = 8, WCAP_OwnerAID, WCAP_Lo
 // GetPlayerData): player-range numbers (PlayerDataRange.PlayerDR) used nowhere else.
 public static class UserInfoType
 {
-    public const long USER_SN = 1, CIVIL_POPULATION = 21002, MAX_CIVIL_POPULATION = 21003, RB_LEVEL_INFO_COUNT = 4,
-        PVP_COOLTIME_DATE = 5, ASC_TROOPSPOS_NAT = 22206;   // a troop position's nation (22203 holds its battles left)
+    public const long USER_SN = 21188, CIVIL_POPULATION = 21002, MAX_CIVIL_POPULATION = 21003, RB_LEVEL_INFO_COUNT = 21189,
+        PVP_COOLTIME_DATE = 21190, ASC_TROOPSPOS_NAT = 22206;   // a troop position's nation (22203 holds its battles left)
 }
-public static class _PLAYER { public const long AID_N = 1, GUILD_CHAOS_BUFF_CMD_COUNT = 21212, GUILD_AGIT_BUFF_USE_COUNT = 21213; }   // the counts: player data (PlayerDataRange.PlayerDR), as 5599 reads them
+public static class _PLAYER { public const long AID_N = 21059, GUILD_CHAOS_BUFF_CMD_COUNT = 21212, GUILD_AGIT_BUFF_USE_COUNT = 21213; }   // the counts: player data (PlayerDataRange.PlayerDR), as 5599 reads them
 // A dungeon troop object's variables.
 public static class UserData
 {
-    public const long TROOPOBJ_GENERAL_AID = 1, TROOPOBJ_BLDG_LEVEL = 2, TROOPOBJ_BATTLESTATE = 23660, TROOPOBJ_UI_STATE = 4;   // the battle state: the troop object's state (23660), as the map reads it
+    public const long TROOPOBJ_GENERAL_AID = 23668, TROOPOBJ_BLDG_LEVEL = 2, TROOPOBJ_BATTLESTATE = 23660, TROOPOBJ_UI_STATE = 23669;   // the battle state: the troop object's state (23660), as the map reads it
 }

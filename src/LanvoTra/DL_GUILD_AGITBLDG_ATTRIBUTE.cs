@@ -1,8 +1,8 @@
 namespace LanvoTra
 {
-    // Plain values: the code shows no numbers.
+    // A hideout building's data key: a free number of its range (24301-24350).
     public enum DL_GUILD_AGITBLDG_ATTRIBUTE
     {
-        AGBLD_SLOTINFO,
+        AGBLD_SLOTINFO = 24307,
     }
 }

@@ -6,7 +6,7 @@ namespace LanvoTra
         {
             DATAVAR_DUNGEON_DUG_ID,
             DATAVAR_DUNGEON_DUG_OID,
-            DATAVAR_DUNGEON_DUG_TEAM_GUILD_ID,
+            DATAVAR_DUNGEON_DUG_TEAM_GUILD_ID = 23603,
         }
         public enum eDataVarPlayerType
         {

@@ -1,10 +1,10 @@
 namespace RENNOTIA
 {
-    // Plain values: the code shows no numbers.
+    // A commander's level (22105); a free number of the player range; the item key plain.
     public enum ePlayerData
     {
-        ePC_SMELT,
-        PD_C_LV,
-        PD_I_ID,
+        ePC_SMELT = 21194,
+        PD_C_LV = 22105,
+        PD_I_ID = 2,
     }
 }

@@ -12,8 +12,9 @@ namespace LanvoTra.PlayerData
     /// </summary>
     public class Commander : InventoryBase
     {
-        // Commander data keys read by the GUI: grade 22157 and level 22105 as the other callers read them; the rest plain.
-        public const long CMD_OID = 1, CMD_GRADE = 22157, CMD_LEVEL = 22105, CMD_MOS = 4, CMD_REVIVE_COUNT = 5, Type = 6;
+        // Commander data keys read by the GUI: table ID 22103, grade 22157, level 22105, troop type 22119 and
+        // evolution 22184 as the other callers read them; Type a free number of the range.
+        public const long CMD_OID = 22103, CMD_GRADE = 22157, CMD_LEVEL = 22105, CMD_MOS = 22119, CMD_REVIVE_COUNT = 22184, Type = 22129;
         private List<ItemComponent> m_EquipedItemList = new List<ItemComponent>();
 
         public Commander()

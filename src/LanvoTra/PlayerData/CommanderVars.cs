@@ -9,7 +9,7 @@ namespace LanvoTra.PlayerData
     {
         CMD_ID = 22157,
         MASTER_CMD_T_ID = 22103,
-        CMD_GRADE = 22185, // plain
+        CMD_GRADE = 22157,
         CMD_STRENGTH_LV = 22173,
         CMD_AWAKENESS = 22184,
     }
@@ -26,9 +26,9 @@ namespace LanvoTra.PlayerData
         public const long MOS_ID = 22119;
         public const long constIatnEmployedCommanderSkillUpRemain = 22116;
         public const long constIatnEmployedCommanderPassiveSkillSlot = 22120;
-        public const long STRREF_NAME = 22186; // plain
+        public const long STRREF_NAME = 22103;   // the table ID, whose name GetCommanderName gives
         public const long MSTAR_STATE = 22187; // plain
-        public const long SkillSet_init = 22189; // plain
+        public const long SkillSet_init = 22120; // the passive skill, as the skill book windows read it
 
         public static class CommanderVariable
         {
@@ -41,7 +41,7 @@ namespace LanvoTra.PlayerData
         public enum CommanderDataKey
         {
             CGCD_ACTIVE_SKILL_SLOT = 22121,
-            CGCD_COMMANDER_RANK = 22190, // plain
+            CGCD_COMMANDER_RANK = 22115, // plain
         }
     }
 
@@ -55,16 +55,17 @@ namespace LanvoTra.PlayerData
         CWaringState_Matching,
     }
 
-    // Var IDs of nation-war user and country records; the code shows no numbers (plain values).
+    // Var IDs of nation-war user records (the point 20605, as the war windows read it; the others free numbers of
+    // 20601-20650) and of country records (free numbers of 20451-20500, beside the first commit's 20457 and 20458).
     public enum CWarUserVar : ushort
     {
-        CWAR_INFO_COUNTRY_ID = 1,
-        CWAR_INFO_TOTAL_MONTH_POINT,
+        CWAR_INFO_COUNTRY_ID = 20606,
+        CWAR_INFO_TOTAL_MONTH_POINT = 20605,
     }
 
     public enum CountryVar : ushort
     {
-        COUNTRY_MAX_RANK = 1,
+        COUNTRY_MAX_RANK = 20452,
         COUNTRY_CAN_SELECT,
     }
 }

@@ -7,15 +7,15 @@ namespace LanvoTra.PlayerData
     // 전역 변수 관리
     public class GlobalInfo : InventoryBase
     {
-        // Global data keys read by the GUI. The code shows no numbers: plain, distinct values.
-        public const long eGWAR_WEEKLY_EVENT = 1;
+        // Global data keys read by the GUI: free numbers of the global range (20001-20020, 20401-20435).
+        public const long eGWAR_WEEKLY_EVENT = 20416;
         public static class KEY
         {
-            public const long ANTI_GLOVAR_FLAGWAR = 2;
+            public const long ANTI_GLOVAR_FLAGWAR = 20417;
         }
         public enum CGcpIntKey
         {
-            TGI_GUILD_BUFF_ADDITIONAL_AREA = 3
+            TGI_GUILD_BUFF_ADDITIONAL_AREA = 20418
         }
         /// <summary>
         /// BufID is the key to read, Defaultvalue is the threshold the stored value must exceed,

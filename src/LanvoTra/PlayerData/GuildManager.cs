@@ -4,10 +4,10 @@ namespace LanvoTra.PlayerData
 {
 	public class GuildManager
 	{
-        // Agit building data key. The code shows no number: a plain value.
+        // Agit building data key: its level, 24303 as the other readers take it.
         public enum KEY
         {
-            GA_BUILD_LEVEL = 1
+            GA_BUILD_LEVEL = 24303
         }
 		/// <summary>
 		/// One flag-war ranking entry, holding the guild id and its flag-war point as received from

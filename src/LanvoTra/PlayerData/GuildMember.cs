@@ -5,10 +5,11 @@ namespace LanvoTra.PlayerData
 {
     public class GuildMember : InventoryBase
     {
-        // Member data keys of the agit experience. The code shows no numbers: plain values.
+        // Member data keys of the agit experience: the mine's 24166 and the forge's 24168 (GetSlotState), the
+        // factory's a free number of the member range.
         public enum KEY
         {
-            GEXP_FACTORY = 1, GEXP_MINE, GEXP_CRAFT
+            GEXP_FACTORY = 24158, GEXP_MINE = 24166, GEXP_CRAFT = 24168
         }
         private string _memberIntro = null;
 

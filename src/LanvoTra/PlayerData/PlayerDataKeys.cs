@@ -2,7 +2,7 @@ namespace LanvoTra.PlayerData
 {
     // Data keys of the player's items, avatars, trades and commanders as the GUI reads them
     // (GetData/GetVarValue). Item keys are the item vars 22303 (ID), 22304 (index), 22305 (enchant), 22310 (count);
-    // the rest: plain, distinct values per enum.
+    // a commander's troop type 22119 and most soldiers 22118; the rest: plain, distinct values per enum.
     public enum HalidomData
     {
         COUNT = 1
@@ -21,7 +21,7 @@ namespace LanvoTra.PlayerData
 
     public enum VariableType
     {
-        CUR_TMOS = 1, FIN_TMOS, MAX_FORCE
+        CUR_TMOS = 22119, FIN_TMOS = 22119, MAX_FORCE = 22118
     }
 
     public enum PlayerDataTypeWithIndex

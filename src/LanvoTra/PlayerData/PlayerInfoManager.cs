@@ -10,14 +10,14 @@ namespace LanvoTra.PlayerData
 	/// </summary>
 	public class PlayerInfoManager
 	{
-		// Player data keys read by the GUI. The code shows no numbers: plain, distinct values; the
+		// Player data keys read by the GUI; the offense power where the ranking reads attack power (21208); the
 		// daily counts read with GetPlayerData(0, key) are in the player range (21001-21220): the
 		// lottery draws where the lottery button reads them (21214), the others free numbers; the auto join option
 		// where the country war's reservation reads it (21217); the nation where the lord's country is kept (21069);
 		// the defence power where the formation window and the lord's own Defense power label read it (21168).
 		public enum PlayerInfoKey
 		{
-			CPI_NATION = 21069, CPI_OFFENSE_POWER = 2, CPI_DEFENCE_POWER = 21168, CPI_QUEST_RETURN_COUNT = 21214, CPI_QUEST_COMPLETE_COUNT = 21182,
+			CPI_NATION = 21069, CPI_OFFENSE_POWER = 21208, CPI_DEFENCE_POWER = 21168, CPI_QUEST_RETURN_COUNT = 21214, CPI_QUEST_COMPLETE_COUNT = 21182,
 			CPI_MANTOMANCOUNT_AFTER_SCHEDULE, CPI_COMPETE_RETURN_COUNT, CPI_CHAOBATTLE_ATTACK_COUNT,
 			CPI_AUTO_JOIN_AT_GUILDWAR_OPTION = 21217
 		}
