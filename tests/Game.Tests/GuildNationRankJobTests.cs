@@ -234,6 +234,10 @@ public class GuildNationRankJobTests
             // The ranks' window (5602) from the HUD's Rank.
             screen = s.Screen(GameSession.Click(ranks, "Button", 0, "Rank"), "wait 2");
             Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5602_WIN_GuildChaosRank"], "Knights"));
+            // Its log tab pages the lord's chaos log that came with the ranks.
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5602_WIN_GuildChaosRank"], "Toggle", 0, "Chaos log"), "wait 1");
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5602_WIN_GuildChaosRank"], "1 / 1"));
+            Assert.Contains(screen["GUI/UIGuildAgit/5602_WIN_GuildChaosRank"], i => i.Contains("won an attack on a hero"));
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5602_WIN_GuildChaosRank"], "Button", 0, "End"), "wait 1");
             // The Lions' seat (LocalEstate place 0: 120, 200), with the lord's uses of the guild buffs.
             screen = s.Screen("click 120 200", "wait 2");
@@ -251,6 +255,12 @@ public class GuildNationRankJobTests
             Assert.Contains("game: REQ_OTHER_PLAYER_INFO owner=1001 17=2003", s.Log());
             var member = screen["GUI/UIGuildAgit/5601_WIN_GuildChaosUserInfo"];
             Assert.True(GameSession.Shows(member, "Chaos points : 120") && GameSession.Shows(member, "Gawain guards the east gate."));
+            // His mock attack, confirmed: the battle is fought and its result shown on the field.
+            screen = s.Screen(GameSession.Click(member, "Button", 0, "Attack Mock"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalSYS_ChaosMock_Battle"], "Button", 0, "Select"), "wait 5");
+            Assert.Contains("game: 90001 owner=1001 17=2003 18=1", s.Log());
+            Assert.True(GameSession.Shows(screen["GUI/PVPUI/5321_WIN_PVP_Result"], "Fame : 20"));
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgitWar/5903_WIN_AWarGuildInfo"], "Lions"));
         }
     }
 
