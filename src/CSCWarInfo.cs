@@ -280,7 +280,7 @@ public class CSCWarUserInfo : LanvoTra.PlayerData.InventoryBase, System.ICompara
 		other.GetData((ushort)LanvoTra.PlayerData.CWarUserVar.CWAR_INFO_TOTAL_MONTH_POINT, out rankTop);		
 		// The long difference is cast to int, so gaps beyond the int range wrap around and the
 		// sign of the result can flip.
-		return (int)(atk - rankTop);
+		return (int)(rankTop - atk);
 	}
 	
 	public override void UpdateDataPair(System.Collections.Generic.List<LanvoTra.VarDataPair> DataList)

@@ -86,6 +86,13 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "Week Rank"), "wait 1");
             cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
             Assert.True(GameSession.Shows(cwar, "Morgan") && GameSession.Shows(cwar, "57.1%"));
+            // The month's tabs list its records: by points, and by win rate the lords of 10 battles or more (not Gawain).
+            screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "This month"), "wait 1");
+            cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
+            Assert.True(cwar.FindIndex(i => i.EndsWith("] Bors")) < cwar.FindIndex(i => i.EndsWith("] Gawain")) && GameSession.Shows(cwar, "260"));
+            screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "Month's win rate"), "wait 1");
+            cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
+            Assert.True(GameSession.Shows(cwar, "80%") && GameSession.Shows(cwar, "Bors") && !GameSession.Shows(cwar, "Gawain"));
             screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "Hero Rank"), "wait 1");
             cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
             Assert.True(GameSession.Shows(cwar, "Bors  420") && GameSession.Shows(cwar, "Morgan  380"));
