@@ -107,6 +107,15 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(screen["GUI/TitleUI/10001_WIN_ChangeCountry"], "Button", 0, "Choc"), "wait 1");
             Assert.True(GameSession.Shows(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_CANNT_CHANGECOUNTRY_GUILD"], "Leave your guild before changing country."));
             Assert.DoesNotContain("serialized 1352", s.Log());
+            // The writ of a new name (5153): the name typed comes back from the server, the writ used up.
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_CANNT_CHANGECOUNTRY_GUILD"], "Button"),
+                GameSession.Click(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], "Box", 0, "Item_50043") + " right", "wait 1");
+            var naming = screen["GUI/TitleUI/5153_WIN_ChangedName"];
+            screen = s.Screen(GameSession.Click(naming, "TextField"), "type Roland", GameSession.Click(naming, "Button", 0, "Change name"), "wait 2");
+            Assert.Contains("game: 0 50043 22 0 0 0 \"Roland\"", s.Log());
+            Assert.DoesNotContain(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], i => i.EndsWith("] Item_50043"));
+            screen = s.Screen(GameSession.Click(screen[Hud + "5116_WIN_Guild"], "Button", 0, "Guild"), "wait 2");
+            Assert.True(GameSession.Shows(screen["GUI/UIGuild/5540_WIN_Guild"], "Roland"));
         }
     }
 
