@@ -92,6 +92,13 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "Week Rank"), "wait 1");
             cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
             Assert.True(GameSession.Shows(cwar, "Morgan") && GameSession.Shows(cwar, "57.1%"));
+            // The month's tabs list its records: by points, and by win rate the lords of 10 battles or more (not Gawain).
+            screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "This month"), "wait 1");
+            cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
+            Assert.True(cwar.FindIndex(i => i.EndsWith("] Bors")) < cwar.FindIndex(i => i.EndsWith("] Gawain")) && GameSession.Shows(cwar, "260"));
+            screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "Month's win rate"), "wait 1");
+            cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
+            Assert.True(GameSession.Shows(cwar, "80%") && GameSession.Shows(cwar, "Bors") && !GameSession.Shows(cwar, "Gawain"));
             screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "Hero Rank"), "wait 1");
             cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
             Assert.True(GameSession.Shows(cwar, "Bors  420") && GameSession.Shows(cwar, "Morgan  380"));
@@ -106,6 +113,15 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(screen["GUI/TitleUI/10001_WIN_ChangeCountry"], "Button", 0, "Choc"), "wait 1");
             Assert.True(GameSession.Shows(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_CANNT_CHANGECOUNTRY_GUILD"], "Leave your guild before changing country."));
             Assert.DoesNotContain("serialized 1352", s.Log());
+            // The writ of a new name (5153): the name typed comes back from the server, the writ used up.
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_CANNT_CHANGECOUNTRY_GUILD"], "Button"),
+                GameSession.Click(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], "Box", 0, "Item_50043") + " right", "wait 1");
+            var naming = screen["GUI/TitleUI/5153_WIN_ChangedName"];
+            screen = s.Screen(GameSession.Click(naming, "TextField"), "type Roland", GameSession.Click(naming, "Button", 0, "Change name"), "wait 2");
+            Assert.Contains("game: 0 50043 22 0 0 0 \"Roland\"", s.Log());
+            Assert.DoesNotContain(screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"], i => i.EndsWith("] Item_50043"));
+            screen = s.Screen(GameSession.Click(screen[Hud + "5116_WIN_Guild"], "Button", 0, "Guild"), "wait 2");
+            Assert.True(GameSession.Shows(screen["GUI/UIGuild/5540_WIN_Guild"], "Roland"));
         }
     }
 
@@ -240,6 +256,10 @@ public class GuildNationRankJobTests
             // The ranks' window (5602) from the HUD's Rank.
             screen = s.Screen(GameSession.Click(ranks, "Button", 0, "Rank"), "wait 2");
             Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5602_WIN_GuildChaosRank"], "Knights"));
+            // Its log tab pages the lord's chaos log that came with the ranks.
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5602_WIN_GuildChaosRank"], "Toggle", 0, "Chaos log"), "wait 1");
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5602_WIN_GuildChaosRank"], "1 / 1"));
+            Assert.Contains(screen["GUI/UIGuildAgit/5602_WIN_GuildChaosRank"], i => i.Contains("won an attack on a hero"));
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5602_WIN_GuildChaosRank"], "Button", 0, "End"), "wait 1");
             // The Lions' seat (LocalEstate place 0: 120, 200), with the lord's uses of the guild buffs.
             screen = s.Screen("click 120 200", "wait 2");
@@ -257,6 +277,12 @@ public class GuildNationRankJobTests
             Assert.Contains("game: REQ_OTHER_PLAYER_INFO owner=1001 17=2003", s.Log());
             var member = screen["GUI/UIGuildAgit/5601_WIN_GuildChaosUserInfo"];
             Assert.True(GameSession.Shows(member, "Chaos points : 120") && GameSession.Shows(member, "Gawain guards the east gate."));
+            // His mock attack, confirmed: the battle is fought and its result shown on the field.
+            screen = s.Screen(GameSession.Click(member, "Button", 0, "Attack Mock"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalSYS_ChaosMock_Battle"], "Button", 0, "Select"), "wait 5");
+            Assert.Contains("game: 90001 owner=1001 17=2003 18=1", s.Log());
+            Assert.True(GameSession.Shows(screen["GUI/PVPUI/5321_WIN_PVP_Result"], "Fame : 20"));
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgitWar/5903_WIN_AWarGuildInfo"], "Lions"));
         }
     }
 
