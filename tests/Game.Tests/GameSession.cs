@@ -187,7 +187,7 @@ public sealed class GameSession : IDisposable
     // second button opens the game's own login window (5152).
     public Dictionary<string, List<string>> Title()
     {
-        var screen = Screen("wait 5");
+        var screen = Screen("wait 2.5");
         List<string> select;
         return screen.TryGetValue("StartView/Prefabs/5157_WIN_LoginSelect", out select) ? Screen(Click(select, "Button", 1), "wait 1") : screen;
     }
@@ -197,6 +197,6 @@ public sealed class GameSession : IDisposable
     {
         var screen = Title();
         screen = Screen(LogIn(screen, id, password));
-        return Screen(ChooseServer(screen).Concat(new[] { "wait 2" }).ToArray());
+        return Screen(ChooseServer(screen));
     }
 }
