@@ -1,5 +1,5 @@
-// Plain values: the code shows no numbers.
+// A relic's count: the key under which the relic keeps it (LanvoTra.PlayerData.HalidomData.COUNT, 1).
 public static class HalidomVarType
 {
-    public const long I_COUNT = 0;
+    public const long I_COUNT = 1;
 }

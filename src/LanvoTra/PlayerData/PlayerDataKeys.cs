@@ -1,7 +1,8 @@
 namespace LanvoTra.PlayerData
 {
     // Data keys of the player's items, avatars, trades and commanders as the GUI reads them
-    // (GetData/GetVarValue). Item keys are the item vars 22303 (ID), 22304 (index), 22305 (enchant), 22310 (count);
+    // (GetData/GetVarValue). Item keys are the item vars 22303 (ID), 22304 (index), 22305 (enchant), 22310 (count),
+    // the lock a free one of the item range (22315);
     // a commander's troop type 22119 and most soldiers 22118; the rest: plain, distinct values per enum.
     public enum HalidomData
     {
@@ -26,7 +27,7 @@ namespace LanvoTra.PlayerData
 
     public enum PlayerDataTypeWithIndex
     {
-        ITEM_ID = 22303, ITEM_INDEX = 22304, ITEM_PILECOUNT = 22310, ITEM_ENCHANTING_LV = 22305, ITEM_LOCK = 5
+        ITEM_ID = 22303, ITEM_INDEX = 22304, ITEM_PILECOUNT = 22310, ITEM_ENCHANTING_LV = 22305, ITEM_LOCK = 22315
     }
 
     public static class Player
