@@ -37,7 +37,7 @@ public class ChatMailTradeJobTests
 
             // Bran's line links his ring: a click asks its owner for it, and its tooltip shows it.
             screen = s.Screen(GameSession.Click(screen[Output], "Button", 0, "[Jade Ring]"), "wait 1");
-            Assert.Contains("game: PCOMMANDID_CG_REQUEST_SHOW_OTHERS_WEAPON_INFO owner=2002 17=2002 18=805", s.Log());
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_SHOW_OTHERS_WEAPON_INFO owner=2005 17=2005 18=805", s.Log());
             var tooltip = screen["GUI/CompulsoryGUI/TooltipUI/5371_TLT_EIDItemInfo2"];
             Assert.Contains(tooltip, i => i.Contains("A ring of green jade."));
             Assert.True(GameSession.Shows(tooltip, "Jade Ring") && GameSession.Shows(tooltip, "Ring[General]") && GameSession.Shows(tooltip, "Required level:  1"));

@@ -149,7 +149,8 @@ public class EventsInfoJobTests
             Assert.Contains(info, i => i.EndsWith("] Fame 3000"));
             Assert.Contains(info, i => i.EndsWith("] Gold 500"));
 
-            screen = s.Screen(GameSession.Click(info, "Button"), GameSession.Click(screen[Hud + "5143_WIN_PlayerBuff"], "Button"), "wait 1");
+            // The HUD's scrolling text shows the first web notice a few seconds after entering.
+            screen = s.Screen(GameSession.Click(info, "Button"), GameSession.Click(screen[Hud + "5143_WIN_PlayerBuff"], "Button"), "wait 3");
             var buffs = screen["GUI/PlayerBuffUI/5565_WIN_PlayerBuff"];
             Assert.Contains("UILabel (ScrollText) Welcome to the stand-in server.", screen["texts in the scene"]);
             Assert.Contains(buffs, i => i.EndsWith("] War Drum"));

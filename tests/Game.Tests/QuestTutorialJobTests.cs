@@ -36,15 +36,17 @@ public class QuestTutorialJobTests
             Assert.Contains(list, i => i.EndsWith("] A Mighty Fortress"));
             Assert.Contains(screen[Top], i => i.EndsWith("] [Missions]0/1"));
 
-            // The shop's mission offered on the map, accepted: it joins the list.
+            // The shop's mission offered on the map, accepted: the shop stands at level 8, so the game's mission check
+            // (once a second) completes and finishes it by itself.
             var offer = screen["GUI/CompulsoryGUI/BattleTalkBalloonUI/5486_WIN_Scenario_Castle_Dialog2"];
             Assert.Contains(offer, i => i.EndsWith("] Open for Business"));
             screen = s.Screen(GameSession.Click(offer, "Button", 0, "Mission"), "wait 1");
             var mission = screen["GUI/CompulsoryGUI/QuestUI/5520_WIN_MissionRight"];
             Assert.Contains(mission, i => i.EndsWith("Raise the shop to level 2."));
-            screen = s.Screen(GameSession.Click(mission, "Button", 0, "Accept"), "wait 0.5");
+            screen = s.Screen(GameSession.Click(mission, "Button", 0, "Accept"), "wait 1.5");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_ACCEPT_QUEST owner=1001 17=2", s.Log());
-            Assert.Contains(screen["GUI/CompulsoryGUI/QuestUI/5521_WIN_MissionLeft"], i => i.EndsWith("] Open for Business"));
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_COMPLETE_QUEST owner=1001 17=2", s.Log());
+            Assert.Contains("game: PCOMMANDID_CG_REQUEST_FINISH_QUEST owner=1001 17=2", s.Log());
 
             // The achievements: "Armourer" achieved, its reward taken, then marked received.
             screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5156_WIN_AchieveCompen"], "Button"), "wait 1");
