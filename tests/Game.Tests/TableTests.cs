@@ -13,14 +13,20 @@ using Xunit;
 [Collection("game")]
 public class ShippedTableTests
 {
+    // Init runs once per process; earlier tests may have replaced tables, so the shipped ones are loaded again.
+    static CSVDataParser LoadShipped()
+    {
+        var parser = T2Tables.Parser;
+        typeof(CSVDataParser).GetField("IsInit", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(parser, false);
+        parser.Init();
+        return parser;
+    }
+
     [Fact]
     public void ShippedTablesLoadAndTheirRulesAnswer()
     {
         GameScene.Player();
-        var parser = T2Tables.Parser;
-        // Init runs once per process; earlier tests may have replaced tables, so load the shipped ones again.
-        typeof(CSVDataParser).GetField("IsInit", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(parser, false);
-        parser.Init();
+        var parser = LoadShipped();
 
         var listed = (List<string>)typeof(CSVDataParser).GetField("tableName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(parser);
         Assert.NotEmpty(listed);
@@ -44,8 +50,7 @@ public class ShippedTableTests
     public void NoCaptionIsBlankedByItsWindowsUpdate()
     {
         GameScene.Fresh();
-        typeof(CSVDataParser).GetField("IsInit", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(T2Tables.Parser, false);
-        T2Tables.Parser.Init();
+        LoadShipped();
         StringManager.Instance.Init();
         var handlers = (IDictionary)typeof(GUIManager).GetField("SpecialControlHandler", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GUIManager.Instance);
         var blanked = new List<string>();
