@@ -375,7 +375,8 @@ public class BattleDungeonMapJobTests
     }
 
     // Jobs 8-9: the clocks of the dungeons' HUDs count: the private dungeon's time (5441) up from the run's
-    // start, the guild war's time left (5160) down from the war's state (30:00 at its start).
+    // start, the guild war's time left (5160) down from the war's state (30:00 at its start). Jobs 10, 12:
+    // 5160's gauges and their labels show each team's guild's war score (Lions 3,200, Knights 2,500).
     [Fact]
     public void DungeonClocksCount()
     {
@@ -395,6 +396,9 @@ public class BattleDungeonMapJobTests
             screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5117_WIN_GuildWar"], "Button", 0, "G War"), "wait 2");
             string first = clock(screen, "GUI/HUDGWar/5160_WIN_GWarMainInfo"), next = clock(s.Screen("wait 2"), "GUI/HUDGWar/5160_WIN_GWarMainInfo");
             Assert.True(string.CompareOrdinal(first, "29:00") > 0 && string.CompareOrdinal(first, "30:00") <= 0 && string.CompareOrdinal(next, first) < 0, first + " then " + next);
+            var war = screen["GUI/HUDGWar/5160_WIN_GWarMainInfo"];
+            Assert.True(GameSession.Shows(war, "3,200 / 500,000") && GameSession.Shows(war, "3,200/500,000"), string.Join("\n", war));
+            Assert.True(GameSession.Shows(war, "2,500 / 500,000") && GameSession.Shows(war, "2,500/500,000"), string.Join("\n", war));
         }
     }
 
