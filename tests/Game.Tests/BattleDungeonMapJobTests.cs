@@ -280,6 +280,8 @@ public class BattleDungeonMapJobTests
             dungeon = screen["GUI/UIGuildAgit/5510_WIN_GuildDungeon"];
             Assert.Contains(dungeon, i => i.EndsWith("] 03 [on]"));
             Assert.True(GameSession.Shows(dungeon, "Bors") && GameSession.Shows(dungeon, "My rank: 2"));
+            // Every ranked lord's guild cell (the column under its "Guild" head) is named: Bors' Knights, the Lions.
+            Assert.Equal(new[] { "Knights", "Lions", "Lions" }, dungeon.Where(i => i.StartsWith("Label [586 ")).Skip(1).Select(i => i.Substring(i.IndexOf(']') + 1).Trim()));
             // Repeated hunting (the first button) needs the VIP buff, which the lord lacks.
             screen = s.Screen(GameSession.Click(dungeon, "Button", 0), "wait 1");
             var refusal = screen.Single(w => w.Key.StartsWith("GUI/Utils/140_WIN_ConfirmNormalNSYS_RAID_CON_BATTLE_ERROR")).Value;
