@@ -339,7 +339,7 @@ namespace MelbeTra
             int offset = 0;
 
             // The header holds two little-endian-as-platform Int32 values, the building type and
-            // then the slot count, read in that order; each read moves the offset by 4 bytes.
+            // then the tab asked for, read in that order; each read moves the offset by 4 bytes.
             int agitType = BitConverter.ToInt32(buffer, offset);
             offset += sizeof(Int32);
             int slotCount = BitConverter.ToInt32(buffer, offset);
@@ -412,8 +412,8 @@ namespace MelbeTra
 			else if (agitType == (int)BSCommon.GAAgitBldgType.Bldg_Workshop)
 			{
 				string strTabName = "5513_TAB_01";
-				// A workshop that reports exactly one slot opens on the second tab instead of the
-				// first, and the slot count is also passed to the view controller.
+				// The workshop opens the tab asked for: 1 (making) the second tab, any other the
+				// first, and the number is passed to the view controller as its tab.
 				if (slotCount == 1)
 				{
 					strTabName = "5513_TAB_02";

@@ -196,7 +196,8 @@ public class GuildNationRankJobTests
     }
 
     // Job 11: the guild's skills (its buildings from 200 on); the hideout from the guild's gate keeper in
-    // the lord's city; its castle's window, the upgrade confirmed and counting down.
+    // the lord's city; its forge's tabs (the one asked for, the members' rank); its castle's window, the
+    // upgrade confirmed and counting down.
     [Fact]
     public void TheHideoutIsEnteredAndItsCastleUpgraded()
     {
@@ -217,6 +218,15 @@ public class GuildNationRankJobTests
             screen = s.Screen("click 653 237", "wait 2");
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5598_WIN_EnterGuild"], "Button", 0, "Guild Agit"), "wait 3");
             Assert.Contains("game: 428 owner=1001 17=1009100 18=0", s.Log());
+            // The forge (GaBldgList 3: 780, 320) opens on the tab asked for, 01 (decomposing); its tab 03 ranks
+            // the members by their forge experience.
+            screen = s.Screen("click 780 320", "wait 2");
+            Assert.Contains("game: 432 owner=1001 17=2 18=0", s.Log());
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], "01 [on]") && GameSession.Shows(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], "Decompose"));
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], "Toggle", 0, "03"), "wait 1");
+            var forge = screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"];
+            Assert.Contains("001 Gawain 33 Elder 45 002 Aldric 30 Master 20", string.Join(" ", forge.Where(i => i.StartsWith("Label [")).Select(i => i.Substring(i.IndexOf("] ") + 2))));
+            screen = s.Screen(GameSession.Click(forge, "Button", 0, "End"), "wait 1");
             // The mine (GaBldgList 2: 550, 250): its four mining slots.
             screen = s.Screen("click 550 250", "wait 2");
             Assert.Contains("game: 432 owner=1001 17=1 18=0", s.Log());
