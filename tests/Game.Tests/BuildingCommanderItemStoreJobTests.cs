@@ -483,6 +483,16 @@ public class BuildingCommanderItemStoreJobTests
                 screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/StoreUI/5404_WIN_Purchase"], "Button", 0, "Buy"), "wait 2");
             }
             Assert.Contains("game: CG_BUYSHOPITEM_REQ owner=1001 17=5001 18=1912", s.Log());
+            // The Cash points tab lists the server's cash-point list (the War Drum, at its cash-point price), the
+            // Mileage tab the items priced in mileage (the Large silver box): each is bought in its tab's currency.
+            foreach (var (tab, name, bought) in new[] { ("Cash points", "War Drum", "17=6201 18=1985"), ("Mileage", "Large silver box", "17=52116 18=1915") })
+            {
+                screen = s.Screen(GameSession.Click(cash, "Toggle", 0, tab), "wait 1");
+                Assert.True(GameSession.Shows(screen["GUI/StoreUI/5375_WIN_CashStore"], name));
+                screen = s.Screen("click 530 265", "wait 0.5", GameSession.Click(cash, "Button", 0, "Buy"), "wait 1");
+                screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/StoreUI/5404_WIN_Purchase"], "Button", 0, "Buy"), "wait 2");
+                Assert.Contains("game: CG_BUYSHOPITEM_REQ owner=1001 " + bought, s.Log());
+            }
             var log = s.Log();
             screen = s.Screen(GameSession.Click(cash, "Button", 0, "Cash"), "wait 2");
             Assert.Contains("OpenURL", s.Output);
@@ -496,7 +506,8 @@ public class BuildingCommanderItemStoreJobTests
             screen = s.Screen(GameSession.Click(featured, "Button", 0, "Close"), "wait 1", GameSession.Click(cash, "Button", 0, "Close"), "wait 1",
                 GameSession.Click(screen[Hud + "5118_WIN_Reinforce"], "Button", 0, "Reinforce"), "wait 1");
             var bag = screen["GUI/CompulsoryGUI/CommanderUI/5202_WIN_Gear"];
-            Assert.True(GameSession.Shows(bag, "Item_4103") && GameSession.Shows(bag, "Item_5001"));
+            Assert.True(GameSession.Shows(bag, "Item_4103") && GameSession.Shows(bag, "Item_5001") && GameSession.Shows(bag, "Item_6201"));
+            Assert.Equal(2, bag.Count(i => i.EndsWith("] Item_52116")));                    // the lord's, and the one bought
         }
     }
 }
