@@ -992,10 +992,11 @@ namespace MelbeTra
                 if (table != null)
                 {
                     int nRow, nCol;
-                    // The returned row and column are used directly to build the child name. An ID
-                    // not found in the table gives whatever cell those values name, and null is
-                    // returned only if no group has that name.
-                    table.GetRowAndColumnByKeyValue(CMDID, out nRow, out nCol);
+                    // A training slot whose commander is not in the table (a free slot) has no cell.
+                    if (table.GetRowAndColumnByKeyValue(CMDID, out nRow, out nCol) == false)
+                    {
+                        return null;
+                    }
 
                     BitGroup Group5554_GRP_Content = table.GetControlByType<BitGroup>(BitTextureTable.MakeName(nRow, nCol));
                     if (Group5554_GRP_Content != null)
@@ -1089,7 +1090,10 @@ namespace MelbeTra
                 if (table != null)
                 {
                     int nRow, nCol;
-                    table.GetRowAndColumnByKeyValue(CMDID, out nRow, out nCol);
+                    if (table.GetRowAndColumnByKeyValue(CMDID, out nRow, out nCol) == false)
+                    {
+                        return null;
+                    }
 
                     BitGroup Group5554_GRP_Content = table.GetControlByType<BitGroup>(BitTextureTable.MakeName(nRow, nCol));
                     if (Group5554_GRP_Content != null)

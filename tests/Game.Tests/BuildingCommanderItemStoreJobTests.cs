@@ -140,13 +140,25 @@ public class BuildingCommanderItemStoreJobTests
 
     // Formations (account captain, players/commander.txt): the disposition tab lists the attack and defence
     // formations; one chosen opens the formation window. A formation with no commanders can't be the attack
-    // one; the square made the defence one is sent and comes back with the defence mark.
+    // one; the square made the defence one is sent and comes back with the defence mark. First the HUD's
+    // training opens the troops window's training tab: the General rows show no training time; Aren put
+    // to training shows his six hours left, and their gauge, in the training table's first cell.
     [Fact]
     public void MakingTheSquareTheDefenceFormation()
     {
         using (var s = new GameSession())
         {
             var screen = s.Enter("captain", "cpt123");
+            screen = s.Screen(GameSession.Click(screen[Hud + "5123_WIN_CoolTraining"], "Button", 0, "Training"), "wait 1");
+            var training = screen["GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops"];
+            Assert.False(training.Any(i => i.EndsWith(" / 9,999")));                       // no gauge's placeholder
+            screen = s.Screen(GameSession.Click(training, "Button", 0, "Training"), "wait 2");
+            Assert.Contains("game: PCCOMMAND_CG_REQ_TRAINING owner=1018 17=90001", s.Log());
+            training = screen["GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops"];
+            var cell = training.FindIndex(i => i.StartsWith("Group [") && i.Contains(" 70 70]"));
+            Assert.Matches(@"^Label \[.*\] 05:59:\d\d$", training[cell + 1]);
+            Assert.EndsWith(" / 21,600", training[cell + 4]);
+            screen = s.Screen(GameSession.Click(training, "Button", 0, "Close"), "wait 1");
             screen = s.Screen(GameSession.Click(screen[Hud + "5115_WIN_General"], "Button", 0, "General"), "wait 1");
             const string Troops = "GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops", Formation = "GUI/CompulsoryGUI/CommanderUI/5573_WIN_Formation";
             screen = s.Screen(GameSession.Click(screen[Troops], "Toggle", 0, "Disposition"), "wait 1");
