@@ -116,7 +116,7 @@ public class ChatMailTradeJobTests
             float y = float.Parse(last.Split('[', ']')[1].Split(' ')[1], System.Globalization.CultureInfo.InvariantCulture);
             Assert.InRange(y, 466f, 616f - 17f * 3 + 0.5f);
 
-            // The input takes 19 characters, and a line longer than the output wraps inside it (right edge x 430).
+            // The input takes 19 characters, and the line stays inside the output (right edge x 430).
             screen = s.Screen(chat, "wait 0.3", "type the caravan leaves at noon from the east gate, bring water", "key Return", "wait 1");
             Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] the caravan leaves \"", s.Log());
             foreach (var i in screen[Output].Where(i => i.StartsWith("Label [") || i.StartsWith("Button [")))
