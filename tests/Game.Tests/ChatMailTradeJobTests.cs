@@ -109,16 +109,16 @@ public class ChatMailTradeJobTests
             string chat = GameSession.Click(screen[Bottom], "Button", 0, "Chat");
             // Each line comes back with Bran's two: three lines overflow the output's area (y 466-616), which
             // scrolls to the newest.
-            screen = s.Screen(chat, "wait 0.3", "type who wants this ring", "key Return", "wait 1");
-            Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] who wants this ring\"", s.Log());
+            screen = s.Screen(chat, "wait 0.3", "type who wants this jade ring, fair price", "key Return", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] who wants this jade ring, fair price\"", s.Log());
             screen = s.Screen(chat, "wait 0.3", "type line 2", "key Return", "wait 1", chat, "wait 0.3", "type line 3", "key Return", "wait 1");
             string last = screen[Output].Last(i => i.EndsWith("] [Aldric] line 3"));
             float y = float.Parse(last.Split('[', ']')[1].Split(' ')[1], System.Globalization.CultureInfo.InvariantCulture);
             Assert.InRange(y, 466f, 616f - 17f * 3 + 0.5f);
 
-            // The input takes 19 characters, and the line stays inside the output (right edge x 430).
+            // The input takes 46 characters, and a line longer than the output wraps inside it (right edge x 430).
             screen = s.Screen(chat, "wait 0.3", "type the caravan leaves at noon from the east gate, bring water", "key Return", "wait 1");
-            Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] the caravan leaves \"", s.Log());
+            Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] the caravan leaves at noon from the east gate,\"", s.Log());
             foreach (var i in screen[Output].Where(i => i.StartsWith("Label [") || i.StartsWith("Button [")))
             {
                 var r = i.Split('[', ']')[1].Split(' ').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
@@ -136,8 +136,8 @@ public class ChatMailTradeJobTests
             screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5115_WIN_General"], "Button"), "wait 1");
             const string Troops = "GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops";
             screen = s.Screen(GameSession.Click(screen[Troops], "Label", 0, "Aren"), "wait 0.5");
-            screen = s.Screen(GameSession.Click(screen[Troops], "Button", 0, "Link"), "wait 0.5", "type my captain", "key Return", "wait 1");
-            Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] {CMD 90001 1001}[Aren]{C F05A1EFF}my captain\"", s.Log());
+            screen = s.Screen(GameSession.Click(screen[Troops], "Button", 0, "Link"), "wait 0.5", "type meet my captain", "key Return", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] {CMD 90001 1001}[Aren]{C F05A1EFF}meet my captain\"", s.Log());
 
             screen = s.Screen(GameSession.Click(screen[Troops], "Button", 0, "Close"), "wait 0.5");
             screen = s.Screen(GameSession.Click(screen[Output], "Button", 0, "[Aren]"), "wait 1");
@@ -151,12 +151,11 @@ public class ChatMailTradeJobTests
                 "wait 0.5", "type my ring", "key Return", "wait 1");
             Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] {ITM 70002 4201}[Jade Ring]{C F05A1EFF}my ring\"", s.Log());
 
-            // A whisper with two links and words typed to the input's end goes out whole.
-            screen = s.Screen(GameSession.Click(screen[Bottom], "Button", 0, "Chat"), "wait 0.3", "type /w Bran x", "key Backspace", "wait 0.3",
-                GameSession.Click(screen[Bag], "Box", 0, "Item_4111"), "wait 0.3", GameSession.Click(screen[Bag], "Button", 0, "Link"), "wait 0.5",
-                GameSession.Click(screen[Bag], "Box", 0, "Item_6002"), "wait 0.3", GameSession.Click(screen[Bag], "Button", 0, "Link"), "wait 0.5",
-                "type for a fair price", "key Return", "wait 1");
-            Assert.Contains("u\"Bran{AID 1001}[Aldric] (from) {ITM 70007 4111}[Ruby]{C ED9CC5FF}{ITM 70008 6002}[Gem Dust]{C ED9CC5FF}for\"", s.Log());
+            // Two links and words go out whole.
+            screen = s.Screen(GameSession.Click(screen[Bag], "Box", 0, "Item_4101"), "wait 0.3", GameSession.Click(screen[Bag], "Button", 0, "Link"), "wait 0.5",
+                GameSession.Click(screen[Bag], "Box", 0, "Item_4201"), "wait 0.3", GameSession.Click(screen[Bag], "Button", 0, "Link"), "wait 0.5",
+                "type both cheap", "key Return", "wait 1");
+            Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] {ITM 70001 4101}[Iron Sword]{C F05A1EFF}{ITM 70002 4201}[Jade Ring]{C F05A1EFF}both cheap\"", s.Log());
         }
     }
 
