@@ -117,6 +117,33 @@ namespace MelbeTra
       return string.Empty;
     }
 
+    // A war team's ranking (keyed by the player's AID, GetKeyListByGWarRank's order): his place, name and
+    // war points of his guild member record.
+    private string Onxxx_5581_LST_ChartList0(
+      BitControl c,
+      long KeyVar,
+      long KeyValue,
+      out ScriptNameType resultType,
+      int row)
+    {
+      resultType = ScriptNameType.StringName;
+      long point = 0;
+      GuildMember guildMemberByAid = GuildManager.Instance.FindGuildMemberByAID(KeyValue);
+      if (guildMemberByAid != null)
+        guildMemberByAid.GetData((long) DefineVarInt.TV_GUILD_MEMBER_MY_POINT, out point);
+      return (row + 1).ToString() + ". " + CSUsersInfo.Instance.GetPlayerName(KeyValue) + "  " + CSUtils.Instance.GetString_Currency(point);
+    }
+
+    private string Onxxx_5582_LST_ChartList0(
+      BitControl c,
+      long KeyVar,
+      long KeyValue,
+      out ScriptNameType resultType,
+      int row)
+    {
+      return this.Onxxx_5581_LST_ChartList0(c, KeyVar, KeyValue, out resultType, row);
+    }
+
     private string Onxxx_5166_PIC_Cmd(
       BitControl c,
       long KeyVar,
