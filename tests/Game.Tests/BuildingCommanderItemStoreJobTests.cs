@@ -142,7 +142,8 @@ public class BuildingCommanderItemStoreJobTests
     // formations; one chosen opens the formation window. A formation with no commanders can't be the attack
     // one; the square made the defence one is sent and comes back with the defence mark. First the HUD's
     // training opens the troops window's training tab: the General rows show no training time; Aren put
-    // to training shows his six hours left, and their gauge, in the training table's first cell.
+    // to training shows his six hours left, and their gauge, in the training table's first cell; trained
+    // again, the game refuses; his cell's Training Cancel, confirmed, is sent and frees his slot.
     [Fact]
     public void MakingTheSquareTheDefenceFormation()
     {
@@ -152,12 +153,21 @@ public class BuildingCommanderItemStoreJobTests
             screen = s.Screen(GameSession.Click(screen[Hud + "5123_WIN_CoolTraining"], "Button", 0, "Training"), "wait 1");
             var training = screen["GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops"];
             Assert.False(training.Any(i => i.EndsWith(" / 9,999")));                       // no gauge's placeholder
-            screen = s.Screen(GameSession.Click(training, "Button", 0, "Training"), "wait 2");
+            var train = GameSession.Click(training, "Button", 0, "Training");
+            screen = s.Screen(train, "wait 2");
             Assert.Contains("game: PCCOMMAND_CG_REQ_TRAINING owner=1018 17=90001", s.Log());
             training = screen["GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops"];
             var cell = training.FindIndex(i => i.StartsWith("Group [") && i.Contains(" 70 70]"));
             Assert.Matches(@"^Label \[.*\] 05:59:\d\d$", training[cell + 1]);
             Assert.EndsWith(" / 21,600", training[cell + 4]);
+            screen = s.Screen(train, "wait 2");
+            var again = screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_ALREADY_TRAININGCMD"];
+            Assert.True(GameSession.Shows(again, "This commander is already in training."));
+            Assert.Single(s.Log().Split('\n'), l => l.StartsWith("game: PCCOMMAND_CG_REQ_TRAINING"));
+            screen = s.Screen(GameSession.Click(again, "Button"), GameSession.Click(training, "Button", 0, "Training Cancel"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_TRAINING_CENCEL"], "Button", 0, "Select"), "wait 2");
+            Assert.Contains("game: TrainingCenCelMng_Res owner=1018 17=21 18=90001", s.Log());
+            Assert.DoesNotContain(screen["GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops"], i => i.EndsWith(" / 21,600"));   // his slot freed
             screen = s.Screen(GameSession.Click(training, "Button", 0, "Close"), "wait 1");
             screen = s.Screen(GameSession.Click(screen[Hud + "5115_WIN_General"], "Button", 0, "General"), "wait 1");
             const string Troops = "GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops", Formation = "GUI/CompulsoryGUI/CommanderUI/5573_WIN_Formation";
