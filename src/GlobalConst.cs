@@ -1,5 +1,5 @@
 // Plain values: the code shows no numbers.
 public static class GlobalConst
 {
-    public const string ItemNone = "ItemNone";
+    public const string ItemNone = "-";
 }

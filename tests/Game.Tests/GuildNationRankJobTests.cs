@@ -64,6 +64,12 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(war, "Button", 0, "Apply for the guild war"), "wait 2");
             Assert.Contains("game: 9001 owner=1001 9=2 5=1001 8=0", s.Log());
             Assert.True(GameSession.Shows(screen["GUI/UIGuild/5580_WIN_GuildWar"], "Cancel the application"));
+            // The last war's top three (league 1's first three), and its ranking in league and place order, the Lions 2nd.
+            Assert.True(war.FindIndex(i => i.EndsWith("] Knights")) < war.FindIndex(i => i.EndsWith("] Lions")) && GameSession.Shows(war, "Master : Morgan"));
+            screen = s.Screen(GameSession.Click(war, "Toggle", 0, "GWar Rank"), "wait 1");
+            war = screen["GUI/UIGuild/5580_WIN_GuildWar"];
+            var mine = war.FindIndex(i => i.EndsWith("] My rank in Guild score :"));
+            Assert.True(war.FindIndex(i => i.EndsWith("] Lions")) < war.FindIndex(i => i.EndsWith("] Ravens")) && war[mine + 1].EndsWith("] 002"));
         }
     }
 
