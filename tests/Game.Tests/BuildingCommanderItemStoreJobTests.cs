@@ -164,7 +164,12 @@ public class BuildingCommanderItemStoreJobTests
             var again = screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_ALREADY_TRAININGCMD"];
             Assert.True(GameSession.Shows(again, "This commander is already in training."));
             Assert.Single(s.Log().Split('\n'), l => l.StartsWith("game: PCCOMMAND_CG_REQ_TRAINING"));
-            screen = s.Screen(GameSession.Click(again, "Button"), GameSession.Click(training, "Button", 0, "Training Cancel"), "wait 1");
+            const string Force = "GUI/Utils/160_WIN_SelectNormalNSYS_TRAINING_FORCE";
+            screen = s.Screen(GameSession.Click(again, "Button"), GameSession.Click(training, "Button", 0, "Normal training"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen[Force], "Button", 0, "Select"), "wait 2", GameSession.Click(training, "Button", 0, "Normal training"), "wait 1");
+            Assert.Contains("game: TrainingCommReqMng_Res owner=1018 17=21 18=90001", s.Log());
+            Assert.False(screen.ContainsKey(Force));                                         // his Normal training off
+            screen = s.Screen(GameSession.Click(training, "Button", 0, "Training Cancel"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_TRAINING_CENCEL"], "Button", 0, "Select"), "wait 2");
             Assert.Contains("game: TrainingCenCelMng_Res owner=1018 17=21 18=90001", s.Log());
             Assert.DoesNotContain(screen["GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops"], i => i.EndsWith(" / 21,600"));   // his slot freed
