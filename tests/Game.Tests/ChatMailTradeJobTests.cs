@@ -156,6 +156,13 @@ public class ChatMailTradeJobTests
                 GameSession.Click(screen[Bag], "Box", 0, "Item_4201"), "wait 0.3", GameSession.Click(screen[Bag], "Button", 0, "Link"), "wait 0.5",
                 "type both cheap", "key Return", "wait 1");
             Assert.Contains("game: PCOMMANDID_CH_CHATMSG_WORLD 1000 0 0 0 0 \"{AID 1001}[Aldric] {ITM 70001 4101}[Iron Sword]{C F05A1EFF}{ITM 70002 4201}[Jade Ring]{C F05A1EFF}both cheap\"", s.Log());
+
+            // A whisper with two links and words goes out whole.
+            screen = s.Screen(GameSession.Click(screen[Bottom], "Button", 0, "Chat"), "wait 0.3", "type /w Bran x", "key Backspace", "wait 0.3",
+                GameSession.Click(screen[Bag], "Box", 0, "Item_4111"), "wait 0.3", GameSession.Click(screen[Bag], "Button", 0, "Link"), "wait 0.5",
+                GameSession.Click(screen[Bag], "Box", 0, "Item_6002"), "wait 0.3", GameSession.Click(screen[Bag], "Button", 0, "Link"), "wait 0.5",
+                "type for a fair price", "key Return", "wait 1");
+            Assert.Contains("u\"Bran{AID 1001}[Aldric] (from) {ITM 70007 4111}[Ruby]{C ED9CC5FF}{ITM 70008 6002}[Gem Dust]{C ED9CC5FF}for a fair price\"", s.Log());
         }
     }
 
@@ -218,6 +225,9 @@ public class ChatMailTradeJobTests
             Assert.True(GameSession.Shows(market, "All") && GameSession.Shows(market, "Material"));   // the type list's first and last rows
             Assert.Contains(market, i => i.StartsWith("Box [") && i.EndsWith("] 1,200"));
 
+            // A type chosen in the list goes out with the search: Armour (30).
+            screen = s.Screen(GameSession.Click(market, "Label", 0, "Armour"), "wait 0.3", GameSession.Click(market, "Button", 0, "Item Search"), "wait 1");
+            Assert.Matches("game: TRADE_REQ_ITEM_DATA .* bytes (00-){48}1E-00", s.Log());
             screen = s.Screen(GameSession.Click(market, "Button", 0, "Buy"), "wait 0.5");
             screen = s.Screen(GameSession.Click(GameSession.Window(screen, Question + "TRDSYS_TRADE_BUY_ITEM"), "Button", 0, "Select"), "wait 1");
             Assert.Contains("game: TRADE_REQ_BUY owner=1001 1=7001", s.Log());
