@@ -42,6 +42,61 @@ namespace MelbeTra
       return this.Onxxx_GuildID_LBL_GuildNameStr(c, 21017L, myGuildId, out resultType, row);
     }
 
+    // The guild's fighters of the last war (keyed by the member's AID, GetMyGWarResultInfoList's order): his place
+    // and name, then the war points, result rank and class the list ranks him by; column 4 is his win rate.
+    private string Onxxx_5580_LST_MyGWarInfoList0(
+      BitControl c,
+      long KeyVar,
+      long KeyValue,
+      out ScriptNameType resultType,
+      int row)
+    {
+      resultType = ScriptNameType.StringName;
+      return (row + 1).ToString() + ". " + CSUsersInfo.Instance.GetPlayerName(KeyValue);
+    }
+
+    private string Onxxx_5580_LST_MyGWarInfoList1(
+      BitControl c,
+      long KeyVar,
+      long KeyValue,
+      out ScriptNameType resultType,
+      int row)
+    {
+      resultType = ScriptNameType.StringName;
+      return CSUtils.Instance.GetString_Currency(Get5580_MyGWarFigure(KeyValue, Enums.PDGuild.GWarPoint));
+    }
+
+    private string Onxxx_5580_LST_MyGWarInfoList2(
+      BitControl c,
+      long KeyVar,
+      long KeyValue,
+      out ScriptNameType resultType,
+      int row)
+    {
+      resultType = ScriptNameType.StringName;
+      return Get5580_MyGWarFigure(KeyValue, Enums.PDGuild.GwarResultRank).ToString();
+    }
+
+    private string Onxxx_5580_LST_MyGWarInfoList3(
+      BitControl c,
+      long KeyVar,
+      long KeyValue,
+      out ScriptNameType resultType,
+      int row)
+    {
+      resultType = ScriptNameType.StringName;
+      return Get5580_MyGWarFigure(KeyValue, Enums.PDGuild.GwarClass).ToString();
+    }
+
+    private long Get5580_MyGWarFigure(long memberAID, Enums.PDGuild key)
+    {
+      long value = 0;
+      GuildMember guildMemberByAid = GuildManager.Instance.FindGuildMemberByAID(memberAID);
+      if (guildMemberByAid != null)
+        guildMemberByAid.GetData((long) key, out value);
+      return value;
+    }
+
     private string Onxxx_5580_LST_MyGWarInfoList4(
       BitControl c,
       long KeyVar,

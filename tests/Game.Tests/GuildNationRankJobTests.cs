@@ -70,6 +70,16 @@ public class GuildNationRankJobTests
             war = screen["GUI/UIGuild/5580_WIN_GuildWar"];
             var mine = war.FindIndex(i => i.EndsWith("] My rank in Guild score :"));
             Assert.True(war.FindIndex(i => i.EndsWith("] Lions")) < war.FindIndex(i => i.EndsWith("] Ravens")) && war[mine + 1].EndsWith("] 002"));
+            // The Lions' fighters of that war, most war points first: place and name, war points, result rank, class,
+            // win rate; the lord's place and war points.
+            screen = s.Screen(GameSession.Click(war, "Toggle", 0, "My GWar Info"), "wait 1");
+            war = screen["GUI/UIGuild/5580_WIN_GuildWar"];
+            int gawain = war.FindIndex(i => i.EndsWith("] 1. Gawain")), lord = war.FindIndex(i => i.EndsWith("] 2. Aldric"));
+            Assert.True(gawain >= 0 && lord >= 0);
+            Assert.Equal(new[] { "1,800", "1", "1", "66.7%" }, war.GetRange(gawain + 1, 4).Select(i => i.Substring(i.IndexOf("] ") + 2)));
+            Assert.Equal(new[] { "1,400", "2", "1", "75%" }, war.GetRange(lord + 1, 4).Select(i => i.Substring(i.IndexOf("] ") + 2)));
+            mine = war.FindIndex(i => i.EndsWith("] My rank in Free war :"));
+            Assert.True(war[mine + 1].EndsWith("] 002") && war[mine + 3].EndsWith("] 1,400"));
         }
     }
 
