@@ -873,6 +873,22 @@ namespace MelbeTra
             return strOrder;
         }
 
+        // The member's name, then the wins and losses of his country war record that column 4's rate is computed from.
+        string Onxxx_5564_LST_MyGuildList1(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
+        {
+            return Onxxx_PlayerAID_LBL_Name(c, KeyVar, keyValue, out resultType, row);
+        }
+
+        string Onxxx_5564_LST_MyGuildList2(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
+        {
+            return Onxxx_PlayerAID_LBL_CwarUserWinCount(c, KeyVar, keyValue, out resultType, row);
+        }
+
+        string Onxxx_5564_LST_MyGuildList3(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
+        {
+            return Onxxx_PlayerAID_LBL_CwarUserLoseCount(c, KeyVar, keyValue, out resultType, row);
+        }
+
         string Onxxx_5564_LST_MyGuildList4(BitControl c, long KeyVar, long keyValue, out ScriptNameType resultType, int row)
         {
             resultType = ScriptNameType.StringName;

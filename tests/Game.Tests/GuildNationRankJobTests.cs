@@ -112,6 +112,12 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "Guild Rank"), "wait 1");
             cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
             Assert.True(GameSession.Shows(cwar, "3") && GameSession.Shows(cwar, "450") && GameSession.Shows(cwar, "Knights") && GameSession.Shows(cwar, "900"));
+            // The guild's own tab: the Lions' members with an order in the war's records (20607), each with his place,
+            // name, wins, losses and win rate; the lord's place and points above.
+            screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "My Guild Rank"), "wait 1");
+            var texts = string.Join("|", screen["GUI/CWarUI/5564_WIN_CWar"].Select(i => i.Substring(i.IndexOf("] ") + 2)));
+            Assert.Contains("My rank in Free war :|1|260|", texts);
+            Assert.Contains("|1|Aldric|75|4|94.9%|2|Gawain|4|0|100%", texts);
 
             // A lord in a guild cannot change country with the writ.
             screen = s.Screen(GameSession.Click(cwar, "Button", 0, "Close"), GameSession.Click(screen[Hud + "5118_WIN_Reinforce"], "Button", 0, "Reinforce"), "wait 1");
