@@ -713,6 +713,28 @@ namespace MelbeTra
             return (par1 + 1).ToString();
         }
 
+        // The week's ranks of a dungeon (KeyVar the dungeon, KeyValue the lord): his name, then his level of the run.
+        string Onxxx_5523_LST_DunRankList1(BitControl c, long KeyVar, long KeyValue, out ScriptNameType resultType, int par1)
+        {
+            resultType = ScriptNameType.StringName;
+            return CSUsersInfo.Instance.GetPlayerName(KeyValue);
+        }
+
+        string Onxxx_5523_LST_DunRankList2(BitControl c, long KeyVar, long KeyValue, out ScriptNameType resultType, int par1)
+        {
+            resultType = ScriptNameType.StringName;
+
+            string retStr = "-";
+
+            CSPDunWeekRank weekrank = CSRankManager.Instance.GetPDunWeekRank(KeyVar);
+            if (weekrank != null)
+            {
+                retStr = "Lv" + weekrank.GetLevel(KeyValue).ToString();
+            }
+
+            return retStr;
+        }
+
         string Onxxx_5523_LST_DunRankList3(BitControl c, long KeyVar, long KeyValue, out ScriptNameType resultType, int par1)
         {
             resultType = ScriptNameType.StringName;
