@@ -118,7 +118,8 @@ public class BattleDungeonMapJobTests
         }
     }
 
-    // Job 9: a private dungeon (the level warning, then entered and left) and a combi room made and started.
+    // Job 9: a private dungeon (the level warning, then entered and left; back in its list, the lord's record and the
+    // week's ranks) and a combi room made and started.
     [Fact]
     public void PrivateDungeonIsEnteredAndLeftAndCombiRoomIsMadeAndStarted()
     {
@@ -139,14 +140,25 @@ public class BattleDungeonMapJobTests
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalDSYS_INDUNGEON_OUT"], "Button", 0, "Select"), "wait 3");
             Assert.Contains("game: DunRewardExitReqReq_Res owner=1001", s.Log());
             Assert.DoesNotContain("GUI/HUDDungeon/5531_WIN_Operation", screen.Keys);
+            // Back in the private dungeons, the hideout chosen: the lord's record of it (best 01:19.75, the week's
+            // 01:23.50); on Dun Rank the week's ranks, the lord second, and his rank's box the second's.
+            screen = s.Screen(combination, "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIDungeon/5522_WIN_DungeonMode"], "Button", 0, "Private"), "wait 1");
+            dungeons = s.Screen(GameSession.Click(screen["GUI/UIDungeon/5523_WIN_PrivateDungeon"], "Label", 0, "Bandit Hideout"), "wait 1")["GUI/UIDungeon/5523_WIN_PrivateDungeon"];
+            Assert.True(GameSession.Shows(dungeons, "01 : 19 . 75") && GameSession.Shows(dungeons, "01 : 23 . 50"), string.Join("\n", dungeons));
+            dungeons = s.Screen(GameSession.Click(dungeons, "Toggle", 0, "Dun Rank"), "wait 1")["GUI/UIDungeon/5523_WIN_PrivateDungeon"];
+            int lord = dungeons.FindIndex(i => i.EndsWith("] Aldric"));
+            Assert.True(lord > 0 && dungeons[lord - 1].EndsWith("] 2") && dungeons[lord + 2].EndsWith("] 01:23.50") && GameSession.Shows(dungeons, "solodungeon_Ranking_02"), string.Join("\n", dungeons));
+            screen = s.Screen(GameSession.Click(dungeons, "Button", 0, "End"), "wait 1");
 
-            // A combi room: the old mine chosen and the room named, made, entered and started.
+            // A combi room: the old mine chosen (its time limit, players and best drop's grade shown) and the room
+            // named, made, entered and started.
             screen = s.Screen(combination, "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/UIDungeon/5522_WIN_DungeonMode"], "Button", 0, "Normal"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/UIDungeon/5524_WIN_CombiWaitingRoom"], "Button", 0, "Create"), "wait 1");
-            var create = screen["GUI/UIDungeon/5525_WIN_CombiCreateRoom"];
-            screen = s.Screen(GameSession.Click(create, "Label", 0, "Old Mine"), GameSession.Click(create, "TextField", 1), "type s raid",
-                GameSession.Click(create, "Button", 0, "Create"), "wait 2");
+            var create = s.Screen(GameSession.Click(screen["GUI/UIDungeon/5525_WIN_CombiCreateRoom"], "Label", 0, "Old Mine"), "wait 1")["GUI/UIDungeon/5525_WIN_CombiCreateRoom"];
+            Assert.True(GameSession.Shows(create, "1,800") && GameSession.Shows(create, "4") && GameSession.Shows(create, "[Quality]"), string.Join("\n", create));
+            screen = s.Screen(GameSession.Click(create, "TextField", 1), "type s raid", GameSession.Click(create, "Button", 0, "Create"), "wait 2");
             Assert.Contains("game: PCOMMANDID_CG_REQUEST_MAIN_COMMANDER_DUNGEON 702 0 0 0 0 \"", s.Log());
             var room = screen["GUI/UIDungeon/5526_WIN_CombiJoinRoom"];
             Assert.True(GameSession.Shows(room, "00800"));
