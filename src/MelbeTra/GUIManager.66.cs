@@ -263,6 +263,9 @@ namespace MelbeTra
 			// The private dungeons' list names its dungeons as the combi rooms' dungeon list does.
 			if (!SpecialControlHandler.ContainsKey("5523_LST_DungeonList$0"))
 				SpecialControlHandler.Add("5523_LST_DungeonList$0", SpecialControlHandler["5525_LST_DungeonList$0"]);
+			// The private dungeon's speech line is the combi room's, whose handler takes the 5523 label's key apart.
+			if (!SpecialControlHandler.ContainsKey("5523_LBL_CorpsSpeechConts"))
+				SpecialControlHandler.Add("5523_LBL_CorpsSpeechConts", SpecialControlHandler["5525_LBL_CorpsSpeechConts"]);
 			// The mine's time left (5512_LBL_MiningTime, in each slot's row, refreshed each second by
 			// Update_GldAgitTXTInRemainTime) is a hideout slot's time left.
 			if (!SpecialControlHandler.ContainsKey("5512_LBL_MiningTime"))
