@@ -401,9 +401,11 @@ public class BattleDungeonMapJobTests
             var war = screen["GUI/HUDGWar/5160_WIN_GWarMainInfo"];
             Assert.True(GameSession.Shows(war, "3,200 / 500,000") && GameSession.Shows(war, "3,200/500,000"), string.Join("\n", war));
             Assert.True(GameSession.Shows(war, "2,500 / 500,000") && GameSession.Shows(war, "2,500/500,000"), string.Join("\n", war));
-            // Job 12: Bors' troop clicked opens 5162 on him, with his leading commander's portrait.
+            // Job 12: Bors' troop clicked opens 5162 on him, with his leading commander's portrait; so does Gawain's (at 160, 300).
             var info = s.Screen("click 860 160", "wait 1")["GUI/HUDGWar/5162_WIN_SelectInfo"];
             Assert.True(GameSession.Shows(info, "Soldier") && GameSession.Shows(info, "Bors") && GameSession.Shows(info, "CMD_1001_MR"), string.Join("\n", info));
+            info = s.Screen("click 160 300", "wait 1")["GUI/HUDGWar/5162_WIN_SelectInfo"];
+            Assert.True(GameSession.Shows(info, "Gawain") && GameSession.Shows(info, "CMD_1005_MR"), string.Join("\n", info));
             // Jobs 10-11: GWar Rank opens each team's players, highest war points first, the panels side by side.
             screen = s.Screen(GameSession.Click(screen["GUI/HUDGWar/5161_WIN_Guide"], "Button", 0, "GWar Rank"), "wait 1");
             List<string> left = screen["GUI/UIGuild/5581_WIN_GWarLeftResultInfo"], right = screen["GUI/UIGuild/5582_WIN_GWarRightResultInfo"];

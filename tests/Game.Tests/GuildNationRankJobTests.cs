@@ -333,7 +333,7 @@ public class GuildNationRankJobTests
             Assert.True(GameSession.Shows(screen["GUI/UIGuildAgitWar/5904_WIN_AWarSwagInfo"], "700"));
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgitWar/5907_WIN_AWarCastle"], "Button", 0, "Plunder"), "wait 1");
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(s.Log(), "game: 9004 "));
-            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgitWar/5907_WIN_AWarCastle"], "Button", 0, "End"), "wait 1", "click 586 269 right", "wait 4", "click 530 250", "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgitWar/5907_WIN_AWarCastle"], "Button", 0, "End"), "wait 1", "click 586 269 right", "wait 4", "click 550 250", "wait 1");
             var mine = screen["GUI/UIGuildAgitWar/5908_WIN_AWarMine"];
             Assert.True(GameSession.Shows(mine, "1,500") && GameSession.Shows(mine, "1,800"));
             screen = s.Screen(GameSession.Click(mine, "Button", 0, "End"), "wait 1", "click 610 300 right", "wait 4", "click 760 300", "wait 1");
