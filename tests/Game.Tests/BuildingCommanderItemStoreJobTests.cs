@@ -240,6 +240,46 @@ public class BuildingCommanderItemStoreJobTests
             // The window's question box: the help window's skill book page (the box passes page 1).
             screen = s.Screen("move 918 46", "wait 1");
             Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/TooltipUI/5403_TLT_SkillBookCmd"], "Skill books"));
+
+            // Reset mos (5589) on Dara from the troops window: the gold, item and stat resets show their captions and
+            // prices (no reset yet: 5 gold), and Gold asks. The skill reset with gold (its 2) is sent and answered:
+            // her troops' new skills, and the buttons on again (Gold asks anew).
+            const string Troops = "GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops", Reset = "GUI/CompulsoryGUI/CommanderUI/5589_WIN_ResetMos";
+            screen = s.Screen(GameSession.Click(screen[Hud + "5115_WIN_General"], "Button", 0, "General"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen[Troops], "Label", 0, "Dara"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen[Troops], "Button", 0, "Reset mos"), "wait 1");
+            var reset = screen[Reset];
+            System.Func<string, string> button = t => GameSession.Click(reset.Where(i => i.EndsWith("] " + t)).ToList(), "Button");
+            Assert.True(GameSession.Shows(reset, "Reset Mos Gold") && GameSession.Shows(reset, "Reset Mos Item") && GameSession.Shows(reset, "Init Cmd Stat"));
+            Assert.Contains(reset, i => i.StartsWith("Button [") && i.EndsWith("] 5"));
+            Assert.Contains(reset, i => i.StartsWith("Button [") && i.EndsWith("] 4"));
+            Assert.Contains(reset, i => i.StartsWith("Button [") && i.EndsWith("] 1"));
+            screen = s.Screen(button("5"), "wait 1");
+            var ask = screen["GUI/Utils/160_WIN_SelectNormalNSYS_INIT_CMDMOS"];
+            Assert.True(GameSession.Shows(ask, "Reset the troop type?"));
+            screen = s.Screen(GameSession.Click(ask, "Button", 0, "Cancel"), button("2"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_CHANGE_GOLD_CMDSKILL"], "Button", 0, "Select"), "wait 3");
+            Assert.Contains("game: CCWT_REQ_INITSKILLINFO owner=1061 1=90301 2=0", s.Log());
+            var done = screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_CHANGE_CMDSKILL_CONFIRM"];
+            Assert.True(GameSession.Shows(done, "The commander skill was changed.") && GameSession.Shows(screen[Troops], "Flank Strike") && GameSession.Shows(screen[Troops], "Rally"));
+            screen = s.Screen(GameSession.Click(done, "Button"), button("5"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_INIT_CMDMOS"], "Button", 0, "Cancel"), "wait 1");
+
+            // Change skill 1 (6009): Volley clicked, Change asks with Select and Cancel; Select sends Dara, her Flank
+            // Strike and Volley (1056), whose answer closes 6009, shows 5589 anew and puts Volley in her slot 1.
+            const string Change = "GUI/CommanderUI/6009_WIN_CMDSkill_Change";
+            screen = s.Screen(GameSession.Click(screen[Reset], "Button", 0, "Change skill 1"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen[Change], "Label", 0, "Volley"), "wait 1", GameSession.Click(screen[Change], "Button"), "wait 1");
+            ask = screen["GUI/Utils/160_WIN_SelectNormalSYS_CHANGE_CMD_SKILL"];
+            Assert.True(GameSession.Shows(ask, "Change the skill?") && GameSession.Shows(ask, "Select") && GameSession.Shows(ask, "Cancel"));
+            screen = s.Screen(GameSession.Click(ask, "Button", 0, "Select"), "wait 2");
+            Assert.Contains("game: serialized 1056 7 bytes BD-C1-05-A5-4E-AF-4E", s.Log());  // 90301, 10021, 10031
+            Assert.True(!screen.ContainsKey(Change) && screen.ContainsKey(Reset));
+            Assert.True(GameSession.Shows(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_CHANGE_CMDSKILL_CONFIRM"], "The commander skill was changed."));
+            var troops = screen[Troops];
+            Assert.DoesNotContain(troops, i => i.EndsWith("] Flank Strike"));
+            int volley = troops.FindIndex(i => i.EndsWith("] Volley"));
+            Assert.True(volley >= 0 && volley < troops.FindIndex(i => i.EndsWith("] Charge")));
         }
     }
 
