@@ -100,7 +100,7 @@ public class CSCWarManager
 
 		// Orders entries by the month point only, because that is the only non-zero value AddData
 		// receives; the three flags are passed to SGShared.StructSort as given.
-		DataList.Sort(true, true, true, false);
+		DataList.Sort(false, true, true, false);
 
 		System.Collections.Generic.List<long> LongList= new System.Collections.Generic.List<long> ();
 		int i = 0;

@@ -118,6 +118,7 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "Hero Rank"), "wait 1");
             cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
             Assert.True(GameSession.Shows(cwar, "Bors  420") && GameSession.Shows(cwar, "Morgan  380"));
+            Assert.True(cwar.FindIndex(i => i.EndsWith("] Bors  420")) < cwar.FindIndex(i => i.EndsWith("] Aldric  260")) && cwar.FindIndex(i => i.EndsWith("] Aldric  260")) < cwar.FindIndex(i => i.EndsWith("] Gawain  60")));  // highest first
             // The guilds' tab: the Lions' order (24115) and points (24116) as the war's reply brings them, the Knights in Yui.
             screen = s.Screen(GameSession.Click(cwar, "Toggle", 0, "Guild Rank"), "wait 1");
             cwar = screen["GUI/CWarUI/5564_WIN_CWar"];
