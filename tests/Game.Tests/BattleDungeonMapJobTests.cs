@@ -146,6 +146,9 @@ public class BattleDungeonMapJobTests
             screen = s.Screen(GameSession.Click(screen["GUI/UIDungeon/5522_WIN_DungeonMode"], "Button", 0, "Private"), "wait 1");
             dungeons = s.Screen(GameSession.Click(screen["GUI/UIDungeon/5523_WIN_PrivateDungeon"], "Label", 0, "Bandit Hideout"), "wait 1")["GUI/UIDungeon/5523_WIN_PrivateDungeon"];
             Assert.True(GameSession.Shows(dungeons, "01 : 19 . 75") && GameSession.Shows(dungeons, "01 : 23 . 50"), string.Join("\n", dungeons));
+            // The pointer on the rewards "?": the hideout's rewards (5341).
+            var rewards = s.Screen("move 322 192", "wait 1")["GUI/ToolTips/5341_TLT_DunCompensationInfo"];
+            Assert.True(GameSession.Shows(rewards, "Bandit Hideout ( rewards)"), string.Join("\n", rewards));
             dungeons = s.Screen(GameSession.Click(dungeons, "Toggle", 0, "Dun Rank"), "wait 1")["GUI/UIDungeon/5523_WIN_PrivateDungeon"];
             int lord = dungeons.FindIndex(i => i.EndsWith("] Aldric"));
             Assert.True(lord > 0 && dungeons[lord - 1].EndsWith("] 2") && dungeons[lord + 2].EndsWith("] 01:23.50") && GameSession.Shows(dungeons, "solodungeon_Ranking_02"), string.Join("\n", dungeons));
