@@ -245,6 +245,28 @@ public class GuildNationRankJobTests
             screen = s.Screen("click 780 320", "wait 2");
             Assert.Contains("game: 432 owner=1001 17=2 18=0", s.Log());
             Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], "01 [on]") && GameSession.Shows(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], "Decompose"));
+            // Its slot 1 (the second of 5513_TXT_DecomposeList's rows, each holding its buttons): Decompose, the lord's
+            // sword (5596's material list, first row) taken, confirmed: job 201 goes out, 5596 closes and the forge is
+            // asked anew. Then tab 02, slot 1's Make: 5597 on the Dragon Spear, its material (Item_4101, the
+            // material list's first row) taken: Making (the forge's craft grade from its reply) confirmed: job 301.
+            var slots = screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"].Where(i => i.EndsWith("] Decompose")).ToList();
+            Assert.Equal(4, slots.Count);
+            screen = s.Screen(GameSession.Click(slots, "Button", 1), "wait 1", "click 505 290 right", "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5596_WIN_AgitDecompose"], "Button", 0, "Decompose"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalGASYS_DECOMPOSE_GACRAFT"], "Button", 0, "Select"), "wait 2");
+            Assert.Contains("game: 430 owner=1001 17=201 ", s.Log());
+            Assert.False(screen.ContainsKey("GUI/UIGuildAgit/5596_WIN_AgitDecompose"));
+            Assert.Equal(2, s.Log().Split("game: 432 owner=1001 17=2 18=0").Length - 1);
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], "Toggle", 0, "02"), "wait 2");
+            slots = screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"].Where(i => i.EndsWith("] Make")).ToList();
+            Assert.Equal(4, slots.Count);
+            screen = s.Screen(GameSession.Click(slots, "Button", 1), "wait 1", "click 334 418 right", "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5597_WIN_AgitMaking"], "Button", 0, "Making"), "wait 1");
+            Assert.Contains("GUI/Utils/160_WIN_SelectNormalGASYS_MANUFACTURE_GACRAFT", screen.Keys);
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalGASYS_MANUFACTURE_GACRAFT"], "Button", 0, "Select"), "wait 2");
+            Assert.Contains("game: 430 owner=1001 17=301 ", s.Log());
+            Assert.False(screen.ContainsKey("GUI/UIGuildAgit/5597_WIN_AgitMaking"));
+            Assert.Equal(2, s.Log().Split("game: 432 owner=1001 17=2 18=1").Length - 1);
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], "Toggle", 0, "03"), "wait 1");
             var forge = screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"];
             Assert.Contains("001 Gawain 33 Elder 45 002 Aldric 30 Master 20", string.Join(" ", forge.Where(i => i.StartsWith("Label [")).Select(i => i.Substring(i.IndexOf("] ") + 2))));
