@@ -219,7 +219,7 @@ public class GuildNationRankJobTests
 
     // Job 11: the guild's skills (its buildings from 200 on); the hideout from the guild's gate keeper in
     // the lord's city; its forge's tabs (the one asked for, the members' rank); its castle's window, the
-    // upgrade confirmed and counting down.
+    // upgrade confirmed and counting down; its resolution hall, a recipe's slots filled and sent.
     [Fact]
     public void TheHideoutIsEnteredAndItsCastleUpgraded()
     {
@@ -268,6 +268,18 @@ public class GuildNationRankJobTests
             castle = screen["GUI/UIGuildAgit/5511_WIN_AgitCastle"];
             Assert.True(GameSession.Shows(castle, "Upgrade Skip"));
             Assert.Contains(castle, i => i.EndsWith("] 00:59:59") || i.EndsWith("] 00:59:58") || i.EndsWith("] 00:59:57"));
+            // The resolution hall (380, 400), Dara's recipe: each slot names what it takes, which the lord owns; his
+            // rows of My Cmd right-clicked fill the slots; Resolution sends them and the reply takes them.
+            screen = s.Screen(GameSession.Click(castle, "Button", 0, "End"), "wait 1", "click 380 400", "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5516_WIN_AgitResolution"], "Label", 0, "Dara"), "wait 1");
+            var resolution = screen["GUI/UIGuildAgit/5516_WIN_AgitResolution"];
+            Assert.True(GameSession.Shows(resolution, "Bandit Chief") && GameSession.Shows(resolution, "Old Advisor") && GameSession.Shows(resolution, "3 grade"));
+            Assert.Equal(4, resolution.Count(i => i.EndsWith("] Owned")));
+            screen = s.Screen(Enumerable.Range(0, 4).Select(n => GameSession.Click(resolution, "Box", n, " 32 32]") + " right").ToArray());
+            Assert.Equal(4, screen["GUI/UIGuildAgit/5516_WIN_AgitResolution"].Count(i => i.EndsWith("] Ready")));
+            screen = s.Screen(GameSession.Click(resolution, "Button", 0, "Resolution"), "wait 5");
+            Assert.Contains("game: Packet_CMD_CS_COMMANDERITEMTUNCONFITM owner=1001 1=1004 2=90201 3=90202 4=90203 5=90204", s.Log());
+            Assert.Equal(4, screen["GUI/UIGuildAgit/5516_WIN_AgitResolution"].Count(i => i.EndsWith("] Not equipped")));
         }
     }
 
