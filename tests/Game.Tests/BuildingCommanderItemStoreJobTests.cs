@@ -108,7 +108,7 @@ public class BuildingCommanderItemStoreJobTests
 
             screen = s.Screen(GameSession.Click(pub, "Button", 0, "Close"), GameSession.Click(screen[Hud + "5115_WIN_General"], "Button", 0, "General"), "wait 1");
             var troops = screen["GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops"];
-            Assert.True(GameSession.Shows(troops, "Commanders(3/20)") && GameSession.Shows(troops, "Aren") && GameSession.Shows(troops, "Cato"));
+            Assert.True(GameSession.Shows(troops, "Commanders(7/20)") && GameSession.Shows(troops, "Aren") && GameSession.Shows(troops, "Cato"));
         }
     }
 
@@ -134,7 +134,7 @@ public class BuildingCommanderItemStoreJobTests
             screen = s.Screen(GameSession.Click(refusal, "Button"), dismiss, "wait 1");
             screen = s.Screen(GameSession.Click(screen[Confirm], "TextField"), "type dismiss", GameSession.Click(screen[Confirm], "Button", 0, "Confirm"), "wait 2");
             Assert.Contains("game: CC_WANT_FIRECOMMANDER owner=1001 1=90002", s.Log());
-            Assert.True(GameSession.Shows(screen[Troops], "Commanders(1/20)") && !GameSession.Shows(screen[Troops], "Bela"));
+            Assert.True(GameSession.Shows(screen[Troops], "Commanders(5/20)") && !GameSession.Shows(screen[Troops], "Bela"));
         }
     }
 
@@ -280,12 +280,19 @@ public class BuildingCommanderItemStoreJobTests
             Assert.DoesNotContain(troops, i => i.EndsWith("] Flank Strike"));
             int volley = troops.FindIndex(i => i.EndsWith("] Volley"));
             Assert.True(volley >= 0 && volley < troops.FindIndex(i => i.EndsWith("] Charge")));
+
+            // Gold's Select sends the troops' reset (CC_WANT_INITCMDMOS), whose answer confirms it.
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_CHANGE_CMDSKILL_CONFIRM"], "Button"), button("5"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_INIT_CMDMOS"], "Button", 0, "Select"), "wait 3");
+            Assert.Contains("game: CC_WANT_INITCMDMOS owner=1061 1=90301 2=0", s.Log());
+            Assert.True(screen.ContainsKey("GUI/Utils/140_WIN_ConfirmNormalNSYS_CONFIRM_CMDMOS_SUCESS"));
         }
     }
 
     // Strengthening a commander (account veteran, players/veteran.txt: main building 41): the menu's Cmd
-    // lists the commanders (Aren, Bela, Evan). Aren as the result shows his mastery points; Bela can't be
-    // a material; Evan's 40 points are sent and he leaves the list, Aren keeps 80.
+    // lists the commanders (Aren and Bela first, Evan fifth among the hideout resolution's four). Aren as the
+    // result shows his mastery points; Bela can't be a material; Evan's 40 points are sent and he leaves the
+    // list, Aren keeps 80.
     [Fact]
     public void StrengtheningArenWithEvan()
     {
@@ -303,12 +310,12 @@ public class BuildingCommanderItemStoreJobTests
             var refusal = screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_CMDREINFORCE_DISABLE"];
             Assert.True(GameSession.Shows(refusal, "This commander cannot be strengthened."));
 
-            screen = s.Screen(GameSession.Click(refusal, "Button"), rows[2], "wait 0.5", material, "wait 1");
+            screen = s.Screen(GameSession.Click(refusal, "Button"), rows[4], "wait 0.5", material, "wait 1");
             Assert.True(GameSession.Shows(screen[Cmd], "80/150") && screen[Cmd].Count(i => i.EndsWith("] CMD_1005_MR")) == 2);   // Evan listed and in the slot
             screen = s.Screen(GameSession.Click(win, "Button", 0, "Strengthen"), "wait 5");
             Assert.Contains("game: 406 owner=1046 17=90001 18=90003 19=0 20=0 21=0", s.Log());
             win = screen[Cmd];
-            Assert.Equal(2, win.Count(i => i.EndsWith(" 16 16] Heart_Null")));            // Evan gone from the list
+            Assert.Equal(6, win.Count(i => i.EndsWith(" 16 16] Heart_Null")));            // Evan gone from the list
             Assert.True(GameSession.Shows(win, "80/150") && GameSession.Shows(win, "[Ready]"));
         }
     }
