@@ -13,9 +13,10 @@ public enum Mos
     Fomation_Healing2, Fomation_Supprt, Fomation_Supprt2, Fomation_Supprt4, Fomation_Supprt5
 }
 
+// The ticket type of the troops' reset: its gold button passes 0 (its ticket button 1).
 public enum MosSkillTicketType
 {
-    Gold = 1
+    Gold = 0
 }
 
 // Player and global data keys read by the gold store: fame 21022, the others free numbers of their ranges.

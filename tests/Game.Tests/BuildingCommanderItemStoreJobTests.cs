@@ -281,11 +281,30 @@ public class BuildingCommanderItemStoreJobTests
             int volley = troops.FindIndex(i => i.EndsWith("] Volley"));
             Assert.True(volley >= 0 && volley < troops.FindIndex(i => i.EndsWith("] Charge")));
 
-            // Gold's Select sends the troops' reset (CC_WANT_INITCMDMOS), whose answer confirms it.
+            // Gold's Select sends the troops' reset (CC_WANT_INITCMDMOS, 2=0: gold), whose answer confirms it;
+            // Reset Mos Item's sends it with the ticket (2=1), answered so too.
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_CHANGE_CMDSKILL_CONFIRM"], "Button"), button("5"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_INIT_CMDMOS"], "Button", 0, "Select"), "wait 3");
             Assert.Contains("game: CC_WANT_INITCMDMOS owner=1061 1=90301 2=0", s.Log());
             Assert.True(screen.ContainsKey("GUI/Utils/140_WIN_ConfirmNormalNSYS_CONFIRM_CMDMOS_SUCESS"));
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_CONFIRM_CMDMOS_SUCESS"], "Button"), button("4"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_INIT_CMDMOS_USETICKET"], "Button", 0, "Select"), "wait 3");
+            Assert.Contains("game: CC_WANT_INITCMDMOS owner=1061 1=90301 2=1", s.Log());
+
+            // Init Cmd Stat's Select sends the stats' reset, answered with Dara's new stats; the second skill reset
+            // (silver, 2=1) with her troops' new skills. Each ends with the buttons on: the next one asks.
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_CONFIRM_CMDMOS_SUCESS"], "Button"), button("1"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_INIT_CMDSTAT_USETICKET"], "Button", 0, "Select"), "wait 3");
+            Assert.Contains("game: CC_REQUEST_INITCMDSTAT owner=1061 1=90301 2=0", s.Log());
+            Assert.True(GameSession.Shows(screen[Troops], "Strength : 85") && GameSession.Shows(screen[Troops], "Will : 70"));
+            var silver = GameSession.Click(reset.Where(i => i.EndsWith("] 2")).ToList(), "Button", 1);
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_CONFIRM_CHANGEHERO_SUCCESS"], "Button"), silver, "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_CHANGE_CMDSKILL"], "Button", 0, "Select"), "wait 3");
+            Assert.Contains("game: CCWT_REQ_INITSKILLINFO owner=1061 1=90301 2=1", s.Log());
+            troops = screen[Troops];
+            Assert.True(GameSession.Shows(troops, "Rally") && GameSession.Shows(troops, "Flank Strike") && !GameSession.Shows(troops, "Charge"));
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/140_WIN_ConfirmNormalNSYS_CHANGE_CMDSKILL_CONFIRM"], "Button"), button("5"), "wait 1");
+            Assert.True(screen.ContainsKey("GUI/Utils/160_WIN_SelectNormalNSYS_INIT_CMDMOS"));
         }
     }
 
