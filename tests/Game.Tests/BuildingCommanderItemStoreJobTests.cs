@@ -193,7 +193,8 @@ public class BuildingCommanderItemStoreJobTests
     }
 
     // A commander picked in the troops list: his details show his grade, strength, intellect and
-    // will from the player data, his troops' skills by name and the skill book he has (none).
+    // will from the player data, his troops' skills by name and the skill book he has (none); the Bandit
+    // Archer's too, and his soldiers.
     [Fact]
     public void ACommandersDetailsShowHisValues()
     {
@@ -207,6 +208,8 @@ public class BuildingCommanderItemStoreJobTests
             Assert.True(GameSession.Shows(details, "3 grade") && GameSession.Shows(details, "Strength : 42")
                 && GameSession.Shows(details, "Intellect : 28") && GameSession.Shows(details, "Will : 35"));
             Assert.True(GameSession.Shows(details, "Volley") && GameSession.Shows(details, "Charge") && GameSession.Shows(details, "Skill book"));
+            details = s.Screen(GameSession.Click(details, "Label", 0, "Bandit Archer"), "wait 1")[Troops];   // the hideout resolution's commander
+            Assert.True(GameSession.Shows(details, "Strength : 18") && GameSession.Shows(details, "400/400"));
         }
     }
 
@@ -292,7 +295,7 @@ public class BuildingCommanderItemStoreJobTests
     // Strengthening a commander (account veteran, players/veteran.txt: main building 41): the menu's Cmd
     // lists the commanders (Aren and Bela first, Evan fifth among the hideout resolution's four). Aren as the
     // result shows his mastery points; Bela can't be a material; Evan's 40 points are sent and he leaves the
-    // list, Aren keeps 80.
+    // list, Aren keeps 80; the Bandit Archer, fifth now, adds his 40 as a material.
     [Fact]
     public void StrengtheningArenWithEvan()
     {
@@ -317,6 +320,7 @@ public class BuildingCommanderItemStoreJobTests
             win = screen[Cmd];
             Assert.Equal(6, win.Count(i => i.EndsWith(" 16 16] Heart_Null")));            // Evan gone from the list
             Assert.True(GameSession.Shows(win, "80/150") && GameSession.Shows(win, "[Ready]"));
+            Assert.True(GameSession.Shows(s.Screen(rows[4], "wait 0.5", material, "wait 1")[Cmd], "120/150"));
         }
     }
 
