@@ -266,10 +266,12 @@ namespace MelbeTra
 			// The private dungeon's speech line is the combi room's, whose handler takes the 5523 label's key apart.
 			if (!SpecialControlHandler.ContainsKey("5523_LBL_CorpsSpeechConts"))
 				SpecialControlHandler.Add("5523_LBL_CorpsSpeechConts", SpecialControlHandler["5525_LBL_CorpsSpeechConts"]);
-			// The mine's time left (5512_LBL_MiningTime, in each slot's row, refreshed each second by
-			// Update_GldAgitTXTInRemainTime) is a hideout slot's time left.
-			if (!SpecialControlHandler.ContainsKey("5512_LBL_MiningTime"))
-				SpecialControlHandler.Add("5512_LBL_MiningTime", SpecialControlHandler["ABldInSlotState_LBL_RemainTime"]);
+			// The mine's and the forge's times left (5512_LBL_MiningTime, 5513_LBL_DecomposeTime and
+			// 5513_LBL_MakeTime, in each slot's row, refreshed each second by Update_GldAgitTXTInRemainTime)
+			// are a hideout slot's time left.
+			foreach (string name in new[] { "5512_LBL_MiningTime", "5513_LBL_DecomposeTime", "5513_LBL_MakeTime" })
+				if (!SpecialControlHandler.ContainsKey(name))
+					SpecialControlHandler.Add(name, SpecialControlHandler["ABldInSlotState_LBL_RemainTime"]);
 			// The goods chosen for registration in 5577 (key 22302 an item's EID, 22102 a commander's ID, set when
 			// they are chosen) are named as an item EID's or a commander's name label names them.
 			if (!SpecialControlHandler.ContainsKey("5577_LBL_OptionDesc"))

@@ -246,28 +246,42 @@ public class GuildNationRankJobTests
             screen = s.Screen("click 780 320", "wait 2");
             Assert.Contains("game: 432 owner=1001 17=2 18=0", s.Log());
             Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], "01 [on]") && GameSession.Shows(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], "Decompose"));
-            // Its slot 1 (the second of 5513_TXT_DecomposeList's rows, each holding its buttons): Decompose, the lord's
-            // sword (5596's material list, first row) taken, confirmed: job 201 goes out, 5596 closes and the forge is
-            // asked anew. Then tab 02, slot 1's Make: 5597 on the Dragon Spear, its material (Item_4101, the
-            // material list's first row) taken: Making (the forge's craft grade from its reply) confirmed: job 301.
+            // Its slot 0 (the first of 5513_TXT_DecomposeList's rows, each holding its buttons; the forge's level 1 and
+            // the lord's experience open it alone): Decompose, the lord's sword (5596's material list, first row) taken,
+            // confirmed: job 200 goes out, 5596 closes and the forge is asked anew; the row reads the job's time left.
+            // Its Cancel, confirmed: the slot is emptied. Then tab 02, slot 0's Make: 5597 on the Dragon Spear, its
+            // material (Item_4101, the material list's first row) taken: Making (the forge's craft grade from its reply)
+            // confirmed: job 300, whose row reads its time left and its gauge the job's figures; its Skip, confirmed,
+            // finishes it.
             var slots = screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"].Where(i => i.EndsWith("] Decompose")).ToList();
             Assert.Equal(4, slots.Count);
-            screen = s.Screen(GameSession.Click(slots, "Button", 1), "wait 1", "click 505 290 right", "wait 1");
+            screen = s.Screen(GameSession.Click(slots, "Button", 0), "wait 1", "click 505 290 right", "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5596_WIN_AgitDecompose"], "Button", 0, "Decompose"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalGASYS_DECOMPOSE_GACRAFT"], "Button", 0, "Select"), "wait 2");
-            Assert.Contains("game: 430 owner=1001 17=201 ", s.Log());
+            Assert.Contains("game: 430 owner=1001 17=200 ", s.Log());
             Assert.False(screen.ContainsKey("GUI/UIGuildAgit/5596_WIN_AgitDecompose"));
             Assert.Equal(2, s.Log().Split("game: 432 owner=1001 17=2 18=0").Length - 1);
+            Assert.Contains(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], i => i.Contains("] Time left 00:59:5"));
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], "Button", 0, "Decompose Cancel"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalGASYS_DECOMPOSE_CANCEL"], "Button", 0, "Select"), "wait 2");
+            Assert.Contains("game: 439 owner=1001 17=200", s.Log());
+            Assert.DoesNotContain(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], i => i.Contains("] Time left"));
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], "Toggle", 0, "02"), "wait 2");
             slots = screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"].Where(i => i.EndsWith("] Make")).ToList();
             Assert.Equal(4, slots.Count);
-            screen = s.Screen(GameSession.Click(slots, "Button", 1), "wait 1", "click 334 418 right", "wait 1");
+            screen = s.Screen(GameSession.Click(slots, "Button", 0), "wait 1", "click 334 418 right", "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5597_WIN_AgitMaking"], "Button", 0, "Making"), "wait 1");
             Assert.Contains("GUI/Utils/160_WIN_SelectNormalGASYS_MANUFACTURE_GACRAFT", screen.Keys);
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalGASYS_MANUFACTURE_GACRAFT"], "Button", 0, "Select"), "wait 2");
-            Assert.Contains("game: 430 owner=1001 17=301 ", s.Log());
+            Assert.Contains("game: 430 owner=1001 17=300 ", s.Log());
             Assert.False(screen.ContainsKey("GUI/UIGuildAgit/5597_WIN_AgitMaking"));
             Assert.Equal(2, s.Log().Split("game: 432 owner=1001 17=2 18=1").Length - 1);
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], "0 / 2"));
+            Assert.Contains(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], i => i.Contains("]  00:59:5"));
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], "Button", 0, "Make Skip"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalGASYS_INIT_COOLTIME_USINGGOLD_GACRAFT"], "Button", 0, "Select"), "wait 2");
+            Assert.Contains("game: 431 owner=1001 17=300", s.Log());
+            Assert.DoesNotContain(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], i => i.Contains("]  00:59:"));
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], "Toggle", 0, "03"), "wait 1");
             var forge = screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"];
             Assert.Contains("001 Gawain 33 Elder 45 002 Aldric 30 Master 20", string.Join(" ", forge.Where(i => i.StartsWith("Label [")).Select(i => i.Substring(i.IndexOf("] ") + 2))));
@@ -291,6 +305,13 @@ public class GuildNationRankJobTests
             castle = screen["GUI/UIGuildAgit/5511_WIN_AgitCastle"];
             Assert.True(GameSession.Shows(castle, "Upgrade Skip"));
             Assert.Contains(castle, i => i.EndsWith("] 00:59:59") || i.EndsWith("] 00:59:58") || i.EndsWith("] 00:59:57"));
+            // Its Upgrade Skip, confirmed: job 1 is finished and the castle's count ends.
+            screen = s.Screen(GameSession.Click(castle, "Button", 0, "Upgrade Skip"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalGASYS_INIT_COOLTIME_USINGGOLD"], "Button", 0, "Select"), "wait 2");
+            Assert.Contains("game: 431 owner=1001 17=1", s.Log());
+            castle = screen["GUI/UIGuildAgit/5511_WIN_AgitCastle"];
+            Assert.True(GameSession.Shows(castle, "Upgrade") && !GameSession.Shows(castle, "Upgrade Skip"));
+            Assert.DoesNotContain(castle, i => i.Contains("] 00:59:"));
             // The resolution hall (380, 400), Dara's recipe: each slot names what it takes, which the lord owns; his
             // rows of My Cmd right-clicked fill the slots; Resolution sends them and the reply takes them.
             screen = s.Screen(GameSession.Click(castle, "Button", 0, "End"), "wait 1", "click 380 400", "wait 2");
