@@ -218,6 +218,10 @@ namespace MelbeTra
    
       return null;
     }
+    // A row of the material list (5597_TXT_MaterialItemList, keyed by the items' EIDs): the item's icon.
+    private string Onxxx_5597_PIC_MaterialItem(BitControl c, Int64 KeyVar, Int64 KeyValue, out ScriptNameType resultType, int row) {
+      return Onxxx_ItemEID_BOX_ItemIconImg(c, KeyVar, KeyValue, out resultType, row);
+    }
     //길드 제작 : 제작에 필요한 슬롯 아이템 수량(5m)
     private string Onxxx_5597_LBL_MakingSlotItemCount(BitControl c, Int64 KeyVar, Int64 KeyValue, out ScriptNameType resultType, int row) {
       resultType = ScriptNameType.StringName;

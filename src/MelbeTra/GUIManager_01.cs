@@ -1035,6 +1035,12 @@ namespace MelbeTra
 			return result;
 		}
 
+		// A row of the material list (5596_TXT_MaterialItemList, keyed by the items' EIDs): the item's icon.
+		private string Onxxx_5596_PIC_MaterialItem(BitControl c, long KeyVar, long KeyValue, out ScriptNameType resultType, int row)
+		{
+			return Onxxx_ItemEID_BOX_ItemIconImg(c, KeyVar, KeyValue, out resultType, row);
+		}
+
 		private string Onxxx_5596_LBL_GainItemNum(BitControl c, long KeyVar, long KeyValue, out ScriptNameType resultType, int row)
 		{
 			resultType = ScriptNameType.StringName;

@@ -253,6 +253,8 @@ public class GuildNationRankJobTests
             var slots = screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"].Where(i => i.EndsWith("] Decompose")).ToList();
             Assert.Equal(4, slots.Count);
             screen = s.Screen(GameSession.Click(slots, "Button", 1), "wait 1", "click 505 290 right", "wait 1");
+            // The material list's rows show their items' icons (the sword's, the ring's).
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5596_WIN_AgitDecompose"], "Item_4201"));
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5596_WIN_AgitDecompose"], "Button", 0, "Decompose"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalGASYS_DECOMPOSE_GACRAFT"], "Button", 0, "Select"), "wait 2");
             Assert.Contains("game: 430 owner=1001 17=201 ", s.Log());
@@ -262,6 +264,7 @@ public class GuildNationRankJobTests
             slots = screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"].Where(i => i.EndsWith("] Make")).ToList();
             Assert.Equal(4, slots.Count);
             screen = s.Screen(GameSession.Click(slots, "Button", 1), "wait 1", "click 334 418 right", "wait 1");
+            Assert.Contains("Box [311 395 40 40] Item_4101", screen["GUI/UIGuildAgit/5597_WIN_AgitMaking"]);
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5597_WIN_AgitMaking"], "Button", 0, "Making"), "wait 1");
             Assert.Contains("GUI/Utils/160_WIN_SelectNormalGASYS_MANUFACTURE_GACRAFT", screen.Keys);
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalGASYS_MANUFACTURE_GACRAFT"], "Button", 0, "Select"), "wait 2");
@@ -296,6 +299,8 @@ public class GuildNationRankJobTests
             screen = s.Screen(GameSession.Click(castle, "Button", 0, "End"), "wait 1", "click 380 400", "wait 2");
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5516_WIN_AgitResolution"], "Label", 0, "Dara"), "wait 1");
             var resolution = screen["GUI/UIGuildAgit/5516_WIN_AgitResolution"];
+            // The rows of My Cmd show their commanders' portraits.
+            Assert.All(resolution.Where(i => i.Contains(" 32 32]")), i => Assert.Contains("] CMD_", i));
             Assert.True(GameSession.Shows(resolution, "Bandit Chief") && GameSession.Shows(resolution, "Old Advisor") && GameSession.Shows(resolution, "3 grade"));
             Assert.Equal(4, resolution.Count(i => i.EndsWith("] Owned")));
             screen = s.Screen(Enumerable.Range(0, 4).Select(n => GameSession.Click(resolution, "Box", n, " 32 32]") + " right").ToArray());
