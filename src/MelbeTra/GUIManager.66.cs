@@ -280,10 +280,12 @@ namespace MelbeTra
 				SpecialControlHandler.Add("5577_LBL_OptionDesc", (BitControl c, long keyVar, long keyValue, out ScriptNameType resultType, int row) =>
 					(keyVar == 22102L ? cmdName : itemName)(c, keyVar, keyValue, out resultType, row));
 			}
-			// 5577's grids of the lord's items (keyed by their EIDs) and commanders (by their IDs) show each as an
+			// 5577's grids of the lord's items (keyed by their EIDs) and commanders (by their IDs), and the material
+			// lists of the hideout's decomposing and making (5596, 5597, keyed by the items' EIDs), show each as an
 			// item EID's icon and a commander's portrait.
-			if (!SpecialControlHandler.ContainsKey("5577_PIC_Item"))
-				SpecialControlHandler.Add("5577_PIC_Item", SpecialControlHandler["ItemEID_BOX_ItemIconImg"]);
+			foreach (string name in new[] { "5577_PIC_Item", "5596_PIC_MaterialItem", "5597_PIC_MaterialItem" })
+				if (!SpecialControlHandler.ContainsKey(name))
+					SpecialControlHandler.Add(name, SpecialControlHandler["ItemEID_BOX_ItemIconImg"]);
 			if (!SpecialControlHandler.ContainsKey("5577_PIC_Cmd"))
 				SpecialControlHandler.Add("5577_PIC_Cmd", SpecialControlHandler["CmdID_BOX_CmdImgMR"]);
 		}
