@@ -149,6 +149,8 @@ public class BattleDungeonMapJobTests
             // The pointer on the rewards "?": the hideout's rewards (5341).
             var rewards = s.Screen("move 322 192", "wait 1")["GUI/ToolTips/5341_TLT_DunCompensationInfo"];
             Assert.True(GameSession.Shows(rewards, "Bandit Hideout ( rewards)"), string.Join("\n", rewards));
+            // Its first row: the gem item (Item 60019), its icon and name.
+            Assert.True(GameSession.Shows(rewards, "Item_60019") && GameSession.Shows(rewards, "Gem"), string.Join("\n", rewards));
             dungeons = s.Screen(GameSession.Click(dungeons, "Toggle", 0, "Dun Rank"), "wait 1")["GUI/UIDungeon/5523_WIN_PrivateDungeon"];
             int lord = dungeons.FindIndex(i => i.EndsWith("] Aldric"));
             Assert.True(lord > 0 && dungeons[lord - 1].EndsWith("] 2") && dungeons[lord + 2].EndsWith("] 01:23.50") && GameSession.Shows(dungeons, "solodungeon_Ranking_02"), string.Join("\n", dungeons));
@@ -212,6 +214,8 @@ public class BattleDungeonMapJobTests
             Assert.Contains("game: REQ_GAME_AUTO_BATTLE owner=1001 17=2 18=3 19=701", s.Log());
             var running = screen["GUI/PVPUI/5284_WIN_AutoBattleSimulation"];
             Assert.True(GameSession.Shows(running, "Runs left : 3"));
+            // Its first line, built in 64 characters at most (GUIManager_Script.cs), names the dungeon and its state.
+            Assert.Contains(running, i => i.StartsWith("Label [") && i.Contains("] Bandit Hideout<size=") && i.EndsWith(" running</color></size>"));
             // The time left counts down from the runs' five minutes each (3 runs: 00:15:00).
             Assert.Contains(running, i => i.StartsWith("Label [") && i.Contains("] Time left : 00:14:"));
             screen = s.Screen(GameSession.Click(running, "Button", 0, "Close"), "wait 1");
