@@ -4,6 +4,7 @@ using System.Linq;
 using LanvoTra;
 using LanvoTra.PlayerData;
 using MelbeTra;
+using UnityEngine;
 using Xunit;
 
 // Commanders as the server delivers them (nation 1, commander records under INT_CMDVARSTARTID)
@@ -96,5 +97,25 @@ public class CommanderTests
         }
         finally { util.ResetMixCmdID(); }
         Assert.True(util.CheckMixCmdValue());
+    }
+
+    // The troops' reset (5589) with gold (its callers pass 0) goes out only when the lord's silver covers the price of
+    // the commander's troop type and resets made; with the ticket (1) it goes out unchecked.
+    [Fact]
+    public void TroopResetWithGoldIsSentOnlyWhenTheSilverCoversItsPrice()
+    {
+        feed.Cat(0, (long)PLAYERVAR_TYPE.INT_NATIONVARSTARTID, 1, (long)PLAYERVAR_TYPE.INT_CMDVARSTARTID, 7001,
+            InfoEnum.PC_CMD_MOSTYPE, 1, InfoEnum.PC_CMD_MOS_RESET_SLOT, 0);      // its price: 5
+        feed.Cat(0, (long)PLAYERVAR_TYPE.INT_PLAYERVARSTARTID, 0, (long)PLAYERVAR_TYPE.INT_PLAYERVARSTARTID, 0,
+            InfoEnum.FIN_PC_MONEY_SILV, 4, InfoEnum.GB_PC_MONEY_S, 0);
+        string path = UIPathInfo.Instance.GetGUIPath("GUI/CompulsoryGUI/CommanderUI/5589_WIN_ResetMos");
+        var root = new GameObject(path);
+        new GameObject("SingleWindow").AddComponent<BitWindow>().transform.parent = root.transform;
+        root.AddComponent<BitForm>();
+        GUIManager.Instance.AddGUIObjectWithoutUpdate(path, root);
+        Assert.Empty(Sent(() => GUIManager.Instance.RequestInitMos(7001, 0)));
+        Assert.Equal("cmd CC_WANT_INITCMDMOS", Sent(() => GUIManager.Instance.RequestInitMos(7001, 1)).Last());
+        feed.Cat(0, (long)PLAYERVAR_TYPE.INT_PLAYERVARSTARTID, 0, (long)PLAYERVAR_TYPE.INT_PLAYERVARSTARTID, 0, InfoEnum.GB_PC_MONEY_S, 1);
+        Assert.Equal(new[] { "data 1=7001", "data 2=0", "cmd CC_WANT_INITCMDMOS" }, Sent(() => GUIManager.Instance.RequestInitMos(7001, 0)));
     }
 }
