@@ -4,7 +4,6 @@ using System.Linq;
 using LanvoTra;
 using LanvoTra.PlayerData;
 using MelbeTra;
-using UnityEngine;
 using Xunit;
 
 // Commanders as the server delivers them (nation 1, commander records under INT_CMDVARSTARTID)
@@ -108,11 +107,7 @@ public class CommanderTests
             InfoEnum.PC_CMD_MOSTYPE, 1, InfoEnum.PC_CMD_MOS_RESET_SLOT, 0);      // its price: 5
         feed.Cat(0, (long)PLAYERVAR_TYPE.INT_PLAYERVARSTARTID, 0, (long)PLAYERVAR_TYPE.INT_PLAYERVARSTARTID, 0,
             InfoEnum.FIN_PC_MONEY_SILV, 4, InfoEnum.GB_PC_MONEY_S, 0);
-        string path = UIPathInfo.Instance.GetGUIPath("GUI/CompulsoryGUI/CommanderUI/5589_WIN_ResetMos");
-        var root = new GameObject(path);
-        new GameObject("SingleWindow").AddComponent<BitWindow>().transform.parent = root.transform;
-        root.AddComponent<BitForm>();
-        GUIManager.Instance.AddGUIObjectWithoutUpdate(path, root);
+        FrameTests.AddWindow(UIPathInfo.Instance.GetGUIPath("GUI/CompulsoryGUI/CommanderUI/5589_WIN_ResetMos"));
         Assert.Empty(Sent(() => GUIManager.Instance.RequestInitMos(7001, 0)));
         Assert.Equal("cmd CC_WANT_INITCMDMOS", Sent(() => GUIManager.Instance.RequestInitMos(7001, 1)).Last());
         feed.Cat(0, (long)PLAYERVAR_TYPE.INT_PLAYERVARSTARTID, 0, (long)PLAYERVAR_TYPE.INT_PLAYERVARSTARTID, 0, InfoEnum.GB_PC_MONEY_S, 1);

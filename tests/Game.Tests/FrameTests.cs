@@ -61,7 +61,7 @@ public class FrameTests
         Assert.Null(GameObject.Find("Timer_T3_NoSuchFunction"));
     }
 
-    static BitWindow AddWindow(string path)
+    internal static BitWindow AddWindow(string path)
     {
         GameObject form = new GameObject(path);
         form.AddComponent<BitForm>();
