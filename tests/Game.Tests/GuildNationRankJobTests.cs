@@ -450,7 +450,7 @@ public class GuildNationRankJobTests
     }
 
     // Job 12: a lord without a country is asked to choose one when the game has loaded (5560); he
-    // joins Yui, then changes to Choc with the writ from his bag; the HUD shows each.
+    // joins Yui, then changes to Choc with the writ from his bag; entered again, he joins O with gold; the HUD shows each.
     [Fact]
     public void ALordWithoutACountryChoosesOne()
     {
@@ -472,6 +472,15 @@ public class GuildNationRankJobTests
             Assert.Contains("game: serialized 1352 1 bytes 02", s.Log());
             Assert.DoesNotContain(screen.Keys, k => k.StartsWith("GUI/TitleUI/10001"));
             Assert.True(GameSession.Shows(screen[Hud + "5133_WIN_MainDeco_Top"], "Choc"));
+
+            // Entered again without a country: O chosen with gold (its Constraint), sent and shown.
+            s.Restart();
+            screen = s.Enter("nomad", "nmd123");
+            screen = s.Screen(GameSession.Click(screen["GUI/NationUI/5560_WIN_Nation"], "Button", 0, "O Constraint"), "wait 1");
+            screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_CHOOSE_COUNTRY_USINGGOLD"], "Button", 0, "Select"), "wait 2");
+            Assert.Contains("game: GoldSetNationCmd owner=1007 17=3", s.Log());
+            Assert.DoesNotContain(screen.Keys, k => k.StartsWith("GUI/NationUI/"));
+            Assert.True(GameSession.Shows(screen[Hud + "5133_WIN_MainDeco_Top"], "O"));
         }
     }
 }
