@@ -279,8 +279,11 @@ public class GuildNationRankJobTests
             Assert.Contains("game: 430 owner=1001 17=300 ", s.Log());
             Assert.False(screen.ContainsKey("GUI/UIGuildAgit/5597_WIN_AgitMaking"));
             Assert.Equal(2, s.Log().Split("game: 432 owner=1001 17=2 18=1").Length - 1);
-            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], "0 / 2"));
             Assert.Contains(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], i => i.Contains("]  00:59:5"));
+            // Its gauge counts the Dragon Spear's make time (Item 4103's ITEM_MNF_REQ_TIME, 3600), moving as time passes.
+            var made = screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"].Single(i => i.EndsWith(" / 3,600"));
+            screen = s.Screen("wait 3");
+            Assert.Contains(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], i => i.EndsWith(" / 3,600") && i != made);
             screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], "Button", 0, "Make Skip"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalGASYS_INIT_COOLTIME_USINGGOLD_GACRAFT"], "Button", 0, "Select"), "wait 2");
             Assert.Contains("game: 431 owner=1001 17=300", s.Log());
