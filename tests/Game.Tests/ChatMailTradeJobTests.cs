@@ -217,7 +217,8 @@ public class ChatMailTradeJobTests
     {
         using (var s = new GameSession())
         {
-            var screen = s.Enter();
+            // The game master (players/gm.txt: the same lord with the GM flag), who may put goods on hold.
+            var screen = s.Enter("gm", "gm123");
             screen = s.Screen(GameSession.Click(screen["GUI/CompulsoryGUI/HUDMainUI/5114_WIN_Trade"], "Button", 0, "Trade"), "wait 1");
             var market = screen["GUI/TradeUI/5576_WIN_Trade"];
             Assert.Contains(market, i => i.EndsWith("] Dragon Spear"));
@@ -225,12 +226,17 @@ public class ChatMailTradeJobTests
             Assert.True(GameSession.Shows(market, "All") && GameSession.Shows(market, "Material"));   // the type list's first and last rows
             Assert.Contains(market, i => i.StartsWith("Box [") && i.EndsWith("] 1,200"));
 
+            // The Dragon Spear put on hold: answered, the wait ends and the next search goes out.
+            screen = s.Screen(GameSession.Click(market, "Button", 0, "On hold"), "wait 1");
+            Assert.Contains("game: TRADE_REQ_HOLD owner=1006 1=7001 2=1", s.Log());
+            Assert.DoesNotContain("GUI/Utils/5578_WIN_BlockingState", screen.Keys);
+
             // A type chosen in the list goes out with the search: Armour (30).
             screen = s.Screen(GameSession.Click(market, "Label", 0, "Armour"), "wait 0.3", GameSession.Click(market, "Button", 0, "Item Search"), "wait 1");
             Assert.Matches("game: TRADE_REQ_ITEM_DATA .* bytes (00-){48}1E-00", s.Log());
             screen = s.Screen(GameSession.Click(market, "Button", 0, "Buy"), "wait 0.5");
             screen = s.Screen(GameSession.Click(GameSession.Window(screen, Question + "TRDSYS_TRADE_BUY_ITEM"), "Button", 0, "Select"), "wait 1");
-            Assert.Contains("game: TRADE_REQ_BUY owner=1001 1=7001", s.Log());
+            Assert.Contains("game: TRADE_REQ_BUY owner=1006 1=7001", s.Log());
 
             // The lord's own goods: on sale, taken off the market.
             screen = s.Screen(GameSession.Click(market, "Toggle", 0, "My goods"), "wait 1");
@@ -239,7 +245,7 @@ public class ChatMailTradeJobTests
             Assert.Contains(goods, i => i.EndsWith("] Gear : 1/2"));
             screen = s.Screen(GameSession.Click(goods, "Button", 0, "Cancel"), "wait 0.5");
             screen = s.Screen(GameSession.Click(GameSession.Window(screen, Question + "TRDSYS_SELLINGITEM_CANCEL"), "Button", 0, "Select"), "wait 1");
-            Assert.Contains("game: TRADE_REQ_CANCEL owner=1001 1=7101 2=0", s.Log());
+            Assert.Contains("game: TRADE_REQ_CANCEL owner=1006 1=7101 2=0", s.Log());
 
             // Registering: the first item of the bag chosen (its cell, the window's fifth group), a price typed, confirmed.
             screen = s.Screen(GameSession.Click(goods, "Button", 0, "Registration"), "wait 1");
@@ -250,7 +256,7 @@ public class ChatMailTradeJobTests
             screen = s.Screen(GameSession.Click(reg, "TextField"), "type 400", GameSession.Click(reg, "Toggle", 0, "Commanders"), "wait 0.5",
                 GameSession.Click(reg, "Toggle", 0, "Items"), "wait 0.5", GameSession.Click(reg, "TextField"), "type 0", GameSession.Click(reg, "Button", 0, "Registration"), "wait 0.5");
             screen = s.Screen(GameSession.Click(GameSession.Window(screen, Question + "TRDSYS_REGISTRATION_ITEM"), "Button", 0, "Select"), "wait 1");
-            Assert.Matches("game: TRADE_REQ_ADD owner=1001 1=0 2=\\d+ 3=4000 4=0", s.Log());
+            Assert.Matches("game: TRADE_REQ_ADD owner=1006 1=0 2=\\d+ 3=4000 4=0", s.Log());
             screen = s.Screen(GameSession.Click(reg, "Button", 0, "Close"), "wait 0.5");
 
             // Searching more often than the market allows (5 in 3 seconds) is refused with a message.
