@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-// Jobs 13-15 from the start: chat, mail and trade of the lord "tester" (players/lord.txt), answered by
+// Jobs 13-15 from the start: chat and mail of the lord "tester" (players/lord.txt), trade of "gm", answered by
 // stubs/Servers/replies/jobs1315.txt (another lord, Bran, chats, writes and sells there), and the guild chat of
 // "guilder" (players/guilder.txt).
 public class ChatMailTradeJobTests
