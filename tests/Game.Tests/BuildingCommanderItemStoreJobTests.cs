@@ -249,6 +249,22 @@ public class BuildingCommanderItemStoreJobTests
             // her troops' new skills, and the buttons on again (Gold asks anew).
             const string Troops = "GUI/CompulsoryGUI/CommanderUI/5554_WIN_Troops", Reset = "GUI/CompulsoryGUI/CommanderUI/5589_WIN_ResetMos";
             screen = s.Screen(GameSession.Click(screen[Hud + "5115_WIN_General"], "Button", 0, "General"), "wait 1");
+
+            // Reset skill on Aren (grade 10, accumulated grade 7) asks; Select sends the reset (InitSkillPointReqMng_Res,
+            // 17 the commander), answered with his points back (+9) and stats without them; then it is off.
+            screen = s.Screen(GameSession.Click(screen[Troops], "Label", 0, "Aren"), "wait 1");
+            Assert.True(GameSession.Shows(screen[Troops], "+3") && GameSession.Shows(screen[Troops], "Strength : 42"));
+            var skillReset = GameSession.Click(screen[Troops], "Button", 0, "Reset skill");
+            screen = s.Screen(skillReset, "wait 1");
+            var askReset = screen["GUI/Utils/160_WIN_SelectNormalNSYS_INIT_CMDSKILL"];
+            Assert.True(GameSession.Shows(askReset, "Reset the commander skills?"));
+            screen = s.Screen(GameSession.Click(askReset, "Button", 0, "Select"), "wait 3");
+            Assert.Contains("game: InitSkillPointReqMng_Res owner=1061 17=90001", s.Log());
+            Assert.True(GameSession.Shows(screen[Troops], "+9") && GameSession.Shows(screen[Troops], "Strength : 40")
+                && GameSession.Shows(screen[Troops], "Intellect : 26") && GameSession.Shows(screen[Troops], "Will : 33"));
+            screen = s.Screen(skillReset, "wait 1");
+            Assert.False(screen.ContainsKey("GUI/Utils/160_WIN_SelectNormalNSYS_INIT_CMDSKILL"));
+
             screen = s.Screen(GameSession.Click(screen[Troops], "Label", 0, "Dara"), "wait 1");
             screen = s.Screen(GameSession.Click(screen[Troops], "Button", 0, "Reset mos"), "wait 1");
             var reset = screen[Reset];
