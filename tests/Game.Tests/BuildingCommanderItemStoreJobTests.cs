@@ -257,7 +257,7 @@ public class BuildingCommanderItemStoreJobTests
             var skillReset = GameSession.Click(screen[Troops], "Button", 0, "Reset skill");
             screen = s.Screen(skillReset, "wait 1");
             var askReset = screen["GUI/Utils/160_WIN_SelectNormalNSYS_INIT_CMDSKILL"];
-            Assert.True(GameSession.Shows(askReset, "Reset the commander skills?"));
+            Assert.True(GameSession.Shows(askReset, "Reset the commander skills for 10 gold?"));   // the price of his table grade (3)
             screen = s.Screen(GameSession.Click(askReset, "Button", 0, "Select"), "wait 3");
             Assert.Contains("game: InitSkillPointReqMng_Res owner=1061 17=90001", s.Log());
             Assert.True(GameSession.Shows(screen[Troops], "+9") && GameSession.Shows(screen[Troops], "Strength : 40")
