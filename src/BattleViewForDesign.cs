@@ -437,7 +437,9 @@ public class BattleViewForDesign : BattleView
         }
 
         // SkillID로 범위타입을 구해, 연출 처리 가능한 객체를 실행시킵니다.
-        GetBattleAction(lmsg.GetIntPar("SkillID")).OnViewAttacked(lmsg, out time);
+        IBattleAction attackedAction = GetBattleAction(lmsg.GetIntPar("SkillID"));
+        if (attackedAction != null)
+            attackedAction.OnViewAttacked(lmsg, out time);
     }
 
     /// <summary>
