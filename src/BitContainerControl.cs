@@ -145,7 +145,8 @@ public abstract class BitContainerControl : BitControl
 
         o.name = controlName;
 
-        ParentWindow.AddDictionaryControl(c);
+        if (ParentWindow != null)
+            ParentWindow.AddDictionaryControl(c);
         MelbeTra.GUIManager.Instance.AddEventHanderOnControl(c);
 
         return c;
