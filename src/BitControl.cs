@@ -561,9 +561,10 @@ public abstract class BitControl : BitObject{
         if (this is BitContainerControl) {
             for (int i = 0, iEnd = transform.childCount; i < iEnd; ++i) {
                 BitControl control = (BitControl)transform.GetChild(i).GetComponent(typeof(BitControl));
-                // Unlike SetVisibleChild, there is no null check here, so every child must carry a
-                // BitControl.
-                control.Enabled = flag;
+                // As in SetVisibleChild, children without a BitControl are skipped.
+                if (control != null) {
+                    control.Enabled = flag;
+                }
             }
         } 
     }
