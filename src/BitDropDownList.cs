@@ -205,7 +205,7 @@ public class BitDropDownList : ListControl
                         // 10 = 320 px and the second is 32 * (4 + 1) + 10 = 170 px. The switch
                         // below happens on the 10th item, so the columns hold 9 and 5 items.
                         _firstAreaHeight = (Position.height + 2) * _ExtendCont;
-                        _secondAreaHeight = (Position.height + 2) * ((Items.Count % _ExtendCont) + 1) + _ExtendSpace;
+                        _secondAreaHeight = (Position.height + 2) * ((Items.Count - _ExtendCont) + 1) + _ExtendSpace;
 
                         if (_IsExtendRight)
                         {
@@ -238,7 +238,7 @@ public class BitDropDownList : ListControl
                     if (_isExtendCont && Items.Count > _ExtendCont)
                     {
                         _firstAreaHeight = (Position.height + 2) * _ExtendCont;
-                        _secondAreaHeight = (Position.height + 2) * ((Items.Count % _ExtendCont) + 1) + _ExtendSpace;
+                        _secondAreaHeight = (Position.height + 2) * ((Items.Count - _ExtendCont) + 1) + _ExtendSpace;
 
                         if (_IsExtendRight)
                         {
@@ -312,7 +312,7 @@ public class BitDropDownList : ListControl
 
                     // Ends the first area and opens the second just before the _ExtendCont-th item
                     // is drawn. The EndArea after the loop then closes whichever area is open.
-                    if(_isExtendCont && Items.Count > _ExtendCont && cnt == _ExtendCont)
+                    if(!horiz && _isExtendCont && Items.Count > _ExtendCont && cnt == _ExtendCont)
                     {
                         GUILayout.EndArea();
                         GUILayout.BeginArea(_Rect_02);
