@@ -293,7 +293,7 @@ public class BitFancyLabel : BitControl
                         indexOfFirstEscape--;
                         lengthOfIgnoreSymbol = 3;
                     }
-                    else if (text.Length - indexOfFirstEscape >= 10)
+                    else if (text.Length - indexOfFirstEscape >= 9)
                     {
                         string stringToParse;
 
@@ -318,7 +318,7 @@ public class BitFancyLabel : BitControl
                                 Debug.Log("Invalid color sequence");
                             }
 
-                            return;
+                            break;
                         }
 
                         newCol.r = r;
@@ -338,7 +338,7 @@ public class BitFancyLabel : BitControl
                             Debug.Log("Invalid # escape sequence : " + text);
                         }
 
-                        return;
+                        break;
                     }
                 }
                 else if (text.Length - indexOfFirstEscape >= 1 && text.Substring(indexOfFirstEscape, 1) == "\n")
@@ -356,7 +356,7 @@ public class BitFancyLabel : BitControl
                         Debug.Log("Invalid escape sequence");
                     }
 
-                    return;
+                    break;
                 }
             }
 
