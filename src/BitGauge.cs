@@ -128,6 +128,8 @@ public class BitGauge : BitControl
 			if(_isUpdate == true)
 			{
 				_endValue = Mathf.Min(value, Max_Value);
+				if ((_endValue - _currentValue) * _speed < 0)
+					_speed = -_speed;
 			}
 			else
 			{
@@ -405,6 +407,8 @@ public class BitGauge : BitControl
 	{
 		// Drops borders that do not fit in the current fill. GaugeBorder must be set before the
 		// first draw.
+		if (Style == null)
+			return;
 		if(InnerPosition.width < GaugeBorder.left)
 		{
 			Style.border.left = 0;
