@@ -215,7 +215,6 @@ public class BitGridGroup : BitContainerControl
             if (sortingData.text == null)
             {
                 label.Text = sortingData.text;
-                it++;
             }
             else
             {
@@ -257,11 +256,6 @@ public class BitGridGroup : BitContainerControl
             RefreshControlInOnwRow(row, Color.white, false);
         }
 
-        // The layout list must already hold the rows refreshed above, because size and background
-        // are computed from it.
-        UpdateRealViewGridSize();
-        UpdateBackGround();
-
         // 남는 Control들을 지우자 
         while (_itemLayOutInfoList.Count >= (row + 1))
         {
@@ -272,6 +266,11 @@ public class BitGridGroup : BitContainerControl
             this.DeleteChild<BitLabel>(MakeBackGroundName(_itemLayOutInfoList.Count - 1, 0));
             _itemLayOutInfoList.RemoveAt(_itemLayOutInfoList.Count - 1);
         }
+
+        // The layout list must hold exactly the rows refreshed above, because size and background
+        // are computed from it.
+        UpdateRealViewGridSize();
+        UpdateBackGround();
     }
 
     // row, column 을 지정하여 Child Contorl을 만듬.
@@ -365,16 +364,17 @@ public class BitGridGroup : BitContainerControl
 
     protected void UpdateRealViewGridSize()
     {
-        // The content width comes from the column count of row 0, so at least one displayed row
-        // must exist.
-        RealTotalView = new Rect(0, 0, GetTotalColumnWidth(_itemLayOutInfoList[0].Count - 1), GetTotalRowHeight(_itemLayOutInfoList.Count));
+        // The content width comes from the column count of row 0, or from no columns when no
+        // displayed row exists.
+        int lastColumn = _itemLayOutInfoList.Count > 0 ? _itemLayOutInfoList[0].Count - 1 : -1;
+        RealTotalView = new Rect(0, 0, GetTotalColumnWidth(lastColumn), GetTotalRowHeight(_itemLayOutInfoList.Count));
         // A grid without a fixed height resizes itself to its content plus margins, then resizes
         // the parent window to match.
         if (IsFixedHeight == false)
         {
             this.ForceSetXPosition(LeftMargin);
             this.ForceSetYPosition(TopMargin);
-            this.ForceSetSize(GetTotalColumnWidth(_itemLayOutInfoList[0].Count - 1) + LeftMargin * 2, GetTotalRowHeight(_itemLayOutInfoList.Count) + TopMargin * 2);
+            this.ForceSetSize(GetTotalColumnWidth(lastColumn) + LeftMargin * 2, GetTotalRowHeight(_itemLayOutInfoList.Count) + TopMargin * 2);
 
             ParentWindow.ForceSetSize(this.Size.Width + LeftMargin * 2, this.Size.Height + TopMargin);
             ParentWindow.ReCalculateSizeGUI();
