@@ -257,7 +257,7 @@ public class BitLabel : BitControl
             else  // 일반 string 라면
             {
                 // Holds the size written back to Style once drawing is done.
-                int curFontSize = 12;
+                int curFontSize = GlobalConfig.GetFontSize(Style);
                 if (!ShrinkContent)
                 {
                     curFontSize = GlobalConfig.GetFontSize(Style);
@@ -286,6 +286,10 @@ public class BitLabel : BitControl
                             GlobalConfig.SetFontSize(Style, (int)MainScreenController.Instance.GetMinLengthBetweenXAndY(curFontSize));
                         }
                         prevText = Content.text;
+                    }
+                    else
+                    {
+                        GlobalConfig.SetFontSize(Style, (int)MainScreenController.Instance.GetMinLengthBetweenXAndY(curFontSize));
                     }
                 }
 
