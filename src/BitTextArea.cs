@@ -75,6 +75,7 @@ public class BitTextArea : BitControl
 			GlobalConfig.SetFontSize (this.Style, (int)MainScreenController.GetXLength (iWidthSize));
 						
 			sInput = GUI.TextArea (this.Position, this.Text, MaxLenght, this.Style);
+			GlobalConfig.SetFontSize (this.Style, iWidthSize);
 			// With IsNextLine, releasing Return inserts a newline at the selection start instead
 			// of taking the returned input for this event.
 			if (IsNextLine && Event.current.type == EventType.KeyUp && Event.current.keyCode == KeyCode.Return) {
