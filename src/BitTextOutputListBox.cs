@@ -49,7 +49,7 @@ public class BitTextOutputListBox: BitControl
 
             GUILayout.BeginHorizontal();
 
-            GUIStyle csStyle = item.Style;
+            GUIStyle csStyle = item.Style ?? new GUIStyle(GUI.skin.label);
             // Item styles can be the control's own Style and are changed in place; the font size
             // is put back after the label so it does not compound.
             csStyle.fixedWidth = this.Size.Width - 18f;
