@@ -1112,15 +1112,16 @@ public class BitTextureTable : BitContainerControl
     }
 
     /// <summary>
-    /// Looks for the BitDrawTexture on the named transform itself, not among its children. The icon
-    /// created in MakeChild sits under the group, so this can return null for it.
+    /// Looks for the BitDrawTexture on the named transform and among its children, where the icon
+    /// created in MakeChild sits under the group. A table without default icons has no such icon,
+    /// so null is returned and the textures of a template copy are left alone.
     /// </summary>
     public BitDrawTexture GetIconChild(int row, int column)
     {
         Transform transform = base.gameObject.transform.Find(BitTextureTable.MakeName(row, column));
-        if (transform != null)
+        if (transform != null && this.IsUseDefaultIcon)
         {
-            BitDrawTexture bitDrawTexture = (BitDrawTexture)transform.GetComponent(typeof(BitDrawTexture));
+            BitDrawTexture bitDrawTexture = (BitDrawTexture)transform.GetComponentInChildren(typeof(BitDrawTexture));
             return bitDrawTexture;
         }
         return null;
