@@ -210,6 +210,7 @@ public class CSCMDSetBufInfo
 		List<long> formSupportList = CSPlayer.Instance.GetCmdFormIDListOnSupport (formationID);
 
 		List<long> list_BufCmd = MelbeTra.GUIManager.Instance.GetCmdSetBufinfoCmdList(bufID);
+		if(list_BufCmd == null){return false;}
 		
 		long pairID = GetPairFormID(formationID);
 
