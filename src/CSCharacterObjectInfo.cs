@@ -117,6 +117,10 @@ public abstract class CSCharacterObjectInfo : MonoBehaviour
 		{
 			base.StartCoroutine(this._lastCoroutineName);
 		}
+		if (this._isUpdate && this._lastCoroutineName != "StartMove")
+		{
+			base.StartCoroutine("StartMove");
+		}
 	}
 
 	private void OnDisable()
@@ -125,6 +129,7 @@ public abstract class CSCharacterObjectInfo : MonoBehaviour
 		{
 			base.StopCoroutine(this._lastCoroutineName);
 		}
+		base.StopCoroutine("StartMove");
 	}
 
 	/// <summary>
@@ -246,6 +251,7 @@ public abstract class CSCharacterObjectInfo : MonoBehaviour
 
 	public void StopMove()
 	{
+		base.StopCoroutine("StartMove");
 		this._isUpdate = false;
 		this.PlayAnim();
 	}
@@ -258,8 +264,9 @@ public abstract class CSCharacterObjectInfo : MonoBehaviour
 			Vector2 vDir = this._vTargetPos - base.transform.position;
 			if (vDir != Vector2.zero)
 			{
+				float step = Mathf.Min(this._speed * Time.deltaTime, vDir.magnitude);
 				vDir.Normalize();
-				base.transform.position = base.transform.position + (Vector3)vDir * (this._speed * Time.deltaTime);
+				base.transform.position = base.transform.position + (Vector3)vDir * step;
 				if (this._camera != null && CSCharacterObjectInfo.IsUpdateCamera)
 				{
 					this._camera.UpdateMainCamearaPosition(base.transform.position);
