@@ -116,9 +116,8 @@ public class CSCharacterObjectInfoManager
             // This replaces the parent that AddSpriteHashTable set to the shared root.
             childGo.transform.parent = parentGo.transform;
             childGo.transform.localPosition = localPosition;
-            // Rotation goes straight into the y component of the quaternion, not in as an angle in
-            // degrees.
-            childGo.transform.localRotation = new Quaternion(0, Rotation, 0, 0);
+            // Rotation is applied as an angle in degrees around the y axis.
+            childGo.transform.localRotation = Quaternion.Euler(0, Rotation, 0);
             return childGo;
         }
         return null;
@@ -588,6 +587,8 @@ public class CSCharacterObjectInfoManager
         // 등록된 이펙트 리스트 중에 
         foreach (CSCharacterObjectInfo target in _characterObjectInfoDic.Values)
         {
+            if (target == null)
+                continue;
             // Matches by substring and destroys children of every registered object, but leaves
             // their own dictionary entries; FindSpriteObject prunes those later.
             foreach (Transform trans in target.transform)
@@ -833,6 +834,11 @@ public class CSCharacterObjectInfoManager
                         return;
                     }
                 }
+            }
+
+            if (playerObjectInfo == null)
+            {
+                return;
             }
 
             float m_DistanceRengeOfAttack = 12;
