@@ -121,8 +121,8 @@ public class CSCurLocalMapInfo
             //set right-button
             Int64 guildCityFloorSum = CWorldMapDataMgr.Instance.GetWorldProvinceVar(ProID, (int)LanvoTra.WorldProvinceProp.WPP_GuildCityFloorSum);
             // Floors are zero-based here. For example, with a floor sum of 3, the right arrow
-            // still shows on floor 2 (3 > 3 is false) and is hidden from floor 3 on.
-            if (Floor + 1 > guildCityFloorSum)
+            // shows on floors 0 and 1 and is hidden from floor 2 on.
+            if (Floor + 1 >= guildCityFloorSum)
                 win.SetVisibleControl<BitButton>("5294_BTN_Arrow", false);
             else
                 win.SetVisibleControl<BitButton>("5294_BTN_Arrow", true);
