@@ -157,10 +157,10 @@ public class CSDungeonChannelMgr
     {
         DunChannelInfo m_UpdateDunUserInfo = new DunChannelInfo();
         m_UpdateDunUserInfo.UserList.Clear();
-        // User IDs are appended to the stored channel's UserList, and nothing here clears that
-        // list first.
+        // The stored channel's UserList is cleared and then refilled with the received user IDs.
         if (Instance.FindChannelInfo_Dun(firstValue, out m_UpdateDunUserInfo))
         {
+            m_UpdateDunUserInfo.UserList.Clear();
             for (int i = 0; i < DataList.Count; i++)
             {
                 LanvoTra.VarDataPair UserInfo = DataList[i];
