@@ -256,7 +256,7 @@ public class CSGameConnector : DralaTec.CSConnector2
 					if(isNew2)
 					{
 						bool bDummy;
-						guild.UpdateVar(CatagorieSecond.Var, CatagorieSecond.Value, out bDummy);
+						guildMember.UpdateVar(CatagorieSecond.Var, CatagorieSecond.Value, out bDummy);
 					}
 
 					guildMember.UpdateDataPair(DataList);
