@@ -283,10 +283,10 @@ public class CSMailManager
     }
     public void InitMailInvenAndRefresh()
     {
-        // The restored page number is not clamped to the new MaxPageCount.
+        // The restored page number is clamped to the new MaxPageCount.
         int lastCurpage = (int)MailInven.CurPageNumber;
         InitMailInven();
-        MailInven.CurPageNumber = lastCurpage;
+        MailInven.CurPageNumber = Mathf.Min(lastCurpage, MailInven.MaxPageCount);
     }
 
     //토탈 메일 수
@@ -685,7 +685,7 @@ public class CSMailManager
 
         public Dictionary<long, Commander> m_CommanderData = new Dictionary<long, Commander>();
         /// <summary>
-        /// m_nextItemIndex is both the item count and the next slot AddNewItem writes to.
+        /// m_nextItemIndex is the item count; AddNewItem writes to the first empty slot.
         /// </summary>
         public ItemComponent[] m_ItemComponentData = new ItemComponent[3];
                 
@@ -790,8 +790,8 @@ public class CSMailManager
         public ItemComponent AddNewItem(long itemID, List<VarDataPair> DataList, out bool IsNew, out long itemIndex)
         {
             // itemID is compared with each item's iEID. A match is returned with IsNew false.
-            // Otherwise a new component goes into slot m_nextItemIndex, and a fourth new item
-            // indexes past the 3-slot array and throws.
+            // Otherwise a new component goes into the first empty slot, and a fourth new item
+            // finds no empty slot in the 3-slot array and throws.
             itemIndex = 0L;
             IsNew = false;
 
@@ -813,7 +813,7 @@ public class CSMailManager
 
             //없으면 지정해서 다시 넣어주다
             ItemComponent newIc = new ItemComponent();
-            m_ItemComponentData[m_nextItemIndex] = newIc;
+            m_ItemComponentData[Array.IndexOf(m_ItemComponentData, null)] = newIc;
             IsNew = true;
             ++m_nextItemIndex;
 
