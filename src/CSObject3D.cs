@@ -96,6 +96,7 @@ public class CSObject3D : CSCharacterObjectInfo
 
 	public override void FadeIn()
 	{
+		base.StopCoroutine("IEnumFadeOut");
 		base.StartCoroutine("IEnumFadeIn");
 	}
 
@@ -121,6 +122,7 @@ public class CSObject3D : CSCharacterObjectInfo
 
 	public override void FadeOut()
 	{
+		base.StopCoroutine("IEnumFadeIn");
 		base.StartCoroutine("IEnumFadeOut");
 	}
 
