@@ -13,8 +13,8 @@ public class CSPairStruct : IComparer<CSPairStruct>
 	}
 
 	/// <summary>
-	/// Sorts by Value descending. Equal Values return -1 for any distinct pair, so the order among
-	/// ties is not stable.
+	/// Sorts by Value descending. Equal Values return 0, and the sort does not keep the order among
+	/// ties stable.
 	/// </summary>
 	public int Compare(CSPairStruct x, CSPairStruct y)
 	{
@@ -22,10 +22,10 @@ public class CSPairStruct : IComparer<CSPairStruct>
 		{
 			return 0;
 		}
-		if (x.Value >= y.Value)
+		if (x.Value > y.Value)
 		{
 			return -1;
 		}
-		return 1;
+		return x.Value < y.Value ? 1 : 0;
 	}
 }
