@@ -193,7 +193,7 @@ public class CSParticleEffectMgr : MonoBehaviour
 
     public bool CheckAttatchEffect(GameObject ParentSprite, string name)
     {
-        Component[] componts = ParentSprite.GetComponentsInChildren(typeof(GameObject));
+        Component[] componts = ParentSprite.GetComponentsInChildren(typeof(Transform));
 
         if (componts != null)
         {
