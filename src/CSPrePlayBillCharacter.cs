@@ -325,8 +325,8 @@ public class FbxPlayer : CSObject3D
     {
         if (!GetComponent<Animation>().IsPlaying(dead.name))
         {
-            // Clamp holds the death pose on the last frame instead of looping.
-            GetComponent<Animation>().wrapMode = WrapMode.Clamp;
+            // ClampForever holds the death pose on the last frame instead of looping.
+            GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
             GetComponent<Animation>().Play(dead.name);
         }
     }
