@@ -522,12 +522,13 @@ public class CSRaidInfo
 	/// <summary>
 	/// Merges every raid's entries into one per AID. dealPoint and attackCount are summed and the
 	/// largest firstDealPoint is kept. For example, (100, 2, 5) and (50, 1, 8) become (150, 3, 8).
-	/// The dictionary is not emptied first, so a second call adds the raid values onto the totals
-	/// already held.
+	/// The dictionary is emptied first, so a second call rebuilds the totals from the raid values.
 	/// </summary>
 	public void InitMyGuildRaidUserList()
 	{
 		LanvoTra.StructSort SortingData = new LanvoTra.StructSort();
+
+		_myGuildRaidUserDic.Clear();
 
 		foreach (MyGuildRaidInfo raidInfo in m_myGuildraidInfo.Values)
 		{
