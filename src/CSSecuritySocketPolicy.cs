@@ -186,6 +186,7 @@ public static class CSSecuritySocketPolicy
 				}
 				CSGameConnector.Instance.DisableAlert = false;
 				GlobalConfig.Instance.CurGameServerID = SvrID;
+				_curGameServerID = SvrID;
 
 				
 				if(CSGlobalGameServerInfo.Instance.GetShareGameServerID() != SvrID)
