@@ -199,7 +199,12 @@ public class CSSoundController : MonoBehaviour
             }
             else
             {
-                this.DeleteAudioSource(go, audioSource.clip.length);
+                iTween.Stop(go);
+                this.DeleteOnlyAudioSource(go, audioSource, audioSource.clip.length);
+                if (go.name == "One shot audio")
+                {
+                    Destroy(go, audioSource.clip.length + 0.2f);
+                }
             }
             audioSource.volume = volume;
         }
