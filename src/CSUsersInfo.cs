@@ -148,7 +148,7 @@ public class CSUsersInfo
 
         if (var == "USER_NAME")
         {
-            if (m_UserList.ContainsKey(AID))
+            if (m_UserList.ContainsKey(AID) && m_UserList[AID].PlayerName != null)
                 return m_UserList[AID].PlayerName;
 
             else
