@@ -233,9 +233,10 @@ public class CSUtilManager : TSingleton<CSUtilManager>
 
 		if (string.IsNullOrEmpty(retStr) == false)
 		{
-			// A missing separator gives -1 + Length, so with a separator of two or more characters
-			// the index is positive and text is cut from the start even though nothing matched.
-			int indexStr = a_Str1.IndexOf(a_Str2) + a_Str2.Length;
+			// A missing separator keeps -1, so the index is not above the base value and the
+			// whole string is returned.
+			int indexStr = a_Str1.IndexOf(a_Str2);
+			indexStr = indexStr < 0 ? indexStr : indexStr + a_Str2.Length;
 			if (indexStr > CSReadOnly.DEF_BASE_VALUE)
 			{
 				retStr = a_Str1.Substring(indexStr);
@@ -295,7 +296,7 @@ public class CSUtilManager : TSingleton<CSUtilManager>
 				strCont = retStr.Substring(retStr.LastIndexOf(a_StartSTR));
 				emdedIndex = strCont.IndexOf(a_EndedSTR) + 1;
 
-				if (strCont.Length == emdedIndex)
+				if (strCont.Length == emdedIndex || emdedIndex == 0)
 				{
 					strRemove = strCont;
 				}
