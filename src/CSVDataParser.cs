@@ -746,9 +746,9 @@ public class CSVDataParser
     {
         if (_dicGainItemList.ContainsKey(itemType))
         {
-            // First throws when no product of that type uses itemID as its material; a missing
+            // Returns 0 when no product of that type uses itemID as its material; a missing
             // type returns 0.
-            return _dicGainItemList[itemType].Where(x => x.Value == itemID).First().Key;
+            return _dicGainItemList[itemType].Where(x => x.Value == itemID).FirstOrDefault().Key;
         }
 
         return 0;
