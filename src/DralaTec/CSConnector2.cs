@@ -49,9 +49,18 @@ namespace DralaTec
 		{
 			if (IsUsingSychronousSocket())
 			{
-				socket_writer.Close();
-				client.GetStream().Dispose();
-				client.Close();
+				if (socket_writer != null)
+				{
+					socket_writer.Close();
+					socket_writer = null;
+				}
+				if (client != null)
+				{
+					if (client.Connected)
+						client.GetStream().Dispose();
+					client.Close();
+					client = null;
+				}
 			}
             else
             {
@@ -121,15 +130,23 @@ namespace DralaTec
 					Debug.Log("Using Asychronous Socket");
 				try
 				{
-					m_socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-					m_socket.BeginConnect(ip,port, new AsyncCallback(ConnectCallback), this);
+					Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+					lock (m_connectLock)
+					{
+						m_socket = socket;
+						// Reset so this Connect waits for its own callback.
+						m_connectEvent.Reset();
+					}
+					m_socket.BeginConnect(ip,port, ar => { lock (m_connectLock) { if (socket == m_socket) ConnectCallback(ar); } }, this);
 
-					// Blocks the caller up to CONNECT_TIMEOUT (5 s); on timeout IsConnected stays
-					// false and the caller sees failure, while the pending connect may still
-					// finish later.
+					// Blocks the caller up to CONNECT_TIMEOUT (5 s); on timeout the socket is
+					// closed and the caller sees failure.
 					m_connectEvent.WaitOne(CONNECT_TIMEOUT);
-					// Reset so the next Connect waits for its own callback.
-					m_connectEvent.Reset();
+					lock (m_connectLock)
+					{
+						if ( !IsConnected() )
+							m_socket.Close();
+					}
 					if ( IsConnected() )
 						m_socket.Blocking = false;
 				}
@@ -141,7 +158,8 @@ namespace DralaTec
 					excep = m_connectException;
 					if (m_socket != null)
 					{
-						m_socket.Shutdown(SocketShutdown.Both);
+						if (m_socket.Connected)
+							m_socket.Shutdown(SocketShutdown.Both);
 						m_socket.Close();
 					}
 					return false;
@@ -201,7 +219,8 @@ namespace DralaTec
 				if (CSUtils.IsDebug())
 					Debug.Log("_ConnectCallback Exception :" + e);
 				m_connectException = e;
-				m_socket.Shutdown(SocketShutdown.Both);
+				if (m_socket.Connected)
+					m_socket.Shutdown(SocketShutdown.Both);
 				m_socket.Close();
 			}
 			if (CSUtils.IsDebug())
@@ -916,6 +935,7 @@ namespace DralaTec
 
 		System.Net.Sockets.Socket m_socket = null;
 		private object m_sendLock = new object();
+		private object m_connectLock = new object();
 		private ManualResetEvent m_connectEvent = new ManualResetEvent(false);
 		private bool m_closeCalled = false;
 		protected bool m_isInit = false;
