@@ -32,12 +32,17 @@ public class FontManager : MonoBehaviour
 
 	private void Awake()
 	{
-		// Awake never assigns _instance, so a second copy is only destroyed once the getter has
-		// already run.
-		if( _instance != null )
+		// Awake registers the first copy as _instance; any later copy is destroyed.
+		if( _instance != null && _instance != this )
 		{
 			Destroy( this.gameObject );
 			return;
+		}
+
+		if( _instance == null )
+		{
+			_instance = this;
+			DontDestroyOnLoad( this.gameObject );
 		}
 	}
 
@@ -48,8 +53,19 @@ public class FontManager : MonoBehaviour
 			return dynamicfontList[0];
 		}
 
-		// Any non-null name, or an empty dynamic list, falls through to one shared empty Font
-		// created on demand.
+		if( name != null )
+		{
+			for( int i = 0, c = dynamicfontList.Count; i < c; ++i )
+			{
+				if( dynamicfontList[i] != null && dynamicfontList[i].name == name )
+				{
+					return dynamicfontList[i];
+				}
+			}
+		}
+
+		// A name not found in the dynamic list, or an empty dynamic list, falls through to one
+		// shared empty Font created on demand.
 		if( defaultFont == null )
 		{
 			defaultFont = new Font();
