@@ -117,7 +117,7 @@ namespace LanvoTra
             // 1. 파일 오픈!
             try
             {
-                FileStream fileStream = new FileStream(FileName, FileMode.Open);
+                FileStream fileStream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 // Encoding.Unicode is UTF-16 little-endian. This StreamReader constructor still
                 // switches encoding if the file starts with a byte order mark.
                 FileReader = new StreamReader(fileStream, System.Text.Encoding.Unicode);
