@@ -386,7 +386,7 @@ namespace LanvoTra.PlayerData
                     break;
                 }
             }
-            resultMastery = save_reinforceLv;
+            resultMastery = plusPoint;
             resultReinforceLv = reinforceLv;
         }
 
