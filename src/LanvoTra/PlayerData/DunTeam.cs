@@ -678,12 +678,11 @@ namespace LanvoTra.PlayerData
 				{
 					if (dunSpriteObject != null)
 					{
-                        // This returns from the whole method, not just this branch, so any later
-                        // pairs in DataList are not processed for jewel dungeons. The same applies
-                        // to DunTObjDamageTroop.
+                        // In jewel dungeons this skips only the current pair, and later pairs in
+                        // DataList are still processed. The same applies to DunTObjDamageTroop.
                         if (DungeonManager.Instance.GetDefaultDungeonType() == DUNGEON_TYPE.DUNGEON_TYPE_JEWEL)
                         {
-                            return;
+                            continue;
                         }
 
                         long troopsID = 0;
@@ -746,7 +745,7 @@ namespace LanvoTra.PlayerData
                     {
                         if (DungeonManager.Instance.GetDefaultDungeonType() == DUNGEON_TYPE.DUNGEON_TYPE_JEWEL)
                         {
-                            return;
+                            continue;
                         }
 
                         long troopsID = 0;
