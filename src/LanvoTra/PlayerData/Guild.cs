@@ -419,6 +419,7 @@ namespace LanvoTra.PlayerData
         public List<long> GetMemberValueListByAscending(long enumKey)
         {
             StructSort _sort = new StructSort();
+            int _JoinedCount = 0;
             long _MemberAID;
 
             IDictionaryEnumerator enumerator = m_MemberH.GetEnumerator();
@@ -431,6 +432,7 @@ namespace LanvoTra.PlayerData
                 I.GetData((long)Enums.PDGuild.UserAID, out _UserAID);
                 if (_UserAID > 1)
                 {
+                    _JoinedCount++;
                     long _dataVar = 0;
                     // enumKey selects which member value is ranked. Members whose value is 0 or
                     // negative are omitted.
@@ -456,7 +458,7 @@ namespace LanvoTra.PlayerData
 
             _sort.Reset();
             // 사이즈 적용
-            this.GuildMemberCount = _List.Count;
+            this.GuildMemberCount = _JoinedCount;
 
             return _List;
         }
