@@ -97,6 +97,8 @@ public class LotteryInfoManager{
             value = buffer.ReadVarint64();
             t_LotteryInfo.Add(key, value);
         }
+        // Update Query Alert
+        global::CSLocalMapViewController.Instance.UpdateLotteryAlarm();
     }
 }
 
