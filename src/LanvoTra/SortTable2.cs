@@ -237,7 +237,8 @@ public class SortTable2
 			{
                 SortingData2 data = null;
 
-                GetData(i, j,out data);
+                if (!GetData(i, j,out data))
+                    AddData(i, j, data);
 
                 data.VarName = 0;
                 data.KeyValue = 0;
@@ -272,7 +273,7 @@ public class SortTable2
 			if(currList.Count > column)
 			{
 				SortingData2 curr = currList[column];
-                curr.par1 = par1;
+                curr.par3 = par1;
 			}
 		}
 	}
