@@ -151,7 +151,7 @@ namespace LanvoTra
             string result = MakeString(stringdataA, xxxpar, KeyVarName, KeyValue, out resultType);
 
 
-            if (!IsRecursive)
+            if (!IsRecursive || result == null)
                 return result;
 
             // 이 문자열 안에 바인딩 스트링이 있을 경우 다시 한번 파싱한다
