@@ -11,9 +11,9 @@ public class LightController : MonoBehaviour {
 	    hash.Add("from",thislight.color);
 	    hash.Add("onupdate", "OnUpdateColorValue");
 	    hash.Add("oncomplete", "OnCompleteColorValue");
-	    // The light's starting colour is what gets passed on completion, so the light ends back at
-	    // its original colour.
-	    hash.Add("oncompleteparams", thislight.color);
+	    // The target colour is what gets passed on completion, so the light ends at the requested
+	    // colour.
+	    hash.Add("oncompleteparams", hash["to"]);
 	    hash.Add("oncompletetarget", gameObject);
     	iTween.ValueTo (gameObject,hash);
         }
