@@ -213,9 +213,9 @@ public class MainScreenController
 			{
 				Debug.Log("aaWantingXResolution " + CurScreen_Width);
 			}
-			// Passing the inverse of the current mode means each desktop call flips between
-			// windowed and full screen.
-			SetResolution(CurScreen_Width, CurScreen_Height, !Screen.fullScreen);
+			// Passing the current mode means each desktop call keeps the window in the
+			// mode it is already in.
+			SetResolution(CurScreen_Width, CurScreen_Height, Screen.fullScreen);
 		}
 	}
 
