@@ -490,9 +490,9 @@ namespace MelbeTra
 			long tPos_use_mx	= CSVDataParser.Instance.GetCSVIntData("TroopsPosition", "TPOS_MAX_BATTLE", troopsID);
 			
 			BitButton battleButton = window.GetControlByType<BitButton>("5510_BTN_Battle");
-			// The battle button needs the troop to be open and its use count to have reached
+			// The battle button needs the troop to be open and its use count to be below
 			// TPOS_MAX_BATTLE.
-			if(troop_enabled == true && tPos_use >= tPos_use_mx)
+			if(troop_enabled == true && tPos_use < tPos_use_mx)
 				battleButton.Enabled = true;
 			else
 				battleButton.Enabled = false;
