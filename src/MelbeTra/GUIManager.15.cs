@@ -865,12 +865,14 @@ namespace MelbeTra
 
 		
 		/// <summary>
-		/// The result of GetDunTroopsObject is used without a null check here, which differs from
-		/// the Open methods above.
+		/// Nothing opens when GetDunTroopsObject finds no object, as in the Open methods
+		/// above.
 		/// </summary>
 		private void OpenGWarSelectInfo(long TO_ID)
 		{
 			LanvoTra.PlayerData.DunTroopsObject dunTObject = LanvoTra.PlayerData.DungeonManager.Instance.GetDunTroopsObject(TO_ID);
+			
+			if(dunTObject == null) return;
 			
 			long dunType;
 			dunTObject.GetData(UserData.TROOPOBJ_UI_STATE, out dunType);
@@ -904,6 +906,7 @@ namespace MelbeTra
 			LanvoTra.PlayerData.DunTroopsObject dunTObject = LanvoTra.PlayerData.DungeonManager.Instance.GetDunTroopsObject(TO_ID);
 			
 			long uiState;
+			if(dunTObject == null) return;
 			dunTObject.GetData(UserData.TROOPOBJ_UI_STATE, out uiState);
 			if(uiState == (long)DungeonViewUIState.DEFENSEOBJECT)
 			{
@@ -923,6 +926,7 @@ namespace MelbeTra
 			LanvoTra.PlayerData.DunTroopsObject dunTObject = LanvoTra.PlayerData.DungeonManager.Instance.GetDunTroopsObject(TO_ID);
 			
 			long uiState;
+			if(dunTObject == null) return;
 			dunTObject.GetData(UserData.TROOPOBJ_UI_STATE, out uiState);
 			if(uiState == (long)DungeonViewUIState.GUILDOBJECT)
 			{
