@@ -345,6 +345,7 @@ namespace MelbeTra
 					{
 						table.AddData(num2, mosIconNameByMOS_TEMPLATE, csvinTData, LanvoTra.SortingDataType.SDT_Normal, true);
 					}
+					num2 = ((num2 % 3 == 0) ? (4 + num) : num2);
 					num++;
 					num2--;
 				}
