@@ -686,6 +686,8 @@ namespace MelbeTra
             string Path = UIPathInfo.Instance.GetGUIPath("CompulsoryGUI/TooltipUI/5369_TLT_BildingExplanation");
 
 			BitWindow parentWindow = AddTooltip(box, Path, box.VarKeyName, keyValue,(int)xPos,(int)yPos, true);
+			if(null == parentWindow)
+				return;
 			BitLabel titleComent = parentWindow.GetControlByType<BitLabel>("5369_LBL_BildingComentName");
 			BitLabel detailComent = parentWindow.GetControlByType<BitLabel>("5369_LBL_BildingExplanation");
 
