@@ -269,12 +269,12 @@ namespace MelbeTra
 					
 					serverName = CSGlobalGameServerInfo.Instance.GetString_ServerName(serverID);
 					
-					// This lookup takes only the server ID, while the user level label also passes
-					// the data type. Its result is dereferenced without a null check.
-					CSGlobalGameServerInfo.GameServerData serverData = CSGlobalGameServerInfo.Instance.FindServerData(serverID);	
+					// This lookup passes the data type and the server ID, as the user level label
+					// does. Missing server data shows the name in bright yellow.
+					CSGlobalGameServerInfo.GameServerData serverData = CSGlobalGameServerInfo.Instance.FindServerData(serverDataType, serverID);	
 					// A server flag of 2 shows the name in green. Every other flag value shows it
 					// in bright yellow.
-					if(serverData.ServerFlag == 2)
+					if(serverData != null && serverData.ServerFlag == 2)
 					{
 						c.Style.normal.textColor = CSColors.GreenColor;
 					}
