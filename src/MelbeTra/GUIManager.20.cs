@@ -862,14 +862,14 @@ namespace MelbeTra
                     descWin.ForceSetSize( _tWidth + 64, _tHeight );
 
                     // This check runs after the resize, so the window's new height is the one
-                    // tested. If the bottom plus a 64 margin reaches the screen height, y is set
-                    // to the negative overshoot, not shifted up by it. Example: with y=500,
-                    // height=300 and a screen of 800, y becomes 800-864 = -64.
+                    // tested. If the bottom plus a 64 margin reaches the screen height, y is
+                    // shifted up by the overshoot. Example: with y=500, height=300 and a screen
+                    // of 800, y becomes 800-364 = 436.
                     float yPos = TipWin.Position.y;
 
                     if( TipWin.Position.y + TipWin.Position.height + 64 >= MainScreenController.CurScreen_Height )
                     {
-                        yPos = MainScreenController.CurScreen_Height - (TipWin.Position.y + TipWin.Position.height + 64);
+                        yPos = MainScreenController.CurScreen_Height - (TipWin.Position.height + 64);
                     }
 
                     TipWin.ForceSetPosition( TipWin.Position.x, yPos );
