@@ -188,11 +188,17 @@ namespace MelbeTra {
                 ScriptNameType type;
                 string gridlabel = null;
                 string name = gridgroup.name + "$" + j.ToString();
-                // Columns with no special handler are added with a null label. The "PIC#" suffix
+                // Columns with no special handler take their label from the UI table. The "PIC#" suffix
                 // marks the cell text as an image name rather than plain text.
                 if (SpecialControlHandler.ContainsKey(name)) {
                     gridlabel = SpecialControlHandler[name](gridgroup, KeyVarName, KeyValue, out type, row);
                     if (type == ScriptNameType.ImageName) {
+                        gridlabel = gridlabel + "PIC#";
+                    }
+                }
+                else {
+                    gridlabel = StringManager.Instance.GetStringFromUITable(name, null, KeyVarName, KeyValue, out type, GetWindow(gridgroup));
+                    if (gridlabel != null && type == ScriptNameType.ImageName) {
                         gridlabel = gridlabel + "PIC#";
                     }
                 }
