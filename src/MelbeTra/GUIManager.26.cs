@@ -968,9 +968,8 @@ namespace MelbeTra
                  }
             }
 
-            // Returns 0 both when the player is in the first row and when no row matches. The
-            // caller adds 1, so both cases show as rank 1.
-            return 0;
+            // Returns -1 when no row matches. The caller adds 1, so that case shows as no rank.
+            return -1;
         }
 
         public void Update5580_GRP_MyRank(string TlgName)
