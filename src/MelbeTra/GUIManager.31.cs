@@ -638,6 +638,8 @@ namespace MelbeTra
         {
             List<long> cmdList = GuiUtil.GetPublicOfficeCmdList();
 
+            table.InitDataWithoutDelete();
+
             for (int i = 0, countInPub = cmdList.Count; i < countInPub; i++)
             {
                 long cmd = cmdList[i];
