@@ -308,7 +308,7 @@ namespace MelbeTra
                 materialcmd.GetData((long)LanvoTra.PlayerData.CMDData.CMD_STRENGTH_LV, out materialCmdStrengthLv);
 
                 long characterAwake = 0;
-                cmd.GetData((long)LanvoTra.PlayerData.CMDData.CMD_AWAKENESS, out characterAwake);
+                materialcmd.GetData((long)LanvoTra.PlayerData.CMDData.CMD_AWAKENESS, out characterAwake);
 
                 long cmdGrade = CSCMDBasicInfo.Instance.GetCMDGrade(m_EVTargetCmdID);
                 // Grade 4 reads the required material strength level from row 400.
@@ -319,7 +319,7 @@ namespace MelbeTra
                 if (characterAwake == 0)
                 {
                     // A shortfall returns false at once and skips the item checks. It applies only
-                    // when the target's CMD_AWAKENESS, read again here, equals 0.
+                    // when the material's CMD_AWAKENESS equals 0.
                     if (materialCmdStrengthLv < evolutionCmdStrengthLevel)
                     {
                         if (CSUtils.IsDebug())
