@@ -394,7 +394,7 @@ namespace MelbeTra
 			string path = UIPathInfo.Instance.GetGUIPath("GUI/StrengthenGearUI/5361_WIN_StrengthenCmd");
 			BitWindow window = FindGUIWindow(path);
 
-			m_RTargetCmdID = 0;
+			m_ATargetCmdID = 0;
 
 			this.Reset_5361_GRP_AMaterial(window);
 			this.UpdateContentsGroup(window, "5361_GRP_AwakeCmd", 0, 0);
@@ -406,7 +406,7 @@ namespace MelbeTra
 			string path = UIPathInfo.Instance.GetGUIPath("GUI/StrengthenGearUI/5361_WIN_StrengthenCmd");
 			BitWindow window = FindGUIWindow(path);
 
-			m_RTargetCmdID = 0;
+			m_EVTargetCmdID = 0;
 
 			this.Reset_5361_GRP_EVMaterial(window);
 			this.UpdateContentsGroup(window, "5361_GRP_EvolutionCmd", 0, 0);
