@@ -627,7 +627,7 @@ namespace MelbeTra
 							// width is its x recomputed. Otherwise the current x is kept.
 							if(window_tooltip.Position.x + window_tooltip.Position.width + 64 >=MainScreenController.CurScreen_Width)
 							{
-								tWinPos_x = MainScreenController.CurScreen_Width - (window_tooltip.Position.x + window_tooltip.Position.width +64);
+								tWinPos_x = MainScreenController.CurScreen_Width - (window_tooltip.Position.width +64);
 							}
 							window_tooltip.ForceSetPosition(tWinPos_x,window_tooltip.Position.y);
 						}
@@ -643,7 +643,7 @@ namespace MelbeTra
 			if( ttable.IsEmpty(row, column) == false )
 			{
 				ttable.LastFocusedRow    = row;
-				ttable.LastFocusedRow    = column;
+				ttable.LastFocusedColumn = column;
 				this.UpdateDetailOfTextureTableOnMouseOver (ttable, row, column, true);
 			}
 		}
@@ -672,7 +672,7 @@ namespace MelbeTra
 			if (result == true)
 			{
 				ttable.LastFocusedRow    = tRow;
-				ttable.LastFocusedRow    = tColumn;
+				ttable.LastFocusedColumn = tColumn;
 				this.UpdateDetailOfTextureTableOnMouseOver (ttable, tRow, tColumn, false);
 			}
 		}
