@@ -27,7 +27,7 @@ namespace MelbeTra
             }
 
             ttable.LastFocusedRow = row;
-            ttable.LastFocusedRow = column;
+            ttable.LastFocusedColumn = column;
 
             // Branches for the commander table depend on which tab is open; without a current
             // toggle there is nothing to refresh, so the tap is ignored.
