@@ -529,7 +529,10 @@ namespace MelbeTra
                                 // highlighted, so the hint points at a control the player can
                                 // press.
                                 BitWindow wnd = FindGUIWindow(mainUITip);
-                                wnd.SetEnableControl<BitButton>("5133_BTN_GoToWar", true);
+                                if (wnd != null)
+                                {
+                                    wnd.SetEnableControl<BitButton>("5133_BTN_GoToWar", true);
+                                }
                                 HighLightControl(mainUITip, "5133_BTN_GoToWar", typeof(BitButton), GlobalVar.CONST_TUTORIAL_TEMPQUESTID_LN);
                             }
                         }
