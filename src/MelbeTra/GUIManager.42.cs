@@ -189,9 +189,10 @@ namespace MelbeTra
         }
 
         /// <summary>
-        /// Grows (flag true) or shrinks the window by CONST_CHATTING_CHANGEDHEIGHT while keeping
-        /// its bottom edge fixed. Growing, chg is negative, so y goes up by the height and the
-        /// height grows by the same amount. The inner label and the second line move with it.
+        /// Grows (flag false: the size toggle turned on) or shrinks (flag true) the window by
+        /// CONST_CHATTING_CHANGEDHEIGHT while keeping its bottom edge fixed. Growing, chg is
+        /// positive, so y goes up by the height and the height grows by the same amount. The inner
+        /// label and the second line move with it.
         /// </summary>
         public void Resize_5101_WIN_ChatingOutput(bool flag)
         {
