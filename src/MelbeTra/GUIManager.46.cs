@@ -77,15 +77,15 @@ namespace MelbeTra
 						if (c is BitGridGroup)  //	Grid
 						{
 							BitGridGroup Group = c as BitGridGroup;
-							// KeyVarName is passed as out, so the value GetKeyList sets also
-							// replaces the parameter for every later sibling in this loop and for
-							// anything they recurse into.
-							List<long> xxxpar = GetKeyList(out KeyVarName, KeyValue, c);
+							// The grid's key variable from GetKeyList is kept in a local, so later
+							// siblings in this loop still use the container's key variable.
+							long gridKeyVarName;
+							List<long> xxxpar = GetKeyList(out gridKeyVarName, KeyValue, c);
 							// A null or empty key list clears the grid rather than leaving stale
 							// rows.
 							if ((xxxpar != null) && (xxxpar.Count > 0))
 							{								
-								UpdateContentsGridGroup(Group, KeyVarName, KeyValue, xxxpar);
+								UpdateContentsGridGroup(Group, gridKeyVarName, KeyValue, xxxpar);
 							}
 							else
 							{
