@@ -428,11 +428,10 @@ namespace MelbeTra
             long cmdOriginID = TradeManager.Instance.GetTradeCmdOriginalID(KeyValue);
             if (c.Style != null)
             {
-                // There is no null check on cmd here, so this path assumes FindTradeCmd finds a
-                // commander for every KeyValue whose control has a Style.
+                // When FindTradeCmd finds no commander for KeyValue, the grade stays at 0.
                 Commander cmd = TradeManager.Instance.FindTradeCmd(KeyValue);
                 long cmdGrade = 0L;
-                cmd.GetData(CmdlVarType.IL_GRADE, out cmdGrade);
+                if (cmd != null) cmd.GetData(CmdlVarType.IL_GRADE, out cmdGrade);
 
                 // Grade 1 takes the active background, grade 2 the focused one, and any other
                 // grade, including 0 when the grade isn't set, falls through to the hover
@@ -463,7 +462,7 @@ namespace MelbeTra
             {
                 Commander cmd = TradeManager.Instance.FindTradeCmd(KeyValue);
                 long cmdGrade = 0L;
-                cmd.GetData(CmdlVarType.IL_GRADE, out cmdGrade);
+                if (cmd != null) cmd.GetData(CmdlVarType.IL_GRADE, out cmdGrade);
 
                 // Grade 1 uses the grade color for index 60 and grade 2 the color for index 70.
                 // Every other grade, including 0, shows in orange.
@@ -511,11 +510,11 @@ namespace MelbeTra
         {
             resultType = ScriptNameType.ImageName;
 
-            // This path and the other commander stat labels below use cmd without a null check, so
-            // a trade ID that doesn't resolve to a commander will throw.
+            // This path and the other commander stat labels below keep the value at 0 when a
+            // trade ID doesn't resolve to a commander.
             Commander cmd = TradeManager.Instance.FindTradeCmd(KeyValue);
             long cmdMos = 0L;
-            cmd.GetData(CmdlVarType.IL_CUR_TMOS_ID, out cmdMos);
+            if (cmd != null) cmd.GetData(CmdlVarType.IL_CUR_TMOS_ID, out cmdMos);
 
             return CSVDataParser.Instance.GetCSVData("Mos", "MOS_ICON", cmdMos);
         }
@@ -527,7 +526,7 @@ namespace MelbeTra
 
             Commander cmd = TradeManager.Instance.FindTradeCmd(KeyValue);
             long curValuE = 0L;
-            cmd.GetData(CmdlVarType.IL_CUR_STR, out curValuE);
+            if (cmd != null) cmd.GetData(CmdlVarType.IL_CUR_STR, out curValuE);
 
             return curValuE.ToString();
         }
@@ -539,7 +538,7 @@ namespace MelbeTra
 
             Commander cmd = TradeManager.Instance.FindTradeCmd(KeyValue);
             long curValuE = 0L;
-            cmd.GetData(CmdlVarType.IL_CUR_INT, out curValuE);
+            if (cmd != null) cmd.GetData(CmdlVarType.IL_CUR_INT, out curValuE);
 
             return curValuE.ToString();
         }
@@ -551,7 +550,7 @@ namespace MelbeTra
 
             Commander cmd = TradeManager.Instance.FindTradeCmd(KeyValue);
             long curValuE = 0L;
-            cmd.GetData(CmdlVarType.IL_CUR_WIL, out curValuE);
+            if (cmd != null) cmd.GetData(CmdlVarType.IL_CUR_WIL, out curValuE);
 
             return curValuE.ToString();
         }
@@ -563,7 +562,7 @@ namespace MelbeTra
 
             Commander cmd = TradeManager.Instance.FindTradeCmd(KeyValue);
             long cmdLevel = 0L;
-            cmd.GetData(CmdlVarType.IL_CMD_LEVEL, out cmdLevel);
+            if (cmd != null) cmd.GetData(CmdlVarType.IL_CMD_LEVEL, out cmdLevel);
 
             return "Lv. " + cmdLevel.ToString();
         }
@@ -623,7 +622,7 @@ namespace MelbeTra
 
             Commander cmd = TradeManager.Instance.FindTradeCmd(KeyValue);
             long skillID = 0L;
-            cmd.GetData(CmdlVarType.IL_MS_TASK_1, out skillID);
+            if (cmd != null) cmd.GetData(CmdlVarType.IL_MS_TASK_1, out skillID);
 
             return CSVDataParser.Instance.GetKoreanName("Skill_Passive", "PSK_NAME", skillID);
         }
@@ -635,7 +634,7 @@ namespace MelbeTra
 
             Commander cmd = TradeManager.Instance.FindTradeCmd(KeyValue);
             long skillID = 0L;
-            cmd.GetData(CmdlVarType.IL_STASK_BS, out skillID);
+            if (cmd != null) cmd.GetData(CmdlVarType.IL_STASK_BS, out skillID);
 
             return CSVDataParser.Instance.GetKoreanName("Skill_Active", "ASK_NAME", skillID);
         }
@@ -647,7 +646,7 @@ namespace MelbeTra
 
             Commander cmd = TradeManager.Instance.FindTradeCmd(KeyValue);
             long skillID = 0L;
-            cmd.GetData(CmdlVarType.IL_CMD_SKILL_2, out skillID);
+            if (cmd != null) cmd.GetData(CmdlVarType.IL_CMD_SKILL_2, out skillID);
 
             return CSVDataParser.Instance.GetKoreanName("Skill_Active", "ASK_NAME", skillID);
         }
@@ -659,7 +658,7 @@ namespace MelbeTra
 
             Commander cmd = TradeManager.Instance.FindTradeCmd(KeyValue);
             long skillID = 0L;
-            cmd.GetData(CmdlVarType.IL_CUR_TSK_1, out skillID);
+            if (cmd != null) cmd.GetData(CmdlVarType.IL_CUR_TSK_1, out skillID);
 
             return CSVDataParser.Instance.GetKoreanName("Skill_Active", "ASK_NAME", skillID);
         }
@@ -671,7 +670,7 @@ namespace MelbeTra
 
             Commander cmd = TradeManager.Instance.FindTradeCmd(KeyValue);
             long skillID = 0L;
-            cmd.GetData(CmdlVarType.IL_CUR_TSK_2, out skillID);
+            if (cmd != null) cmd.GetData(CmdlVarType.IL_CUR_TSK_2, out skillID);
 
             return CSVDataParser.Instance.GetKoreanName("Skill_Active", "ASK_NAME", skillID);
         }
@@ -683,7 +682,7 @@ namespace MelbeTra
 
             Commander cmd = TradeManager.Instance.FindTradeCmd(KeyValue);
             long skillID = 0L;
-            cmd.GetData(CmdlVarType.IL_CUR_TSK_3, out skillID);
+            if (cmd != null) cmd.GetData(CmdlVarType.IL_CUR_TSK_3, out skillID);
 
             return CSVDataParser.Instance.GetKoreanName("Skill_Active", "ASK_NAME", skillID);
         }
