@@ -1089,8 +1089,8 @@ namespace MelbeTra
             PlayerInfoManager playerInfoManager = CSPlayer.Instance.GetPlayerInfo(KeyValue);
             if (playerInfoManager != null)
             {
-                // The data lookup passes the applicant id as its first argument instead of LOBBY.
-                long provinceId = playerInfoManager.GetPlayerData(KeyValue, (long)GlobalDefine.enumSP.POS_PROVID);
+                // Province id is read from the applicant's LOBBY data.
+                long provinceId = playerInfoManager.GetPlayerData((long)DefinedTable.LOBBY, (long)GlobalDefine.enumSP.POS_PROVID);
                 locals = CSVDataParser.Instance.GetKoreanName("WorldProvince", "WP_NAME", provinceId);
             }
 
