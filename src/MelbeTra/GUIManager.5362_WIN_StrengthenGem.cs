@@ -961,6 +961,11 @@ namespace MelbeTra
         if (m_SacrificeResultCmdID > 0) 
         { 
             LanvoTra.PlayerData.Commander cmdInfo = CSPlayer.Instance.GetCommander(m_SacrificeResultCmdID);
+            if (cmdInfo == null)
+            {
+                window.SetEnableControl<BitButton>("5361_BTN_UpgradeCmd", false);
+                return;
+            }
             long cmdEXP, cmdJewelSlotCnt;
             cmdInfo.GetData(VarName.PLYR_COMMANDER_EXP, out cmdEXP);
             cmdInfo.GetData(VarName.PLYR_COMMANDER_JEWELSLOTCOUNT, out cmdJewelSlotCnt);
