@@ -178,9 +178,9 @@ namespace MelbeTra
             var aid = CSPlayer.Instance.GetAID();
             var rank = CSRankManager.Instance.GetCSRank_Order(4, aid);
             // The order from GetCSRank_Order is treated as 0-based and shown plus one, so an order
-            // of 5 displays as rank 6. An order of 0 or 100 and above falls to the no-rank text,
-            // which means the first place also shows the no-rank text under this test.
-            if(rank > 0 && rank < 100)
+            // of 5 displays as rank 6. A player not in the list (also order 0) or an order of 100
+            // and above falls to the no-rank text.
+            if(CSRankManager.Instance.GetCSRank(4, aid) != null && rank >= 0 && rank < 100)
             {
                 return LanvoTra.StringManager.Instance.GetString_KR(3900812) + (rank + 1);
             }
@@ -445,9 +445,8 @@ namespace MelbeTra
             List<long> topAIDs = LanvoTra.PlayerData.GuildManager.Instance.GetGuildDungeonTopMemberList();
             if(topAIDs != null)
             {
-                // Starts with capacity 64 and caps at 128 characters; appending past the maximum
-                // capacity throws, so a long top list or long names can exceed it.
-                System.Text.StringBuilder sb = new System.Text.StringBuilder(64, 128);
+                // Starts with capacity 64 and grows as needed.
+                System.Text.StringBuilder sb = new System.Text.StringBuilder(64);
                 int maxCount = topAIDs.Count;
                 int rank = 1;
                 // Walks the list two entries per rank: even indices hold a player AID, the next
