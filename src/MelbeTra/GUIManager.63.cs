@@ -532,7 +532,7 @@ namespace MelbeTra
         {
             resultType = ScriptNameType.StringName;
 
-            StringBuilder strB = new StringBuilder(512, 1024);
+            StringBuilder strB = new StringBuilder(512);
             int addtionDSizeH = 20;
 
             // A null or empty list skips all blocks and leaves only the blank line and resize.
