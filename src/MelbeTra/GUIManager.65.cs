@@ -949,11 +949,11 @@ namespace MelbeTra
                         Debug.Log("part : " + part);
                     strDesc += part + " ";
                     i++;
-                    // Stops one part before the end, so the text after the last "{N}" is dropped.
-                    // Example: "A{N}B{N}C" splits into three parts and yields "A B ". With no
+                    // Stops after the last part, so the text after the last "{N}" is kept.
+                    // Example: "A{N}B{N}C" splits into three parts and yields "A B C ". With no
                     // separator there is one part, and the loop still appends it before breaking
                     // because the check runs after the append.
-                    if (i >= parts.Count - 1)
+                    if (i >= parts.Count)
                         break;
                 }
             }
