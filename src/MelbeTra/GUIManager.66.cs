@@ -488,7 +488,7 @@ namespace MelbeTra
 				BitForm value;
 				if (_GUIInventory.TryGetValue(Key, out value) == true)
 				{
-					if (value != null && value.FormDepth == GUIDepth.Bottom)
+					if (value != null && value.FormDepth != GUIDepth.Bottom)
 					{
 						value.FormDepth = GUIDepth.Bottom;
 					}
