@@ -268,8 +268,6 @@ public partial class GUIManager
 			long requiredGold = CSVDataParser.Instance.GetCSVIntData("TimeLine", "TIME_COST_PER1GOLD", 61);
 
 			long requiredGold2 = remeningTime / requiredGold + 1; //buffer
-
-			requiredGold2 = 10;
 			
 			if (requiredGold2 <= 0)
 			{
