@@ -686,7 +686,7 @@ public partial class GUIManager
 		
 		if(keyValue == 2)
 		{
-			LanvoTra.StringManager.Instance.GetString_KR(3900652);
+			return LanvoTra.StringManager.Instance.GetString_KR(3900652);
 		}
 		
 		return null;
