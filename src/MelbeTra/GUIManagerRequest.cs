@@ -185,10 +185,12 @@ namespace MelbeTra
                 // Group 2 hides description 03, and any other group number hides description 02.
                 if (groupNum == 2)
                 {
+                    window.SetHidableControl<BitLabel>("5181_TXO_Desc_02", true);
                     window.SetHidableControl<BitLabel>("5181_TXO_Desc_03", false);
                 }
                 else
                 {
+                    window.SetHidableControl<BitLabel>("5181_TXO_Desc_03", true);
                     window.SetHidableControl<BitLabel>("5181_TXO_Desc_02", false);
                 }
                 
