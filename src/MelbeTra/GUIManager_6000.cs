@@ -733,9 +733,9 @@ namespace MelbeTra
                                 }
                             }
 
-                            // This chain runs separately from the one above, so a name matched
-                            // above also reaches the final else and is enabled again there.
-                            if (name == UIPathInfo.Instance.GetGUIPath("GUI/CompulsoryGUI/HUDMainUI/5145_WIN_Cash"))
+                            // This chain continues the one above, so a name matched above
+                            // does not reach the final else.
+                            else if (name == UIPathInfo.Instance.GetGUIPath("GUI/CompulsoryGUI/HUDMainUI/5145_WIN_Cash"))
                             {
                                 if (CSBackGroundViewController.Instance.CurBGMapState != BGMapState.BGMapS_Guild_Chaos)
                                 {
