@@ -808,8 +808,9 @@ namespace MelbeTra
 		{
 			if (GlobalConfig.Instance.IsMobile())
 			{
-				// These three paths are added on every call and the list is never cleared here, so
-				// entries repeat with each call.
+				// The list is cleared and these three paths are added on every call, so each entry
+				// appears once.
+				SmartCoolMenuHUDUIList.Clear();
 				SmartCoolMenuHUDUIList.Add(UIPathInfo.Instance.GetGUIPath("GUI/CompulsoryGUI/HUDMainUI/5120_WIN_CoolLevy"));
 				SmartCoolMenuHUDUIList.Add(UIPathInfo.Instance.GetGUIPath("GUI/CompulsoryGUI/HUDMainUI/5122_WIN_CoolGoToWar"));
 				SmartCoolMenuHUDUIList.Add(UIPathInfo.Instance.GetGUIPath("GUI/CompulsoryGUI/HUDMainUI/5123_WIN_CoolTraining"));
