@@ -197,7 +197,7 @@ namespace MelbeTra
             }
             else
             {
-				DeleteGUIObject( path, 0.0f );
+				Delete_6003_WIN_Guide();
 			}
 		}
 		// 하루 퀘스트 , 일주일 퀘스트 , 한달 퀘스트 끄기
