@@ -60,7 +60,7 @@ public class Mobage
 				// Keys listed here get no GDSYS_INPUT_WARNING when their text is rejected.
 				_noInputwarningList.Add("5153_BTN_Confirm");
 				_noInputwarningList.Add("5594_BTN_Confirm");
-				_noInputwarningList.Add("Running_Enter_Chating");
+				_noInputwarningList.Add("Enter_Chating");
 				_noInputwarningList.Add("5151_BTN_Confirm");
 				
 				_isInit = true;
