@@ -419,7 +419,8 @@ public class MsgSystem {
                 // Queued popups still get their special handler immediately, at the bottom of this
                 // method, not when they are finally shown.
                 this.MsgQueue.EnQueue(MSGS_ID, cmdid, windParam, xxxlist);
-                this.CheckMsgSystemQueue();
+                if (!this.IsMSGDialogOpend)
+                    this.CheckMsgSystemQueue();
             }
         }
         else
@@ -1805,7 +1806,11 @@ public class MsgSystem {
             GUIManager.Instance.DeleteGUIObject(UIPathInfo.Instance.GetGUIPath("GUI/CollectUI/5421_WIN_Halidom"), 0f);
             // Already in the city: the halidom window is closed and no move is requested.
             if (CSBackGroundViewController.Instance.CurBGMapState == BGMapState.BGMapS_City)
+            {
+                this.IsMSGDialogOpend = false;
+                this.CheckMsgSystemQueue();
                 return;
+            }
 
             // The local info is requested only if the map actually switched to the city.
             if (CSBackGroundViewController.Instance.ChangeState(BGMapState.BGMapS_City)) {
@@ -2905,6 +2910,8 @@ public class MsgSystem {
             BitWindow window = GUIManager.Instance.FindGUIWindow(GUIPath);
             if (window == null)
             {
+                this.IsMSGDialogOpend = false;
+                this.CheckMsgSystemQueue();
                 return;
             }
 
