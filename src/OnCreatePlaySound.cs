@@ -20,6 +20,7 @@ public class OnCreatePlaySound : MonoBehaviour
 			AudioSource source = CSSoundController.Instance.AddAudioSource(gameObject, true);
 			
 			source.clip = randsound;
+			source.Play();
 			
 			// A source that does not loop is removed once its clip has had time to finish; looping
 			// sources are kept.
