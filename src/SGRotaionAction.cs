@@ -20,6 +20,7 @@ public class SGRotaionAction : SGAction
 	float _stopDegree;
 	float _resultDegree;
 	bool _isAccelerate = true;
+	bool _hasStopDegree;
 
 	float _maxSpeed= 18.0f;
 	float _Speed = 14.0f;
@@ -39,7 +40,7 @@ public class SGRotaionAction : SGAction
 			{
 				// Only after OnStopRotate sets _stopDegree; snaps to 0..360 when within one
 				// frame's step of it.
-				if(_stopDegree != 0.0f && Mathf.Abs(_stopDegree - (_curDegree%360) )<= _acceleration)
+				if(_hasStopDegree && Mathf.Abs(_stopDegree - (_curDegree%360) )<= _acceleration)
 				{
 					_curDegree = _curDegree%360;
 					_isAccelerate = false;
@@ -84,6 +85,7 @@ public class SGRotaionAction : SGAction
 		_isAccelerate = true;
 		this._isUpdate = true;
 		_stopDegree = 0.0f;
+		_hasStopDegree = false;
 		_curDegree = this._drawTexture.RotAngle;
 
 		StartCoroutine("Update_Roulette");
@@ -97,6 +99,7 @@ public class SGRotaionAction : SGAction
 	{
 		_resultDegree = (720.0f + degree);
 		_stopDegree = (_resultDegree - 180.0f)%360;
+		_hasStopDegree = true;
 	}
 
 	private void Reset()
