@@ -90,7 +90,7 @@ public class SGWindowAction : SGAction
 			_isDeleteAction = true;
 		}
 
-		return _isAction;
+		return _isAction && _isDeleteAction;
 	}
 
 	private void UpdatePosition(Vector2 newPos)
