@@ -63,10 +63,11 @@ public class ScenarioModeViewController
             long NAT_MODE_LINK = CSVDataParser.Instance.GetCSVIntData("Nation", "NAT_MODE_LINK", nationID);
 
             BitToggle bitToggle = window.GetControlByType<BitToggle>("5297_TAB_Normal");
-            // The Normal tab stays enabled in this branch, but it is never re-enabled here after
-            // being disabled for a nation with no link.
+            // The Normal tab is enabled in this branch, including after being disabled for a
+            // nation with no link.
             if (NAT_MODE_LINK > 0)
             {
+                bitToggle.Enabled = true;
                 if (c.name == "5297_TAB_Normal")
                 {
                     // The Normal tab sends a scenario change only when isRequest is set and the
