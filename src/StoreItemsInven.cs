@@ -636,12 +636,12 @@ public class StoreItemsInven
     }
 
     /// <summary>
-    /// Skips items whose stat requirement meets or exceeds the filter. For example, with a filter
-    /// of 30 an item needing 20 is skipped and one needing 40 is kept.
+    /// Skips items that do not require the stat chosen by the filter. For example, with the
+    /// ITEM_EQP_STR filter an item needing 20 of that stat is kept and one needing none is skipped.
     /// </summary>
     private bool IsStoreFiltering_Contest(long filter, long value)
     {
-        if (filter == SwitchConstant.DEFAULT || filter > value)
+        if (filter == SwitchConstant.DEFAULT || value > 0)
         {
             return false;
         }
