@@ -42,8 +42,19 @@ public class StrengthenCmdViewController
 			if(tglToggle != null && tglToggle.Value == true)
 				return tglToggle;
 
-			// Only StrengthenCmd and Transcend are checked above. If neither is on, even while
-			// another tab is active, StrengthenCmd is switched on without its event and returned.
+			tglToggle = window.GetControlByType<BitToggle>( "5361_TAB_Revive" );
+			if(tglToggle != null && tglToggle.Value == true)
+				return tglToggle;
+
+			tglToggle = window.GetControlByType<BitToggle>( "5361_TAB_Awake" );
+			if(tglToggle != null && tglToggle.Value == true)
+				return tglToggle;
+
+			tglToggle = window.GetControlByType<BitToggle>( "5361_TAB_Evolution" );
+			if(tglToggle != null && tglToggle.Value == true)
+				return tglToggle;
+
+			// If no tab is on, StrengthenCmd is switched on without its event and returned.
 			tglToggle = window.GetControlByType<BitToggle>( "5361_TAB_StrengthenCmd" );
 			if(tglToggle != null)
 			{
