@@ -27,7 +27,7 @@ public class TPhase_Castle_004 : EventHandlerBase
     {
         // This step has no debug log, unlike the first.
         long aid = CSPlayer.Instance.GetLeaderOriginID();
-        MsgSystem.Instance.OnMsgSetCmd("TSYS_CastleLv4_Msg3", aid);
+        MsgSystem.Instance.OnMsgSetCmd("TSYS_CastleLv4_Msg2", aid);
     }
 
     private void LINE_003(int i)
