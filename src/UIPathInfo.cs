@@ -78,14 +78,15 @@ public class UIPathInfo
                 if (String.Compare(guiPath, 0,path_data, 0, path_data.Length) == 0)
                 {                    
                     // Strips the "_Kor/" suffix length, so "GUI/GUI_Kor/x" yields the stem
-                    // "GUI/GUI". A region suffix is then inserted; other regions end up with no
-                    // suffix at all.
+                    // "GUI/GUI". A region suffix is then inserted; other regions keep "_Kor/".
                     int length = path_data.Length - _Kor.Length;
                     string result = guiPath.Substring(0, length);
                     if (country == ServerType.CHINA)
                         result = result.Insert(length, _Cha);
                     else if( country == ServerType.JAPAN || country == ServerType.JAPAN_TEST )
                         result = result.Insert(length, _Jpn);
+                    else
+                        result = result.Insert(length, _Kor);
                     guiPath = guiPath.Replace(path_data, result);
                     break;
                 }
