@@ -273,8 +273,8 @@ public struct UniWebViewMessage
         this.rawMessage = rawMessage;
 
         Debug.Log("log ---- " + rawMessage);
-        // Everything after the first "://" is rejoined without the separator, which is why URLs
-        // inside the message lose their "//".
+        // Everything after the first "://" is rejoined with the separator kept, so URLs inside
+        // the message keep their "//".
         string[] messagePair = rawMessage.Split(new string[] { "://" }, System.StringSplitOptions.None);
         if (messagePair.Length >= 2)
         {
@@ -282,7 +282,7 @@ public struct UniWebViewMessage
             string message = string.Empty;            
             for (int i = 1; i < messagePair.Length; i++)
             {
-                message += messagePair[i];
+                message += (i > 1 ? "://" : string.Empty) + messagePair[i];
             }
 
             // Splits on every "?", so query text in an embedded URL is spread across several
@@ -297,7 +297,7 @@ public struct UniWebViewMessage
                 // and the first 4 characters (the "url=" key) are dropped.
                 if (components[0] == "open_url" || components[0] == "open_url_new")
                 {
-                    // Reconstruct url string, because the / have been removed.
+                    // Reconstruct url string, because the ? have been removed.
                     for (int i = 1, count = components.Length - 1; i < count; i++)
                     {
                         components[1] += "?" + components[i + 1];
