@@ -524,7 +524,9 @@ public class BattleViewForDesign : BattleView
         base.OnViewUseSkillDirect(lmsg, out time);
 
         // SkillID로 범위타입을 구해, 연출 처리 가능한 객체를 실행시킵니다.
-        GetBattleAction(lmsg.GetIntPar("SkillID")).OnViewUseSkillDirect(lmsg, out time);
+        IBattleAction battleAction = GetBattleAction(lmsg.GetIntPar("SkillID"));
+        if (battleAction != null)
+            battleAction.OnViewUseSkillDirect(lmsg, out time);
     }
 
     /// <summary>
@@ -557,7 +559,9 @@ public class BattleViewForDesign : BattleView
         base.OnViewStartMoveFirst(lmsg, out time);
 
         // SkillID로 범위타입을 구해, 연출 처리 가능한 객체를 실행시킵니다.
-        GetBattleAction(lmsg.GetIntPar("SkillID")).OnViewStartMoveFirst(lmsg, out time);
+        IBattleAction battleAction = GetBattleAction(lmsg.GetIntPar("SkillID"));
+        if (battleAction != null)
+            battleAction.OnViewStartMoveFirst(lmsg, out time);
     }
 
     /// <summary>
@@ -568,7 +572,9 @@ public class BattleViewForDesign : BattleView
         base.OnViewStartMoveSecond(lmsg, out time);
 
         // SkillID로 범위타입을 구해, 연출 처리 가능한 객체를 실행시킵니다.
-        GetBattleAction(lmsg.GetIntPar("SkillID")).OnViewStartMoveSecond(lmsg, out time);
+        IBattleAction battleAction = GetBattleAction(lmsg.GetIntPar("SkillID"));
+        if (battleAction != null)
+            battleAction.OnViewStartMoveSecond(lmsg, out time);
     }
 
     public override void ProcessBattleCameraOnNewTurn(bool IsLeft, long cmd_id)
