@@ -613,7 +613,7 @@ public class CSCharacterObjectInfoManager
         // 이미 생성된 오브젝트에 대해서도 스케일링 update 한다.
         foreach (CSCharacterObjectInfo target in this._characterObjectInfoDic.Values)
         {
-            if (target.GetObjectType() == CSCharacterObjectInfo.ObjectType.SPRITE)
+            if (target != null && target.GetObjectType() == CSCharacterObjectInfo.ObjectType.SPRITE)
             {
 
                 // Assumes every SPRITE-type entry is a CSObjectSprite; otherwise info is null.
