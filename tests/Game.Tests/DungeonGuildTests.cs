@@ -133,6 +133,29 @@ public class DungeonGuildTests
         finally { Leave(); }
     }
 
+    // In a jewel dungeon one update brings a unit's hit (its damage effect) and then its death: the
+    // unit, drawn on the map, takes the death too.
+    [Fact]
+    public void JewelDungeonUnitTakesTheStateThatFollowsItsHit()
+    {
+        const string Key = "DunTroopsObject61";
+        try
+        {
+            var f = Enter(DUNGEON_TYPE.DT_JEWEL);
+            var unit = DungeonManager.Instance.GetDunTroopsObject(61);
+            unit.SpriteKeyName = Key;
+            CSCharacterObjectInfoManager.Instance.AddSpriteHashTable(Key, new UnityEngine.GameObject(Key).AddComponent<CSObjectSprite>());
+            f.Cat(Dun, Unit, 2, UnitVars, 61, (long)DunTroopsVarKey.DunTObjDamageEffect, 1,
+                (long)DunTroopsVarKey.DunTObjBattleState, (long)DunTObjBattleState.DunTObjBattleState_Death);
+            Assert.Equal(DunTObjBattleState.DunTObjBattleState_Death, unit.PreBatlleState);
+        }
+        finally
+        {
+            CSCharacterObjectInfoManager.Instance.DeleteSpriteObject(Key);
+            Leave();
+        }
+    }
+
     // A member's guild war apply state arrives with the guild's member data; the guild is found from
     // the player data's guild id, and the member list and the equip check read the state.
     [Theory]
