@@ -156,6 +156,21 @@ public class DungeonGuildTests
         }
     }
 
+    // A dungeon unit sent 90 units in 0.11 s (about 13.6 units a frame) ends its move on the target.
+    [Fact]
+    public void FastUnitMoveEndsOnItsTarget()
+    {
+        var go = new UnityEngine.GameObject("FastUnit");
+        try
+        {
+            var target = new UnityEngine.Vector3(90, 0, 0);
+            go.AddComponent<CSObjectSprite>().MoveToTagert("Move_01", 10f, target, "Stand_01", 0.11f);
+            for (int i = 0; i < 60; i++) UnityEngine.Engine.Step(1f / 60);
+            Assert.True(go.transform.position == target, go.transform.position.ToString());
+        }
+        finally { UnityEngine.Object.Destroy(go); }
+    }
+
     // A member's guild war apply state arrives with the guild's member data; the guild is found from
     // the player data's guild id, and the member list and the equip check read the state.
     [Theory]
