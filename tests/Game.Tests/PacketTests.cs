@@ -83,6 +83,35 @@ public class PacketTests
         }
     }
 
+    // A game server that refuses the connection (nothing listens on its port): Connect reports the failure when the
+    // refusal comes, not after its five-second wait, and the connector connects to the next server it is given.
+    [Fact]
+    public void ARefusedConnectFailsAtOnceAndTheNextConnectSucceeds()
+    {
+        var closed = new TcpListener(IPAddress.Loopback, 0);
+        closed.Start();
+        int port = ((IPEndPoint)closed.LocalEndpoint).Port;
+        closed.Stop();
+        var c = new Recorder();
+        Exception ex;
+        var t = System.Diagnostics.Stopwatch.StartNew();
+        Assert.False(c.Connect("127.0.0.1", port, out ex));
+        Assert.True(t.ElapsedMilliseconds < 4000);
+        Assert.IsType<SocketException>(ex);
+
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        try
+        {
+            Assert.True(c.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, out ex));
+            c.Close();
+        }
+        finally
+        {
+            listener.Stop();
+        }
+    }
+
     [Fact]
     public void DataPacketRoundTripsThroughVarParser()
     {
