@@ -317,9 +317,9 @@ public class BattleDungeonMapJobTests
     }
 
     // Job 9: a floor of the guild dungeon fought: the hideout's dungeon building opens 5510 on the lord's
-    // floor group (Ember Halls), the fourth floor is past his reach (what it needs is shown instead of its
-    // troop), the third (troop position 35003) is chosen and Battle fights it: both sides on the field, then
-    // the result.
+    // floor group (Ember Halls), the second floor, fought already, takes no battle, the fourth floor is past
+    // his reach (what it needs is shown instead of its troop), the third (troop position 35003) is chosen and
+    // Battle fights it: both sides on the field, then the result.
     [Fact]
     public void GuildDungeonFloorIsChosenAndFought()
     {
@@ -335,6 +335,9 @@ public class BattleDungeonMapJobTests
             System.Func<string, int, string> floor = (n, after) => GameSession.Click(screen[Dungeon].Where(i => i.StartsWith("Label [")).SkipWhile(i => !i.EndsWith("] " + n)).Skip(after).Take(1).ToList(), "Label");
             screen = s.Screen(floor("2", 0), "wait 1");
             Assert.True(GameSession.Shows(screen[Dungeon], "Ember Hall"));
+            // The second floor is fought already (its use count at its TPOS_MAX_BATTLE): Battle fights nothing.
+            screen = s.Screen(GameSession.Click(screen[Dungeon], "Button", 0, "Battle"), "wait 1");
+            Assert.DoesNotContain("PACKET_CG_WARMARRY_FROM_SENARIO", s.Log());
             screen = s.Screen(floor("3", 1), "wait 1");
             Assert.True(GameSession.Shows(screen[Dungeon], "(Unlock needs: Ember Throne Achieved)"));
             Assert.DoesNotContain(screen[Dungeon], i => i.StartsWith("Button [") && i.EndsWith("] Battle"));
