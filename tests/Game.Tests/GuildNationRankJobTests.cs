@@ -83,6 +83,22 @@ public class GuildNationRankJobTests
         }
     }
 
+    // Job 11: the master of a guild that took no part in the last guild war (guilder's Hawks): My GWar Info lists
+    // no fighter, and the lord's place is none, not the first.
+    [Fact]
+    public void MyGuildWarInfoShowsNoPlaceForALordWhoDidNotFight()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter("guilder", "gld123");
+            screen = s.Screen(GameSession.Click(screen[Hud + "5117_WIN_GuildWar"], "Button", 0, "G War"), "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuild/5580_WIN_GuildWar"], "Toggle", 0, "My GWar Info"), "wait 1");
+            var war = screen["GUI/UIGuild/5580_WIN_GuildWar"];
+            int mine = war.FindIndex(i => i.EndsWith("] My rank in Free war :"));
+            Assert.True(mine >= 0 && war[mine + 1].EndsWith("] -"));
+        }
+    }
+
     [Fact]
     public void TheCountryWarShowsTheCountriesAndTakesTheLordIn()
     {
