@@ -678,6 +678,7 @@ namespace MelbeTra
 		
 		private void Open5538_WIN_DunEnemyInfo(long TO_ID)
 		{
+			if(DungeonManager.Instance.GetDunTroopsObject(TO_ID) == null) return;
 			string strDunEnemyInfoWndPath = UIPathInfo.Instance.GetGUIPath("GUI/HUDDungeon/5538_WIN_DunEnemyInfo");
 			BitWindow window = FindGUIWindow(strDunEnemyInfoWndPath);		
 			if(window == null)
