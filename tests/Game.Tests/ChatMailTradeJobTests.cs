@@ -124,6 +124,15 @@ public class ChatMailTradeJobTests
                 var r = i.Split('[', ']')[1].Split(' ').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
                 Assert.True(r[0] + r[2] <= 430f, i);
             }
+
+            // The size toggle turned on makes the output taller upwards: its top rises by 100, its bottom stays.
+            System.Func<List<string>, float[]> frame = w => w.First(i => i.StartsWith("Group [")).Split('[', ']')[1].Split(' ')
+                .Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            var small = frame(screen[Output]);
+            screen = s.Screen(GameSession.Click(screen[Output], "Toggle", 0, "Size"), "wait 0.3");
+            var tall = frame(screen[Output]);
+            Assert.Equal(small[1] - 100f, tall[1]);
+            Assert.Equal(small[1] + small[3], tall[1] + tall[3]);
         }
     }
 
