@@ -316,6 +316,22 @@ public class BattleDungeonMapJobTests
         }
     }
 
+    // Job 9: the guild dungeon's ranking tab (5510, tab 03) of a lord who holds its first place (warrior, the
+    // ranking's first record) names his rank 1.
+    [Fact]
+    public void TheGuildDungeonsFirstPlaceShowsRankOne()
+    {
+        using (var s = new GameSession())
+        {
+            var screen = s.Enter("warrior", "war123");
+            screen = s.Screen("click 653 237", "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5598_WIN_EnterGuild"], "Button", 0, "Guild Agit"), "wait 3");
+            screen = s.Screen("click 680 470", "wait 2");
+            screen = s.Screen(GameSession.Click(screen["GUI/UIGuildAgit/5510_WIN_GuildDungeon"], "Toggle", 0, "03"), "wait 1");
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5510_WIN_GuildDungeon"], "My rank: 1"), string.Join("\n", screen["GUI/UIGuildAgit/5510_WIN_GuildDungeon"]));
+        }
+    }
+
     // Job 9: a floor of the guild dungeon fought: the hideout's dungeon building opens 5510 on the lord's
     // floor group (Ember Halls), the second floor, fought already, takes no battle, the fourth floor is past
     // his reach (what it needs is shown instead of its troop), the third (troop position 35003) is chosen and
