@@ -296,6 +296,8 @@ public class GuildNationRankJobTests
             Assert.False(screen.ContainsKey("GUI/UIGuildAgit/5597_WIN_AgitMaking"));
             Assert.Equal(2, s.Log().Split("game: 432 owner=1001 17=2 18=1").Length - 1);
             Assert.Contains(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], i => i.Contains("]  00:59:5"));
+            // The making row's caption names its time left.
+            Assert.True(GameSession.Shows(screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"], "Time left"));
             // Its gauge counts the Dragon Spear's make time (Item 4103's ITEM_MNF_REQ_TIME, 3600), moving as time passes.
             var made = screen["GUI/UIGuildAgit/5513_WIN_AgitWorkshop"].Single(i => i.EndsWith(" / 3,600"));
             screen = s.Screen("wait 3");
