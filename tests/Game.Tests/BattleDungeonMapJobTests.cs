@@ -36,6 +36,12 @@ public class BattleDungeonMapJobTests
             Assert.Contains(move, i => i.StartsWith("TextField [") && i.EndsWith("] 1"));
             screen = s.Screen(GameSession.Click(move, "Button", 0, "Arrow"), "wait 2");
             Assert.Contains("game: 88 owner=1001 17=1 18=1 19=1", s.Log());
+            // The third page is the province's last (WPP_GuildCityFloorSum 3): no arrow to a page past it.
+            screen = s.Screen(GameSession.Click(screen["GUI/UIMovement/5294_WIN_AreaMovement"], "Button", 0, "Arrow"), "wait 2");
+            Assert.Contains("game: 88 owner=1001 17=1 18=1 19=2", s.Log());
+            move = screen["GUI/UIMovement/5294_WIN_AreaMovement"];
+            Assert.Contains(move, i => i.StartsWith("TextField [") && i.EndsWith("] 3"));
+            Assert.False(GameSession.Shows(move, "Arrow"));
 
             // The lord's city (LocalEstate slot 0: 120, 200): his greeting typed, sent, and shown as it came back.
             screen = s.Screen("click 120 200", "wait 1");
