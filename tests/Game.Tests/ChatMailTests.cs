@@ -251,6 +251,20 @@ public class ChatMailTests
         Assert.Equal((15, 15), (mail.GetCurStartMailOrder(), mail.GetCurEndMailOrder()));
     }
 
+    // The only mail of the last page deleted: the box stays on what is now the last page.
+    [Fact]
+    public void DeletingTheLastPagesOnlyMailShowsTheNewLastPage()
+    {
+        var recs = new List<byte[]>();
+        for (int i = 1; i <= 15; i++) recs.Add(MailRecord(i, 0, "t" + i));
+        ArriveMailList(recs.ToArray());
+        mail.GetMailInven().GetItemList(PageDataInven.RequestPageType.RPType_After);
+        mail.GetMailInven().GetItemList(PageDataInven.RequestPageType.RPType_After);
+        net.Cmd(PacketCommandID.PCCOMMAND_GC_MAIL_DELETE_COMPLETE, 1);
+        Assert.Equal((2, 2), (mail.GetMailCurPage(), mail.GetMailMaxPage()));
+        Assert.Equal(new List<long> { 8, 7, 6, 5, 4, 3, 2 }, mail.GetMailBasicInfoEIDList());
+    }
+
     [Fact]
     public void MailListKeepsTheRecordsBeforeABrokenOne()
     {
