@@ -38,7 +38,11 @@ public class BuildingCommanderItemStoreJobTests
             var forced = GameSession.Click(collect, "Button", 0, "times");
             screen = s.Screen(forced, "wait 1", forced, "wait 2");
             Assert.True(GameSession.Shows(screen["GUI/CompulsoryGUI/BuildingUI/5561_WIN_Collect"], "2   times") && GameSession.Shows(screen[Hud + "5133_WIN_MainDeco_Top"], "499"));
+            // The gold's warning is still open: the keys' question waits behind it and comes once it is confirmed.
             screen = s.Screen(GameSession.Click(screen[Hud + "5122_WIN_CoolGoToWar"], "Button", 0, "Keys"), "wait 1");
+            Assert.False(screen.ContainsKey("GUI/Utils/160_WIN_SelectNormalNSYS_REFILL_MILITARY"));
+            var warning = screen.Single(w => w.Key.StartsWith("GUI/Utils/140_WIN_ConfirmNormalNSYS_USEDGOLD")).Value;
+            screen = s.Screen(GameSession.Click(warning, "Button"), "wait 1");
             screen = s.Screen(GameSession.Click(screen["GUI/Utils/160_WIN_SelectNormalNSYS_REFILL_MILITARY"], "Button", 0, "Select"), "wait 2");
             Assert.Contains("game: MilitaryOrderAddReq owner=1001 17=10", s.Log());
             Assert.True(GameSession.Shows(screen[Hud + "5122_WIN_CoolGoToWar"], "(22/25)"));
