@@ -96,8 +96,8 @@ public abstract class BitContainerControl : BitControl
 
     /// <summary>
     /// The container's own child controls are registered along with it. Registration goes into
-    /// ParentWindow's dictionary, not into this container's, so ParentWindow has to be set before
-    /// this call.
+    /// ParentWindow's dictionary, not into this container's, so without a ParentWindow set before
+    /// this call nothing is registered.
     /// </summary>
     public void AddContainderControl(GameObject o, BitContainerControl c, string controlName)
     {
@@ -116,8 +116,11 @@ public abstract class BitContainerControl : BitControl
 
         o.name = controlName;
 
-        ParentWindow.AddDictionaryControl(c);
-        ParentWindow.AddEventHandlerExceptButton(c);
+        if (ParentWindow != null)
+        {
+            ParentWindow.AddDictionaryControl(c);
+            ParentWindow.AddEventHandlerExceptButton(c);
+        }
     }
 
     /// <summary>
@@ -174,7 +177,8 @@ public abstract class BitContainerControl : BitControl
 
         c.name = controlName;
 
-        ParentWindow.AddDictionaryControl(c);
+        if (ParentWindow != null)
+            ParentWindow.AddDictionaryControl(c);
         MelbeTra.GUIManager.Instance.AddEventHanderOnControl(c);
 
         return c;
