@@ -50,12 +50,13 @@ public class CSBackGroundViewController : MonoBehaviour
 
     /// <summary>
     /// A copy that wakes while another instance is cached removes itself. The first instance never
-    /// hits this, since the field is still null when it wakes.
+    /// hits this: the field is still null when it wakes, or already refers to it when Instance ran
+    /// first.
     /// </summary>
     void Awake()
     {
         // 이하코드 통해 다른 씬 이동시, 한번 만든 Instance를 재사용합니다.
-        if (_instance != null)
+        if (_instance != null && _instance != this)
             Destroy(gameObject);
     }
 

@@ -92,11 +92,12 @@ public partial class CSPlayer : MonoBehaviour
 	
 	/// <summary>
 	/// Keeps the first CSPlayer as the only one; a second copy destroys itself. This relies on
-	/// Instance having been read before the copy wakes, because Awake never sets _instance.
+	/// Instance having been read before the copy wakes, because Awake never sets _instance. The
+	/// first CSPlayer, bound by Instance before it woke, stays.
 	/// </summary>
 	private void Awake()
 	{
-		if(_instance != null)
+		if(_instance != null && _instance != this)
 			Destroy(gameObject);
 	}
 

@@ -31,8 +31,9 @@ public class CSSoundController : MonoBehaviour
 
     void Awake()
     {
-        // A copy found after the singleton is set removes itself so only one stays.
-        if (_instance != null) {
+        // A copy found after the singleton is set removes itself so only one stays; the singleton
+        // itself, found by Instance before it woke, stays.
+        if (_instance != null && _instance != this) {
             Destroy(base.gameObject);
         }
         
