@@ -1,4 +1,5 @@
 using System;
+using LanvoTra;
 using MelbeTra;
 using UnityEngine;
 using Xunit;
@@ -89,6 +90,37 @@ public class GuiFrameworkTests
         Assert.True(window.DeleteChild<BitLabel>("9001_LBL_B"));
         Assert.Null(window.GetControlByType<BitLabel>("9001_LBL_B"));
         Assert.False(window.DeleteChild<BitLabel>("9001_LBL_B"));
+    }
+
+    // A grid's rows follow its data: an empty table is laid out, a row whose first cell is empty still shows its
+    // second, and a table cut down to one row is one row tall.
+    [Fact]
+    public void GridGroupLaysOutTheRowsOfItsData()
+    {
+        var window = Open("GUI/Test/9004_WIN_Grid");
+        var grid = (BitGridGroup)window.AddControl(typeof(BitGridGroup), "9004_LST_List");
+        grid.GridItemColumn = new[] { 100, 100 };
+        grid.GridItemHeight = 24;
+        grid.Style = new GUIStyle();
+        grid.Init();
+
+        grid.ReMakeTable(false);
+        Assert.Equal(0, grid.GetRowSize());
+
+        grid.AddData(0, 0, null, 1, SortingDataType.SDT_Normal, true);
+        grid.AddData(0, 1, "Morgan", 1, SortingDataType.SDT_Normal, true);
+        for (int row = 1; row < 3; row++)
+            for (int column = 0; column < 2; column++)
+                grid.AddData(row, column, "Bors", row + 1, SortingDataType.SDT_Normal, true);
+        grid.ReMakeTable(false);
+        Assert.Equal("Morgan", grid.GetChild(0, 1).Text);
+        Assert.Equal(72f, grid.RealTotalView.height);
+
+        grid.DeleteRow(2);
+        grid.DeleteRow(1);
+        grid.ReMakeTable(false);
+        Assert.Equal(1, grid.GetRowSize());
+        Assert.Equal(24f, grid.RealTotalView.height);
     }
 
     [Fact]
