@@ -1,4 +1,4 @@
-// The help window's pages (5403): the values its question boxes pass (GUIManager.18.cs, 1 to 14), in the order
+// The help window's pages (5403): the values its question boxes pass (GUIManager.TooltipTable.cs, 1 to 14), in the order
 // of the page titles (Onxxx_5403_LBL_Title) and of the pages' texts (Onxxx_5403_LBL_Desc).
 public enum Global_Key_Varnum
 {

@@ -85,7 +85,7 @@ namespace LanvoTra
 
     public static class BattleQuest
     {
-        /// <summary>Guide quest IDs; equipping completes quest 13010 (GUIManager.9), taken here as the equip quest.</summary>
+        /// <summary>Guide quest IDs; equipping completes quest 13010 (GUIManager.SupporterRecommendAndAgitButtons), taken here as the equip quest.</summary>
         public static class ManToManQuestID
         {
             public const long InstallCommanderEquipment = 13010;
