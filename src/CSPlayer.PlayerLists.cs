@@ -293,7 +293,7 @@ public partial class CSPlayer : MonoBehaviour
     }
 
     
-    public void asdfasdfafafafaf()
+    public void AddEmptyPresentReturnInfo()
     {
         
         OnAddPresentReturnInfo(new PresentReturnInfo());

@@ -389,10 +389,10 @@ public partial class CSPlayer : UnityEngine.MonoBehaviour
                             MelbeTra.GUIManager.Instance.SetVisibleControl<BitButton>(gslist, "5150_BTN_ChangeAccount", false);
                         }
 
-                        string pathXXX =
+                        string eventAccountListPath =
                                 UIPathInfo.Instance.GetConvertPathByPlatfrom("StartView/Prefabs/5158_WIN_EventAccountList");
 
-                        MelbeTra.GUIManager.Instance.AddGUIObjectWithFullPath(pathXXX);
+                        MelbeTra.GUIManager.Instance.AddGUIObjectWithFullPath(eventAccountListPath);
                     }
                     else
                     {
