@@ -99,7 +99,7 @@ public partial class CSPlayer : UnityEngine.MonoBehaviour
                     LanvoTra.PlayerData.PlayerInfoManager pinfo = GetPlayerInfo(accountId);
                     if (pinfo != null)
                     {
-                        pinfo.UpdateNormalData(21028, level);
+                        pinfo.UpdateNormalData(GlobalStaticDefine.PLAYEROBJ_LEV_21028, level);
                         pinfo.UpdateNormalData(21069, elo);
                         pinfo.UpdateNormalData(21017, guildid);
                     }

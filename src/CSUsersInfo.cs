@@ -188,7 +188,7 @@ public class CSUsersInfo
         if (aUserPlayerInfo != null)
         {
 
-            long nParam1 = aUserPlayerInfo.GetPlayerData((long)0, GlobalStaticDefine.PLAYEROBJ_LEV_21028);
+            long nParam1 = aUserPlayerInfo.GetPlayerData(0, GlobalStaticDefine.PLAYEROBJ_LEV_21028);
 
             if (nParam1 < 0)
                 nParam1 = 0;
