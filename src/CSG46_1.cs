@@ -280,8 +280,7 @@ public class CSG46_1 : CSHUDController
     private string Onxxx_GoldCountLabel(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> par1)
     {
         resultType = ScriptNameType.StringName;
-        string ret = string.Empty;
-        return ret;
+        return string.Empty;
     }
 
     private string Onxxx_SilverIcon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> par1)
@@ -296,8 +295,7 @@ public class CSG46_1 : CSHUDController
     private string Onxxx_SilverCountLabel(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> par1)
     {
         resultType = ScriptNameType.StringName;
-        string ret = string.Empty;
-        return ret;
+        return string.Empty;
     }
     private string Onxxx_TroopsIcon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> par1)
     {
@@ -311,8 +309,7 @@ public class CSG46_1 : CSHUDController
     private string Onxxx_TroopsCountLabel(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> par1)
     {
         resultType = ScriptNameType.StringName;
-        string ret = string.Empty;
-        return ret;
+        return string.Empty;
     }
 
     private string Onxxx_JewelOrderIcon(GameObject cgo, long KeyVar, long keyValue, out ScriptNameType resultType, List<long> par1)

@@ -1334,8 +1334,7 @@ public class CSItemBasicInfo
     {
         // This is half the current value, truncated toward zero. For example, 7 gives 3 and -7
         // gives -3.
-        long expactedEnchantVallue = CurEnchantValue * (long)50 / (long)100;
-        return expactedEnchantVallue;
+        return CurEnchantValue * 50 / 100;
     }
 
     /// <summary>
