@@ -69,7 +69,7 @@ public class BitLabel : BitControl
 
     GUIContent _guiContent_calculate = new GUIContent();
 
-    public Rect asdfasdf = new Rect();
+    public Rect LastUnderLineRect = new Rect();
     #endregion
 
     #region Game Objects///////////////////////////////////////////////////////////
@@ -350,7 +350,7 @@ public class BitLabel : BitControl
                         {
                             LabelLinkHandler.Instance.ProcessFun(this);
                         }
-                        asdfasdf = _rect_UnderLine;
+                        LastUnderLineRect = _rect_UnderLine;
                     }
                     else if (_textEffect == TextEffect.Strikethrough)
                     {
