@@ -232,7 +232,7 @@ public class BitForm : MonoBehaviour
 		{
 			FormDepth = GUIDepth.Middle;
 		}
-		// A form saved as modal registers itself on load, and OnDestroy pops it again.
+		// A form saved as modal registers itself on load, and OnDestroy removes it again.
 		if (FormMode == GUIFormMode.Modal)
 		{
 			BitFormsManager.Instance.PushModal(this);
@@ -241,9 +241,10 @@ public class BitForm : MonoBehaviour
 	
 	private void OnDestroy()
 	{
+		// Removes this form's own entry, if Close has not removed it already.
 		if (FormMode == GUIFormMode.Modal)
 		{
-			BitFormsManager.Instance.PopModal();
+			BitFormsManager.Instance.CloseForm(this);
 		}
 	}
 	
@@ -533,7 +534,7 @@ public class BitForm : MonoBehaviour
 	
 	public void ShowModal()
 	{
-		// The mode must be Modal before pushing, so that Close and OnDestroy pop it again.
+		// The mode must be Modal before pushing, so that Close or OnDestroy removes it again.
 		FormMode = GUIFormMode.Modal;
 		BitFormsManager.Instance.PushModal(this);
 		Show();

@@ -181,6 +181,22 @@ public class GuiFrameworkTests
         Assert.Null(GUIManager.Instance.FindGUIForm(path));
     }
 
+    // A form shown with ShowModal over a modal window and then closed leaves that window the top
+    // modal form.
+    [Fact]
+    public void ClosingAModalFormLeavesTheOneBelowOnTop()
+    {
+        const string below = "GUI/Test/9002_WIN_Modal", above = "GUI/Test/9005_WIN_Dialog";
+        Open(below, GUIFormMode.Modal);
+        Open(above);
+        var form = GUIManager.Instance.FindGUIForm(above);
+        form.ShowModal();
+        Assert.Same(form, BitFormsManager.Instance.TopModalForm);
+        form.Close();
+        Engine.Step(0.02f);
+        Assert.Same(GUIManager.Instance.FindGUIForm(below), BitFormsManager.Instance.TopModalForm);
+    }
+
     [Fact]
     public void TopFormTakesTheClickWhereFormsOverlap()
     {
