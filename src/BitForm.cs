@@ -232,8 +232,9 @@ public class BitForm : MonoBehaviour
 		{
 			FormDepth = GUIDepth.Middle;
 		}
-		// A form saved as modal registers itself on load, and OnDestroy removes it again.
-		if (FormMode == GUIFormMode.Modal)
+		// A form saved as modal registers itself on load, and OnDestroy removes it again. A form
+		// made in code has no window until AddWindow, so it has no mode here.
+		if (SingleWindow != null && FormMode == GUIFormMode.Modal)
 		{
 			BitFormsManager.Instance.PushModal(this);
 		}

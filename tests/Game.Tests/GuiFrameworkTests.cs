@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using LanvoTra;
 using MelbeTra;
 using UnityEngine;
@@ -195,6 +196,22 @@ public class GuiFrameworkTests
         form.Close();
         Engine.Step(0.02f);
         Assert.Same(GUIManager.Instance.FindGUIForm(below), BitFormsManager.Instance.TopModalForm);
+    }
+
+    // A form made in code wakes before AddWindow gives it its window, and wakes without an error.
+    [Fact]
+    public void FormMadeInCodeWakesBeforeItsWindowIsAdded()
+    {
+        GameScene.PlayerAndFonts();
+        var errors = new List<string>();
+        Application.LogCallback cb = (c, s, t) => { if (t == LogType.Exception) errors.Add(c); };
+        Application.logMessageReceived += cb;
+        var form = new GameObject("GUI/Test/9006_WIN_Code").AddComponent<BitForm>();
+        Application.logMessageReceived -= cb;
+        form.AddWindow();
+        UnityEngine.Object.Destroy(form.gameObject);
+        Engine.Step(0.02f);
+        Assert.Empty(errors);
     }
 
     [Fact]
