@@ -294,7 +294,7 @@ public class BitForm : MonoBehaviour
 	{
 		if (_visible)
 		{
-			if (SingleWindow.Visible)
+			if (SingleWindow != null && SingleWindow.Visible)
 			{
 	            // Applies this transform's position, rotation and scale to everything the window
 	            // draws.
@@ -498,7 +498,7 @@ public class BitForm : MonoBehaviour
 			{
 				Vector3 pos = Input.mousePosition;
 				pos.y = Screen.height - pos.y;
-				if(SingleWindow.Enabled)
+				if(SingleWindow != null && SingleWindow.Enabled)
 				{
 					if (SingleWindow.AbsolutePosition.Contains(pos))
 					{

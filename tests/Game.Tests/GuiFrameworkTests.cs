@@ -214,6 +214,26 @@ public class GuiFrameworkTests
         Assert.Empty(errors);
     }
 
+    // A form made in code is drawn, and scrolled over, on the frames before AddWindow gives it its
+    // window, without an error.
+    [Fact]
+    public void FormIsDrawnWithoutAnErrorBeforeItsWindowIsAdded()
+    {
+        GameScene.PlayerAndFonts();
+        var form = new GameObject("GUI/Test/9007_WIN_Later").AddComponent<BitForm>();
+        var errors = new List<string>();
+        Application.LogCallback cb = (c, s, t) => { if (t == LogType.Exception && c.Contains("BitForm")) errors.Add(c); };
+        Application.logMessageReceived += cb;
+        Engine.Step(0.02f);
+        Input.PostEvent(new Event(EventType.ScrollWheel));
+        Engine.Step(0.02f);
+        Application.logMessageReceived -= cb;
+        form.AddWindow();
+        UnityEngine.Object.Destroy(form.gameObject);
+        Engine.Step(0.02f);
+        Assert.Empty(errors);
+    }
+
     [Fact]
     public void TopFormTakesTheClickWhereFormsOverlap()
     {
