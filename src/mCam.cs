@@ -473,23 +473,23 @@ public class mCam : MonoBehaviour
                 if (maincam.transform.position.x < 0.0f)
                 {
                     CameraDelta.x -= amount;
-                    CameraDelta.x = Mathf.Min(0.0f, CameraDelta.x);
+                    CameraDelta.x = Mathf.Max(0.0f, CameraDelta.x);
                 }
                 else if (maincam.transform.position.x > 0.0f)
                 {
                     CameraDelta.x += amount;
-                    CameraDelta.x = Mathf.Max(0.0f, CameraDelta.x);
+                    CameraDelta.x = Mathf.Min(0.0f, CameraDelta.x);
                 }
 
                 if (maincam.transform.position.y < 0.0f)
                 {
                     CameraDelta.y -= amount;
-                    CameraDelta.y = Mathf.Min(0.0f, CameraDelta.y);
+                    CameraDelta.y = Mathf.Max(0.0f, CameraDelta.y);
                 }
                 else if (maincam.transform.position.y > 0.0f)
                 {
                     CameraDelta.y += amount;
-                    CameraDelta.y = Mathf.Max(0.0f, CameraDelta.y);
+                    CameraDelta.y = Mathf.Min(0.0f, CameraDelta.y);
                 }
 
                 UpdateMainCamearaPositionNoCollisionCheck(CameraDelta);

@@ -151,4 +151,24 @@ public class MapNationTests
         Assert.Equal(10230, s.GetStipendTechDic(CSStipendInfo.StipendType.BATTLE)[2]);
         Assert.Equal(GlobalVar.NonSelectedValue, s.GetStipendDataBuffID(1));
     }
+
+    // The scene's camera (as the start makes it), zoomed in to 60 and moved off the middle: a zoom out step
+    // brings it 8 back toward the middle on each axis.
+    [Fact]
+    public void ZoomingOutMovesTheCameraBackTowardTheMiddle()
+    {
+        GameStart.Camera();
+        CSCameraManager.Instance.SetCamera();
+        UnityEngine.Camera cam = CSCameraManager.Instance.MainCamera;
+        CSCameraManager.Instance.MCam.SetStaticCameraSize(60, 0f, 0f);
+        cam.orthographicSize = 60f;
+        cam.transform.position = new UnityEngine.Vector3(30f, -20f, -10f);
+        CSCameraManager.Instance.MCam.UpdateMainCameraSize(-1f);
+        UnityEngine.Vector3 at = cam.transform.position;
+        UnityEngine.Object.DestroyImmediate(UnityEngine.GameObject.Find("Static Camera"));
+        UnityEngine.Object.DestroyImmediate(cam.gameObject);
+        CSCameraManager.Instance.Release();
+        Assert.Equal(68f, cam.orthographicSize);
+        Assert.Equal((22f, -12f), (at.x, at.y));
+    }
 }
