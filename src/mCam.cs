@@ -85,6 +85,7 @@ public class mCam : MonoBehaviour
         if (_isMCameraFadeIn == true || _isMCameraFadeOut == true)
         {
             // cs3d ui가 가려지는 case가 발생하니
+            _isMCameraFadeIn = false;
             _isMCameraFadeOut = false;
             MainCamera_FadeIn(Color.black);
         }

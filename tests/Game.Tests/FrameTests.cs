@@ -102,6 +102,31 @@ public class FrameTests
         GUIManager.Instance.DeleteGUIObject("T3/KeptWindow");
     }
 
+    // The scene's camera (as the start makes it) fading in from black, as the login view starts it, switched
+    // off and on again before the fade ends: the fade still ends, and a later fade-in (the scene controller's,
+    // from white) shows the fade image again.
+    [Fact]
+    public void FadeInStoppedBySwitchingTheCameraOffLeavesLaterFadesWorking()
+    {
+        GameStart.Camera();
+        CSCameraManager.Instance.SetCamera();
+        GameObject camera = CSCameraManager.Instance.MainCamera.gameObject;
+        GameObject fade = camera.transform.Find("FadeImage").gameObject;
+        CSCameraManager.Instance.MainCamera_FadeIn(Color.black);
+        Run(0.2f);
+        camera.SetActive(false);
+        Run(0.2f);
+        camera.SetActive(true);
+        Run(2f);
+        CSCameraManager.Instance.Set_EnableDisPlay(false);
+        CSCameraManager.Instance.MainCamera_FadeIn(Color.white);
+        bool shown = fade.activeSelf;
+        Object.DestroyImmediate(GameObject.Find("Static Camera"));
+        Object.DestroyImmediate(camera);
+        CSCameraManager.Instance.Release();
+        Assert.True(shown);
+    }
+
     static CSSceneManager SceneManager()
     {
         Player();
