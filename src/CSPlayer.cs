@@ -561,9 +561,8 @@ public partial class CSPlayer : MonoBehaviour
 				}
 				else if (info.Var == (long)DataVar.ePlayerVar.NewMail)
 				{
-					// These "old" lookups read myPlayerInfoManager after UpdateDataPair has
-					// already run. When the same var is in DataList, the value returned is the new
-					// one, not the previous one.
+					// The mailbox is read after UpdateDataPair has run, so a MailBox value sent in
+					// the same batch is already stored.
 					long oldMail = myPlayerInfoManager.GetPlayerData(0, (long)DataVar.eD.PlayerVar.MailBox);
 					CSObserverProcess.Instance.ProcessRespons(info.Var, info.Value, oldMail);
 				}
@@ -577,7 +576,7 @@ public partial class CSPlayer : MonoBehaviour
 				}
 				else if (info.Var == (long)DataVar.ePlayerVar.Mileage_Current_Month)
 				{
-					long oldMileage = myPlayerInfoManager.GetPlayerData(0, (long)DataVar.eD.PlayerVar.Mileage_Current_Month);
+					long oldMileage = oldValues[i];
 					if (CSUtils.IsDebug())
 						Debug.Log("oldMileage " + oldMileage);
 
