@@ -584,7 +584,7 @@ public partial class CSPlayer : MonoBehaviour
 				}
 				else if (info.Var == (long)DataVar.ePlayerVar.CheckNationPrestige_Tax)
 				{
-					long oldValue = myPlayerInfoManager.GetPlayerData(0, (long)DataVar.eD.PlayerVar.CheckNationPrestige_Tax);
+					long oldValue = oldValues[i];
 					CSObserverProcess.Instance.ProcessRespons(info.Var, info.Value, oldValue);
 				}
 				else if (info.Var == (long)DataVar.ePlayerVar.Level_Up_Complete)
