@@ -526,6 +526,8 @@ public partial class CSPlayer : MonoBehaviour
 		// The special state is sampled before the new values are applied, so the
 		// OpenFormationCount handler receives the state as it was before this update.
 		SPECIALSTATE specialState = GetCurSpecialState();
+		// So is the tutorial step, which the Level_Up_Complete handler gets as its old value.
+		long oldLevelUpTutorial = playerInfoManager.GetPlayerData(0, (long)DataVar.eD.PlayerVar.Level_Up_N_Tutorial);
 		List<long> oldValues = DataList.ConvertAll(d => playerInfoManager.GetPlayerData(0, d.Var));
 		playerInfoManager.m_NormalData.UpdateDataPair(DataList);
 
@@ -589,7 +591,7 @@ public partial class CSPlayer : MonoBehaviour
 				}
 				else if (info.Var == (long)DataVar.ePlayerVar.Level_Up_Complete)
 				{
-					long oldPC = myPlayerInfoManager.GetPlayerData(0, (long)DataVar.eD.PlayerVar.Level_Up_N_Tutorial);
+					long oldPC = oldLevelUpTutorial;
 					long newLevel;
 					// Level and nation are read after the update, so changes in the same batch are
 					// included.
@@ -600,7 +602,7 @@ public partial class CSPlayer : MonoBehaviour
 				}
 				else if (info.Var == (long)DataVar.ePlayerVar.Level_Up_N_Tutorial)
 				{
-					long oldPC = myPlayerInfoManager.GetPlayerData(0, (long)DataVar.eD.PlayerVar.Level_Up_N_Tutorial);
+					long oldPC = oldValues[i];
 					CSObserverProcess.Instance.ProcessRespons(info.Var, info.Value, oldPC);
 				}
 				else if (info.Var == (long)DataVar.ePlayerVar.Favor_CMD_UID)
