@@ -69,22 +69,22 @@ public class CSQuestUpdate : MonoBehaviour
 	Dictionary<long, StartCondFns> F_FNHandlers = new Dictionary<long, StartCondFns>();
 
 	/// <summary>
-	/// The quest list is built before the condition maps are filled. During this first pass every
-	/// positive start sort fails its lookup, so only quests with no start conditions are requested.
+	/// The condition maps are filled before the quest list is built, so this first pass already
+	/// requests the quests whose start conditions hold.
 	/// </summary>
 	public void Init()
 	{
 		// 퀘스트 목록 초기화
 		InitQuestLists();
 
-		// 퀘스트 목록 갱신
-		UpdateQuestList();
-
 		// 퀘스트 조건 함수 초기화
 		InitStartCondFns();
 
 		// 완료 조건 함수 초기화
 		InitFinishCondFns();
+
+		// 퀘스트 목록 갱신
+		UpdateQuestList();
 
 		// 조건 갱신 코루틴 시작
 		StartCoroutine( CheckQuest() );

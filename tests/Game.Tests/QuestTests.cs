@@ -208,6 +208,21 @@ public class QuestTests
         ClearTimers();
     }
 
+    // Entering the map (a new quest pass, whose Init runs in CSPlayer's first second) accepts at once a
+    // quest whose building condition already holds.
+    [Fact]
+    public void EnteringTheMapAcceptsAQuestWhoseConditionAlreadyHolds()
+    {
+        QuestTable("312 QUEST_TYPE=1 QUEST_REQ_LV=1 QUEST_REQ_SORT1=1001 QUEST_REQ_TYPE1=5001 QUEST_REQ_VALUE1=3");
+        CSPlayer.Instance.GetPlayerInfo(0).UpdateNormalData(21028, 10);
+        Building(5001, 3);
+        UnityEngine.Object.DestroyImmediate(CSQuestUpdate.Instance.gameObject);   // the last map's pass
+        var sent = Sent(CSQuestUpdate.Instance.Init);
+        questUpdateStarted = true;
+        Assert.Equal(new[] { "data " + (int)PACKETVARIABLE_ID.PV_PARAMETER1 + "=312", "cmd PCOMMANDID_CG_REQUEST_ACCEPT_QUEST" }, sent);
+        ClearTimers();
+    }
+
     [Theory]
     [InlineData("QUEST_COM_SORT1=1001 QUEST_COM_TYPE1=5002 QUEST_COM_VALUE1=4", true)]
     [InlineData("QUEST_COM_SORT1=1001 QUEST_COM_TYPE1=5002 QUEST_COM_VALUE1=5", false)]
