@@ -617,29 +617,24 @@ namespace MelbeTra
         private string Onxxx_5370_LBL_EnchantCount(BitControl c, long KeyVar, long KeyValue, out ScriptNameType resultType, int par1 = -1)
         {
             resultType = ScriptNameType.StringName;
-            // KeyValue is passed both as a type id (for the item kind check) and as an instance id
-            // (for the item lookup), so both uses must match.
+            // KeyValue is an item type id here, not an item instance, so the max level is the
+            // type's own limit in the item table (a type has no transcend level to raise it).
             ItemType itemtype = CSItemBasicInfo.GetItemType(KeyValue);
             if (CSItemBasicInfo.Instance.IsView_MaxEnchant(itemtype))
             {
-                ItemComponent itemComponent = CSPlayer.Instance.GetItemByEID_All((long)KeyValue);
-                if (itemComponent != null)
+                long maxenchantLv = CSVDataParser.Instance.GetCSVIntData("Item", "ITEM_LIMIT_ENCHANT", KeyValue);
+                // A positive max level shows in orange with the number; zero or below shows
+                // the pink text meaning enchanting is not possible.
+                if (maxenchantLv > 0)
                 {
-                    long maxenchantLv = CSItemBasicInfo.Instance.GetMaxEnchantLevelOfItem(itemComponent);
-                    // A positive max level shows in orange with the number; zero or below shows
-                    // the pink text meaning enchanting is not possible.
-                    if (maxenchantLv > 0)
-                    {
-                        c.Style.normal.textColor = CSColors.DarkOrangeColor;
-                        return StringManager.Instance.GetString_KR(3900322) + ": " + maxenchantLv;
-                    }
-                    c.Style.normal.textColor = CSColors.DarkPinkColor;
-                    return StringManager.Instance.GetString_KR(3900470);
+                    c.Style.normal.textColor = CSColors.DarkOrangeColor;
+                    return StringManager.Instance.GetString_KR(3900322) + ": " + maxenchantLv;
                 }
+                c.Style.normal.textColor = CSColors.DarkPinkColor;
+                return StringManager.Instance.GetString_KR(3900470);
             }
 
-            // Item kinds that do not show max enchant, or a missing item, give an empty string
-            // instead of null.
+            // Item kinds that do not show max enchant give an empty string instead of null.
             return string.Empty;
         }
 

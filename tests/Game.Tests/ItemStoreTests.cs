@@ -135,6 +135,16 @@ public class ItemStoreTests
         Assert.Equal(new List<string> { "data 17=9102", "data 18=4", "data 19=9103", "cmd C2S_REQ_PLYR_MYTH_ITEM_UPGRADE_R" }, got);
     }
 
+    // The item-ID tooltip (5370) of a weapon type, which nobody owns: its max enchant is the type's limit in the table.
+    [Fact]
+    public void TheItemIdTooltipShowsTheMaxEnchantOfTheItemType()
+    {
+        T2Tables.Put("Item", "ITEM_ID\tITEM_TYPE\tITEM_LIMIT_ENCHANT\n9301\t10\t12\n");
+        var box = Open(Path("GUI/StoreUI/5375_WIN_CashStore"), (typeof(BitBox), "5375_BOX_Item")).GetControlByType<BitBox>("5375_BOX_Item");
+        var tooltip = GUIManager.Instance.AddTooltip(box, "CompulsoryGUI/TooltipUI/5370_TLT_IDItemInfo", 9301, 9301);
+        Assert.EndsWith(": 12", tooltip.GetControlByType<BitLabel>("5370_LBL_EnchantCount").Text);
+    }
+
     [Theory]
     [InlineData(10L, BagTabViewController.BagTab.Equip, true)]
     [InlineData(60L, BagTabViewController.BagTab.Equip, true)]
