@@ -682,11 +682,9 @@ namespace MelbeTra {
 
         public List<long> GetDutyList() {
             List<long> list = new List<long>();
-            // The loop runs from 1 up to but not including the bound, so the bound value itself is
-            // never a duty.
-            for (int i = 1; i < GUIManager.Min_CWarWinRateBattleCount; i++) {
-                // Duties 1 and 2 are never offered. With a bound of 6 the list would be 3, 4, 5;
-                // with a bound of 3 or less it is empty.
+            // The guild duties (GuildMGrade) run from 1 (recruit) to 9 (member).
+            for (int i = 1; i < 10; i++) {
+                // Duties 1 and 2 (the master) are never offered, so the list is 3 to 9.
                 if (i != 1 && i != 2) {
                     list.Add(i);
                 }
