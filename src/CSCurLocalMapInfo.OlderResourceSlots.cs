@@ -79,7 +79,7 @@ public class CSCurLocalMapInfo
 	}
 
 	/// <summary>
-	/// Returns the first slot whose owner at 20352 equals userAID. Returns 0 when no slot matches.
+	/// Returns the first slot whose owner at 20352 equals userAID. Returns GlobalVar.ErrorValue when no slot matches.
 	/// </summary>
 	public long GetLocalResourcesIndex(long userAID)
 	{
@@ -95,6 +95,6 @@ public class CSCurLocalMapInfo
 				return i;
 		}
 
-		return 0;
+		return GlobalVar.ErrorValue;
 	}
 }//CSCurLocalMapInfo
