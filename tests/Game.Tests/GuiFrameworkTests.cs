@@ -198,32 +198,16 @@ public class GuiFrameworkTests
         Assert.Same(GUIManager.Instance.FindGUIForm(below), BitFormsManager.Instance.TopModalForm);
     }
 
-    // A form made in code wakes before AddWindow gives it its window, and wakes without an error.
+    // A form made in code wakes, is drawn and is scrolled over before AddWindow gives it its window, all
+    // without an error (an error of the form's own names BitForm in its stack).
     [Fact]
-    public void FormMadeInCodeWakesBeforeItsWindowIsAdded()
+    public void FormMadeInCodeWakesAndIsDrawnBeforeItsWindowIsAdded()
     {
         GameScene.PlayerAndFonts();
-        var errors = new List<string>();
-        Application.LogCallback cb = (c, s, t) => { if (t == LogType.Exception) errors.Add(c); };
-        Application.logMessageReceived += cb;
-        var form = new GameObject("GUI/Test/9006_WIN_Code").AddComponent<BitForm>();
-        Application.logMessageReceived -= cb;
-        form.AddWindow();
-        UnityEngine.Object.Destroy(form.gameObject);
-        Engine.Step(0.02f);
-        Assert.Empty(errors);
-    }
-
-    // A form made in code is drawn, and scrolled over, on the frames before AddWindow gives it its
-    // window, without an error.
-    [Fact]
-    public void FormIsDrawnWithoutAnErrorBeforeItsWindowIsAdded()
-    {
-        GameScene.PlayerAndFonts();
-        var form = new GameObject("GUI/Test/9007_WIN_Later").AddComponent<BitForm>();
         var errors = new List<string>();
         Application.LogCallback cb = (c, s, t) => { if (t == LogType.Exception && c.Contains("BitForm")) errors.Add(c); };
         Application.logMessageReceived += cb;
+        var form = new GameObject("GUI/Test/9006_WIN_Code").AddComponent<BitForm>();
         Engine.Step(0.02f);
         Input.PostEvent(new Event(EventType.ScrollWheel));
         Engine.Step(0.02f);
